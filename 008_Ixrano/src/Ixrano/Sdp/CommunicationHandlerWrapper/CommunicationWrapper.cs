@@ -1,0 +1,16 @@
+namespace Ixrano.Sdp.CommunicationHandlerWrapper
+{
+    internal partial class CommunicationWrapper : ICommunication
+    {
+        /// <summary>
+        /// Borrowed native pointer: this class never frees it, so the native object must outlive
+        /// the wrapper.
+        /// </summary>
+        private unsafe ch.ICommunication* pCommunication;
+
+        public unsafe CommunicationWrapper(ch.ICommunication* communication)
+        {
+            pCommunication = communication;
+        }
+    }
+}

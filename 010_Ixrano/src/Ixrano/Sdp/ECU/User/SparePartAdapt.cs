@@ -1,0 +1,22 @@
+using UF = Ixrano.Sdp.UserFramework;
+using NU = Ixrano.Sdp.UserFramework.User;
+using Ixrano.Sdp.LogHandler;
+using Ixrano.Sdp.ComponentLoader;
+using Ixrano.Sdp.Environment;
+using Ixrano.Sdp.UserFramework.UI;
+
+namespace Ixrano.Sdp.ECU.User
+{
+    /// <summary>
+    /// Holds no state, and the constructor does nothing.
+    /// </summary>
+    public class SparePartAdapt
+    {
+        /// <summary> 
+        /// Constructor for the SparePartAdapt
+        /// </summary>
+        public SparePartAdapt()
+        {
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System.Windows;
+using Ixrano.Sdp.UserFramework.User;
+
+namespace Ixrano.Sdp.Print.User
+{
+    public class PrintModelWrapper : ModelWrapper
+    {
+        unsafe private lh.LogHandlerFactory* _lhf;
+        unsafe private lh.ILogHandler* _lh;
+        
+        private static PrintModelWrapper _instance = null;
+
+        /// <summary>
+        /// Creates one shared wrapper on the first call; every later call returns that same
+        /// instance.
+        /// </summary>
+        public static PrintModelWrapper Instance()
+        {
+            if (_instance == null)
+                _instance = new PrintModelWrapper();
+
+            return _instance;
+        }
+
+    }
+}

@@ -1,0 +1,13 @@
+namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
+{
+    /// <summary>
+    /// Identifies which async operation a completion belongs to.
+    /// </summary>
+    public enum TaskName
+    {
+        DiscoverNetworkVcisPlusFavorites,
+        TryToConnectToNetworkVci,
+        ReinstallVCIFirmware,
+        LocateVCIHardware
+    }
+}

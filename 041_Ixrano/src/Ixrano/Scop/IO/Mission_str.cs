@@ -1,0 +1,239 @@
+using System.Collections.Generic;
+
+namespace Ixrano.Scop.IO
+{
+	public struct Mission_str
+	{
+		public List<string> roadTopography;
+
+		public List<string> roadSurface;
+
+		public List<double> PTO;
+
+		public List<double> cruisingSpeed;
+
+		public List<double> GTW;
+
+		public List<double> driveAxleWeight;
+
+		public List<PTOoperation> ptoOperations;
+
+		/// <summary>
+		/// Each list is compared element by element in order. Both null counts as equal; null on
+		/// one side only counts as unequal.
+		/// </summary>
+		public override bool Equals(object obj)
+		{
+			bool flag = true;
+			Mission_str mission_str = (Mission_str)obj;
+			List<string> list = roadTopography;
+			if (list != null)
+			{
+				// If this list is non-null but the other side's is null, reading Count throws.
+				if (list.Count == mission_str.roadTopography.Count)
+				{
+					for (int i = 0; i < roadTopography.Count; i++)
+					{
+						// An element that is null in this list throws here.
+						if (roadTopography[i].Equals(mission_str.roadTopography[i]))
+						{
+							flag = true;
+							continue;
+						}
+						return false;
+					}
+				}
+				else
+				{
+					return false;
+				}
+			}
+			else if (mission_str.roadTopography == null)
+			{
+				flag = true;
+			}
+			else
+			{
+				return false;
+			}
+			List<string> list2 = roadSurface;
+			if (list2 != null)
+			{
+				if (list2.Count == mission_str.roadSurface.Count)
+				{
+					for (int j = 0; j < roadSurface.Count; j++)
+					{
+						if (roadSurface[j].Equals(mission_str.roadSurface[j]))
+						{
+							flag = true;
+							continue;
+						}
+						return false;
+					}
+				}
+				else
+				{
+					return false;
+				}
+			}
+			else if (mission_str.roadSurface == null)
+			{
+				flag = true;
+			}
+			else
+			{
+				return false;
+			}
+			List<double> list3 = PTO;
+			if (list3 != null)
+			{
+				if (list3.Count == mission_str.PTO.Count)
+				{
+					for (int k = 0; k < PTO.Count; k++)
+					{
+						if (PTO[k].Equals(mission_str.PTO[k]))
+						{
+							flag = true;
+							continue;
+						}
+						return false;
+					}
+				}
+				else
+				{
+					return false;
+				}
+			}
+			else if (mission_str.PTO == null)
+			{
+				flag = true;
+			}
+			else
+			{
+				return false;
+			}
+			List<double> list4 = cruisingSpeed;
+			if (list4 != null)
+			{
+				if (list4.Count == mission_str.cruisingSpeed.Count)
+				{
+					for (int l = 0; l < cruisingSpeed.Count; l++)
+					{
+						if (cruisingSpeed[l].Equals(mission_str.cruisingSpeed[l]))
+						{
+							flag = true;
+							continue;
+						}
+						return false;
+					}
+				}
+				else
+				{
+					return false;
+				}
+			}
+			else if (mission_str.cruisingSpeed == null)
+			{
+				flag = true;
+			}
+			else
+			{
+				return false;
+			}
+			List<double> list5 = GTW;
+			if (list5 != null)
+			{
+				if (list5.Count == mission_str.GTW.Count)
+				{
+					for (int m = 0; m < GTW.Count; m++)
+					{
+						if (GTW[m].Equals(mission_str.GTW[m]))
+						{
+							flag = true;
+							continue;
+						}
+						return false;
+					}
+				}
+				else
+				{
+					return false;
+				}
+			}
+			else if (mission_str.GTW == null)
+			{
+				flag = true;
+			}
+			else
+			{
+				return false;
+			}
+			List<double> list6 = driveAxleWeight;
+			if (list6 != null)
+			{
+				if (list6.Count == mission_str.driveAxleWeight.Count)
+				{
+					for (int n = 0; n < driveAxleWeight.Count; n++)
+					{
+						if (driveAxleWeight[n].Equals(mission_str.driveAxleWeight[n]))
+						{
+							flag = true;
+							continue;
+						}
+						return false;
+					}
+				}
+				else
+				{
+					return false;
+				}
+			}
+			else if (mission_str.driveAxleWeight == null)
+			{
+				flag = true;
+			}
+			else
+			{
+				return false;
+			}
+			List<PTOoperation> list7 = ptoOperations;
+			if (list7 != null)
+			{
+				if (list7.Count == mission_str.ptoOperations.Count)
+				{
+					for (int num = 0; num < ptoOperations.Count; num++)
+					{
+						if (ptoOperations[num].Equals(mission_str.ptoOperations[num]))
+						{
+							flag = true;
+							continue;
+						}
+						return false;
+					}
+				}
+				else
+				{
+					return false;
+				}
+			}
+			else if (mission_str.ptoOperations == null)
+			{
+				flag = true;
+			}
+			else
+			{
+				return false;
+			}
+			// Every list has matched at this point, so the result is always true.
+			return flag;
+		}
+
+		/// <summary>
+		/// This default hash can differ for values that Equals treats as equal.
+		/// </summary>
+		public override int GetHashCode()
+		{
+			return base.GetHashCode();
+		}
+	}
+}

@@ -1,0 +1,21 @@
+using System.Configuration;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+namespace ScopCommon.Properties
+{
+    [System.Runtime.CompilerServices.CompilerGenerated(), System.CodeDom.Compiler.GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "10.0.0.0")]
+    internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase
+    {
+
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+
+        public static Settings Default
+        {
+            get
+            {
+                return defaultInstance;
+            }
+        }
+    }
+}

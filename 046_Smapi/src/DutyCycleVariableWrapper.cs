@@ -1,0 +1,22 @@
+namespace Smapi
+{
+    internal class DutyCycleVariableWrapper : NativeDutyCycleVariableBase, ICBaseInterface
+    {
+        public unsafe DutyCycleVariableWrapper(ICS_DutyCycleVariable* nativeInterface) : base(nativeInterface)
+        {
+        }
+
+        /// <summary>
+        /// Only forwards the disposing flag to the base.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                base.Dispose(true);
+                return;
+            }
+            base.Dispose(false);
+        }
+    }
+}

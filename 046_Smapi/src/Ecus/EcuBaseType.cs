@@ -1,0 +1,14 @@
+namespace Smapi.Ecus
+{
+    /// <summary>
+    /// Byte-sized. Specific is 0, so an unset value reads as Specific.
+    /// </summary>
+    internal enum EcuBaseType : byte
+    {
+        Test = 3,
+        CommonEcu = 2,
+        DefaultEcu = 1,
+        Specific = 0,
+        Ecu = 4
+    }
+}

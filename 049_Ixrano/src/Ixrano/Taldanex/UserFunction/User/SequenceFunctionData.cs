@@ -1,0 +1,10 @@
+namespace Ixrano.Taldanex.UserFunction.User
+{
+    /// <summary>
+    /// Plain data for a function shape with only a note.
+    /// </summary>
+    public class SequenceFunctionData : MscShape
+    {
+        public string Note;
+    }
+}

@@ -1,0 +1,1258 @@
+using System;
+using System.Diagnostics;
+using System.Runtime.InteropServices;
+
+internal partial class Module1
+{
+    /// <summary>
+    /// Gives the container its 4-byte proxy, whose only word points back to the container. The
+    /// proxy pointer goes into the container's first word, which is the value that iterators copy
+    /// and compare. If allocation returns null, the container's proxy is null.
+    /// </summary>
+    internal unsafe static std.ju* InitJuContainer(std.ju* e, std.jp* _Al)
+    {
+        void* p = @new(4u);
+        std._Aux_cont* r;
+        std._Aux_cont* s = (std._Aux_cont*)p;
+        bool t = false;
+        try
+        {
+            bool flag = p != null;
+            if (flag)
+            {
+                *(nint*)p = (nint)e;
+                r = (std._Aux_cont*)p;
+            }
+            else
+            {
+                r = null;
+            }
+
+            t = true;
+        }
+        finally
+        {
+            // The block is freed only when the try body did not reach its end, so a proxy that was
+            // handed over is never deleted here.
+            bool flag2 = !t;
+            if (flag2)
+            {
+                delete((void*)s, p);
+            }
+        }
+
+        *(nint*)e = (nint)r;
+        return e;
+    }
+
+    internal unsafe static std.ka* InitKaContainer(std.ka* e, std.jv* _Al)
+    {
+        void* p = @new(4u);
+        std._Aux_cont* r;
+        std._Aux_cont* s = (std._Aux_cont*)p;
+        bool t = false;
+        try
+        {
+            bool flag = p != null;
+            if (flag)
+            {
+                *(nint*)p = (nint)e;
+                r = (std._Aux_cont*)p;
+            }
+            else
+            {
+                r = null;
+            }
+
+            t = true;
+        }
+        finally
+        {
+            bool flag2 = !t;
+            if (flag2)
+            {
+                delete((void*)s, p);
+            }
+        }
+
+        *(nint*)e = (nint)r;
+        return e;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool IwConstIteratorEquals(std.iw.const_iterator* e, std.iw.const_iterator* _Right)
+    {
+        // The first word of an iterator is its owning container's proxy. A zero proxy, or proxies
+        // that differ, means the iterators cannot be compared, which is reported as an invalid
+        // parameter. Only the position in the second word decides equality.
+        uint num = *(uint*)e;
+        bool flag = num != 0;
+        if (!flag || (int)num != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)e + 4) == *(int*)((nint)_Right + 4);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool IvConstIteratorEquals(std.iv.const_iterator* e, std.iv.const_iterator* _Right)
+    {
+        uint num = *(uint*)e;
+        bool flag = num != 0;
+        if (!flag || (int)num != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)e + 4) == *(int*)((nint)_Right + 4);
+    }
+
+    /// <summary>
+    /// The count is not used; each node was allocated on its own.
+    /// </summary>
+    internal unsafe static void ReleaseKcNode(
+        std.kl* e,
+        std.kc._Node* _Ptr,
+        uint count
+    )
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static void ReleaseKdNode(
+        std.km* e,
+        std.kd._Node* _Ptr,
+        uint count
+    )
+    {
+        delete((void*)_Ptr);
+    }
+
+    /// <summary>
+    /// In these nodes the nil flag is at offset 45.
+    /// </summary>
+    internal unsafe static sbyte* GetKhNodeIsNilFlag(std.kh._Node* _Pnode) => (sbyte*)((nint)_Pnode + 45);
+
+    internal unsafe static std.kh._Node** GetKhNodeParentLink(std.kh._Node* _Pnode) => (std.kh._Node**)_Pnode;
+
+    internal unsafe static std.kh._Node** GetKhNodeLeftLink(std.kh._Node* _Pnode) => (std.kh._Node**)((nint)_Pnode + 4);
+
+    internal unsafe static std.kh._Node** GetKhNodeRightLink(std.kh._Node* _Pnode) => (std.kh._Node**)((nint)_Pnode + 8);
+
+    internal unsafe static sbyte* GetKiNodeIsNilFlag(std.ki._Node* _Pnode) => (sbyte*)((nint)_Pnode + 45);
+
+    internal unsafe static std.ki._Node** GetKiNodeParentLink(std.ki._Node* _Pnode) => (std.ki._Node**)_Pnode;
+
+    internal unsafe static std.ki._Node** GetKiNodeLeftLink(std.ki._Node* _Pnode) => (std.ki._Node**)((nint)_Pnode + 4);
+
+    internal unsafe static std.ki._Node** GetKiNodeRightLink(std.ki._Node* _Pnode) => (std.ki._Node**)((nint)_Pnode + 8);
+
+    internal unsafe static void ReleaseKeNode(
+        std.kn* e,
+        std.ke._Node* _Ptr,
+        uint count
+    )
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static void ReleaseKfNode(
+        std.ko* e,
+        std.kf._Node* _Ptr,
+        uint count
+    )
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static void InsertIgRange(
+        std.ig* e,
+        std.ig.ih _Where,
+        std.ig.ih _First,
+        std.ig.ih _Last
+    )
+    {
+        // The forward-iterator tag selects the overload that handles forward-iterator ranges.
+        std.forward_iterator_tag _Category = default(std.forward_iterator_tag);
+        efb(e, _Where, _First, _Last, _Category);
+    }
+
+    internal unsafe static void InsertIjRange(
+        HandlerState* e,
+        HandlerState.ik _Where,
+        HandlerState.ik _First,
+        HandlerState.ik _Last
+    )
+    {
+        std.forward_iterator_tag _Category = default(std.forward_iterator_tag);
+        efc(e, _Where, _First, _Last, _Category);
+    }
+
+    /// <summary>
+    /// Allocates 164 bytes and constructs the model in place. If construction throws, flag is still
+    /// false and the raw block is freed without running a destructor. A null allocation yields a
+    /// null receiver.
+    /// </summary>
+    internal unsafe static ufw.IReceiver* CreateFunctionAdjustReceiver(
+        uf.usr.FunctionAdjustPresenter* e,
+        Ixrano.Sdp.UserFramework.IModelWrapper modelWrapper)
+    {
+        uf.usr.FunctionAdjustModel* ptr = (uf.usr.FunctionAdjustModel*)@new(164u);
+        bool flag = false;
+        uf.usr.FunctionAdjustModel* result;
+        try
+        {
+            bool flag2 = ptr != null;
+            if (flag2)
+            {
+                uf.usr.FunctionAdjustModel* ptr2 = eax(ptr, (ufw.IPresenter*)e, modelWrapper);
+                flag = true;
+                result = ptr2;
+            }
+            else
+            {
+                result = null;
+                flag = true;
+            }
+        }
+        finally
+        {
+            bool flag3 = !flag;
+            if (flag3)
+            {
+                delete((void*)ptr);
+            }
+        }
+
+        return (ufw.IReceiver*)result;
+    }
+
+    internal unsafe static Ixrano.Sdp.UserFramework.IModelWrapper CreateFunctionAdjustModelWrapper(
+        uf.usr.FunctionAdjustPresenter* e)
+    {
+        return new Ixrano.Sdp.UserFunction.User.FunctionAdjustModelWrapper();
+    }
+    /// <summary>
+    /// eie runs only when the counter at offset 68 is positive, so an already-empty model skips it.
+    /// </summary>
+    internal unsafe static void ClearImmoLas2Model(uf.usr.ImmoLAS2Model* e)
+    {
+        eid(e);
+        bool flag = *(int*)((nint)e + 68) > 0;
+        if (flag)
+        {
+            eie(e);
+        }
+    }
+    internal unsafe static void DestroyLdElement(std.ld* e)
+    {
+        hyg((StdBaseView*)e);
+    }
+
+    /// <summary>
+    /// Turns the stored handle value back into a GCHandle and releases it. The field is zeroed
+    /// afterwards so it no longer holds the released handle.
+    /// </summary>
+    [DebuggerStepThrough]
+    internal unsafe static void FreeGcHandle(lk* e)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)e);
+        GCHandle gchandle = (GCHandle)intPtr;
+        gchandle.Free();
+        *(int*)e = 0;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool LmIteratorNotEquals(StepTable.lm* e, StepTable.lm* _Right)
+    {
+        uint num = *(uint*)e;
+        bool flag = num != 0;
+        if (!flag || (int)num != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
+        return flag2;
+    }
+    internal unsafe static void ReleaseLuBuffer(std.lu* e)
+    {
+        delete(*(void**)e);
+    }
+    internal unsafe static void ReleaseLvBuffer(std.lv* e)
+    {
+        delete(*(void**)e);
+    }
+    internal unsafe static void ReleaseLwBuffer(std.lw* e)
+    {
+        delete(*(void**)e);
+    }
+    internal unsafe static void ReleaseMcBuffer(std.mc* e)
+    {
+        delete(*(void**)e);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool EqualElements(std.gp* e, StdBaseView* _Left, StdBaseView* _Right)
+    {
+        return ian(_Left, _Right);
+    }
+    /// <summary>
+    /// After eld, the block at offset 20 is freed and its pointer nulled, so the container cannot
+    /// free it a second time.
+    /// </summary>
+    internal unsafe static void ClearKuContainer(std.ku* e)
+    {
+        eld(e);
+        delete(*(void**)((nint)e + 20));
+        *(nint*)((nint)e + 20) = 0;
+    }
+
+    internal unsafe static std.lu* InitLuContainer(std.lu* e, std.lp* _Al)
+    {
+        void* p = @new(4u);
+        std._Aux_cont* r;
+        std._Aux_cont* s = (std._Aux_cont*)p;
+        bool t = false;
+        try
+        {
+            bool flag = p != null;
+            if (flag)
+            {
+                *(nint*)p = (nint)e;
+                r = (std._Aux_cont*)p;
+            }
+            else
+            {
+                r = null;
+            }
+
+            t = true;
+        }
+        finally
+        {
+            bool flag2 = !t;
+            if (flag2)
+            {
+                delete((void*)s, p);
+            }
+        }
+
+        *(nint*)e = (nint)r;
+        return e;
+    }
+    /// <summary>
+    /// In these nodes the colour byte is at offset 68 and the nil flag at 69, after a 64-byte
+    /// region that starts at offset 4 and includes the left and right links.
+    /// </summary>
+    internal unsafe static sbyte* GetMeNodeIsNilFlag(std.me._Node* _Pnode) => (sbyte*)((nint)_Pnode + 69);
+
+    internal unsafe static std.me._Node** GetMeNodeParentLink(std.me._Node* _Pnode) => (std.me._Node**)_Pnode;
+
+    internal unsafe static std.me._Node** GetMeNodeRightLink(std.me._Node* _Pnode) => (std.me._Node**)((nint)_Pnode + 8);
+
+    /// <summary>
+    /// The head node pointer lives at offset 24; offset 4 of the head is its left link.
+    /// </summary>
+    internal unsafe static std.me._Node** GetLaHeadNode(std.la* e) => (std.me._Node**)(*(nint*)((nint)e + 24) + 4);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool LaConstIteratorEquals(std.la.const_iterator* e, std.la.const_iterator* _Right)
+    {
+        uint num = *(uint*)e;
+        bool flag = num != 0;
+        if (!flag || (int)num != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)e + 4) == *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static sbyte* GetMfNodeIsNilFlag(std.mf._Node* _Pnode) => (sbyte*)((nint)_Pnode + 69);
+
+    internal unsafe static std.mf._Node** GetMfNodeParentLink(std.mf._Node* _Pnode) => (std.mf._Node**)_Pnode;
+
+    internal unsafe static std.mf._Node** GetMfNodeRightLink(std.mf._Node* _Pnode) => (std.mf._Node**)((nint)_Pnode + 8);
+
+    internal unsafe static std.mf._Node** GetLbHeadNode(std.lb* e) => (std.mf._Node**)(*(nint*)((nint)e + 24) + 4);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool LbConstIteratorEquals(std.lb.const_iterator* e, std.lb.const_iterator* _Right)
+    {
+        uint num = *(uint*)e;
+        bool flag = num != 0;
+        if (!flag || (int)num != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)e + 4) == *(int*)((nint)_Right + 4);
+    }
+    internal unsafe static void ClearKxContainer(std.kx* e)
+    {
+        elv(e);
+        delete(*(void**)((nint)e + 20));
+        *(nint*)((nint)e + 20) = 0;
+    }
+
+    internal unsafe static std.mc* InitMcContainer(std.mc* e, std.lx* _Al)
+    {
+        void* p = @new(4u);
+        std._Aux_cont* r;
+        std._Aux_cont* s = (std._Aux_cont*)p;
+        bool t = false;
+        try
+        {
+            bool flag = p != null;
+            if (flag)
+            {
+                *(nint*)p = (nint)e;
+                r = (std._Aux_cont*)p;
+            }
+            else
+            {
+                r = null;
+            }
+
+            t = true;
+        }
+        finally
+        {
+            bool flag2 = !t;
+            if (flag2)
+            {
+                delete((void*)s, p);
+            }
+        }
+
+        *(nint*)e = (nint)r;
+        return e;
+    }
+
+    internal unsafe static void ReleaseMdNode(
+        std.mi* e,
+        std.md._Node* _Ptr,
+        uint count
+    )
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static sbyte* GetMeNodeColorFlag(std.me._Node* _Pnode) => (sbyte*)((nint)_Pnode + 68);
+
+    internal unsafe static std.me._Node** GetMeNodeLeftLink(std.me._Node* _Pnode) => (std.me._Node**)((nint)_Pnode + 4);
+
+    internal unsafe static void ReleaseMeNode(
+        std.mj* e,
+        std.me._Node* _Ptr,
+        uint count
+    )
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static sbyte* GetMfNodeColorFlag(std.mf._Node* _Pnode) => (sbyte*)((nint)_Pnode + 68);
+
+    internal unsafe static std.mf._Node** GetMfNodeLeftLink(std.mf._Node* _Pnode) => (std.mf._Node**)((nint)_Pnode + 4);
+
+    internal unsafe static void ReleaseMfNode(
+        std.mk* e,
+        std.mf._Node* _Ptr,
+        uint count
+    )
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static void ReleaseMgNode(
+        std.ml* e,
+        std.mg._Node* _Ptr,
+        uint count
+    )
+    {
+        delete((void*)_Ptr);
+    }
+
+    /// <summary>
+    /// Constructs a copy of _Val in place at _Ptr. A null _Ptr constructs nothing. If the copy
+    /// throws, the raw memory is released.
+    /// </summary>
+    internal unsafe static void UninitCopyLcRange(
+        std.lp* e,
+        std.lc* _Ptr,
+        std.lc* _Val
+    )
+    {
+        void* ptr = (void*)_Ptr;
+        std.lc* ptr2 = _Ptr;
+        bool flag = false;
+        try
+        {
+            bool flag2 = _Ptr == null;
+            if (flag2)
+            {
+                flag = true;
+                return;
+            }
+
+            emz((std.la*)_Ptr, (std.la*)_Val);
+            flag = true;
+        }
+        finally
+        {
+            bool flag3 = !flag;
+            if (flag3)
+            {
+                delete((void*)ptr2, ptr);
+            }
+        }
+    }
+
+    internal unsafe static void UninitCopyLgRange(
+        std.lx* e,
+        std.lg* _Ptr,
+        std.lg* _Val
+    )
+    {
+        void* ptr = (void*)_Ptr;
+        std.lg* ptr2 = _Ptr;
+        bool flag = false;
+        try
+        {
+            bool flag2 = _Ptr == null;
+            if (flag2)
+            {
+                flag = true;
+                return;
+            }
+
+            ena((std.lb*)_Ptr, (std.lb*)_Val);
+            flag = true;
+        }
+        finally
+        {
+            bool flag3 = !flag;
+            if (flag3)
+            {
+                delete((void*)ptr2, ptr);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Frees a subtree whose nodes hold their parent at offset 0, left at 4, right at 8 and the nil
+    /// flag at 69. It recurses into each right child and walks the left chain in a loop, so
+    /// recursion depth follows only right links. Nothing happens when the root passed in is the nil
+    /// head.
+    /// </summary>
+    internal unsafe static void DestroyLbTree(std.lb* e, std.mf._Node* _Rootnode)
+    {
+        std.mf._Node* ptr = _Rootnode;
+        bool flag = *(sbyte*)((nint)_Rootnode + 69) == 0;
+        if (flag)
+        {
+            do
+            {
+                DestroyLbTree(e, *(std.mf._Node**)((nint)ptr + 8));
+                // The left link must be read before the node is freed, because it cannot be read
+                // afterwards.
+                ptr = *(std.mf._Node**)ptr;
+                // The value at offset 12 is destroyed before the node's memory is released.
+                ejo((std.lj*)((nint)_Rootnode + 12));
+                delete((void*)_Rootnode);
+                _Rootnode = ptr;
+            } while (*(sbyte*)((nint)ptr + 69) == 0);
+        }
+    }
+
+    /// <summary>
+    /// Only the stored value at offset 12 is destroyed; the node memory itself is not freed here.
+    /// </summary>
+    internal unsafe static void DestroyMkHead(std.mk* e, std.mf._Node* _Ptr)
+    {
+        ejo((std.lj*)((nint)_Ptr + 12));
+    }
+
+    internal unsafe static void EraseKuRange(
+        std.ku* e,
+        std.ku.kv _Where,
+        std.ku.kv _First,
+        std.ku.kv _Last
+    )
+    {
+        std.forward_iterator_tag _Category = default(std.forward_iterator_tag);
+        end(e, _Where, _First, _Last, _Category);
+    }
+
+    internal unsafe static void EraseKxRange(
+        std.kx* e,
+        std.kx.ky _Where,
+        std.kx.ky _First,
+        std.kx.ky _Last
+    )
+    {
+        std.forward_iterator_tag _Category = default(std.forward_iterator_tag);
+        ene(e, _Where, _First, _Last, _Category);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool KvIteratorNotEquals(std.ku.kv* e, std.ku.kv* _Right)
+    {
+        uint num = *(uint*)e;
+        bool flag = num != 0;
+        if (!flag || (int)num != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
+        return flag2;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool KyIteratorNotEquals(std.kx.ky* e, std.kx.ky* _Right)
+    {
+        uint num = *(uint*)e;
+        bool flag = num != 0;
+        if (!flag || (int)num != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
+        return flag2;
+    }
+
+    /// <summary>
+    /// Same pattern as the function-adjust receiver, with a 56-byte model built by ejd.
+    /// </summary>
+    internal unsafe static ufw.IReceiver* CreateFunctionalDiagramReceiver(
+        uf.usr.FunctionalDiagramPresenter* e,
+        Ixrano.Sdp.UserFramework.IModelWrapper modelWrapper)
+    {
+        uf.usr.FunctionalDiagramModel* ptr = (uf.usr.FunctionalDiagramModel*)@new(56u);
+        bool flag = false;
+        uf.usr.FunctionalDiagramModel* result;
+        try
+        {
+            bool flag2 = ptr != null;
+            if (flag2)
+            {
+                uf.usr.FunctionalDiagramModel* ptr2 = ejd(ptr, (ufw.IPresenter*)e, modelWrapper);
+                flag = true;
+                result = ptr2;
+            }
+            else
+            {
+                result = null;
+                flag = true;
+            }
+        }
+        finally
+        {
+            bool flag3 = !flag;
+            if (flag3)
+            {
+                delete((void*)ptr);
+            }
+        }
+
+        return (ufw.IReceiver*)result;
+    }
+
+    internal unsafe static Ixrano.Sdp.UserFramework.IModelWrapper CreateFunctionalDiagramModelWrapper(uf.usr.FunctionalDiagramPresenter* e)
+    {
+        return new Ixrano.Sdp.UserFunction.User.FunctionalDiagramModelWrapper();
+    }
+
+    internal unsafe static StdBaseView* GetBxElementAt(TextVector* e, uint _Pos)
+    {
+        // The size is the byte span divided by the 28-byte element size. For example, first=1000
+        // and last=1084 give 3 elements, and _Pos 2 yields 1056.
+        bool flag = _Pos >= (uint)((*(int*)((nint)e + 16) - *(int*)((nint)e + 12)) / 28);
+        if (flag)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return (StdBaseView*)((int)(_Pos * 28u) + *(nint*)((nint)e + 12));
+    }
+
+    /// <summary>
+    /// Fills the iterator pair from the handle's first word and the word at offset 20.
+    /// </summary>
+    internal unsafe static Handle.bu* CopyBpTo(Handle* e, Handle.bu* p)
+    {
+        *(int*)((nint)p + 4) = *(int*)((nint)e + 20);
+        *(int*)p = *(int*)e;
+        return p;
+    }
+
+    /// <summary>
+    /// A zeroed iterator has no owner, so any comparison above rejects it until it is assigned from
+    /// a container.
+    /// </summary>
+    internal unsafe static Handle.bu* ResetBu(Handle.bu* e)
+    {
+        *(int*)e = 0;
+        *(int*)((nint)e + 4) = 0;
+        return e;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool BuIteratorNotEquals(Handle.bu* e, Handle.bu* _Right)
+    {
+        uint num = *(uint*)e;
+        bool flag = num != 0;
+        if (!flag || (int)num != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
+        return flag2;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool MqIteratorNotEquals(std.mp.mq* e, std.mp.mq* _Right)
+    {
+        uint num = *(uint*)e;
+        bool flag = num != 0;
+        if (!flag || (int)num != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
+        return flag2;
+    }
+
+    internal unsafe static std.my.mz* ResetMz(std.my.mz* e)
+    {
+        *(int*)e = 0;
+        *(int*)((nint)e + 4) = 0;
+        return e;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool MzIteratorNotEquals(std.my.mz* e, std.my.mz* _Right)
+    {
+        uint num = *(uint*)e;
+        bool flag = num != 0;
+        if (!flag || (int)num != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
+        return flag2;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool NbIteratorNotEquals(std.na.nb* e, std.na.nb* _Right)
+    {
+        uint num = *(uint*)e;
+        bool flag = num != 0;
+        if (!flag || (int)num != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
+        return flag2;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool NhIteratorNotEquals(std.ng.nh* e, std.ng.nh* _Right)
+    {
+        uint num = *(uint*)e;
+        bool flag = num != 0;
+        if (!flag || (int)num != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
+        return flag2;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool NdIteratorNotEquals(std.nc.nd* e, std.nc.nd* _Right)
+    {
+        uint num = *(uint*)e;
+        bool flag = num != 0;
+        if (!flag || (int)num != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
+        return flag2;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool MxIteratorNotEquals(std.mw.mx* e, std.mw.mx* _Right)
+    {
+        uint num = *(uint*)e;
+        bool flag = num != 0;
+        if (!flag || (int)num != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
+        return flag2;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool NfIteratorNotEquals(std.ne.nf* e, std.ne.nf* _Right)
+    {
+        uint num = *(uint*)e;
+        bool flag = num != 0;
+        if (!flag || (int)num != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
+        return flag2;
+    }
+
+    internal unsafe static void ReleaseNlBuffer(std.nl* e)
+    {
+        delete(*(void**)e);
+    }
+
+    internal unsafe static void ReleaseNpBuffer(std.np* e)
+    {
+        delete(*(void**)e);
+    }
+
+    internal unsafe static void ReleaseNyBuffer(std.ny* e)
+    {
+        delete(*(void**)e);
+    }
+
+    internal unsafe static void ReleaseNzBuffer(std.nz* e)
+    {
+        delete(*(void**)e);
+    }
+
+    internal unsafe static void ReleaseOaBuffer(std.oa* e)
+    {
+        delete(*(void**)e);
+    }
+    /// <summary>
+    /// Builds an iterator at the first element that carries the container's proxy. The word is
+    /// cleared first so the iterator has no owner while the range is checked. A first pointer past
+    /// the last one is an invalid parameter.
+    /// </summary>
+    internal unsafe static std.mn* GetMscBeginIterator(MscInstanceVector* e, std.mn* p)
+    {
+        uf.usr.MscInstance** ptr = *(uf.usr.MscInstance***)((nint)e + 12);
+        *(nint*)p = 0;
+        bool flag = ptr > *(uf.usr.MscInstance***)((nint)e + 16);
+        if (flag)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(nint*)p = *(nint*)e;
+        *(nint*)((nint)p + 4) = (nint)ptr;
+        return p;
+    }
+
+    /// <summary>
+    /// Same as the begin iterator but positioned at the last pointer, which is one past the final
+    /// element.
+    /// </summary>
+    internal unsafe static std.mn* GetMscEndIterator(MscInstanceVector* e, std.mn* p)
+    {
+        uf.usr.MscInstance** ptr = *(uf.usr.MscInstance***)((nint)e + 16);
+        *(nint*)p = 0;
+        bool flag = *(uf.usr.MscInstance***)((nint)e + 12) > ptr;
+        if (flag)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(nint*)p = *(nint*)e;
+        *(nint*)((nint)p + 4) = (nint)ptr;
+        return p;
+    }
+
+    /// <summary>
+    /// Same scheme as the 28-byte vector but with 4-byte slots. For example, capacity 10 puts the
+    /// end-of-storage pointer 40 bytes past the block, while first and last stay equal because
+    /// nothing has been constructed yet.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool AllocateMscStorage(MscInstanceVector* e, uint _Capacity)
+    {
+        *(nint*)((nint)e + 12) = 0;
+        *(nint*)((nint)e + 16) = 0;
+        *(nint*)((nint)e + 20) = 0;
+        bool flag = _Capacity == 0;
+        if (flag)
+        {
+            return false;
+        }
+
+        // The cap keeps _Capacity * 4 within 32 bits: 1073741823 * 4 = 4294967292.
+        bool flag2 = 1073741823u < _Capacity;
+        if (flag2)
+        {
+            eqk();
+        }
+
+        uf.usr.MscInstance** ptr = eqm((std.ni*)((nint)e + 8), _Capacity);
+        *(nint*)((nint)e + 12) = (nint)ptr;
+        *(nint*)((nint)e + 16) = (nint)ptr;
+        *(nint*)((nint)e + 20) = (int)_Capacity * 4 + (nint)ptr;
+        return true;
+    }
+
+    /// <summary>
+    /// The pointers are reset after freeing, so a second call finds null and deletes nothing.
+    /// </summary>
+    internal unsafe static void FreeMscStorage(MscInstanceVector* e)
+    {
+        void* ptr = *(void**)((nint)e + 12);
+        bool flag = ptr != null;
+        if (flag)
+        {
+            delete(ptr);
+        }
+
+        *(nint*)((nint)e + 12) = 0;
+        *(nint*)((nint)e + 16) = 0;
+        *(nint*)((nint)e + 20) = 0;
+    }
+
+    internal unsafe static std.mo* GetMscBaseBeginIterator(MscBaseVector* e, std.mo* p)
+    {
+        uf.usr.IMscBase** ptr = *(uf.usr.IMscBase***)((nint)e + 12);
+        *(nint*)p = 0;
+        bool flag = ptr > *(uf.usr.IMscBase***)((nint)e + 16);
+        if (flag)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(nint*)p = *(nint*)e;
+        *(nint*)((nint)p + 4) = (nint)ptr;
+        return p;
+    }
+
+    internal unsafe static std.mo* GetMscBaseEndIterator(MscBaseVector* e, std.mo* p)
+    {
+        uf.usr.IMscBase** ptr = *(uf.usr.IMscBase***)((nint)e + 16);
+        *(nint*)p = 0;
+        bool flag = *(uf.usr.IMscBase***)((nint)e + 12) > ptr;
+        if (flag)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(nint*)p = *(nint*)e;
+        *(nint*)((nint)p + 4) = (nint)ptr;
+        return p;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool AllocateMscBaseStorage(MscBaseVector* e, uint _Capacity)
+    {
+        *(nint*)((nint)e + 12) = 0;
+        *(nint*)((nint)e + 16) = 0;
+        *(nint*)((nint)e + 20) = 0;
+        bool flag = _Capacity == 0;
+        if (flag)
+        {
+            return false;
+        }
+
+        bool flag2 = 1073741823u < _Capacity;
+        if (flag2)
+        {
+            eqn();
+        }
+
+        uf.usr.IMscBase** ptr = eqp((std.nm*)((nint)e + 8), _Capacity);
+        *(nint*)((nint)e + 12) = (nint)ptr;
+        *(nint*)((nint)e + 16) = (nint)ptr;
+        *(nint*)((nint)e + 20) = (int)_Capacity * 4 + (nint)ptr;
+        return true;
+    }
+
+    internal unsafe static void FreeMscBaseStorage(MscBaseVector* e)
+    {
+        void* ptr = *(void**)((nint)e + 12);
+        bool flag = ptr != null;
+        if (flag)
+        {
+            delete(ptr);
+        }
+
+        *(nint*)((nint)e + 12) = 0;
+        *(nint*)((nint)e + 16) = 0;
+        *(nint*)((nint)e + 20) = 0;
+    }
+
+    /// <summary>
+    /// Sets up an empty vector of 28-byte elements with room for _Capacity. The first and last
+    /// pointers both start at the block, and the end-of-storage pointer sits _Capacity * 28 bytes
+    /// on. All three pointers are zeroed first, so a zero capacity leaves a valid empty vector and
+    /// returns false.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool AllocateBxStorage(TextVector* e, uint _Capacity)
+    {
+        *(nint*)((nint)e + 12) = 0;
+        *(nint*)((nint)e + 16) = 0;
+        *(nint*)((nint)e + 20) = 0;
+        bool flag = _Capacity == 0;
+        if (flag)
+        {
+            return false;
+        }
+
+        // The cap keeps _Capacity * 28 within 32 bits: 153391689 * 28 = 4294967292.
+        bool flag2 = 153391689u < _Capacity;
+        if (flag2)
+        {
+            eqs();
+        }
+
+        StdBaseView* ptr = equ((std.nq*)((nint)e + 8), _Capacity);
+        *(nint*)((nint)e + 12) = (nint)ptr;
+        *(nint*)((nint)e + 16) = (nint)ptr;
+        *(nint*)((nint)e + 20) = (int)_Capacity * 28 + (nint)ptr;
+        return true;
+    }
+
+    /// <summary>
+    /// Runs the element cleanup on every 28-byte slot from first up to last, but not up to
+    /// end-of-storage, since only those slots were constructed. It then frees the block. When first
+    /// is zero there is nothing to destroy or free, and the pointers are reset either way.
+    /// </summary>
+    internal unsafe static void DestroyBxElements(TextVector* e)
+    {
+        uint num = *(uint*)((nint)e + 12);
+        bool flag = num != 0;
+        if (flag)
+        {
+            StdBaseView* ptr = *(StdBaseView**)((nint)e + 16);
+            StdBaseView* ptr2 = (StdBaseView*)num;
+            bool flag2 = ptr2 != ptr;
+            if (flag2)
+            {
+                do
+                {
+                    hyg(ptr2);
+                    ptr2 = (StdBaseView*)((nint)ptr2 + 28);
+                } while (ptr2 != ptr);
+            }
+
+            delete(*(void**)((nint)e + 12));
+        }
+
+        *(nint*)((nint)e + 12) = 0;
+        *(nint*)((nint)e + 16) = 0;
+        *(nint*)((nint)e + 20) = 0;
+    }
+
+    internal unsafe static std.nz* InitNzContainer(std.nz* e, std.nq* _Al)
+    {
+        void* p = @new(4u);
+        std._Aux_cont* r;
+        std._Aux_cont* s = (std._Aux_cont*)p;
+        bool t = false;
+        try
+        {
+            bool flag = p != null;
+            if (flag)
+            {
+                *(nint*)p = (nint)e;
+                r = (std._Aux_cont*)p;
+            }
+            else
+            {
+                r = null;
+            }
+
+            t = true;
+        }
+        finally
+        {
+            bool flag2 = !t;
+            if (flag2)
+            {
+                delete((void*)s, p);
+            }
+        }
+
+        *(nint*)e = (nint)r;
+        return e;
+    }
+
+    internal unsafe static void ReleaseNiBlock(
+        std.ni* e,
+        uf.usr.MscInstance** _Ptr,
+        uint count
+    )
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static void ReleaseNmBlock(
+        std.nm* e,
+        uf.usr.IMscBase** _Ptr,
+        uint count
+    )
+    {
+        delete((void*)_Ptr);
+    }
+
+    /// <summary>
+    /// The range is half-open: _Last itself is not touched, and equal pointers do nothing.
+    /// </summary>
+    internal unsafe static void DestroyBxRange(TextVector* e, StdBaseView* _First, StdBaseView* _Last)
+    {
+        StdBaseView* ptr = _First;
+        bool flag = _First != _Last;
+        if (flag)
+        {
+            do
+            {
+                hyg(ptr);
+                ptr = (StdBaseView*)((nint)ptr + 28);
+            } while (ptr != _Last);
+        }
+    }
+
+    internal unsafe static void ReleaseNqBlock(
+        std.nq* e,
+        StdBaseView* _Ptr,
+        uint count
+    )
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static void ReleaseBzNode(
+        std.oj* e,
+        std.bz._Node* _Ptr,
+        uint count
+    )
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static void ReleaseObNode(
+        std.ok* e,
+        std.ob._Node* _Ptr,
+        uint count
+    )
+    {
+        delete((void*)_Ptr);
+    }
+
+    /// <summary>
+    /// Same in-place construction for one 28-byte element. Nothing is built when _Ptr is null.
+    /// </summary>
+    internal unsafe static void ConstructNqElement(std.nq* e, StdBaseView* _Ptr, StdBaseView* _Val)
+    {
+        void* ptr = (void*)_Ptr;
+        StdBaseView* ptr2 = _Ptr;
+        bool flag = false;
+        try
+        {
+            bool flag2 = _Ptr == null;
+            if (flag2)
+            {
+                flag = true;
+                return;
+            }
+
+            hyf(_Ptr, _Val);
+            flag = true;
+        }
+        finally
+        {
+            bool flag3 = !flag;
+            if (flag3)
+            {
+                delete((void*)ptr2, ptr);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Moves 28-byte elements from the back toward the front, so a destination that overlaps the
+    /// source from above is read before it is overwritten. The return value is where the moved
+    /// range now starts. Example: with _First=100, _Last=156 (two elements) and _Dest=212, it
+    /// returns 156; the element at 128 goes to 184 first, then the one at 100 goes to 156.
+    /// </summary>
+    internal unsafe static StdBaseView* MoveRangeBackward(StdBaseView* _First, StdBaseView* _Last, StdBaseView* _Dest)
+    {
+        StdBaseView* ptr = (StdBaseView*)((nint)_Dest - ((nint)_Last - (nint)_First) / 28 * 28);
+        StdBaseView* ptr2 = _Last;
+        bool flag = _First != _Last;
+        if (flag)
+        {
+            // This holds the distance between source and destination, added to each source element
+            // in turn to find where it lands.
+            StdBaseView* ptr3 = (StdBaseView*)((nint)_Dest - (nint)_Last);
+            do
+            {
+                ptr2 = (StdBaseView*)((nint)ptr2 - 28);
+                iap((StdBaseView*)((nint)ptr3 + (nint)ptr2), ptr2);
+            } while (ptr2 != _First);
+        }
+
+        return ptr;
+    }
+
+    internal unsafe static void DisposeMultiSequenceItem(uf.usr.MultiSequenceItem* e)
+    {
+    }
+
+    internal unsafe static void DisposeAlternativeGroup(uf.usr.AlternativeGroup* e)
+    {
+    }
+
+    internal unsafe static void ReleaseOuBuffer(std.ou* e)
+    {
+        delete(*(void**)e);
+    }
+
+    /// <summary>
+    /// Writes the same pointer into _Count consecutive slots and returns one past the last slot
+    /// written. For example, _Count 3 returns _Ptr + 12, and _Count 0 writes nothing and returns
+    /// _Ptr.
+    /// </summary>
+    internal unsafe static uf.usr.AlternativeGroup.Alternative** FillAlternatives(
+        AlternativeVectorAllocator* e,
+        uf.usr.AlternativeGroup.Alternative** _Ptr,
+        uint _Count,
+        uf.usr.AlternativeGroup.Alternative** _Val
+    )
+    {
+        uf.usr.AlternativeGroup.Alternative** ptr = _Ptr;
+        uint num = _Count;
+        bool flag = _Count > 0u;
+        if (flag)
+        {
+            do
+            {
+                *(nint*)ptr = *(nint*)_Val;
+                num--;
+                ptr = (uf.usr.AlternativeGroup.Alternative**)((nint)ptr + 4);
+            } while (num > 0);
+        }
+
+        return (uf.usr.AlternativeGroup.Alternative**)((int)(_Count * 4u) + (nint)_Ptr);
+    }
+}

@@ -1,0 +1,20 @@
+namespace Ixrano.VCIConfigurator.Enterprise.Validation
+{
+    internal class ConfigurationPasswordRepeatValidator: IStringValidator
+    {
+        private IStringComparer _passwordComparer;
+
+        public ConfigurationPasswordRepeatValidator(IStringComparer passwordComparer)
+        {
+            _passwordComparer = passwordComparer;
+        }
+
+        public bool Validate(string str)
+        {          
+            // Throws if str is null; the comparison is ordinal and case sensitive against the
+            // comparer's current string.
+            return str.Equals(_passwordComparer.GetString());
+        }
+
+    }
+}
