@@ -3,6 +3,7 @@ namespace Ixrano.Sdp.AccessInternet
     using System;
     using System.Net;
     using System.Net.Sockets;
+    using Ixrano.Sdp.ApplicationFramework;
     using Ixrano.Sdp.LogHandler;
     using System.Net.NetworkInformation;
     using System.Threading;
@@ -221,16 +222,29 @@ namespace Ixrano.Sdp.AccessInternet
             // no connection.
             if (NetworkInterface.GetIsNetworkAvailable())
             {
-                System.Net.Dns.GetHostEntry("status.vendor.example");
+                System.Net.Dns.GetHostEntry(StatusHost);
                 result = true;
             }
         }
         catch (System.Exception)
         {
-            Log.WriteInfoLogEvent("Could not reach status.vendor.example");
+            Log.WriteInfoLogEvent("Could not reach " + StatusHost);
         }
 
         return result;
+    }
+
+    /// <summary>
+    /// The host whose name lookup tells that the internet is reached: the "InternetStatusHost"
+    /// setting, else status.vendor.example.
+    /// </summary>
+    private static string StatusHost
+    {
+        get
+        {
+            string host = PropertiesHandler.CurrentSdp3ApplicationConfig.Setting("InternetStatusHost");
+            return host.Length == 0 ? "status.vendor.example" : host;
+        }
     }
     #endregion
 

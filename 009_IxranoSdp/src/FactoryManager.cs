@@ -88,7 +88,8 @@ namespace Ixrano.Sdp
                 {
                     Type current = types[i];
 
-                    if (type.IsAssignableFrom(current))
+                    // The interface itself and abstract types are skipped: they cannot be created.
+                    if (type.IsAssignableFrom(current) && !current.IsInterface && !current.IsAbstract)
                     {
                         ts.TraceInformation("Found implementation of interface " + type.FullName + " in assembly ");
 

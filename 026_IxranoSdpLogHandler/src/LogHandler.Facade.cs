@@ -4,6 +4,7 @@ namespace Ixrano.Sdp.LogHandler {
     using System;
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
+    using System.IO;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
     using System.Threading;
@@ -14,6 +15,12 @@ namespace Ixrano.Sdp.LogHandler {
     /// numbers.
     /// </summary>
     public enum LogTarget {
+        
+        SdpAppDeveloper = 8,
+        
+        DeveloperLogEventHandler = 7,
+        
+        Internal = 6,
         
         Server = 5,
         
@@ -28,7 +35,20 @@ namespace Ixrano.Sdp.LogHandler {
         SDP3Tool = 0,
     }
     
-    internal class LogData {
+    public class LogData {
+        
+        public enum LogLevel {
+            
+            Fatal = 0,
+            
+            Error = 1,
+            
+            Warning = 2,
+            
+            Info = 3,
+            
+            Developer = 4,
+        }
         
         private unsafe ILogHandler* _logHandler;
         
@@ -80,6 +100,141 @@ namespace Ixrano.Sdp.LogHandler {
         /// Keyed by LogTarget, so each target has at most one LogData.
         /// </summary>
         private static Dictionary<Ixrano.Sdp.LogHandler.LogTarget, LogData> _logs;
+        
+        /// <summary>
+        /// The complete path of the main log file; the files of the other targets lie beside it.
+        /// </summary>
+        private static string _logPath;
+        
+        static Log() {
+            _mutex = new Mutex();
+            _logs = new Dictionary<Ixrano.Sdp.LogHandler.LogTarget, LogData>();
+        }
+        
+        public static void SetLogPath(string logPath) {
+            _mutex.WaitOne();
+            try {
+                _logPath = logPath;
+            }
+            finally {
+                _mutex.ReleaseMutex();
+            }
+        }
+        
+        /// <summary>
+        /// Registers the main log file (SDP3Tool) at the path given by SetLogPath.
+        /// </summary>
+        public static void RegisterLogEvents() {
+            _mutex.WaitOne();
+            try {
+                _logs[Ixrano.Sdp.LogHandler.LogTarget.SDP3Tool] = new LogData { LogTarget = FileName(_logPath), IsEnable = true };
+            }
+            finally {
+                _mutex.ReleaseMutex();
+            }
+        }
+        
+        /// <summary>
+        /// Registers a log file, placed beside the main log file, for the given target.
+        /// </summary>
+        public static void RegisterLogFile(string fileName, Ixrano.Sdp.LogHandler.LogTarget target) {
+            _mutex.WaitOne();
+            try {
+                _logs[target] = new LogData { LogTarget = fileName, IsEnable = true };
+            }
+            finally {
+                _mutex.ReleaseMutex();
+            }
+        }
+        
+        public static void WriteFatalLogEvent(string message) {
+            Write(Ixrano.Sdp.LogHandler.LogTarget.SDP3Tool, LogData.LogLevel.Fatal, message, null);
+        }
+        
+        public static void WriteFatalLogEvent(string message, string fileName) {
+            Write(Ixrano.Sdp.LogHandler.LogTarget.SDP3Tool, LogData.LogLevel.Fatal, message, fileName);
+        }
+        
+        public static void WriteErrorLogEvent(string message) {
+            Write(Ixrano.Sdp.LogHandler.LogTarget.SDP3Tool, LogData.LogLevel.Error, message, null);
+        }
+        
+        public static void WriteErrorLogEvent(string message, string fileName) {
+            Write(Ixrano.Sdp.LogHandler.LogTarget.SDP3Tool, LogData.LogLevel.Error, message, fileName);
+        }
+        
+        public static void WriteWarningLogEvent(string message) {
+            Write(Ixrano.Sdp.LogHandler.LogTarget.SDP3Tool, LogData.LogLevel.Warning, message, null);
+        }
+        
+        public static void WriteWarningLogEvent(string message, string fileName) {
+            Write(Ixrano.Sdp.LogHandler.LogTarget.SDP3Tool, LogData.LogLevel.Warning, message, fileName);
+        }
+        
+        public static void WriteInfoLogEvent(string message) {
+            Write(Ixrano.Sdp.LogHandler.LogTarget.SDP3Tool, LogData.LogLevel.Info, message, null);
+        }
+        
+        public static void WriteInfoLogEvent(string message, string fileName) {
+            Write(Ixrano.Sdp.LogHandler.LogTarget.SDP3Tool, LogData.LogLevel.Info, message, fileName);
+        }
+        
+        /// <summary>
+        /// Example: WriteInfoLogEvent("Application Info", "MIROTO:SystemInfo.cs", 0, "MIROTO").
+        /// </summary>
+        public static void WriteInfoLogEvent(string message, string fileName, int lineNumber, string application) {
+            Write(Ixrano.Sdp.LogHandler.LogTarget.SDP3Tool, LogData.LogLevel.Info, message, application + " " + fileName + ":" + lineNumber);
+        }
+        
+        public static void WriteDeveloperLogEvent(string message) {
+            Write(Ixrano.Sdp.LogHandler.LogTarget.SDP3Tool, LogData.LogLevel.Developer, message, null);
+        }
+        
+        public static void WriteDeveloperLogEvent(string message, string fileName) {
+            Write(Ixrano.Sdp.LogHandler.LogTarget.SDP3Tool, LogData.LogLevel.Developer, message, fileName);
+        }
+        
+        public static void WriteDeveloperLogEvent(Ixrano.Sdp.LogHandler.LogTarget target, string message) {
+            Write(target, LogData.LogLevel.Developer, message, null);
+        }
+        
+        /// <summary>
+        /// Appends one line to the file of the target; a target without a registered file writes to
+        /// the main log file. Nothing is written before SetLogPath.
+        /// </summary>
+        private static void Write(Ixrano.Sdp.LogHandler.LogTarget target, LogData.LogLevel level, string message, string fileName) {
+            _mutex.WaitOne();
+            try {
+                if (_logPath == null) {
+                    return;
+                }
+                LogData logData;
+                string path = _logPath;
+                if (_logs.TryGetValue(target, out logData) && logData.IsEnable) {
+                    path = Path.Combine(DirectoryName(_logPath), logData.LogTarget);
+                }
+                string directory = DirectoryName(path);
+                if (directory.Length != 0) {
+                    Directory.CreateDirectory(directory);
+                }
+                string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " [" + Thread.CurrentThread.ManagedThreadId + "] " + level
+                    + (fileName != null ? " " + fileName : "") + ": " + message + Environment.NewLine;
+                File.AppendAllText(path, line);
+            }
+            finally {
+                _mutex.ReleaseMutex();
+            }
+        }
+        
+        // The callers' paths use backslashes, so both separators are taken.
+        private static string DirectoryName(string path) {
+            int index = path.LastIndexOfAny(new char[] { '\\', '/' });
+            return index < 0 ? "" : path.Substring(0, index);
+        }
+        
+        private static string FileName(string path) {
+            return path == null ? null : path.Substring(DirectoryName(path).Length).TrimStart('\\', '/');
+        }
     }
 }
 

@@ -105,6 +105,12 @@ namespace Ixrano.Sdp.Measurement {
 			}
 			return result;
 		}
+		/// <summary>
+		/// The presentation name of the default unit of a physical quantity.
+		/// </summary>
+		public static string GetDefaultUnitNamePresentation(string physicalQuantityId) {
+			return new Ixrano.Sdp.Measurement.MeasurementFactory().GetDefaultUnitNamePresentation(physicalQuantityId);
+		}
 	}
 }
 

@@ -1,6 +1,4 @@
 using System;
-using SdpPresentationFramework;
-using SdpNavigationFw;
 using System.Runtime.InteropServices;
 
 namespace Ixrano.Sdp.NavigationFramework

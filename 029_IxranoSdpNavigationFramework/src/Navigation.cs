@@ -1,6 +1,4 @@
 using System;
-using SdpNavigationFw;
-using SdpPresentationFramework;
 
 namespace Ixrano.Sdp.NavigationFramework
 {
@@ -29,6 +27,15 @@ namespace Ixrano.Sdp.NavigationFramework
             // A null pointer is not rejected. It becomes IntPtr.Zero.
             IntPtr ptr = new IntPtr(navigation);
             NativePtr = ptr;
+        }
+
+        /// <summary>
+        /// Method to marshal from native to managed. The native navigation framework is not
+        /// present, so name, service and id stay empty until set.
+        /// </summary>
+        public static unsafe INavigation Marshal(nfw.INavigation* navigation)
+        {
+            return new Navigation(null, null, null, navigation);
         }
 
         /// <summary>

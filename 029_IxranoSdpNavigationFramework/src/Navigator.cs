@@ -1,5 +1,5 @@
 using System;
-using SdpNavigationFw;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 namespace Ixrano.Sdp.NavigationFramework
@@ -32,7 +32,50 @@ namespace Ixrano.Sdp.NavigationFramework
             return new Navigator(navigator);
         }
 
+        /// <summary>
+        /// The screens of the services, shared by every navigator wrapper.
+        /// </summary>
+        private static readonly Dictionary<String, INavigationFind> services = new Dictionary<String, INavigationFind>();
+
+        /// <summary>
+        /// Makes a service's screen a navigation target, e.g. "circuit".
+        /// </summary>
+        public static void RegisterService(String serviceName, INavigationFind screen)
+        {
+            lock (services)
+            {
+                services[serviceName] = screen;
+            }
+        }
+
         #region INavigator Members
+
+        public virtual bool HasService(String serviceName)
+        {
+            lock (services)
+            {
+                return services.ContainsKey(serviceName);
+            }
+        }
+
+        /// <summary>
+        /// Selects the navigation's item in its service's screen and records it for going back;
+        /// false when no screen serves it.
+        /// </summary>
+        public virtual bool NavigateTo(INavigation navigation)
+        {
+            INavigationFind screen;
+            lock (services)
+            {
+                if (navigation.ServiceName == null || !services.TryGetValue(navigation.ServiceName, out screen))
+                {
+                    return false;
+                }
+            }
+            NavigationUtility.AddNavigationHistory(navigation);
+            screen.SelectControlItem(navigation.NamePresentation, navigation.ID);
+            return true;
+        }
 
         private IntPtr nativePtr;
         /// <summary>

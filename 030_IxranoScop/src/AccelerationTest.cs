@@ -20,7 +20,7 @@ namespace Ixrano.Scop
         {
             get { return error_message; }
         }
-        private Ixrano.Scop.Errors.errorCodes errorCode = Ixrano.Scop.Errors.errorCodes.noError;
+        private Ixrano.Scop.Errors.errorCodes errorCode = Ixrano.Scop.Errors.errorCodes.NoError;
 
         /// <summary>
         /// Gives the error code back if something failed in the initialization code.
@@ -58,7 +58,7 @@ namespace Ixrano.Scop
             catch (Exception e)
             {
                 error_message = e.Message;
-                errorCode = Ixrano.Scop.Errors.errorCodes.unknownError;
+                errorCode = Ixrano.Scop.Errors.errorCodes.UnKnownError;
             }
 
         }
@@ -91,7 +91,7 @@ namespace Ixrano.Scop
             {
                 error_message = e.Message;
                 Ixrano.Scop.Errors.ErrorLoggHandler.WriteToLogg(e.Message);
-                errorCode = Ixrano.Scop.Errors.errorCodes.unknownError;
+                errorCode = Ixrano.Scop.Errors.errorCodes.UnKnownError;
             }
         }
 
@@ -106,7 +106,7 @@ namespace Ixrano.Scop
             // With an error already recorded, an empty array is returned rather than null.
             string[] names = new string[0];
             
-            if (errorCode == Ixrano.Scop.Errors.errorCodes.noError)
+            if (errorCode == Ixrano.Scop.Errors.errorCodes.NoError)
             {
                 try {
                     names = vehicleData.gearboxData_str.gearNames;
@@ -137,7 +137,7 @@ namespace Ixrano.Scop
             double accTime = 0;
             try
             {
-                if (errorCode == Ixrano.Scop.Errors.errorCodes.noError)
+                if (errorCode == Ixrano.Scop.Errors.errorCodes.NoError)
                 {
                     int gear;
                     // These sized arrays are replaced by the filtered lists below, so their length
@@ -179,7 +179,7 @@ namespace Ixrano.Scop
                 returnVector = new double[0][];
                 error_message = e.Message;
                 Ixrano.Scop.Errors.ErrorLoggHandler.WriteToLogg(e.Message + "\t" + e.StackTrace);
-                errorCode = Ixrano.Scop.Errors.errorCodes.unknownError;
+                errorCode = Ixrano.Scop.Errors.errorCodes.UnKnownError;
             }
 
             return returnVector;
@@ -198,7 +198,7 @@ namespace Ixrano.Scop
             double[][] returnVector = new double[0][];
             try
             {
-                if (errorCode == Ixrano.Scop.Errors.errorCodes.noError)
+                if (errorCode == Ixrano.Scop.Errors.errorCodes.NoError)
                 {
                     int gear;
                     returnVector = new double[2][];
@@ -227,7 +227,7 @@ namespace Ixrano.Scop
                 returnVector = new double[0][];
                 error_message = e.Message;
                 Ixrano.Scop.Errors.ErrorLoggHandler.WriteToLogg(e.Message + "\t" + e.StackTrace);
-                errorCode = Ixrano.Scop.Errors.errorCodes.unknownError;
+                errorCode = Ixrano.Scop.Errors.errorCodes.UnKnownError;
             }
 
             return returnVector;

@@ -19,7 +19,7 @@ namespace Ixrano.Scop
         {
             get { return error_message; }
         }
-        private Ixrano.Scop.Errors.errorCodes errorCode =Ixrano.Scop.Errors.errorCodes.noError;
+        private Ixrano.Scop.Errors.errorCodes errorCode =Ixrano.Scop.Errors.errorCodes.NoError;
 
         public int getErrorCode()
         {
@@ -49,7 +49,7 @@ namespace Ixrano.Scop
             catch (Exception e)
             {
                 error_message = e.Message;
-                errorCode = Ixrano.Scop.Errors.errorCodes.unknownError;
+                errorCode = Ixrano.Scop.Errors.errorCodes.UnKnownError;
                 Ixrano.Scop.Errors.ErrorLoggHandler.WriteToLogg(e.Message + "\t" + e.StackTrace);
             }
         }
@@ -79,7 +79,7 @@ namespace Ixrano.Scop
             catch (Exception e)
             {
                 error_message = e.Message;
-                errorCode = Ixrano.Scop.Errors.errorCodes.unknownError;
+                errorCode = Ixrano.Scop.Errors.errorCodes.UnKnownError;
                 Ixrano.Scop.Errors.ErrorLoggHandler.WriteToLogg(e.Message + "\t" + e.StackTrace);
             }
 
@@ -111,7 +111,7 @@ namespace Ixrano.Scop
                 {
                     error_message = e.Message;
                     // This path keeps errorCode at noError even though an exception was logged.
-                    errorCode = Ixrano.Scop.Errors.errorCodes.noError;
+                    errorCode = Ixrano.Scop.Errors.errorCodes.NoError;
                     Ixrano.Scop.Errors.ErrorLoggHandler.WriteToLogg(e.Message + "\t" + e.StackTrace);
                 }
             }
@@ -134,7 +134,7 @@ namespace Ixrano.Scop
             double rpm;
             try
             {
-                if (errorCode == Ixrano.Scop.Errors.errorCodes.noError)
+                if (errorCode == Ixrano.Scop.Errors.errorCodes.NoError)
                 {
                     ArrayList Gears_al = new ArrayList();
                     ArrayList ComRev_al = new ArrayList();
@@ -181,7 +181,7 @@ namespace Ixrano.Scop
             {
                 returnVec = new double[0][];
                 error_message = e.Message;
-                errorCode = Ixrano.Scop.Errors.errorCodes.unknownError;
+                errorCode = Ixrano.Scop.Errors.errorCodes.UnKnownError;
                 Ixrano.Scop.Errors.ErrorLoggHandler.WriteToLogg(e.Message + "\t" + e.StackTrace);
             }
             return returnVec;
@@ -198,7 +198,7 @@ namespace Ixrano.Scop
             double[][] returnVec = new double[0][];
             try
             {
-                if (errorCode == Ixrano.Scop.Errors.errorCodes.noError)
+                if (errorCode == Ixrano.Scop.Errors.errorCodes.NoError)
                 {
                     returnVec = new double[3][];
                     // All gears are returned with no filtering. Gear n is stored at index n-1.
@@ -231,7 +231,7 @@ namespace Ixrano.Scop
             {
                 returnVec = new double[0][];
                 error_message = e.Message;
-                errorCode = Ixrano.Scop.Errors.errorCodes.unknownError;
+                errorCode = Ixrano.Scop.Errors.errorCodes.UnKnownError;
                 Ixrano.Scop.Errors.ErrorLoggHandler.WriteToLogg(e.Message + "\t" + e.StackTrace);
             }
             return returnVec;

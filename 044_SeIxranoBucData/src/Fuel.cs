@@ -1,5 +1,4 @@
 using System;
-using Se.Ixrano.Buc.Data.Properties;
 using System.Xml.Serialization;
 
 namespace Se.Ixrano.Buc.Data

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Se.Ixrano.Buc.Data.Properties;
 
 namespace Se.Ixrano.Buc.Data
 {

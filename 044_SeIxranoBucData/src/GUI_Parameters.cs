@@ -1,6 +1,5 @@
 using System;
 #if !EXPORT && !N_21
-using Se.Ixrano.Buc.Data.Properties;
 #endif
 
 namespace Se.Ixrano.Buc.Data

@@ -7,6 +7,10 @@ using System.Windows.Controls.Primitives;
 using ufw;
 using Ixrano.Sdp.ApplicationFramework;
 using System.Configuration;             //To open the configurationfile
+using System.IO;
+using Ixrano.Sdp.Application.User;
+using Ixrano.Sdp.LogHandler;
+using Ixrano.Sdp.UserFramework;
 
 
 namespace Ixrano.Sdp.Application
@@ -35,6 +39,7 @@ namespace Ixrano.Sdp.Application
         /// </summary>
         public enum Skin
         {
+            Undefined = -1,
             Normal = 1,
             None = 0
         }
@@ -58,6 +63,9 @@ namespace Ixrano.Sdp.Application
         unsafe lh.ILogHandler* _lh;
 
         unsafe lh.LogHandlerFactory* _lhf;
+
+        /// <summary>The model of the main window, created by Start</summary>
+        ApplicationModelWrapper _applicationModelWrapper;
 
         /// <summary>The current execution mode</summary>
         int _mode = 0;
@@ -107,6 +115,95 @@ namespace Ixrano.Sdp.Application
             _logFilePath = _appProp.Setting("LogFilePath");
 
             #endregion
+        }
+
+        #endregion
+
+        #region Public Methods
+
+        /// <summary>
+        /// Starts the log handler: the main log file named in LogHandler.config under "SDP3Tool" goes into
+        /// the dated log folder (logfileExtension), or into LogFilePath when that is not set. Files for the
+        /// other log targets named there are placed beside it.
+        /// </summary>
+        public void InitializeLogging()
+        {
+            ApplicationFramework.Properties logConfig = PropertiesHandler.LogHandlerConfig;
+            string logFolder = LogfileExtension ?? _logFilePath;
+
+            Log.SetLogPath(logFolder + logConfig.Setting(LogTarget.SDP3Tool.ToString()));
+            Log.RegisterLogEvents();
+
+            foreach (LogTarget target in Enum.GetValues(typeof(LogTarget)))
+            {
+                string fileName = logConfig.Setting(target.ToString());
+                if (target != LogTarget.SDP3Tool && fileName.Length != 0)
+                {
+                    Log.RegisterLogFile(fileName, target);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Loads the business components found in root, creates the main window with its model, closes
+        /// the splash screen and returns when the main window has closed.
+        /// </summary>
+        /// <returns>false when MIROTO could not be started; ErrorMessage then tells why</returns>
+        public bool Start(string root, Window mainWindow, Window splash)
+        {
+            try
+            {
+                List<string> components = new List<string>();
+                foreach (string bc in _knownBCs)
+                {
+                    if (File.Exists(Path.Combine(root, bc + ".dll")))
+                    {
+                        components.Add(bc);
+                    }
+                }
+                FactoryManager.Initialize(root, components.ToArray());
+
+                _applicationModelWrapper = new ApplicationModelWrapper();
+
+                // The main window lives in the Application UI assembly, which is found by name
+                Window window = (Window)Activator.CreateInstanceFrom(Path.Combine(root, "ApplicationUI.dll"),
+                                                                     "Ixrano.Sdp.Application.UI.StartApplication").Unwrap();
+                IView view = (IView)window;
+
+                view.Initialize(_applicationModelWrapper);
+                view.ModelLoaded();
+                _hasTopLevelServiceBeenCalled = true;
+
+                System.Windows.Application.Current.MainWindow = window;
+
+                if (splash != null)
+                {
+                    splash.Close();
+                }
+
+                window.ShowDialog();
+
+                view.ViewClosing();
+
+                return true;
+            }
+            catch (Exception e)
+            {
+                _errorMessage = string.Format("{0} {1} {2}", e.Message, e.Source, e.StackTrace);
+                Log.WriteErrorLogEvent(_errorMessage);
+                return false;
+            }
+        }
+
+        /// <summary>Releases the model of the main window, which stops following the Authorizer</summary>
+        public void Exit()
+        {
+            if (_applicationModelWrapper != null)
+            {
+                _applicationModelWrapper.ViewClosing();
+                _applicationModelWrapper.Dispose();
+                _applicationModelWrapper = null;
+            }
         }
 
         #endregion

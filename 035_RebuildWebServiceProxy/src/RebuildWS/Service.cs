@@ -15,10 +15,11 @@ namespace RebuildWebServiceProxy.RebuildWS {
         /// <summary>
         /// Service is the SOAP client for the rebuild order service; each operation has a blocking
         /// form and a Begin/End pair. The default endpoint is the loopback host, so set Url before
-        /// calling anything to reach a remote service.
+        /// calling anything to reach a remote service. The "RebuildServiceUrl" application setting
+        /// names another endpoint.
         /// </summary>
         public Service() {
-            this.Url = "http://127.0.0.1:3031/aMaps/WS_aMaps/Rebuild.asmx";
+            this.Url = System.Configuration.ConfigurationManager.AppSettings["RebuildServiceUrl"] ?? "http://127.0.0.1:3031/aMaps/WS_aMaps/Rebuild.asmx";
         }
 
         /// <remarks/>

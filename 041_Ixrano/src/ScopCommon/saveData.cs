@@ -6,6 +6,7 @@ using System.Globalization;
 using Ixrano.Scop.IO;
 using Ixrano.Scop.CommonPar;
 using Se.Ixrano.Buc.Data;
+using GUI_Parameters = Ixrano.Scop.CommonPar.GUI_Parameters;
 
 namespace ScopCommon
 {

@@ -5,6 +5,9 @@ using Ixrano.Sdp.UserFramework.User;
 using ufw;
 using Ixrano.Sdp.Authorizer.Enterprise;
 using Ixrano.Sdp.EventBroker;
+using Ixrano.Sdp.ApplicationFramework;
+using System.Windows;
+using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 
 namespace Ixrano.Sdp.Application.User
 {
@@ -37,6 +40,22 @@ namespace Ixrano.Sdp.Application.User
         bool _isSDP3InUSBKeyMode;
         bool _isSDP3InSWKeyMode;
         bool _exactlyOneValidLicenseKeyFound;
+
+        /// <summary>The job type shown, null when no job is shown</summary>
+        string _jobType;
+
+        bool _isVehicleStatusShown;
+
+        #endregion
+
+        #region Constructor
+
+        public ApplicationModelWrapper()
+        {
+            // The Authorizer has already announced its status when the main window is created
+            _isAuthorized = AuthorizerEnterpriseManager.Instance.Status == LicenseValidityStatus.AUTHORIZED;
+            SubscribeForExternalEvents();
+        }
 
         #endregion
 
@@ -111,9 +130,92 @@ namespace Ixrano.Sdp.Application.User
             set { _isSDP3InSWKeyMode = value; }
         }
 
+        /// <summary>The version that App stored from SDP3Application.config</summary>
+        public string SDP3VersionNumber
+        {
+            get { return System.Windows.Application.Current.Properties["SDP3Version"] as string; }
+        }
+
+        /// <summary>Release type from SDP3Application.config; RELEASE when not set</summary>
+        public ReleaseTypes ReleaseType
+        {
+            get
+            {
+                string releaseType = PropertiesHandler.CurrentSdp3ApplicationConfig.Setting("ReleaseType");
+                return releaseType.Length == 0
+                       ? ReleaseTypes.RELEASE
+                       : (ReleaseTypes)Enum.Parse(typeof(ReleaseTypes), releaseType, true);
+            }
+        }
+
+        public string ReleaseName
+        {
+            get { return PropertiesHandler.CurrentSdp3ApplicationConfig.Setting("ReleaseName"); }
+        }
+
         #endregion
 
         #region Public API
+
+        /// <summary>Called when the main window is loaded: brings the view up to the Authorizer's status</summary>
+        public void StartUp()
+        {
+            IsAuthorized = AuthorizerEnterpriseManager.Instance.Status == LicenseValidityStatus.AUTHORIZED;
+        }
+
+        /// <summary>Tells whether the application may close; a shown job is closed only if the user agrees</summary>
+        public bool Closing()
+        {
+            if (_jobType == null)
+            {
+                return true;
+            }
+            return MessageBox.Show("The job " + _jobType + " is open. Do you want to close MIROTO?", "MIROTO",
+                                   MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes;
+        }
+
+        public void ShowJob(string jobType)
+        {
+            _jobType = jobType;
+        }
+
+        public void ReleaseJob()
+        {
+            _jobType = null;
+            _isVehicleStatusShown = false;
+        }
+
+        public void ShowVehicleStatus()
+        {
+            _isVehicleStatusShown = true;
+        }
+
+        public void HideVehicleStatus()
+        {
+            _isVehicleStatusShown = false;
+        }
+
+        public void ShowAbout()
+        {
+            AboutSDP3ToolWrapper about = new AboutSDP3ToolWrapper();
+            about.AboutText = "MIROTO " + SDP3VersionNumber + " " + ReleaseType + " " + ReleaseName;
+            MessageBox.Show(about.AboutText, "About MIROTO",
+                            MessageBoxButton.OK, MessageBoxImage.Information);
+            about.Dispose();
+        }
+
+        /// <summary>Asks whether to start the VCI configurator, which ends MIROTO</summary>
+        public bool ShowStartVCIConfiguratorDialog()
+        {
+            return MessageBox.Show("MIROTO will close and the VCI configurator will start. Continue?", "MIROTO",
+                                   MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes;
+        }
+
+        public void ShowStartVCIConfiguratorErrorDialog()
+        {
+            MessageBox.Show("The VCI configurator could not be started.", "MIROTO",
+                            MessageBoxButton.OK, MessageBoxImage.Error);
+        }
 
         /// <summary>
         /// Reads the permission level at call time from the shared authorizer instance, so it is

@@ -191,6 +191,8 @@ namespace Ixrano.Sdp
                                                       Environment.CurrentDirectory);
                 Thread.CurrentThread.SetApartmentState(ApartmentState.STA);
 
+                MIROTO.ParseArgumentHandler.Instance.ParseStartupParameters(new System.Collections.Generic.List<string>(e.Args));
+
                 // In Development mode a parse failure is only shown, and startup continues.
                 if (_startingMode == "Development" && !MIROTO.ParseArgumentHandler.Instance.IsSuccessfulledParsed)
                 {

@@ -60,21 +60,21 @@ namespace Ixrano.Sdp
             // A true value shuts down at once without closing the main window first.
             if (forceClosing)
             {
-                Application.Current.Shutdown();
+                System.Windows.Application.Current.Shutdown();
             }
             else
             {
-                var mainWindow = Application.Current.MainWindow;
+                var mainWindow = System.Windows.Application.Current.MainWindow;
 
                 // Closing the window ends the application only when it is visible and shutdown
                 // follows the main window. Otherwise Shutdown is called directly.
-                if (mainWindow != null && mainWindow.IsVisible && (Application.Current.ShutdownMode == ShutdownMode.OnMainWindowClose))
+                if (mainWindow != null && mainWindow.IsVisible && (System.Windows.Application.Current.ShutdownMode == ShutdownMode.OnMainWindowClose))
                 {
                     mainWindow.Close(); // triggers Application.Current.Shutdown() in MainWindow
                 }
                 else
                 {
-                    Application.Current.Shutdown();
+                    System.Windows.Application.Current.Shutdown();
                 }
             }
         }

@@ -6,8 +6,6 @@ using System.IO;
 
 using Ixrano.Scop.Encryption;
 using Ixrano.Scop.CommonPar;
-using IxranoEngineProject;
-using Ixrano.Scop.Types;
 using Ixrano.Scop.Errors;
 
 namespace Ixrano.Scop.IO

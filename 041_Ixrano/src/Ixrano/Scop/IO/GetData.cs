@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using Ixrano.Scop.Encryption;
-using Ixrano.Scop.InternalDatastructures;
-using Ixrano.Scop.Results;
 using Ixrano.Scop.Errors;
-using Ixrano.Scop.Services;
 using Ixrano.Scop.CommonPar;
-using Ixrano.Scop.Varnings;
 
 namespace Ixrano.Scop.IO
 {

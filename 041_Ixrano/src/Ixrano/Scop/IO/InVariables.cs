@@ -1,5 +1,4 @@
 using System;
-using Ixrano.Scop.Utils;
 using Se.Ixrano.Buc.Data;
 using ScopCommon;
 

@@ -86,8 +86,8 @@ namespace Ixrano.Scop.IO
                         vehicleData.Fuel.densityForSpecificFuelType = CommonPar.ParameterValue.densityCertGas;
                         vehicleData.Fuel.Density = inVar.FuelDensity;
                         vehicleData.Fuel.energyContentForSpecificFuelType = CommonPar.ParameterValue.energyContentCertGas;
-                        vehicleData.Fuel.FuelGroup = (int)Component.FuelGroup.Gas;
-                        vehicleData.Fuel.FuelTypeSpecific = (int)Component.FuelType.Gas;
+                        vehicleData.Fuel.FuelGroup = (int)fuelGroupEnum.Gas;
+                        vehicleData.Fuel.FuelTypeSpecific = (int)fuelTypeSpecific.GasFossile;
                         vehicleData.Fuel.SulphurContent = inVar.SulphurConcentration;
                         vehicleData.Fuel.RealityCorrectionFactor = 1;
                     }
@@ -97,8 +97,8 @@ namespace Ixrano.Scop.IO
                         vehicleData.Fuel.densityForSpecificFuelType = CommonPar.ParameterValue.densityCertEthanol;
                         vehicleData.Fuel.Density = inVar.FuelDensity;
                         vehicleData.Fuel.energyContentForSpecificFuelType = CommonPar.ParameterValue.energyContentCertEthanol;
-                        vehicleData.Fuel.FuelGroup = (int)Component.FuelGroup.Ethanol;
-                        vehicleData.Fuel.FuelTypeSpecific = (int)Component.FuelType.Ethanol;
+                        vehicleData.Fuel.FuelGroup = (int)fuelGroupEnum.Ethanol;
+                        vehicleData.Fuel.FuelTypeSpecific = (int)fuelTypeSpecific.EthanolED95;
                         vehicleData.Fuel.SulphurContent = inVar.SulphurConcentration;
                         vehicleData.Fuel.RealityCorrectionFactor = 1;
                     }
@@ -108,8 +108,8 @@ namespace Ixrano.Scop.IO
                         vehicleData.Fuel.densityForSpecificFuelType = CommonPar.ParameterValue.densityCertDiesel;
                         vehicleData.Fuel.Density = inVar.FuelDensity;
                         vehicleData.Fuel.energyContentForSpecificFuelType = CommonPar.ParameterValue.energyContentCertDiesel;
-                        vehicleData.Fuel.FuelGroup = (int)Component.FuelGroup.Diesel;
-                        vehicleData.Fuel.FuelTypeSpecific = (int)Component.FuelType.Diesel;
+                        vehicleData.Fuel.FuelGroup = (int)fuelGroupEnum.Diesel;
+                        vehicleData.Fuel.FuelTypeSpecific = (int)fuelTypeSpecific.DieselEuropean;
                         vehicleData.Fuel.SulphurContent = inVar.SulphurConcentration;
                         vehicleData.Fuel.RealityCorrectionFactor = 1;
                     }
@@ -125,8 +125,8 @@ namespace Ixrano.Scop.IO
                 vehicleData.Fuel.densityForSpecificFuelType = inVar.FuelDensity;
                 vehicleData.Fuel.Density = inVar.FuelDensity;
                 vehicleData.Fuel.energyContentForSpecificFuelType = 43;
-                vehicleData.Fuel.FuelGroup = (int)Component.FuelGroup.Diesel;
-                vehicleData.Fuel.FuelTypeSpecific = (int)Component.FuelType.Diesel;
+                vehicleData.Fuel.FuelGroup = (int)fuelGroupEnum.Diesel;
+                vehicleData.Fuel.FuelTypeSpecific = (int)fuelTypeSpecific.DieselEuropean;
                 vehicleData.Fuel.SulphurContent = inVar.SulphurConcentration;
                 vehicleData.Fuel.RealityCorrectionFactor = 1;
             }
@@ -136,8 +136,8 @@ namespace Ixrano.Scop.IO
             vehicleData.AdBlue.Density = CommonPar.ParameterValue.densityCertAdBlue;
             vehicleData.AdBlue.densityForSpecificFuelType = CommonPar.ParameterValue.densityCertAdBlue;  //Still needed for tank size calculation in the repport
             vehicleData.AdBlue.energyContentForSpecificFuelType = CommonPar.ParameterValue.noxAbsorbtionCertAdBlue;  //Still needed for tank size calculation in the repport
-            vehicleData.AdBlue.FuelGroup = (int)Component.FuelGroup.AdBlue;
-            vehicleData.AdBlue.FuelTypeSpecific = (int)Component.FuelType.AdBlue;
+            vehicleData.AdBlue.FuelGroup = (int)fuelGroupEnum.AdBlue;
+            vehicleData.AdBlue.FuelTypeSpecific = (int)fuelTypeSpecific.AdBlue;
             vehicleData.AdBlue.SulphurContent = 0;
             vehicleData.AdBlue.RealityCorrectionFactor = 1;
 

@@ -1,14 +1,14 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Se.Ixrano.Buc.Scop;
-using Se.Ixrano.Buc.Files.KonfFile;
 using Se.Ixrano.Buc.Data;
 using Ixrano.Scop.Component;
 using Ixrano.Scop.Phys;
 using Ixrano.Scop.CommonPar;
 
 using Ixrano.Scop.IO;
+using Engine = Ixrano.Scop.Component.Engine;
+using ParameterValue = Ixrano.Scop.CommonPar.ParameterValue;
 
 namespace Ixrano.Scop.IO
 {

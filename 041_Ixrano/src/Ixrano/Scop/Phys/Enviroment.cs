@@ -4,6 +4,7 @@ using System.Linq;
 using Ixrano.Scop.ScopMath;
 using Se.Ixrano.Scop.ScopCommon;
 using Ixrano.Scop.Component;
+using Common = Ixrano.Scop.Component.Common;
 
 namespace Ixrano.Scop.Phys
 {

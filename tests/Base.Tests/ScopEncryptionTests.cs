@@ -3,7 +3,7 @@ using System.Text;
 using Ixrano.Scop.Encryption;
 using Xunit;
 
-namespace MIROTO.Tests.ScopEncryption
+namespace Base.Tests
 {
     public class RijndaelSampleTests
     {

@@ -1,0 +1,6 @@
+namespace Ixrano.Scop.IO
+{
+    public enum LanguageForSelection
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Se.Ixrano.Buc.Data
+{
+    [Serializable]
+    public class TransportMission
+    {
+    }
+}

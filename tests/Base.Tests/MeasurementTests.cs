@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+using Ixrano.Sdp.Measurement;
+using Xunit;
+
+namespace Base.Tests
+{
+    [Collection("Settings")]
+    public class MeasurementTests
+    {
+        [Fact]
+        public void PhysicalQuantityFromTheDatabaseConvertsBetweenUnits()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "Measurement" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "Resources.xml"),
+                "<Resources><PhysicalQuantity Name='Temperature' NamePresentation='Temperature' StandardUnit='C'>" +
+                "<Unit Name='C' NamePresentation='°C' Factor='1' Offset='0' />" +
+                "<Unit Name='F' NamePresentation='°F' Factor='1.8' Offset='32' /></PhysicalQuantity></Resources>");
+            ResourceFrameworkWrapper.FactoryWrapper.SetDataSourceRootPath(dir);
+            ResourceFrameworkWrapper.FactoryWrapper.SetDataSource("Resources.xml");
+
+            Factory.GetIBSManager().CreatePhysicalQuantity();
+            var temperature = Factory.GetIBSManager().GetPhysicalQuantity("Temperature");
+
+            Assert.Equal(212m, Factory.Convert(100m, temperature.Units["F"], temperature.StandardUnit));
+            Assert.Equal(37L, Factory.Convert(99L, temperature.Units["C"], temperature.Units["F"]));
+            Assert.Equal("°C", MeasurementHelper.GetDefaultUnitNamePresentation("Temperature"));
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.IO;
+using Se.Ixrano.Buc.Data;
+using Xunit;
+
+namespace MIROTO.Tests.Scop
+{
+    public class CatalogueTests
+    {
+        [Fact]
+        public void SavedCatalogueLoadsBack()
+        {
+            Common.XmlFilesCatalog = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            new RearaxleRatioCollection { new RearaxleRatio { VariantCode = "00022AV", Ratio = 3.08 } }.Save();
+
+            Assert.Equal(3.08, RearaxleRatioCollection.Load()["00022AV"].Ratio);
+        }
+    }
+}
