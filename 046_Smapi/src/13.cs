@@ -27,6 +27,10 @@ namespace Smapi
                 this.TraceFinalize();
             }
         }
+        ~NativeServerInfoHandle()
+        {
+            this.Dispose(false);
+        }
         public void Dispose()
         {
             this.Dispose(true);

@@ -28,6 +28,10 @@ namespace Smapi
                 this.TraceFinalize();
             }
         }
+        ~NativeRtdHandle()
+        {
+            this.Dispose(false);
+        }
         public void Dispose()
         {
             this.Dispose(true);

@@ -45,6 +45,10 @@ namespace Smapi
                 this.FinalizeResources();
             }
         }
+        ~NativeSopsHandle()
+        {
+            this.Dispose(false);
+        }
         public void Dispose()
         {
             this.Dispose(true);

@@ -29,6 +29,10 @@ namespace Smapi
                 this.TraceFinalize();
             }
         }
+        ~NativeXpcHandle()
+        {
+            this.Dispose(false);
+        }
         public void Dispose()
         {
             this.Dispose(true);

@@ -29,6 +29,10 @@ namespace Smapi
                 this.TraceFinalize();
             }
         }
+        ~NativeFingerPrintHandle()
+        {
+            this.Dispose(false);
+        }
         public void Dispose()
         {
             this.Dispose(true);

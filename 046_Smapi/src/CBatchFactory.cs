@@ -1,7 +1,7 @@
 namespace Smapi
 {
 	//Factory wrapper - can creates batches of commands for a specified SapiProduct
-  internal class CBatchFactory : NativeBatchFactoryWrapper, Batch.ICBatchFactory
+  internal partial class CBatchFactory : NativeBatchFactoryWrapper, Batch.ICBatchFactory
 	{
 		public unsafe CBatchFactory(ICS_BatchFactory* nativeInterface) : base(nativeInterface)
 		{

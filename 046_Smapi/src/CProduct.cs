@@ -2,13 +2,10 @@ using System;
 using System.Reflection;
 using System.Runtime.InteropServices;
 
-using Smapi.Interop;
-using Smapi.Interop.Structs;
 using Smapi.Utils;
 using Smapi.Errors;
 using Smapi.Ecus;
 using Smapi.Collections;
-using Smapi.Documents;
 
 namespace Smapi
 {
@@ -16,7 +13,7 @@ namespace Smapi
     /// Managed wrapper around a native product interface. Each operation reports failure as a
     /// ScommHResult, except HResultException, which is always rethrown to the caller unchanged.
     /// </summary>
-    internal class CProduct
+    internal partial class CProduct
          : ProductErrorInfo, ICProduct
     {
         private delegate void ReleasedProductDelegate();

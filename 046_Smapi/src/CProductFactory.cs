@@ -11,7 +11,7 @@ namespace Smapi
   /// </summary>
   #endregion
 
-  internal class CProductFactory : NativeProductFactoryWrapper, ICProductFactory
+  internal partial class CProductFactory : NativeProductFactoryWrapper, ICProductFactory
 	{
     
     #region CSharpDoc

@@ -7,7 +7,7 @@ namespace Smapi{
   /// </summary>
   #endregion
 
-	internal class CUserDataBlockFactory : NativeBlockFactoryWrapper, Smapi.Types.ICUserDataBlockFactory
+	internal partial class CUserDataBlockFactory : NativeBlockFactoryWrapper, Smapi.Types.ICUserDataBlockFactory
 	{
 		public unsafe CUserDataBlockFactory(ICS_UserBlockFactory* nativeInterface) : base(nativeInterface)
 		{

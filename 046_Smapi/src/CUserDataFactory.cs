@@ -1,6 +1,6 @@
 namespace Smapi
 {
-  internal class CUserDataFactory : NativeUserDataFactoryWrapper, Smapi.Types.ICUserDataFactory
+  internal partial class CUserDataFactory : NativeUserDataFactoryWrapper, Smapi.Types.ICUserDataFactory
 	{
 		private string _valueType;
 		

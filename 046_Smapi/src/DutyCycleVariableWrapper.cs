@@ -2,6 +2,7 @@ namespace Smapi
 {
     internal class DutyCycleVariableWrapper : NativeDutyCycleVariableBase, ICBaseInterface
     {
+        public virtual string ClassType() { return GetType().Name; }
         public unsafe DutyCycleVariableWrapper(ICS_DutyCycleVariable* nativeInterface) : base(nativeInterface)
         {
         }

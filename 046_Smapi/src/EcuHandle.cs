@@ -7,6 +7,7 @@ namespace Smapi
 	/// </summary>
 	internal class EcuHandle : EcuHandleBase, ICBaseInterface
 	{
+		public virtual string ClassType() { return GetType().Name; }
 		/// <summary>
 		/// Adds no state; all ownership stays with EcuHandleBase.
 		/// </summary>

@@ -11,7 +11,7 @@ namespace Smapi
     /// byte, group and action. Each value apart from the message has a flag that records whether it
     /// was set explicitly.
     /// </summary>
-    internal class ErrorInfo : NativeHardwareObject, ICBaseInterface
+    internal partial class ErrorInfo : NativeHardwareObject, ICBaseInterface
     {
         private ScommHResult _error;
         private bool _errorIsSet;

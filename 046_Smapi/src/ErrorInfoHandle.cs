@@ -7,6 +7,7 @@ namespace Smapi
 	/// </summary>
 	internal class ErrorInfoHandle : ErrorInfoHandleBase, ICBaseInterface
 	{
+		public virtual string ClassType() { return GetType().Name; }
 		/// <summary>
 		/// Adds no state; all ownership stays with ErrorInfoHandleBase.
 		/// </summary>

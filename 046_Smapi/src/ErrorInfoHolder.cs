@@ -6,7 +6,7 @@ namespace Smapi
 	/// Keeps error values set locally, each with an is-set flag, so an explicit NotDefined or 0 can
 	/// be told from "never set".
 	/// </summary>
-	internal unsafe class ErrorInfoHolder : NativeInterfaceBase, ICBaseInterface
+	internal unsafe partial class ErrorInfoHolder : NativeInterfaceBase, ICBaseInterface
 	{
 		private ScommHResult _error;
 		private bool _errorIsSet;

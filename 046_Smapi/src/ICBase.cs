@@ -236,6 +236,7 @@ namespace Smapi
     /// </summary>
 	internal class EnumObjectBase : NativeEnumBase, ICBaseInterface
 	{
+		public virtual string ClassType() { return GetType().Name; }
         private void Dispose_OnInvoke([MarshalAs(UnmanagedType.U1)] bool disposing) 
         {
         }

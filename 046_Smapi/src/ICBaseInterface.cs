@@ -229,6 +229,7 @@ namespace Smapi
     /// </summary>
 	internal class DtcObjectBase : NativeDtcBase, ICBaseInterface
 	{
+		public virtual string ClassType() { return GetType().Name; }
         private void Dispose_OnInvoke([MarshalAs(UnmanagedType.U1)] bool disposing) 
         {
         }

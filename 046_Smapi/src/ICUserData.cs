@@ -231,6 +231,7 @@ namespace Smapi
     /// </summary>
 	internal class UserDataObjectBase : NativeUserDataBase, ICBaseInterface
 	{
+		public virtual string ClassType() { return GetType().Name; }
         private void Dispose_OnInvoke([MarshalAs(UnmanagedType.U1)] bool disposing) 
         {
         }

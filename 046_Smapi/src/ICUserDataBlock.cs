@@ -223,6 +223,7 @@ namespace Smapi
     /// </summary>
 	internal class BlockObjectBase : NativeBlockBase, ICBaseInterface
 	{
+		public virtual string ClassType() { return GetType().Name; }
         private void Dispose_OnInvoke([MarshalAs(UnmanagedType.U1)] bool disposing) 
         {
         }

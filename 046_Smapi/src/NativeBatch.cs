@@ -8,6 +8,7 @@ namespace Smapi
     /// </summary>
     internal class NativeBatch : NativeBatchBase, ICBaseInterface
     {
+        public virtual string ClassType() { return GetType().Name; }
         #region Methods
 
         /// <summary>

@@ -10,11 +10,6 @@ namespace Smapi
 	{
 		#region IDispose
 
-		public void Dispose()
-		{
-			DisposeTraced();
-		}
-
 		private void DisposeTraced()
 		{
 			// Every trace line starts with the runtime type name, so each subclass shows up under
@@ -31,11 +26,6 @@ namespace Smapi
 		/// <summary>
 		/// The finalizer still calls Release when Dispose was never called.
 		/// </summary>
-		~NativeEcuHandle()
-		{
-			FinalizeTraced();
-		}
-
 		private void FinalizeTraced()
 		{
 			String position = base.GetType().Name + "::Finalize.";

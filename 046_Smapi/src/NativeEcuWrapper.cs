@@ -7,6 +7,7 @@ namespace Smapi
 	/// </summary>
 	internal class NativeEcuWrapper : NativeWrapper, ICBaseInterface
 	{
+		public virtual string ClassType() { return GetType().Name; }
 		/// <summary>
 		/// Constructor.
 		/// </summary>

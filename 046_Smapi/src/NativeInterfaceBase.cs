@@ -5,6 +5,7 @@ namespace Smapi
 	/// </summary>
 	internal unsafe class NativeInterfaceBase : NativeObjectBase, ICBaseInterface
 	{
+		public virtual string ClassType() { return GetType().Name; }
 		public NativeInterfaceBase(ICS_SCOMMConfigurationHandler* nativeInterface)
 			: base(nativeInterface)
 		{

@@ -13,6 +13,7 @@ namespace Smapi
     ///
     internal class NativeInterfaceBase2 : NativeHandle, ICBaseInterface
     {
+        public virtual string ClassType() { return GetType().Name; }
         #region IDisposable Methods
         /// <summary>
         /// Release external resources.

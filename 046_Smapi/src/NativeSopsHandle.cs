@@ -11,7 +11,7 @@ namespace Smapi
 	{
 		#region Cleanup
 
-		void IDisposable.Dispose()
+		private void DisposeResources()
 		{
 			string Msg = this.GetType().Name + "::Dispose.";
 			SmapiTracer.TraceOut(TraceLevel.Verbose, Msg);
@@ -26,7 +26,7 @@ namespace Smapi
 		/// <summary>
 		/// distructor
 		/// </summary>
-		~NativeSopsHandle()
+		private void FinalizeResources()
 		{
 			string Msg = this.GetType().Name + "::Finalize.";
 			SmapiTracer.TraceOut(TraceLevel.Verbose, Msg);

@@ -10,11 +10,6 @@ namespace Smapi
 	{
 		#region IDispose
 
-		public void Dispose()
-		{
-			DisposeTraced();
-		}
-
 		private void DisposeTraced()
 		{
 			// Same disposal order as NativeEcuHandle: trace, then Release, then suppress
@@ -26,11 +21,6 @@ namespace Smapi
 		}
 
 		#endregion
-
-		~NativeUfcHandle()
-		{
-			FinalizeTraced();
-		}
 
 		private void FinalizeTraced()
 		{

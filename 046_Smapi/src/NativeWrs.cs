@@ -16,7 +16,7 @@ namespace Smapi
     /// Backstop for objects that were never disposed. It runs Release on the finalizer thread,
     /// taking the lock on this like any other caller.
     /// </summary>
-    ~NativeResourceBase()
+    private void TraceFinalize()
     {
       string trace = this.GetType().Name + "::Finalize.";
       SmapiTracer.TraceOut(TraceLevel.Verbose, trace);
@@ -28,7 +28,7 @@ namespace Smapi
     /// <summary>
     /// May be called more than once, since Release accepts an already released object.
     /// </summary>
-    public void Dispose()
+    private void Dispose2()
     {
       string trace = this.GetType().Name + "::Dispose.";
       SmapiTracer.TraceOut(TraceLevel.Verbose, trace);
@@ -84,7 +84,7 @@ namespace Smapi
         // Set in the finally block so that, even if tracing throws, the object always ends up
         // marked released with its interface zeroed, and the lock is always let go.
         this._disposed = true;
-        this._nativeInterface = 0;
+        this._nativeInterface = null;
         Monitor.Exit(this);
       }
     }
@@ -188,7 +188,7 @@ namespace Smapi
     /// on this and always ends with _disposed set and _nativeInterface zeroed. HandleException
     /// returns a NoException's code first and reports disposal before other failures.
     /// </summary>
-    ~NativeFpcHandle()
+    private void TraceFinalize()
     {
       string trace = this.GetType().Name + "::Finalize.";
       SmapiTracer.TraceOut(TraceLevel.Verbose, trace);
@@ -197,7 +197,7 @@ namespace Smapi
 
     #region IDisposable interface
 
-    public void Dispose()
+    private void Dispose3()
     {
       string trace = this.GetType().Name + "::Dispose.";
       SmapiTracer.TraceOut(TraceLevel.Verbose, trace);
@@ -239,7 +239,7 @@ namespace Smapi
       {
         // Runs whether or not tracing threw, so every later call sees the handle as released.
         this._disposed = true;
-        this._nativeInterface = 0;
+        this._nativeInterface = null;
         Monitor.Exit(this);
       }
     }
@@ -321,7 +321,7 @@ namespace Smapi
     /// queued, and its later Release only resets the released state. Without
     /// Configuration.UsingExceptions, the assert methods only trace.
     /// </summary>
-    ~NativeXpcHandle()
+    private void TraceFinalize()
     {
       string trace = this.GetType().Name + "::Finalize.";
       SmapiTracer.TraceOut(TraceLevel.Verbose, trace);
@@ -330,7 +330,7 @@ namespace Smapi
 
     #region IDisposable interface
 
-    public void Dispose()
+    private void Dispose4()
     {
       string trace = this.GetType().Name + "::Dispose.";
       SmapiTracer.TraceOut(TraceLevel.Verbose, trace);
@@ -371,7 +371,7 @@ namespace Smapi
       finally
       {
         this._disposed = true;
-        this._nativeInterface = 0;
+        this._nativeInterface = null;
         Monitor.Exit(this);
       }
     }
@@ -452,7 +452,7 @@ namespace Smapi
     /// in its finally block, and HandleException checks disposal before wrapping e in
     /// HResultException.
     /// </summary>
-    ~NativeFingerPrintHandle()
+    private void TraceFinalize()
     {
       string trace = this.GetType().Name + "::Finalize.";
       SmapiTracer.TraceOut(TraceLevel.Verbose, trace);
@@ -461,7 +461,7 @@ namespace Smapi
 
     #region IDisposable interface
 
-    public void Dispose()
+    private void Dispose5()
     {
       string trace = this.GetType().Name + "::Dispose.";
       SmapiTracer.TraceOut(TraceLevel.Verbose, trace);
@@ -503,7 +503,7 @@ namespace Smapi
       {
         // Zeroed under the lock, so no other Release caller sees a half-released state.
         this._disposed = true;
-        this._nativeInterface = 0;
+        this._nativeInterface = null;
         Monitor.Exit(this);
       }
     }
@@ -583,7 +583,7 @@ namespace Smapi
     /// after Release returns, and AssertScommExisting reacts only to an exception whose type name
     /// is exactly SEHException.
     /// </summary>
-    ~NativeVersionHandle()
+    private void TraceFinalize()
     {
       string trace = this.GetType().Name + "::Finalize.";
       SmapiTracer.TraceOut(TraceLevel.Verbose, trace);
@@ -592,7 +592,7 @@ namespace Smapi
 
     #region IDisposable interface
 
-    public void Dispose()
+    private void Dispose6()
     {
       string trace = this.GetType().Name + "::Dispose.";
       SmapiTracer.TraceOut(TraceLevel.Verbose, trace);
@@ -634,7 +634,7 @@ namespace Smapi
       {
         // Runs whether or not tracing threw, so every later call sees the handle as released.
         this._disposed = true;
-        this._nativeInterface = 0;
+        this._nativeInterface = null;
         Monitor.Exit(this);
       }
     }
@@ -713,7 +713,7 @@ namespace Smapi
     /// Same lifecycle and error rules as NativeResourceBase. The Info trace fires only on the first
     /// Release, and with exceptions off HandleException returns EN_FAIL unless given a NoException.
     /// </summary>
-    ~NativeReconfigHandle()
+    private void TraceFinalize()
     {
       string trace = this.GetType().Name + "::Finalize.";
       SmapiTracer.TraceOut(TraceLevel.Verbose, trace);
@@ -722,7 +722,7 @@ namespace Smapi
 
     #region IDisposable interface
 
-    public void Dispose()
+    private void Dispose7()
     {
       string trace = this.GetType().Name + "::Dispose.";
       SmapiTracer.TraceOut(TraceLevel.Verbose, trace);
@@ -764,7 +764,7 @@ namespace Smapi
       {
         // Runs whether or not tracing threw, so every later call sees the handle as released.
         this._disposed = true;
-        this._nativeInterface = 0;
+        this._nativeInterface = null;
         Monitor.Exit(this);
       }
     }
@@ -843,7 +843,7 @@ namespace Smapi
     /// Same lifecycle and error rules as NativeResourceBase. Release takes the lock on this before
     /// its try, and the finally block always marks the object released and lets the lock go.
     /// </summary>
-    ~NativeServerInfoHandle()
+    private void TraceFinalize()
     {
       string trace = this.GetType().Name + "::Finalize.";
       SmapiTracer.TraceOut(TraceLevel.Verbose, trace);
@@ -852,7 +852,7 @@ namespace Smapi
 
     #region IDisposable interface
 
-    public void Dispose()
+    private void Dispose8()
     {
       string trace = this.GetType().Name + "::Dispose.";
       SmapiTracer.TraceOut(TraceLevel.Verbose, trace);
@@ -893,7 +893,7 @@ namespace Smapi
       finally
       {
         this._disposed = true;
-        this._nativeInterface = 0;
+        this._nativeInterface = null;
         Monitor.Exit(this);
       }
     }
@@ -975,7 +975,7 @@ namespace Smapi
     /// Configuration.UsingExceptions is set, and HandleException passes a NoException's code
     /// through unchanged.
     /// </summary>
-    ~NativeRtdHandle()
+    private void TraceFinalize()
     {
       string trace = this.GetType().Name + "::Finalize.";
       SmapiTracer.TraceOut(TraceLevel.Verbose, trace);
@@ -984,7 +984,7 @@ namespace Smapi
 
     #region IDisposable interface
 
-    public void Dispose()
+    private void Dispose9()
     {
       string trace = this.GetType().Name + "::Dispose.";
       SmapiTracer.TraceOut(TraceLevel.Verbose, trace);
@@ -1026,7 +1026,7 @@ namespace Smapi
       {
         // Runs whether or not tracing threw, so every later call sees the handle as released.
         this._disposed = true;
-        this._nativeInterface = 0;
+        this._nativeInterface = null;
         Monitor.Exit(this);
       }
     }

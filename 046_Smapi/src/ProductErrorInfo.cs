@@ -6,7 +6,7 @@ namespace Smapi
     /// Staging area for error details: each field has an IsSet flag, so a default value can be told
     /// apart from one that was set on purpose.
     /// </summary>
-    internal class ProductErrorInfo : ProductWrapper, ICBaseInterface
+    internal partial class ProductErrorInfo : ProductWrapper, ICBaseInterface
     {
         private Smapi.Errors.ErrorAction _errorAction;
         private bool _actionIsSet;

@@ -5,6 +5,7 @@ namespace Smapi
     /// </summary>
     internal class ProductWrapper : NativeProductBase, ICBaseInterface
     {
+        public virtual string ClassType() { return GetType().Name; }
         public unsafe ProductWrapper(ICS_Product* nativeInterface) : base(nativeInterface)
         {
         }

@@ -173,7 +173,6 @@ namespace Smapi
         string PSMVersion { get; }
         string ReconfigVersion { get; }
         string DataBasePath { get; set; }
-        [MarshalAs(UnmanagedType.U1)]
         bool ConnectedToCAN { get; }
 
         /// <summary>

@@ -108,7 +108,7 @@ namespace Ixrano.VCIConfigurator.Enterprise
 
                     // Only VCIs on the communication transport are listed, because configuration
                     // data can be stored only over that connection.
-                    if (vciInfo.Connection == ICVCIInfo.ConnectionType.COMMUNICATION)
+                    if (vciInfo.Connection == ICVCIInfo.ConnectionType.Local)
                     {
                         var configName = vciInfo.ConfiguredName;
                         channels.Add(i, configName);
@@ -133,7 +133,7 @@ namespace Ixrano.VCIConfigurator.Enterprise
         internal bool SetVCIChannel(short channelNo)
         {
             ScommHResult scommResult = _hw.SetVCIChannel(channelNo);
-            return scommResult == ScommHResult.SCOMM_S_OK;
+            return scommResult == ScommHResult.SN_OK;
         }
 
         internal bool GetNameAndIdOfConnectedVCI(out string configuredName, out string id, out string logicalName, out string serialNo)
@@ -188,7 +188,7 @@ namespace Ixrano.VCIConfigurator.Enterprise
                 vciConfiguration = null;
 
                 // Was the exception thrown because of a wrong password?
-                if (scommResult == ScommHResult.SCOMM_E_BAD_PASSWORD)
+                if (scommResult == ScommHResult.EN_WRONG_PASSWORD_FOR_VCI_CONFIG)
                 {
                     Log.WriteInfoLogEvent("Failed to read VCI configuration data. Wrong password entered.");
                     return false;
@@ -201,7 +201,7 @@ namespace Ixrano.VCIConfigurator.Enterprise
             {
                 // Only the missing configuration case is handled here; any other missing data
                 // error is rethrown unchanged.
-                if (mde.HResult != ScommHResult.SCOMM_E_ICCONFIGURATION_NOT_AVAILABLE)
+                if (mde.HResult != ScommHResult.SN_MISSING)
                 {
                     throw;
                 }
@@ -260,7 +260,7 @@ namespace Ixrano.VCIConfigurator.Enterprise
             
             // The call can return a failure code without throwing, so the result code is checked
             // separately.
-            if (scommResult != ScommHResult.SCOMM_S_OK)
+            if (scommResult != ScommHResult.SN_OK)
             {
                 Log.WriteWarningLogEvent("Could not write VCI-information to the VCI. ErrorCode: " + scommResult);
                 return false;
@@ -295,7 +295,7 @@ namespace Ixrano.VCIConfigurator.Enterprise
             // Any result other than OK returns false; the out keys are whatever the hardware call
             // left in them.
             var scommResult = _hw.GenerateWEPEncryptionKeys(passPhrase, out WEP1, out WEP2, out WEP3, out WEP4, out WEP128);
-            if (scommResult == ScommHResult.SCOMM_S_OK)
+            if (scommResult == ScommHResult.SN_OK)
             {
                 return true;
             }
@@ -306,7 +306,7 @@ namespace Ixrano.VCIConfigurator.Enterprise
         internal bool GenerateWPAEncryptionKeys(string passPhrase, string ssId, out string wpaKey)
         {
             var scommResult = _hw.GenerateWPAEncryptionKeys(passPhrase, ssId, out wpaKey);
-            if (scommResult == ScommHResult.SCOMM_S_OK)
+            if (scommResult == ScommHResult.SN_OK)
             {
                 return true;
             }

@@ -8,7 +8,7 @@ namespace Smapi.Batch
     /// <summary>
     /// This override only forwards the flag. The release work happens in NativeRequestBase.
     /// </summary>
-    internal class CRequest : NativeRequest, ICRequest
+    internal partial class CRequest : NativeRequest, ICRequest
     {
         #region Methods
 

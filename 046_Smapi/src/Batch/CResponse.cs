@@ -8,7 +8,7 @@ namespace Smapi.Batch
     /// <summary>
     /// This override only forwards the flag. The release work happens in NativeResponseBase.
     /// </summary>
-    internal class CResponse : NativeResponse, ICResponse
+    internal partial class CResponse : NativeResponse, ICResponse
     {
         #region Methods
 

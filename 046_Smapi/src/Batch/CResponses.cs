@@ -5,7 +5,7 @@ namespace Smapi.Batch
     /// <summary>
     /// This override only forwards the flag. The release work happens in NativeResponsesBase.
     /// </summary>
-    internal class CResponses : NativeResponses, ICResponses
+    internal partial class CResponses : NativeResponses, ICResponses
     {
         #region Methods
 

@@ -11,7 +11,6 @@ namespace Smapi.Batch
     {
         ScommHResult GetResponse(int index, out ICResponse response);
 
-        [MarshalAs(UnmanagedType.U1)]
         bool IsEmpty { get; }
         int Size { get; }
     }

@@ -3,7 +3,7 @@ namespace Smapi.Config
 	/// <summary>
 	/// Configuration object over the native handler. It adds no behaviour beyond the error holder.
 	/// </summary>
-	internal unsafe class CSCOMMConfiguration :
+	internal unsafe partial class CSCOMMConfiguration :
 		ErrorInfoHolder,
 		ICSCOMMConfiguration
 	{

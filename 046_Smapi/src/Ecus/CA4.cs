@@ -3,9 +3,6 @@ using System.Runtime.InteropServices;
 using Smapi.Errors;
 using Smapi.Ecus;
 using Smapi.Collections;
-using Smapi.Documents;
-using Smapi.Interop;
-using Smapi.Interop.Structs;
 using Smapi.Utils;
 
 namespace Smapi.Ecus

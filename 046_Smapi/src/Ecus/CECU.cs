@@ -3,8 +3,6 @@ using System.Runtime.InteropServices;
 using Smapi.Errors;
 using Smapi.Ecus;
 using Smapi.Collections;
-using Smapi.Interop;
-using Smapi.Interop.Structs;
 using Smapi.Utils;
 
 

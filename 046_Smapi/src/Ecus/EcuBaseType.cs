@@ -5,6 +5,7 @@ namespace Smapi.Ecus
     /// </summary>
     internal enum EcuBaseType : byte
     {
+        Undefined = 0xff,
         Test = 3,
         CommonEcu = 2,
         DefaultEcu = 1,

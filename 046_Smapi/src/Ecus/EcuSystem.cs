@@ -9,6 +9,7 @@ namespace Smapi.Ecus
     public enum EcuSystem
     {
         Global = 0xff,
+        None = 0xfe,
         RPS = 0xfc,
         BMU = 0xf3,
         HMS = 0xef,

@@ -12,7 +12,7 @@ using System.Text;
 
 namespace Smapi.Ecus
 {
-	internal class CTCO : Smapi.Ecus.CCommonEcu, Smapi.Ecus.ICTCO
+	internal class CTCO : Smapi.CCommonEcu, Smapi.Ecus.ICTCO
 	{
 		/// <summary>
 		/// The typed ECU pointer is passed to the common ECU base as ICS_CommonECU*, and the base
@@ -43,7 +43,7 @@ namespace Smapi.Ecus
 			base.Dispose(false);
 		}
 	}
-	internal class CTCOSC1 : Smapi.Ecus.CCommonEcu, Smapi.Ecus.ICTCOSC1
+	internal class CTCOSC1 : Smapi.CCommonEcu, Smapi.Ecus.ICTCOSC1
 	{
 		public unsafe CTCOSC1(ICS_TCOSC1* pEcu) : base((ICS_CommonECU*)pEcu)
 		{
@@ -64,7 +64,7 @@ namespace Smapi.Ecus
 			base.Dispose(false);
 		}
 	}
-	internal class CTCOSC2 : Smapi.Ecus.CCommonEcu, Smapi.Ecus.ICTCOSC2
+	internal class CTCOSC2 : Smapi.CCommonEcu, Smapi.Ecus.ICTCOSC2
 	{
 		public unsafe CTCOSC2(ICS_TCOSC2* pEcu) : base((ICS_CommonECU*)pEcu)
 		{
@@ -85,7 +85,7 @@ namespace Smapi.Ecus
 			base.Dispose(false);
 		}
 	}
-	internal class CC200 : Smapi.Ecus.CCommonEcu, Smapi.Ecus.ICC200
+	internal class CC200 : Smapi.CCommonEcu, Smapi.Ecus.ICC200
 	{
 		public unsafe CC200(ICS_C200* pEcu) : base((ICS_CommonECU*)pEcu)
 		{
@@ -106,7 +106,7 @@ namespace Smapi.Ecus
 			base.Dispose(false);
 		}
 	}
-	internal class CTPM : Smapi.Ecus.CCommonEcu, Smapi.Ecus.ICTPM
+	internal class CTPM : Smapi.CCommonEcu, Smapi.Ecus.ICTPM
 	{
 		public unsafe CTPM(ICS_TPM* pEcu) : base((ICS_CommonECU*)pEcu)
 		{
@@ -127,7 +127,7 @@ namespace Smapi.Ecus
 			base.Dispose(false);
 		}
 	}
-	internal class CWTA : Smapi.Ecus.CCommonEcu, Smapi.Ecus.ICWTA
+	internal class CWTA : Smapi.CCommonEcu, Smapi.Ecus.ICWTA
 	{
 		public unsafe CWTA(ICS_WTA* pEcu) : base((ICS_CommonECU*)pEcu)
 		{
@@ -148,7 +148,7 @@ namespace Smapi.Ecus
 			base.Dispose(false);
 		}
 	}
-	internal class CZF : Smapi.Ecus.CCommonEcu, Smapi.Ecus.ICZF
+	internal class CZF : Smapi.CCommonEcu, Smapi.Ecus.ICZF
 	{
 		public unsafe CZF(ICS_ZF* pEcu) : base((ICS_CommonECU*)pEcu)
 		{
@@ -169,7 +169,7 @@ namespace Smapi.Ecus
 			base.Dispose(false);
 		}
 	}
-	internal class CTEST : Smapi.Ecus.CCommonEcu, Smapi.Ecus.ICTEST
+	internal class CTEST : Smapi.CCommonEcu, Smapi.Ecus.ICTEST
 	{
 		public unsafe CTEST(ICS_TEST* pEcu) : base((ICS_CommonECU*)pEcu)
 		{
@@ -190,7 +190,7 @@ namespace Smapi.Ecus
 			base.Dispose(false);
 		}
 	}
-	internal class CZF3 : Smapi.Ecus.CCommonEcu, Smapi.Ecus.ICZF3
+	internal class CZF3 : Smapi.CCommonEcu, Smapi.Ecus.ICZF3
 	{
 		public unsafe CZF3(ICS_ZF3* pEcu) : base((ICS_CommonECU*)pEcu)
 		{
@@ -211,7 +211,7 @@ namespace Smapi.Ecus
 			base.Dispose(false);
 		}
 	}
-	internal class CBMU5 : Smapi.Ecus.CCommonEcu, Smapi.Ecus.ICBMU5
+	internal class CBMU5 : Smapi.CCommonEcu, Smapi.Ecus.ICBMU5
 	{
 		public unsafe CBMU5(ICS_BMU5* pEcu) : base((ICS_CommonECU*)pEcu)
 		{
@@ -232,7 +232,7 @@ namespace Smapi.Ecus
 			base.Dispose(false);
 		}
 	}
-	internal class CBCI1 : Smapi.Ecus.CCommonEcu, Smapi.Ecus.ICBCI1
+	internal class CBCI1 : Smapi.CCommonEcu, Smapi.Ecus.ICBCI1
 	{
 		public unsafe CBCI1(ICS_BCI1* pEcu) : base((ICS_CommonECU*)pEcu)
 		{
@@ -436,6 +436,7 @@ namespace Smapi
 
 	internal class NativeBaseObject : DisposableNativeObject, ICBaseInterface
 	{
+		public virtual string ClassType() { return GetType().Name; }
 		/// <summary>
 		/// Both paths use empty try blocks whose finally calls the base, so the base call runs even
 		/// if code is later added to the try body.
@@ -467,7 +468,7 @@ namespace Smapi
 		}
 	}
 
-	internal class NativeErrorObject : NativeBaseObject, Smapi.ICBaseInterface
+	internal partial class NativeErrorObject : NativeBaseObject, Smapi.ICBaseInterface
 	{
 		private ScommHResult _error;
 
@@ -566,7 +567,7 @@ namespace Smapi
 }
 namespace Smapi.FuncServices
 {
-	internal class CFuncServices : Smapi.NativeErrorObject, Smapi.FuncServices.ICFuncServices
+	internal partial class CFuncServices : Smapi.NativeErrorObject, Smapi.FuncServices.ICFuncServices
 	{
 		public unsafe CFuncServices(ICS_FunctionalServices* funcservices) : base(funcservices)
 		{
@@ -1500,6 +1501,7 @@ namespace Smapi
 
 	internal class NativeHardwareObject : DisposableHardwareObject, ICBaseInterface
 	{
+		public virtual string ClassType() { return GetType().Name; }
 		/// <summary>
 		/// Both paths call the base in a finally, matching NativeBaseObject.
 		/// </summary>

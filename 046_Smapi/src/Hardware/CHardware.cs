@@ -79,7 +79,7 @@ namespace Smapi.Hardware
                     ((BaseExceptionThrower)thrower).ErrorAction = ErrorAction.ConnectHW;
                     // The key serial number is only assigned after the permission check has
                     // passed.
-                    thrower.op_Assign(ScommHResult.ISS_WRONG_USBKEY);
+                    thrower.op_Assign(ScommHResult.EN_USBKEY_NOACCESS);
                 }
 
                 keySerialumber = keyInfo.SerialNo;

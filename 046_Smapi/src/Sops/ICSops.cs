@@ -46,7 +46,7 @@ namespace Smapi.Sops
 		/// <summary>
 		/// Gives the raw native pointer, so it is valid only while this instance is not disposed.
 		/// </summary>
-		unsafe Smapi.Sops.sops.ISops* NativeSopsPointer { get; }
+		unsafe sops.ISops* NativeSopsPointer { get; }
 
 
 

@@ -46,7 +46,7 @@ namespace Smapi.Types
 			if(!string.IsNullOrEmpty(flags))
 				flags = flags.Substring(0, flags.Length - 2);
 
-			// Only KWP2000, SMARTDISPLAY and WWH_OBD produce output; any other type leaves the
+			// Only DTC, DEC and WWH_OBD produce output; any other type leaves the
 			// builder empty, so an empty string comes back.
 			ICDtc.ErrorCodeType type = this.Type;
 
@@ -54,8 +54,8 @@ namespace Smapi.Types
 			{
 				switch(type)
 				{
-				case ICDtc.ErrorCodeType.KWP2000:
-				case ICDtc.ErrorCodeType.SMARTDISPLAY:
+				case ICDtc.ErrorCodeType.DTC:
+				case ICDtc.ErrorCodeType.DEC:
 					// StatusString is split into two 8-character halves; a status string shorter
 					// than 16 characters throws here and the whole result becomes "\r\nError".
 					format = String.Format("\n{0}: ID: {1}  ST: {2} {3} {4}",

@@ -2,7 +2,7 @@ namespace Smapi.Types
 {
     using Smapi;
 
-    internal class CDutyCycleVariable : DutyCycleVariableWrapper, ICDutyCycleVariable
+    internal partial class CDutyCycleVariable : DutyCycleVariableWrapper, ICDutyCycleVariable
     {
         /// <summary>
         /// Passes the disposing flag straight through to the wrapper chain.

@@ -47,7 +47,7 @@ namespace Smapi.Utils
             try
             {
                 // Only S_OK skips reading error info and throwing.
-                if (hr != ScommHResult.S_OK)
+                if (hr != ScommHResult.SN_OK)
                 {
                     message = String.Empty; errorGroup = ErrorGroup.NotDefined; errorAction = ErrorAction.NotDefined;
                     Byte negativeResponseCode = 0x00;

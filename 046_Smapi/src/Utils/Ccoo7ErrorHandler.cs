@@ -38,7 +38,7 @@ namespace Smapi.Utils {
             String message = null; ErrorAction errorAction; ErrorGroup errorGroup;
             Exception exception = null;
             try {
-                if (hr != ScommHResult.S_OK) {
+                if (hr != ScommHResult.SN_OK) {
                     message = String.Empty; errorGroup = ErrorGroup.NotDefined; errorAction = ErrorAction.NotDefined;
                     Byte negativeResponseCode = 0x00;
                     UpdateErrorInformation(hr, ref message, ref errorGroup, ref errorAction, ref negativeResponseCode);

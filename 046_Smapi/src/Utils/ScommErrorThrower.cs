@@ -10,7 +10,7 @@ namespace Smapi.Utils
     {
         private Smapi.Config.CSCOMMConfiguration _target;
 
-        protected ScommErrorThrower(Smapi.Config.CSCOMMConfiguration target) : base(target)
+        protected ScommErrorThrower(Smapi.Config.CSCOMMConfiguration target) : base()
         {
             this._target = target;
         }

@@ -60,9 +60,9 @@ namespace Smapi.Libraries.Errors
         void ClearErrorInfo()
         {
             _message = null;
-            _errorGroup = ErrorGroup.UnknownErrorGroup;
+            _errorGroup = ErrorGroup.NotDefined;
             _groupIsSet = false;
-            _errorAction = ErrorAction.UnknownErrorAction;
+            _errorAction = ErrorAction.NotDefined;
             _actionIsSet = false;
         }
 
@@ -129,8 +129,8 @@ namespace Smapi.Libraries.Errors
             byte negativeResponseCode)
         {
             message = string.Empty;
-            errorGroup = ErrorGroup.UnknownErrorGroup;
-            errorAction = ErrorAction.UnknownErrorAction;
+            errorGroup = ErrorGroup.NotDefined;
+            errorAction = ErrorAction.NotDefined;
             negativeResponseCode = 0;
 
             if (_message != null)
@@ -305,12 +305,12 @@ namespace Smapi.Libraries.Errors
             try
             {
                 // S_OK returns without doing anything. Every other code ends in a throw.
-                if (hr != ScommHResult.S_OK)
+                if (hr != ScommHResult.SN_OK)
                 {
                     // default values
                     string message = string.Empty;
-                    ErrorGroup errorGroup = ErrorGroup.UnknownErrorGroup;
-                    ErrorAction errorAction = ErrorAction.UnknownErrorAction;
+                    ErrorGroup errorGroup = ErrorGroup.NotDefined;
+                    ErrorAction errorAction = ErrorAction.NotDefined;
                     byte negativeResponseCode = 0;
                     UpdateErrorInformation(hr, message,
                         errorGroup, errorAction, negativeResponseCode);
@@ -321,20 +321,20 @@ namespace Smapi.Libraries.Errors
 
                     switch (hr)
                     {
-                        case ScommHResult.NegativeResponse:
+                        case ScommHResult.SN_FALSE:
                             HandleNegativeResponse(message, errorGroup,
                                 errorAction, negativeResponseCode);
                             break;
 
-                        case ScommHResult.MissingData:
+                        case ScommHResult.SN_MISSING:
                             HandleMissingData(message, errorGroup, errorAction);
                             break;
 
-                        case ScommHResult.FunctionError:
+                        case ScommHResult.SN_FUNCTION_ERROR:
                             HandleFunctionError(message, errorGroup, errorAction);
                             break;
 
-                        case ScommHResult.FunctionFailedResult:
+                        case ScommHResult.SN_FUNCTION_FAILED_RESULT:
                             HandleFunctionFailedResultError(message, errorGroup, errorAction);
                             break;
                         // Codes without a dedicated type become a plain HResultException that

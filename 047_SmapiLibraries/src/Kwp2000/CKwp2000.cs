@@ -665,15 +665,15 @@ namespace Smapi.Libraries.Kwp2000
 				exc.HResult = this._defaultEcu.GeneralRequest(requestData, out this._receivedResponse);
 
 				// Fewer than 2 bytes means the count byte is missing. This is reported as
-				// E_COMMAND_FAILING rather than as an empty list.
+				// EN_ECU_NOT_ENOUGH_DATA rather than as an empty list.
 				if(this._receivedResponse.Length < 2)
 				{
 					string message = "Not enough data received from the " +
 						"ECU.";
 					exc.Message = message;
-					exc.ErrorGroup = ErrorGroup.CommandFailing;
-					exc.ErrorAction = ErrorAction.None;
-					return ScommHResult.E_COMMAND_FAILING;
+					exc.ErrorGroup = ErrorGroup.Ecu;
+					exc.ErrorAction = ErrorAction.NoAction;
+					return ScommHResult.EN_ECU_NOT_ENOUGH_DATA;
 				}
 
 				int wantedBytes = this._receivedResponse.Length-2;
@@ -1067,9 +1067,9 @@ namespace Smapi.Libraries.Kwp2000
 					string message = "Not enough data received from the " +
 						"ECU.";
 					exc.Message = message;
-					exc.ErrorGroup = ErrorGroup.CommandFailing;
-					exc.ErrorAction = ErrorAction.None;
-					return ScommHResult.E_COMMAND_FAILING;
+					exc.ErrorGroup = ErrorGroup.Ecu;
+					exc.ErrorAction = ErrorAction.NoAction;
+					return ScommHResult.EN_ECU_NOT_ENOUGH_DATA;
 				}
 
 				int wantedBytes = this._receivedResponse.Length-2;
@@ -1182,15 +1182,15 @@ namespace Smapi.Libraries.Kwp2000
 				exc.HResult = this._defaultEcu.GeneralRequest(requestData, out this._receivedResponse);
 
 				// Only byte 1 is read, so a reply needs at least 2 bytes. A shorter one is
-				// reported as E_COMMAND_FAILING, and the parameter stays 0xff.
+				// reported as EN_ECU_NOT_ENOUGH_DATA, and the parameter stays 0xff.
 				if(this._receivedResponse.Length < 2)
 				{
 					string message = "Not enough data received from the " +
 						"ECU.";
 					exc.Message = message;
-					exc.ErrorGroup = ErrorGroup.CommandFailing;
-					exc.ErrorAction = ErrorAction.None;
-					return ScommHResult.E_COMMAND_FAILING;
+					exc.ErrorGroup = ErrorGroup.Ecu;
+					exc.ErrorAction = ErrorAction.NoAction;
+					return ScommHResult.EN_ECU_NOT_ENOUGH_DATA;
 				}
 
 				transferResponseParameter = this._receivedResponse[1];
@@ -1439,9 +1439,9 @@ namespace Smapi.Libraries.Kwp2000
 					string message = "Not enough data received from the " +
 						"ECU.";
 					exc.Message = message;
-					exc.ErrorGroup = ErrorGroup.CommandFailing;
-					exc.ErrorAction = ErrorAction.None;
-					return ScommHResult.E_COMMAND_FAILING;
+					exc.ErrorGroup = ErrorGroup.Ecu;
+					exc.ErrorAction = ErrorAction.NoAction;
+					return ScommHResult.EN_ECU_NOT_ENOUGH_DATA;
 				}
 
 				// This follows the same rules as RequestDownload: the request layout is the same,
@@ -2305,9 +2305,9 @@ namespace Smapi.Libraries.Kwp2000
 					string message = "Not enough data received from the " +
 						"ECU.";
 					exc.Message = message;
-					exc.ErrorGroup = ErrorGroup.CommandFailing;
-					exc.ErrorAction = ErrorAction.None;
-					return ScommHResult.E_COMMAND_FAILING;
+					exc.ErrorGroup = ErrorGroup.Ecu;
+					exc.ErrorAction = ErrorAction.NoAction;
+					return ScommHResult.EN_ECU_NOT_ENOUGH_DATA;
 				}
 
 				int wantedBytes = this._receivedResponse.Length-2;
@@ -2396,9 +2396,9 @@ namespace Smapi.Libraries.Kwp2000
 					string message = "Not enough data received from the " +
 						"ECU.";
 					exc.Message = message;
-					exc.ErrorGroup = ErrorGroup.CommandFailing;
-					exc.ErrorAction = ErrorAction.None;
-					return ScommHResult.E_COMMAND_FAILING;
+					exc.ErrorGroup = ErrorGroup.Ecu;
+					exc.ErrorAction = ErrorAction.NoAction;
+					return ScommHResult.EN_ECU_NOT_ENOUGH_DATA;
 				}
 
 				int wantedBytes = this._receivedResponse.Length-2;
@@ -2691,7 +2691,7 @@ namespace Smapi.Libraries.Kwp2000
 			string classType = this.GetType().Name;
 			// Configuration.UsingExceptions selects how failures reach the caller: when set, every
 			// other exception is rethrown in wrapped form; otherwise it is traced and
-			// E_UNSPECIFIED is returned.
+			// EN_FAIL is returned.
 			if(Configuration.UsingExceptions)
 			{
 				// _disposed is true only when the constructor got a null ECU, so any failure in
@@ -2722,7 +2722,7 @@ namespace Smapi.Libraries.Kwp2000
 
 				// With exceptions turned off, the out parameters keep the defaults the service
 				// method set before its try block.
-				return ScommHResult.E_UNSPECIFIED;
+				return ScommHResult.EN_FAIL;
 			}
 		}
 		#endregion

@@ -1,8 +1,5 @@
-using Scomm.Diagnostics.Plugins;
 using Smapi.Errors;
-using Smapi.EventArgsEx;
 using Smapi.Libraries.Kwp2000.Parameters;
-using Smapi.Plugins;
 
 namespace Smapi.Libraries.Kwp2000
 {

@@ -144,7 +144,7 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
 
                 switch (scommResult)
                 {
-                    case ScommHResult.WRONG_CONFIGURATION_PASSWORD:
+                    case ScommHResult.EN_WRONG_PASSWORD_FOR_VCI_CONFIG:
                         result.Code = ResultCode.WrongConfigurationPassword;
                         break;
                     default:
@@ -172,13 +172,13 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
                 // Protection must be on before the new password is set; each step aborts the whole
                 // write on failure.
                 ScommHResult result = configuration.SetConfigurationProtection(true);
-                if (result != ScommHResult.SUCCESS)
+                if (result != ScommHResult.SN_OK)
                 {
                     return false;
                 }
 
                 result = configuration.SetConfigurationPassword(vciConfigurationData.ConfigurationPassword);
-                if (result != ScommHResult.SUCCESS)
+                if (result != ScommHResult.SN_OK)
                 {
                     return false;
                 }
@@ -211,7 +211,7 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
 
                             // An authentication of None is replaced with Open so that WEP keys are
                             // never written with no authentication chosen.
-                            if (wepEncryption.Authentication == ICWEPEncryption.AuthenticationType.None)
+                            if (wepEncryption.Authentication == ICWEPEncryption.AuthenticationType.Unknown)
                             {
                                 wepEncryption.SetAuthentication(ICWEPEncryption.AuthenticationType.Open);
                             }
@@ -282,13 +282,13 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
 
                 // Any non-success result marks a save error. COMMAND_NOT_SUPPORTED is expected on
                 // some devices and is not logged, while other failures are.
-                property.HasSaveError = !(result == ScommHResult.SUCCESS);
+                property.HasSaveError = !(result == ScommHResult.SN_OK);
 
-                if (result == ScommHResult.COMMAND_NOT_SUPPORTED)
+                if (result == ScommHResult.EN_NOTIMPL)
                 {
                     property.HasSaveError = true;
                 }
-                else if (result != ScommHResult.SUCCESS)
+                else if (result != ScommHResult.SN_OK)
                 {
                     Log.WriteErrorLogEvent("Error in call to SCOMM trying to set the '" + property.Name + "' configuration property. Error code returned: " + result);
                 }
@@ -307,15 +307,16 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
                 // The getter rewrites a plain protected or unprotected state into its
                 // communication-limited form on first read. After that the setting stays in the
                 // limited form, so a read here can change what is later written to the device.
+                // The limited form of Protected is Private; Public has none and stays Public.
                 switch (_vciConfiguration.Accessibility)
                 {
-                    case ICVCIConfiguration.AccessibilityEnum.ProtectedConnection:
-                        _vciConfiguration.SetAccessibility(ICVCIConfiguration.AccessibilityEnum.ProtectedWithCommunicationLimitation);
+                    case ICVCIConfiguration.AccessibilityEnum.Protected:
+                        _vciConfiguration.SetAccessibility(ICVCIConfiguration.AccessibilityEnum.Private);
                         return true;
-                    case ICVCIConfiguration.AccessibilityEnum.ProtectedWithCommunicationLimitation:
+                    case ICVCIConfiguration.AccessibilityEnum.Private:
                         return true;
-                    case ICVCIConfiguration.AccessibilityEnum.UnProtectedConnection:
-                        _vciConfiguration.SetAccessibility(ICVCIConfiguration.AccessibilityEnum.UnProtectedWithCommunicationLimitation);
+                    case ICVCIConfiguration.AccessibilityEnum.Public:
+                        _vciConfiguration.SetAccessibility(ICVCIConfiguration.AccessibilityEnum.Public);
                         return false;
                     default: 
                         return false;
@@ -326,8 +327,8 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
             set
             {
                 ICVCIConfiguration.AccessibilityEnum accessibility = value ? 
-                    ICVCIConfiguration.AccessibilityEnum.ProtectedWithCommunicationLimitation : 
-                    ICVCIConfiguration.AccessibilityEnum.UnProtectedWithCommunicationLimitation;
+                    ICVCIConfiguration.AccessibilityEnum.Private : 
+                    ICVCIConfiguration.AccessibilityEnum.Public;
                 _vciConfiguration.SetAccessibility(accessibility);
             }
         }
@@ -356,13 +357,13 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
 
                 ScommHResult result = _vciConfiguration.SetAccessibilityPassword(value);
 
-                property.HasSaveError = !(result == ScommHResult.SUCCESS);
+                property.HasSaveError = !(result == ScommHResult.SN_OK);
 
-                if (result == ScommHResult.COMMAND_NOT_SUPPORTED)
+                if (result == ScommHResult.EN_NOTIMPL)
                 {
                     property.HasSaveError = true;
                 }
-                else if (result != ScommHResult.SUCCESS)
+                else if (result != ScommHResult.SN_OK)
                 {
                     Log.WriteErrorLogEvent("Error in call to SCOMM trying to set the '" + property.Name + "' configuration property. Error code returned: " + result);
                 }
@@ -484,13 +485,13 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
 
                 ScommHResult result = _vciConfiguration.SetSsid(value);
 
-                property.HasSaveError = !(result == ScommHResult.SUCCESS);
+                property.HasSaveError = !(result == ScommHResult.SN_OK);
 
-                if (result == ScommHResult.COMMAND_NOT_SUPPORTED)
+                if (result == ScommHResult.EN_NOTIMPL)
                 {
                     property.HasSaveError = true;
                 }
-                else if (result != ScommHResult.SUCCESS)
+                else if (result != ScommHResult.SN_OK)
                 {
                     Log.WriteErrorLogEvent("Error in call to SCOMM trying to set the '" + property.Name + "' configuration property. Error code returned: " + result);
                 }
@@ -571,7 +572,7 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
                         _vciConfiguration.SetRegulatoryDomain(ICVCIConfiguration.RegulatoryDomainEnum.World);
                         break;
                     default:
-                        _vciConfiguration.SetRegulatoryDomain(ICVCIConfiguration.RegulatoryDomainEnum.NotSpecified);
+                        _vciConfiguration.SetRegulatoryDomain(ICVCIConfiguration.RegulatoryDomainEnum.Unknown);
                         break;
                 }
             }
@@ -590,7 +591,7 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
                 {
                     case ICVCIConfiguration.AddressTypeEnum.Static:
                         return IPAssignmentType.Static;
-                    case ICVCIConfiguration.AddressTypeEnum.Dhcp:
+                    case ICVCIConfiguration.AddressTypeEnum.DHCP:
                         return IPAssignmentType.DHCP;
                     default:
                         return IPAssignmentType.Unknown;
@@ -605,7 +606,7 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
                         _vciConfiguration.SetAddressType(ICVCIConfiguration.AddressTypeEnum.Static);
                         break;
                     case IPAssignmentType.DHCP:
-                        _vciConfiguration.SetAddressType(ICVCIConfiguration.AddressTypeEnum.Dhcp);
+                        _vciConfiguration.SetAddressType(ICVCIConfiguration.AddressTypeEnum.DHCP);
                         break;
                     default:
                         _vciConfiguration.SetAddressType(ICVCIConfiguration.AddressTypeEnum.Unknown);
@@ -710,15 +711,15 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
                 {
                     case ICNetworkEncryption.EncryptionModeEnum.Open:
                         return EncryptionModeType.OpenEncryption;
-                    case ICNetworkEncryption.EncryptionModeEnum.Wep64:
+                    case ICNetworkEncryption.EncryptionModeEnum.WEP64:
                         _wepValidator.IsWEP128 = false;
                         return EncryptionModeType.WEP64Encryption;
-                    case ICNetworkEncryption.EncryptionModeEnum.Wep128:
+                    case ICNetworkEncryption.EncryptionModeEnum.WEP128:
                         _wepValidator.IsWEP128 = true;
                         return EncryptionModeType.WEP128Encryption;
-                    case ICNetworkEncryption.EncryptionModeEnum.Wpa:
+                    case ICNetworkEncryption.EncryptionModeEnum.WPA:
                         return EncryptionModeType.WPAEncryption;
-                    case ICNetworkEncryption.EncryptionModeEnum.Wpa2:
+                    case ICNetworkEncryption.EncryptionModeEnum.WPA2:
                         return EncryptionModeType.WPA2Encryption;
                     default:
                         return EncryptionModeType.OpenEncryption;
@@ -736,17 +737,17 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
                         // The validator length rule is updated before the device mode so that keys
                         // validated right after this call use the new rule.
                         _wepValidator.IsWEP128 = false;
-                        _vciConfiguration.SetNetworkEncryption(ICNetworkEncryption.EncryptionModeEnum.Wep64);
+                        _vciConfiguration.SetNetworkEncryption(ICNetworkEncryption.EncryptionModeEnum.WEP64);
                         break;
                     case EncryptionModeType.WEP128Encryption:
                         _wepValidator.IsWEP128 = true;
-                        _vciConfiguration.SetNetworkEncryption(ICNetworkEncryption.EncryptionModeEnum.Wep128);
+                        _vciConfiguration.SetNetworkEncryption(ICNetworkEncryption.EncryptionModeEnum.WEP128);
                         break;
                     case EncryptionModeType.WPAEncryption:
-                        _vciConfiguration.SetNetworkEncryption(ICNetworkEncryption.EncryptionModeEnum.Wpa);
+                        _vciConfiguration.SetNetworkEncryption(ICNetworkEncryption.EncryptionModeEnum.WPA);
                         break;
                     case EncryptionModeType.WPA2Encryption:
-                        _vciConfiguration.SetNetworkEncryption(ICNetworkEncryption.EncryptionModeEnum.Wpa2);
+                        _vciConfiguration.SetNetworkEncryption(ICNetworkEncryption.EncryptionModeEnum.WPA2);
                         break;
                     default:
                         _vciConfiguration.SetNetworkEncryption(ICNetworkEncryption.EncryptionModeEnum.Open);
@@ -779,10 +780,10 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
 
                 switch (wpaEncryption.GroupEncryption)
                 {
-                    case ICWPAEncryption.EncryptionType.Tkip:
+                    case ICWPAEncryption.EncryptionType.TKIP:
                         return EncryptionMethodType.TKIP;
 
-                    case ICWPAEncryption.EncryptionType.Aes:
+                    case ICWPAEncryption.EncryptionType.AES:
                         return EncryptionMethodType.AES;
 
                     default:
@@ -807,17 +808,17 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
                 switch (encryptionMethod)
                 {
                     case EncryptionMethodType.TKIP:
-                        wpaEncryption.SetGroupEncryption(ICWPAEncryption.EncryptionType.Tkip);
+                        wpaEncryption.SetGroupEncryption(ICWPAEncryption.EncryptionType.TKIP);
                         break;
 
                     case EncryptionMethodType.AES:
-                        wpaEncryption.SetGroupEncryption(ICWPAEncryption.EncryptionType.Aes);
+                        wpaEncryption.SetGroupEncryption(ICWPAEncryption.EncryptionType.AES);
                         break;
 
                     // Unknown maps to None on the device. The TKIP_AES value also lands here
                     // because it has no case of its own.
                     default:
-                        wpaEncryption.SetGroupEncryption(ICWPAEncryption.EncryptionType.None);
+                        wpaEncryption.SetGroupEncryption(ICWPAEncryption.EncryptionType.Unknown);
                         break;
                 }
             }
@@ -845,10 +846,10 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
 
                 switch (wpaEncryption.PairwiseEncryption)
                 {
-                    case ICWPAEncryption.EncryptionType.Tkip:
+                    case ICWPAEncryption.EncryptionType.TKIP:
                         return EncryptionMethodType.TKIP;
 
-                    case ICWPAEncryption.EncryptionType.Aes:
+                    case ICWPAEncryption.EncryptionType.AES:
                         return EncryptionMethodType.AES;
 
                     default:
@@ -873,15 +874,15 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
                 switch (encryptionMethod)
                 {
                     case EncryptionMethodType.TKIP:
-                        wpaEncryption.SetPairwiseEncryption(ICWPAEncryption.EncryptionType.Tkip);
+                        wpaEncryption.SetPairwiseEncryption(ICWPAEncryption.EncryptionType.TKIP);
                         break;
 
                     case EncryptionMethodType.AES:
-                        wpaEncryption.SetPairwiseEncryption(ICWPAEncryption.EncryptionType.Aes);
+                        wpaEncryption.SetPairwiseEncryption(ICWPAEncryption.EncryptionType.AES);
                         break;
 
                     default:
-                        wpaEncryption.SetPairwiseEncryption(ICWPAEncryption.EncryptionType.None);
+                        wpaEncryption.SetPairwiseEncryption(ICWPAEncryption.EncryptionType.Unknown);
                         break;
                 }
             }
@@ -1037,13 +1038,13 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
                 // save errors.
                 ScommHResult result = GetWPAEncryption().SetEncryptionKey(value);
 
-                property.HasSaveError = !(result == ScommHResult.SUCCESS);
+                property.HasSaveError = !(result == ScommHResult.SN_OK);
 
-                if (result == ScommHResult.COMMAND_NOT_SUPPORTED)
+                if (result == ScommHResult.EN_NOTIMPL)
                 {
                     property.HasSaveError = true;
                 }
-                else if (result != ScommHResult.SUCCESS)
+                else if (result != ScommHResult.SN_OK)
                 {
                     Log.WriteErrorLogEvent("Error in call to SCOMM trying to set the '" + property.Name + "' configuration property. Error code returned: " + result);
                 }

@@ -7,7 +7,7 @@ namespace Ixrano.Sdp.ScommWrapper
     /// <summary>
     /// Represents a Duty Cycle variable sent from SOPS. Is the actual variable that should be provided during the execution of a DUTY CYCLE in the specified dimension.
     /// </summary>
-    public class IcsDutyCycleVariable
+    public partial class IcsDutyCycleVariable
     {
         /// <summary>
         /// Abblreviations on how ICS_AxisType value names will be abstracted
@@ -24,6 +24,19 @@ namespace Ixrano.Sdp.ScommWrapper
             EXACT = 2,
             OPEN = 1,
             NO_BREAKPOINTS = 0,
+            // The names the callers use: the breakpoint kinds above, and the value types of an axis.
+            Unknown = -1,
+            NoType = NO_BREAKPOINTS,
+            Open = OPEN,
+            Exact = EXACT,
+            Closed = CLOSED,
+            UpwardsOpen = UPWARDS_OPEN,
+            DownwardsOpen = DOWNWARDS_OPEN,
+            Boolean = 6,
+            Int32 = 7,
+            Double = 8,
+            Enum = 9,
+            String = 10,
         }
 
         /// <summary>

@@ -3,7 +3,7 @@ namespace Ixrano.Sdp.ScommWrapper
     /// <summary>
     /// This class wraps an ICS_ECU_ID struct, an represents information on the ecu id to use in communications
     /// </summary>
-    public class IcsEcuId
+    public partial class IcsEcuId
     {
         /// <summary>
         /// The native ICS_ECU_ID value

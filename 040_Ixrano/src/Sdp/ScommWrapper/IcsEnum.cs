@@ -3,7 +3,7 @@ namespace Ixrano.Sdp.ScommWrapper
     /// <summary>
     /// Represents a native ICS_Enum c++ object
     /// </summary>
-    public class IcsEnum
+    public partial class IcsEnum
     {
         /// <summary>
         /// will be used below in each function to pinn the callee and to enable us to work with this as a ICS_Enum anyway..

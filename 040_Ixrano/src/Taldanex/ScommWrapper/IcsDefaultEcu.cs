@@ -2,9 +2,9 @@ using System;
 using System.Linq;
 using System.Runtime.InteropServices;
 
-namespace Ixrano.Taldanex.ScommWrapper
+namespace Ixrano.Sdp.ScommWrapper
 {
-    public class IcsDefaultEcu : IDisposable
+    public partial class IcsDefaultEcu : IDisposable
     {
         /// <summary>
         /// The pointer must address an ICS_DefaultECU. Each call wraps it in a new object.

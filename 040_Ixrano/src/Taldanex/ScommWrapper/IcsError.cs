@@ -1,9 +1,9 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace Ixrano.Taldanex.ScommWrapper
+namespace Ixrano.Sdp.ScommWrapper
 {
-    public class IcsError : IDisposable
+    public partial class IcsError : IDisposable
     {  
         private unsafe ICS_ErrorInfo* _errorInfo;
 

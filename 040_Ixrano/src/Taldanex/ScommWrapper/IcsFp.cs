@@ -2,7 +2,7 @@ using System;
 using sops;
 using System.Runtime.InteropServices;
 
-namespace Ixrano.Taldanex.ScommWrapper
+namespace Ixrano.Sdp.ScommWrapper
 {
     public partial class IcsFp : IDisposable
     {

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Threading;
 
-namespace Ixrano.Taldanex.ScommWrapper
+namespace Ixrano.Sdp.ScommWrapper
 {
     public partial class IcsHardware : INotifyPropertyChanged, IDisposable
     {

@@ -1,13 +1,11 @@
-using SCDModel;
 using sops;
-using Sops.Ui.MasterModels;
 using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.InteropServices;
 
 
-namespace Ixrano.Taldanex.ScommWrapper
+namespace Ixrano.Sdp.ScommWrapper
 {
     public partial class IcsUserData : INotifyPropertyChanged
     {

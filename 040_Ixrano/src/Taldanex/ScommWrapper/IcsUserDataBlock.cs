@@ -1,6 +1,6 @@
-namespace Ixrano.Taldanex.ScommWrapper
+namespace Ixrano.Sdp.ScommWrapper
 {
-    public class IcsUserDataBlock
+    public partial class IcsUserDataBlock
     {
         /// <summary>
         /// There is no check of its own. A pos outside the array throws IndexOutOfRangeException.
