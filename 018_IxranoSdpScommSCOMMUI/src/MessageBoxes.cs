@@ -114,7 +114,7 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI
 
 
             // Unknown is the fallback when the query throws. It is mapped to its own text below.
-            var connType = Ixrano.Sdp.Scomm.Hardware.Facade.ConnectionType.Unknown;
+            var connType = Ixrano.Sdp.Scomm.Hardware.Facade.ConnectionType.Undefined;
             try
             {
                 connType = vciHandler.GetConnectionType();
@@ -130,13 +130,13 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI
                 case Ixrano.Sdp.Scomm.Hardware.Facade.ConnectionType.Virtual:
                     connectionType = Utils.GetTextAuthorizer("VCIConnectionTypeVirtual");
                     break;
-                case Ixrano.Sdp.Scomm.Hardware.Facade.ConnectionType.USB:
+                case Ixrano.Sdp.Scomm.Hardware.Facade.ConnectionType.Local:
                     connectionType = Utils.GetTextAuthorizer("VCIConnectionTypeCable");
                     break;
-                case Ixrano.Sdp.Scomm.Hardware.Facade.ConnectionType.Wireless:
+                case Ixrano.Sdp.Scomm.Hardware.Facade.ConnectionType.Remote:
                     connectionType = Utils.GetTextAuthorizer("VCIConnectionTypeWireless");
                     break;
-                case Ixrano.Sdp.Scomm.Hardware.Facade.ConnectionType.Unknown:
+                case Ixrano.Sdp.Scomm.Hardware.Facade.ConnectionType.Undefined:
                     connectionType = Utils.GetTextAuthorizer("VCIConnectionTypeUnknown");
                     break;
             }
@@ -217,9 +217,9 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI
             else
             {                   
                 var result = msgBox.Show(doc, header, okBtnTxt, updateVciBtnTxt);
-                // Customized1 is the result returned for the second, custom button
+                // Second is the result returned for the second, custom button
                 // (updateVciBtnTxt).
-                if (result == ExtendedMessageBoxResult.Customized1)
+                if (result == ExtendedMessageBoxResult.Second)
                 {    
                     VCIFirmwareUpdate.UpdateVCIFirmware();
                 }
@@ -237,14 +237,14 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI
         public static void ShowInformationDialog(string header, string msg)
         {
             var msgBox = new ExtendedMessageBox();
-            msgBox.Show(msg, header, ExtendedMessageBoxButton.Ok, ExtendedMessageBoxImage.Information);
+            msgBox.Show(msg, header, ExtendedMessageBoxButton.OK, ExtendedMessageBoxImage.Information);
         }
 
 
         public static void ShowWarningDialogOk(string header, string msg)
         {
             var msgBox = new ExtendedMessageBox();
-            msgBox.Show(msg, header, ExtendedMessageBoxButton.Ok, ExtendedMessageBoxImage.Warning);
+            msgBox.Show(msg, header, ExtendedMessageBoxButton.OK, ExtendedMessageBoxImage.Warning);
         }
 
         

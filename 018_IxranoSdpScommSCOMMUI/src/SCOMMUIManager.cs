@@ -36,6 +36,8 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI
                 += VCIConnectionStatus_Changed;
             MenuEvents.MenuItems["MainMenuLocateVCI"].Clicked += LocateVCIHardwareEventHandler;
             MenuEvents.MenuItems["MainMenuDisconnectFromWirelessVCI"].Clicked += CloseWirelessConnections;
+            MenuEvents.MenuItems["MainMenuConnectToWirelessVCI"].Clicked += OpenVCIConnectionWindow;
+            MenuEvents.MenuItems["MainMenuViewVCI"].Clicked += ShowVciInfoWindow;
         }
 
         ~SCOMMUIManager()
@@ -44,6 +46,8 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI
                 -= VCIConnectionStatus_Changed;
             MenuEvents.MenuItems["MainMenuLocateVCI"].Clicked -= LocateVCIHardwareEventHandler;
             MenuEvents.MenuItems["MainMenuDisconnectFromWirelessVCI"].Clicked -= CloseWirelessConnections;
+            MenuEvents.MenuItems["MainMenuConnectToWirelessVCI"].Clicked -= OpenVCIConnectionWindow;
+            MenuEvents.MenuItems["MainMenuViewVCI"].Clicked -= ShowVciInfoWindow;
         }
 
         // <summary>
@@ -203,7 +207,7 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI
             _locatingVCIHardware = true;
 
             AddLocateVCIHardwareTask();
-            var msgBox = new UserFramework.UI.ExtendedMessageBox(ExtendedMessageBoxButton.Ok, ExtendedMessageBoxImage.Information)
+            var msgBox = new UserFramework.UI.ExtendedMessageBox(ExtendedMessageBoxButton.OK, ExtendedMessageBoxImage.Information)
             {
                 Title = Utils.GetText("LocatingVCITitle")
             };

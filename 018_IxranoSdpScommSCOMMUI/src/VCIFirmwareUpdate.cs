@@ -130,7 +130,7 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI
             // Ok starts the update. Any other answer ends the whole application, because the tool
             // does not continue with outdated interface firmware.
             var result = MessageBoxes.ShowWarningDialogOkCancel(header, msg);
-            if (result == UserFramework.UI.ExtendedMessageBoxResult.Ok)
+            if (result == UserFramework.UI.ExtendedMessageBoxResult.OK)
             {
                 Ixrano.Sdp.LogHandler.Log.WriteInfoLogEvent("Initializing VCI firmware update");
                 UpdateVCIFirmware();

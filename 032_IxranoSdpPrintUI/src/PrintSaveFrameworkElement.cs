@@ -55,6 +55,7 @@ namespace Ixrano.Sdp.PrintUI
                 return;
             }
             string filename = saveFileDialog.FileName;
+            printModelWrapper.SaveFilePath = Path.GetDirectoryName(filename);
             // Any file already at the chosen path is removed before the PDF printer writes there.
             File.Delete(filename);
 

@@ -92,7 +92,7 @@ namespace Ixrano.Sdp.Search.UI
                 }
                 
                 // Extension method from Presentation framework assembly allows for "space presevation" string format received by exception
-                bool parsed = this.SearchResult.TryParseHTML(builder.ToString(), format: false);
+                bool parsed = this.SearchResult.TryParseHTML(builder.ToString(), isCompleteDocument: false);
                 // On a failed parse the document is cleared, so results from an earlier search are
                 // not left on screen.
                 if (!parsed)
@@ -112,7 +112,7 @@ namespace Ixrano.Sdp.Search.UI
                 builder.Append(string.Format("<p>{0}</p><div/>", e.Value));
 
                 // Extension method from Presentation framework assembly allows for "space presevation" string format received by exception
-                bool parsed = this.description.TryParseHTML(builder.ToString(), format: false);
+                bool parsed = this.description.TryParseHTML(builder.ToString(), isCompleteDocument: false);
                 if (!parsed)
                 {
                     Log.WriteErrorLogEvent("HTML -> FlowDocument conversion failed: " + builder.ToString());

@@ -138,10 +138,10 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI.ViewModel
 
                 switch (resultType)
                 {
-                    case Ixrano.Sdp.Scomm.Hardware.Enterprise.Utils.ResultType.Bad_Password:
+                    case Ixrano.Sdp.Scomm.Hardware.Enterprise.Utils.ResultType.IDS_WRONG_NETWORK_VCI_CONNECTION_PASSWORD:
                         resultText = Utils.GetText("WrongPassword");
                         break;
-                    case Ixrano.Sdp.Scomm.Hardware.Enterprise.Utils.ResultType.Connection_Refused:
+                    case Ixrano.Sdp.Scomm.Hardware.Enterprise.Utils.ResultType.IDS_NETWORK_VCI_SERVICE_NOT_RUNNING:
                         resultText = Utils.GetText("ConnectingFailedServerNotRunning");
                         break;
                         default:
@@ -252,7 +252,7 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI.ViewModel
 
                 NetworkVciUsage usage = _nVci.Usage;
 
-                return !(usage == NetworkVciUsage.NotInUse);
+                return !(usage == NetworkVciUsage.VCI_USAGE_FREE);
                 
             }
         }
@@ -265,10 +265,9 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI.ViewModel
                 {
                     switch (_nVci.Usage)
                     {
-                        case NetworkVciUsage.OtherPcInUse:
-                        case NetworkVciUsage.SameVccInUse:
-                        case NetworkVciUsage.SamePcInUse:
-                        case NetworkVciUsage.SameVciInUse:
+                        case NetworkVciUsage.VCI_USAGE_REMOTE:
+                        case NetworkVciUsage.VCI_USAGE_USB:
+                        case NetworkVciUsage.VCI_USAGE_CONFIG:
                             return Utils.GetText("VciAlreadyInUse");
                     }
                 }
@@ -278,7 +277,7 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI.ViewModel
 
         public NetworkVciAccessability Accessability
         {
-            get { return _nVci == null ? NetworkVciAccessability.Fail : _nVci.Accessability; }
+            get { return _nVci == null ? NetworkVciAccessability.VCI_ACCESS_UNKNOWN : _nVci.Accessability; }
         }
 
         /// <summary>

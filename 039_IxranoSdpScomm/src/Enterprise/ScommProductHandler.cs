@@ -9,9 +9,8 @@ using Ixrano.Sdp.Scomm.Enterprise.Error;
 using Ixrano.Sdp.Scomm.Hardware.Facade;
 using Ixrano.Sdp.CommunicationHandlerWrapper;
 using Ixrano.Sdp.ScommWrapper;
-using Ralnotra.Sdp.Scomm.Hardware.Enterprise;
+using Ixrano.Sdp.Scomm.Hardware.Enterprise;
 using LogClass = Ixrano.Sdp.LogHandler.Log;
-using Ixrano.Sdp.EventBroker.Progress.Manager;
 using Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision;
 
 namespace Ixrano.Sdp.Scomm.Enterprise
@@ -144,7 +143,7 @@ namespace Ixrano.Sdp.Scomm.Enterprise
             var IError = HwManager.Instance.GetVCIConnectWirelessHandler().DisconnectNetworkVcis();
             // A failure to disconnect network VCIs is only warned about and does not stop
             // initialization.
-            if (IError != (Int64)Ralnotra.Sdp.Scomm.Hardware.Enterprise.ScommError.SCOMM_REQUEST_OK)
+            if (IError != (Int64)Ixrano.Sdp.Scomm.Hardware.Enterprise.ScommError.SCOMM_REQUEST_OK)
             {
                 LogClass.WriteWarningLogEvent("Could not disconnect network vci:s. Error: " + IError, Filename);
             }

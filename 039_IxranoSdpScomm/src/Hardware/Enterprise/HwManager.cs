@@ -2,8 +2,6 @@ using System;
 
 using Ixrano.Sdp.CommunicationHandlerWrapper;
 
-using Ralnotra.Sdp.Scomm.Hardware.Enterprise.Log;
-using Ralnotra.Sdp.Scomm.Hardware.Enterprise.VCISupervision;
 using Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision;
 using Ixrano.Sdp.Scomm.Hardware.Facade;
 using Ixrano.Sdp.ScommWrapper;

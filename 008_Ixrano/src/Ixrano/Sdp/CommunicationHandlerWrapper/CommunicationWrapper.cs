@@ -1,3 +1,5 @@
+using System.Runtime.InteropServices;
+
 namespace Ixrano.Sdp.CommunicationHandlerWrapper
 {
     internal partial class CommunicationWrapper : ICommunication
@@ -11,6 +13,18 @@ namespace Ixrano.Sdp.CommunicationHandlerWrapper
         public unsafe CommunicationWrapper(ch.ICommunication* communication)
         {
             pCommunication = communication;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool StopCommunication([MarshalAs(UnmanagedType.U1)] bool isPending)
+        {
+            return pCommunication->StopCommunication(isPending);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool RestartCommunication()
+        {
+            return pCommunication->RestartCommunication();
         }
     }
 }

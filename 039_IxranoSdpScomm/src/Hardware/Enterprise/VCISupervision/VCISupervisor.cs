@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 using System.Windows;
+using System.Windows.Threading;
 using Ixrano.Sdp.Scomm.Hardware.Facade;
 using Ixrano.Sdp.Scomm.Enterprise;
 using Ixrano.Sdp.Scomm.Hardware.Enterprise.Utils;
@@ -63,6 +64,12 @@ namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
 
         private readonly HwWorker _hwWorker;
 
+        /// <summary>
+        /// The dispatcher of the thread that created the supervisor (the main window's UI
+        /// thread); the hardware events are marshalled to it.
+        /// </summary>
+        private static Dispatcher _uiDispatcher;
+
         #endregion Data members
 
         #region Constructor/Destructor
@@ -70,6 +77,7 @@ namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
         public VCISupervisor()
         {
             _vciHandler = HwManager.Instance.GetVCIHandler();
+            _uiDispatcher = Dispatcher.CurrentDispatcher;
             _vciCurrentState = new VCIConnectionState();
             _vciIdentification = new VCIIdentification();
 
@@ -902,7 +910,7 @@ namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
 
             // BeginInvoke queues the event on the UI thread and returns at once. Events queued at
             // the same priority reach EventManager in the order they were fired.
-            Application.Current.Dispatcher.BeginInvoke(
+            _uiDispatcher.BeginInvoke(
                 new InvokeHwEventVciConnectionStatusDelegate(InvokeHwEventVCIConnectionStatus),
                 "Hardware.VCIConnectionStatus",
                 connectionStatus);
@@ -913,7 +921,7 @@ namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
             // Null (CAN state unknown) is reported as not connected.
             bool value = (connectedToVehicle == true) ? true : false;
 
-            Application.Current.Dispatcher.BeginInvoke(
+            _uiDispatcher.BeginInvoke(
                 new InvokeHwEventBoolDelegate(InvokeHwEventBool),
                 "Hardware.VehicleConnectionStatus",
                 value);
@@ -921,7 +929,7 @@ namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
 
         private static void FireWirelessSignalQualityEvent(int signalQuality)
         {
-            Application.Current.Dispatcher.BeginInvoke(
+            _uiDispatcher.BeginInvoke(
                 new InvokeHwEventIntDelegate(InvokeHwEventInt),
                 "Hardware.WirelessSignalQuality",
                 signalQuality);
@@ -929,7 +937,7 @@ namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
 
         private static void FireConnectionInfoEvent(ConnectionInfo connectionInfo)
         {
-            Application.Current.Dispatcher.BeginInvoke(
+            _uiDispatcher.BeginInvoke(
                 new InvokeHwEventConnectionInfoDelegate(InvokeHwEventConnectionInfo),
                 "Hardware.ConnectionInfo",
                 connectionInfo);
@@ -937,7 +945,7 @@ namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
 
         private static void FireVCIIdOrVehicleChangedEvent(string vciName)
         {
-            Application.Current.Dispatcher.BeginInvoke(
+            _uiDispatcher.BeginInvoke(
                 new InvokeHwEventStringDelegate(InvokeHwEventString),
                 "Hardware.ConnectedVCIIdentificationChanged",
                 vciName);
@@ -947,7 +955,7 @@ namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
         {
             // Invoke blocks the worker until the UI thread has handled the event. The check that
             // calls it relies on this before it retries.
-            Application.Current.Dispatcher.Invoke(new Action(() =>
+            _uiDispatcher.Invoke(new Action(() =>
             {
                 EventManager.Invoke("Hardware.CouldNotReadProductIdentification", new GenericEventArgs<string>(""));
             }));

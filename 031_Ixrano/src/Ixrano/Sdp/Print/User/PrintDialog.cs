@@ -26,7 +26,7 @@ namespace Ixrano.Sdp.Print.User
             _fileName = filename;
             _filter = filter;
 
-            Application app = Application.Current;
+            System.Windows.Application app = System.Windows.Application.Current;
 
             // A WPF window can only be shown from the thread that owns the application's
             // dispatcher. Calls from other threads are marshalled there and block until the dialog
@@ -53,7 +53,7 @@ namespace Ixrano.Sdp.Print.User
             saveFileDialog.RestoreDirectory = true;
             saveFileDialog.AddExtension = true;
 
-            Application app = Application.Current;
+            System.Windows.Application app = System.Windows.Application.Current;
 
             if ((bool)saveFileDialog.ShowDialog(app.MainWindow))
             {

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Windows;
 using Ixrano.Sdp.UserFramework.User;
 
@@ -20,6 +22,28 @@ namespace Ixrano.Sdp.Print.User
                 _instance = new PrintModelWrapper();
 
             return _instance;
+        }
+
+        private string _saveFilePath;
+
+        /// <summary>
+        /// Folder that saving a print starts in: the last folder set while it exists, else the user's documents.
+        /// </summary>
+        public string SaveFilePath
+        {
+            get
+            {
+                if (String.IsNullOrEmpty(_saveFilePath) || !Directory.Exists(_saveFilePath))
+                {
+                    return Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+                }
+                return _saveFilePath;
+            }
+            set
+            {
+                _saveFilePath = value;
+                NotifyPropertyChanged("SaveFilePath");
+            }
         }
 
     }

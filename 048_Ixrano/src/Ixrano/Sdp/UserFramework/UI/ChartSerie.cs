@@ -298,7 +298,7 @@ namespace Ixrano.Sdp.UserFramework.UI
 
                     switch (Type)
                     {
-                        case ChartViewer.ChartType.Line:
+                        case ChartViewer.ChartType.Lines:
                             {
                                 // An unchecked or indeterminate checkbox draws nothing at all for
                                 // a Line serie. The log types hide the line instead.

@@ -1,4 +1,4 @@
-using LogHandler.Facade;
+using Ixrano.Sdp.LogHandler;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

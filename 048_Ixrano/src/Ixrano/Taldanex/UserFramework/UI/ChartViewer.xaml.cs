@@ -13,10 +13,10 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using System.Windows.Threading;
-using Ixrano.Taldanex.LogHandler;
+using Ixrano.Sdp.LogHandler;
 
 
-namespace Ixrano.Taldanex.UserFramework.UI
+namespace Ixrano.Sdp.UserFramework.UI
 {
     /// <summary>
     /// Interaction logic for ChartViewer.xaml

@@ -1,4 +1,4 @@
-namespace Ixrano.Taldanex.UserFramework.UI
+namespace Ixrano.Sdp.UserFramework.UI
 {
     using System.Windows;
     using System.Windows.Controls;

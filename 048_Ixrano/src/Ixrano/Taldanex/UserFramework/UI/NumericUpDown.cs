@@ -1,4 +1,4 @@
-namespace Ixrano.Taldanex.UserFramework.UI
+namespace Ixrano.Sdp.UserFramework.UI
 {
     using System;
     using System.Diagnostics;

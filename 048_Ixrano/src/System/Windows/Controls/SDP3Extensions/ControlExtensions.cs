@@ -351,7 +351,7 @@ namespace System.Windows.Controls.SDP3Extensions
         /// <param name="html">Valid HTML do be displayed. Partial or full HTML body tag. Must be valid html. font and media for images are managed (assuming @P@A@T@H@ is used for URL) </param>
         /// <param name="isCompleteDocument">html is a doc(complete document incl. head,body tags etc.) or document content only (li,p etc.)</param>
         /// <returns>true if html is succesfully processed, false otherwise</returns>
-        public static bool TryParseHTML(this Control reader, string html, bool isCompleteDocument)
+        public static bool TryParseHTML(this Control reader, string html, bool isCompleteDocument = false)
         {
             try
             {
