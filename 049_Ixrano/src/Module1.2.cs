@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
+using std;
 using Ixrano.Sdp.UserFramework;
 using Ixrano.Sdp.UserFunction.User;
 

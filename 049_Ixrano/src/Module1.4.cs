@@ -1,8 +1,6 @@
 using System.Runtime.InteropServices;
 using circ = ConditionFrameworkWrapper.Adapter.Circuit;
-using eh = ExceptionFramework.Entities;
-using uf = UserFunction;
-using ent = UserFunction.Entities;
+using ent = uf.ent;
 
 internal unsafe partial class Module1 {
     internal static void EraseTreeNodes(std.rg* self, std.tg._Node* _Rootnode) {

@@ -1,6 +1,6 @@
 using System.Windows;
 
-namespace Ixrano.Taldanex.User.UserFunctionUI
+namespace Ixrano.Sdp.User.UserFunctionUI
 {
   public class Alternative : SequenceItem
   {

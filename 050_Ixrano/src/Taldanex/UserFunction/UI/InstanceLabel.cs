@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 
-namespace Ixrano.Taldanex.UserFunction.UI
+namespace Ixrano.Sdp.UserFunction.UI
 {
   public class InstanceLabel
   {

@@ -7,17 +7,17 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Media.Imaging;
 using System.Windows.Input;
-using Ixrano.Taldanex.User.UserFunctionUI;
-using Ixrano.Taldanex.UserFramework.UI;
-using Ixrano.Taldanex.UserFramework;
-using Ixrano.Taldanex.User;
-using Ixrano.Taldanex.UserFunction.User;
-using Ixrano.Taldanex.EventBroker;
-using Ixrano.Taldanex.LogHandler;
-using Ixrano.Taldanex.NavigationFramework;
-using EventManager = Ixrano.Taldanex.EventBroker.EventManager;
+using Ixrano.Sdp.User.UserFunctionUI;
+using Ixrano.Sdp.UserFramework.UI;
+using Ixrano.Sdp.UserFramework;
+using Ixrano.Sdp.User;
+using Ixrano.Sdp.UserFunction.User;
+using Ixrano.Sdp.EventBroker;
+using Ixrano.Sdp.LogHandler;
+using Ixrano.Sdp.NavigationFramework;
+using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 
-namespace Ixrano.Taldanex.UserFunction.UI
+namespace Ixrano.Sdp.UserFunction.UI
 {
     public class TimeIdComparer : IComparer
     {

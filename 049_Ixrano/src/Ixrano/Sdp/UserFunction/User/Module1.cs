@@ -1,9 +1,9 @@
 using System;
 using System.Runtime.InteropServices;
+using std;
 using System.Windows;
+using Ixrano.Sdp.UserFunction.User;
 
-namespace Ixrano.Sdp.UserFunction.User
-{
     #region wrapper
 
     internal partial class Module1
@@ -303,4 +303,3 @@ namespace Ixrano.Sdp.UserFunction.User
         }
     }
     #endregion
-}

@@ -1,4 +1,4 @@
-namespace Ixrano.Taldanex.UserFunction.User
+namespace Ixrano.Sdp.UserFunction.User
 {
     /// <summary>
     /// Groups alternatives; the ArrayList is untyped, so items need casting.

@@ -1,4 +1,4 @@
-namespace Ixrano.Taldanex.UserFunction.User
+namespace Ixrano.Sdp.UserFunction.User
 {
     /// <summary>
     /// Plain data for one sequence event; EventType is a raw integer code.

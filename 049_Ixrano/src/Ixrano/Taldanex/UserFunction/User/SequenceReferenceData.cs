@@ -1,4 +1,4 @@
-namespace Ixrano.Taldanex.UserFunction.User
+namespace Ixrano.Sdp.UserFunction.User
 {
     /// <summary>
     /// InstNames is an untyped ArrayList; readers must cast each entry.

@@ -1,4 +1,4 @@
-namespace Ixrano.Taldanex.UserFunction.User
+namespace Ixrano.Sdp.UserFunction.User
 {
     /// <summary>
     /// Timer span given by start and stop time ids.

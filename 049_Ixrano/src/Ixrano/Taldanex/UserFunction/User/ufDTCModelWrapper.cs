@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Ixrano.Taldanex.EventBroker;
-using Ixrano.Taldanex.UserFramework.Facade;
-using Ixrano.Taldanex.UserFramework.User;
+using Ixrano.Sdp.EventBroker;
+using Ixrano.Sdp.UserFramework;
+using Ixrano.Sdp.UserFramework.User;
 
 
-namespace Ixrano.Taldanex.UserFunction.User
+namespace Ixrano.Sdp.UserFunction.User
 {
     public partial class ufDTCModelWrapper : ModelWrapper
     {
