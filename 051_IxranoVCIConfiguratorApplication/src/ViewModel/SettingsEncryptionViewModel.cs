@@ -2,9 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using Ixrano.Sdp.MVVMFramework.ViewModel;
-using Ixrano.VCIConfigurator.Application.Base;
-using Ixrano.VCIConfigurator.Application.Services;
-using Ixrano.VCIConfigurator.Application.Util;
 using Ixrano.VCIConfigurator.Enterprise.Model;
 
 namespace Ixrano.VCIConfigurator.Application.ViewModel
@@ -103,7 +100,7 @@ namespace Ixrano.VCIConfigurator.Application.ViewModel
                 // combined TKIPandAES choice. Any other mismatch is reported as combined too.
                 if (Data.GroupEncryption != Data.PairwiseEncryption)
                 {
-                    return (ushort)VCIConfigurationData.EncryptionMethodType.TKIPandAES;
+                    return (ushort)VCIConfigurationData.EncryptionMethodType.TKIP_AES;
                 }
                 return (UInt16)Data.GroupEncryption;
             }
@@ -118,7 +115,7 @@ namespace Ixrano.VCIConfigurator.Application.ViewModel
                         Data.GroupEncryption = (VCIConfigurationData.EncryptionMethodType)value;
                         Data.PairwiseEncryption = (VCIConfigurationData.EncryptionMethodType)value;
                         break;
-                    case VCIConfigurationData.EncryptionMethodType.TKIPandAES:
+                    case VCIConfigurationData.EncryptionMethodType.TKIP_AES:
                         Data.GroupEncryption = VCIConfigurationData.EncryptionMethodType.TKIP;
                         Data.PairwiseEncryption = VCIConfigurationData.EncryptionMethodType.AES;
                         break;
@@ -332,7 +329,7 @@ namespace Ixrano.VCIConfigurator.Application.ViewModel
 
         public bool IsEncryption
         {
-            get { return (Data.EncryptionMode != VCIConfigurationData.EncryptionModeType.NoEncryption); }
+            get { return (Data.EncryptionMode != VCIConfigurationData.EncryptionModeType.OpenEncryption); }
         }
 
         public bool WPAAllowed
@@ -344,12 +341,12 @@ namespace Ixrano.VCIConfigurator.Application.ViewModel
 
         private void GenerateEncryptionKeysFromPassphraseAndSsid()
         {
-            // NoEncryption and any other mode do nothing. A change is only raised when the model
+            // OpenEncryption and any other mode do nothing. A change is only raised when the model
             // reports that it generated keys.
             switch (Data.EncryptionMode)
             {
-                case VCIConfigurationData.EncryptionModeType.WEP64:
-                case VCIConfigurationData.EncryptionModeType.WEP128:
+                case VCIConfigurationData.EncryptionModeType.WEP64Encryption:
+                case VCIConfigurationData.EncryptionModeType.WEP128Encryption:
                     if (Data.GenerateWEPKeysFromPassphrase())
                     {
                         OnPropertyChanged(() => WEP1);
@@ -358,13 +355,13 @@ namespace Ixrano.VCIConfigurator.Application.ViewModel
                         OnPropertyChanged(() => WEP4);
                     }
                     break;
-                case VCIConfigurationData.EncryptionModeType.WPA:
+                case VCIConfigurationData.EncryptionModeType.WPAEncryption:
                     if (Data.GenerateWPAKeyFromPassphrase())
                     {
                         OnPropertyChanged(() => WPA);
                     }
                     break;
-                case VCIConfigurationData.EncryptionModeType.WPA2:
+                case VCIConfigurationData.EncryptionModeType.WPA2Encryption:
                     if (Data.GenerateWPAKeyFromPassphrase())
                     {
                         OnPropertyChanged(() => WPA2);
@@ -387,17 +384,17 @@ namespace Ixrano.VCIConfigurator.Application.ViewModel
                     }
                     break;
                 case "VCINetworkType":
-                    if (Data.VCINetworkType == VCIConfigurationData.NetworkType.Ad)
+                    if (Data.VCINetworkType == VCIConfigurationData.NetworkType.AdHoc)
                     {
                         //Wpa and Wpa2 not alloved if adhoc network type is selected
                         WPAAllowed = false;
                         // Ad-hoc networks forbid WPA and WPA2, so such a mode falls back to
-                        // NoEncryption. The model is written directly, so ChangeEncryptionKeys is
+                        // OpenEncryption. The model is written directly, so ChangeEncryptionKeys is
                         // not forced on as it would be through the setter.
                         if (IsWPAOrWPA2Encryption)
                         {
                             //Reset settings if security mode is set to Wpa or Wpa2
-                            Data.EncryptionMode = VCIConfigurationData.EncryptionModeType.NoEncryption;
+                            Data.EncryptionMode = VCIConfigurationData.EncryptionModeType.OpenEncryption;
                             OnPropertyChanged(() => EncryptionMode);
                         }
                     }

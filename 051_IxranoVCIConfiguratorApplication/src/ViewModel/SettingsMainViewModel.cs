@@ -36,18 +36,18 @@ namespace Ixrano.VCIConfigurator.Application.ViewModel
             SettingsNetworkVM.Init(_data);
             SettingsEncryptionVM.Init(_data);
            
-            // Any network type other than the two known ones is coerced to DirectWifiNetwork, and
+            // Any network type other than the two known ones is coerced to AdHoc, and
             // the assignment goes through the setter so listeners see the change.
             switch (data.VCINetworkType)
             {
-                case VCIConfigurationData.NetworkType.DirectWifiNetwork:
-                    VCINetworkType = (int)VCIConfigurationData.NetworkType.DirectWifiNetwork;
+                case VCIConfigurationData.NetworkType.AdHoc:
+                    VCINetworkType = (int)VCIConfigurationData.NetworkType.AdHoc;
                     break;
-                case VCIConfigurationData.NetworkType.StandardWifiNetwork:
-                    VCINetworkType = (int)VCIConfigurationData.NetworkType.StandardWifiNetwork;
+                case VCIConfigurationData.NetworkType.Infrastructure:
+                    VCINetworkType = (int)VCIConfigurationData.NetworkType.Infrastructure;
                     break;
                 default:
-                    VCINetworkType = (int)VCIConfigurationData.NetworkType.DirectWifiNetwork;
+                    VCINetworkType = (int)VCIConfigurationData.NetworkType.AdHoc;
                     break;
             }
 

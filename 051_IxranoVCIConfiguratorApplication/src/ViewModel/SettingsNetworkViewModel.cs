@@ -176,11 +176,11 @@ namespace Ixrano.VCIConfigurator.Application.ViewModel
                 case ("VCINetworkType"):
                     // DHCP is not offered on a standard WiFi network; an existing DHCP choice is
                     // switched to a fixed IP so the stored mode stays allowed.
-                    DHCPAllowed = Data.VCINetworkType != VCIConfigurationData.NetworkType.StandardWifiNetwork;
+                    DHCPAllowed = Data.VCINetworkType != VCIConfigurationData.NetworkType.Infrastructure;
                     //Ensure that the IPAssignemt is something that is allowed, if not select a valid alternative
                     if(!DHCPAllowed && Data.IPAssignment == VCIConfigurationData.IPAssignmentType.DHCP)
                     {
-                        Data.IPAssignment = VCIConfigurationData.IPAssignmentType.IP;
+                        Data.IPAssignment = VCIConfigurationData.IPAssignmentType.Static;
                         OnPropertyChanged(() => IPAssignment);
                     }
                     OnPropertyChanged(() => DHCPAllowed);
@@ -194,7 +194,7 @@ namespace Ixrano.VCIConfigurator.Application.ViewModel
         {
             switch (Data.VCINetworkType)
             {
-                case VCIConfigurationData.NetworkType.DirectWifiNetwork:
+                case VCIConfigurationData.NetworkType.AdHoc:
                     SelectChannelAllowed = !Data.SearchAllChannels;
                     break;
                 default:
@@ -204,14 +204,14 @@ namespace Ixrano.VCIConfigurator.Application.ViewModel
         }
 
         /// <summary>
-        /// Only Global and NorthAmerica keep 13 channels; other regions allow 11, so an index above
+        /// Only World and NorthAmerica keep 13 channels; other regions allow 11, so an index above
         /// 10 is clamped to 10, which is channel 11.
         /// </summary>
         private void UpdateAvailableChannels()
         {
             switch (Data.GeographicalRegion)
             {
-                case VCIConfigurationData.Region.Global:
+                case VCIConfigurationData.Region.World:
                 case VCIConfigurationData.Region.NorthAmerica:
                     Has13Channels = true;
                     break;

@@ -304,10 +304,10 @@ namespace Ixrano.VCIConfigurator.Application.ViewModel
 			{
 				switch (result.Code)
 				{
-					case ResultCode.VciConfigReadWrongPassword:
+					case ResultCode.WrongConfigurationPassword:
 						WrongPassword = true;
 						break;
-					case ResultCode.VciConfigReadOtherError:
+					case ResultCode.UnknownError:
 						UnknownError = true;
 						break;
 					// Any other failure code sets no flag, and the user only sees loading stop.
