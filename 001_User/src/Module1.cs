@@ -46,75 +46,75 @@ internal unsafe partial class Module1{
   internal static int SyncDepth;
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.CharString* ConstructString(std.CharString* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.CharString* ConstructString(std.CharString* p0, sbyte* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.CharString* ConstructString(std.CharString* p0, std.CharString* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void DestroyString(std.CharString* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern sbyte* GetCString(std.CharString* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.CharString* ReplaceString(std.CharString* p0, std.CharString* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.CharString* EraseString(std.CharString* p0, uint p1 , uint p2);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.CharString* ReplaceString(std.CharString* p0, sbyte* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void* @new(uint p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void* LocalFree(void* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern int __CxxQueryExceptionSize();
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern int __CxxDetectRethrow(void* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.StdCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern HINSTANCE__* LoadLibraryA(sbyte* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void delete(void* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern int _purecall();
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern uint GetLastError();
 
   [SuppressUnmanagedCodeSecurity , MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -124,74 +124,74 @@ internal unsafe partial class Module1{
   public static extern void SetExceptionLocation(eh.BaseException* p0, sbyte* p1 , int p2);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void FreeMemory(void* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern ComponentRegistry* GetComponentRegistry();
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void RegisterComponent(ComponentRegistry* p0, std.CharString* p1, HINSTANCE__* p2);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern HINSTANCE__* FindComponent(ComponentRegistry* p0, std.CharString* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   [return: MarshalAs(UnmanagedType.U1)]
   public static extern bool IsComponentRegistered(ComponentRegistry* p0, std.CharString* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   [return: MarshalAs(UnmanagedType.U1)]
   public static extern bool IsRegistryEmpty(ComponentRegistry* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   [return: MarshalAs(UnmanagedType.U1)]
   public static extern bool UnregisterComponent(ComponentRegistry* p0, std.CharString* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern uint FormatMessageA(uint p0, void* p1, uint p2, uint p3, sbyte* p4, uint p5, sbyte** p6);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void* __RTDynamicCast(void* p0, int p1, void* p2, void* p3, int p4);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern LoadFailedException* ConstructLoadFailedException(LoadFailedException* p0, std.CharString* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern int InterlockedDecrement(int* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern int InterlockedIncrement(int* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.exception* ConstructException(std.exception* p0, std.exception* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void DestroyException(std.exception* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   [return: MarshalAs(UnmanagedType.U1)]
   public static extern bool StringEquals(std.CharString* p0, sbyte* p1);
 
@@ -202,316 +202,316 @@ internal unsafe partial class Module1{
   public static extern void DestroyBaseException(eh.BaseException* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void _invalid_parameter_noinfo();
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.CharString* AssignString(std.CharString* p0, std.CharString* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern sbyte* StringCharAt(std.CharString* p0, uint p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void ReserveString(std.CharString* p0, uint p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
 
   [SuppressUnmanagedCodeSecurity , MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   public static extern void* AllocateMemory(uint p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern uint GetStringLength(std.CharString* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern int MultiByteToWideChar(uint p0, uint p1, sbyte* p2, int p3, char* p4, int p5);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void DestroyStringStream(std.StringStream* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.OutStream* WriteNumber(std.OutStream* p0, ushort p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.InStream* ReadNumber(std.InStream* p0, ushort* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.StringStream* ConstructStringStream(std.StringStream* p0, int p1, int p2);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("wa_acapi", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void wa_acapi_uninit();
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("wa_acapi", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern int wa_acapi_init();
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   [return: MarshalAs(UnmanagedType.U1)]
   public static extern bool StringLessThan(std.CharString* p0, std.CharString* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.CharString* ConcatStrings(std.CharString* p0, std.CharString* p1, sbyte* p2);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.CharString* ConcatStrings(std.CharString* p0, sbyte* p1, std.CharString* p2);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.CharString* ConcatStrings(std.CharString* p0, std.CharString* p1, std.CharString* p2);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.InStream* ReadString(std.InStream* p0, std.CharString* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.exception* ConstructException(std.exception* p0, sbyte** p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.exception* ConstructException(std.exception* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.OutStream* WriteString(std.OutStream* p0, std.CharString* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   [return: MarshalAs(UnmanagedType.U1)]
   public static extern bool StringNotEquals(std.CharString* p0, std.CharString* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.CharString* AssignString(std.CharString* p0, sbyte* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.CharString* AppendString(std.CharString* p0, std.CharString* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.CharString* AppendString(std.CharString* p0, sbyte* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void ClearString(std.CharString* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern uint GetStringSize(std.CharString* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   [return: MarshalAs(UnmanagedType.U1)]
   public static extern bool IsStringEmpty(std.CharString* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.CharString* AssignSubstring(std.CharString* p0, std.CharString* p1, uint p2 , uint p3);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.OutStream* WriteNumber(std.OutStream* p0, int p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern long _time64(long* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("wa_acapi", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void wa_acapi_setAlertListener(void* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("wa_acapi", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void wa_acapi_setClientCertListener(void* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern int atoi(sbyte* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("wa_acapi", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void wa_acapi_setAccessPoint(sbyte* p0, ushort p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("wa_acapi", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void wa_acapi_setAuthListener(void* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("wa_acapi", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void wa_acapi_setProxy(sbyte* p0, ushort p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   [return: MarshalAs(UnmanagedType.U1)]
   public static extern bool StringEquals(std.CharString* p0, std.CharString* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   [return: MarshalAs(UnmanagedType.U1)]
   public static extern bool StringNotEquals(std.CharString* p0, sbyte* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("wa_acapi", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void wa_acapi_setConnectListener(void* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern uint GetCStringLength(sbyte* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   [return: MarshalAs(UnmanagedType.U1)]
   public static extern bool CompareValues(int* p0, int* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   [return: MarshalAs(UnmanagedType.U1)]
   public static extern bool IsStreamGood(std.ios_base* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern int GetStreamFlags(std.ios_base* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern int StreamWidth(std.ios_base* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern int StreamWidth(std.ios_base* p0, int p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void SetStreamState(std.IosState* p0, int p1 , [MarshalAs(UnmanagedType.U1)] bool p2);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.StreamBuffer* GetStreamBuffer(std.IosState* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.OutStream* WriteInteger(std.OutStream* p0, int p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.OutStream* FlushStream(std.OutStream* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.CharString* GetStreamString(std.StringStream* p0, std.CharString* p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern int PutChar(std.StreamBuffer* p0, sbyte p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void BeginBufferWrite(std.StreamBuffer* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern sbyte GetFillChar(std.IosState* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void EndBufferWrite(std.StreamBuffer* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern std.OutStream* GetTiedStream(std.IosState* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void EndStreamWrite(std.OutStream* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern int PutChars(std.StreamBuffer* p0, sbyte* p1 , int p2);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("wa_acapi", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void* wa_acapi_createStaticTunnel(int p0, sbyte* p1 , ushort p2, sbyte* p3 , ushort p4);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   [return: MarshalAs(UnmanagedType.U1)]
   public static extern bool IsUncaughtException();
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.ThisCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void SwapStrings(std.CharString* p0, std.CharString* p1);
 
   [SuppressUnmanagedCodeSecurity , MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   public static extern void* _getFiberPtrId();
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void _amsg_exit(int p0);
 
   [SuppressUnmanagedCodeSecurity , MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   public static extern void __security_init_cookie();
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("kernel32", CallingConvention = CallingConvention.StdCall, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void Sleep(uint p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void ThrowModuleLoadException(string p0, Exception p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void ThrowModuleLoadException(string p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void RaiseModuleLoadError();
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void ThrowUnloadException(Exception p0, Exception p1);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void RegisterDomainUnload(EventHandler p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void _cexit();
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void terminate();
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void* _encode_pointer(void* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void* _decode_pointer(void* p0);
 
   [SuppressUnmanagedCodeSecurity]
-  [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
+  [DllImport("Access", CallingConvention = CallingConvention.Cdecl, SetLastError = true) , MethodImpl(MethodImplOptions.Unmanaged)]
   public static extern void* _encoded_null();
 
   internal static void DisposeUserAccessManager(access.usr.AccessMgr* m){

@@ -188,7 +188,7 @@ namespace Ixrano.Sdp.Circuit.UI
             {
                 // Throws if the WorkingDirectory application property is not set; that is caught
                 // and reported as a missing image.
-                String WorkingDirectory = Application.Current.Properties["WorkingDirectory"].ToString();
+                String WorkingDirectory = System.Windows.Application.Current.Properties["WorkingDirectory"].ToString();
                 Uri imagePathUri = new Uri(WorkingDirectory + "/" + componentGroupImage, UriKind.RelativeOrAbsolute);
                 newImage.UriSource = imagePathUri;
 

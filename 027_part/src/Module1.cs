@@ -44,52 +44,52 @@ internal partial class Module1
 	[FixedAddressValueType]
 	internal static int lockRefCount;
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.k* ako(std.k* p0, sbyte* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.k* ako(std.k* p0, std.k* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void akp(std.k* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern sbyte* akq(std.k* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* @new(uint p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int __CxxQueryExceptionSize();
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int __CxxDetectRethrow(void* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void delete(void* p0);
@@ -98,12 +98,12 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void akr(eh.BaseException* p0, sbyte* p1, int p2);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void aks(void* p0);
@@ -132,42 +132,42 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ctl.GenericDataType.Type aky(ctl.GenericDataType* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* __RTDynamicCast(void* p0, int p1, void* p2, void* p3, int p4);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.exception* akz(std.exception* p0, std.exception* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void ala(std.exception* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.k* ako(std.k* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.k* alb(std.k* p0, std.k* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void alc(std.l* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.l* ald(std.l* p0, std.l* p1);
@@ -200,12 +200,12 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void alh(eh.BaseException* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint ali(std.k* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("kernel32", SetLastError=true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int MultiByteToWideChar(uint p0, uint p1, sbyte* p2, int p3, char* p4, int p5);
@@ -218,124 +218,124 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* alk(uint p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void _invalid_parameter_noinfo();
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern char* all(std.l* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint alm(std.l* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bool aln(int* p0, int* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bool alo(std.ios_base* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int alp(std.ios_base* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int alq(std.ios_base* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int alq(std.ios_base* p0, int p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void alr(std.bl* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.k* als(std.k* p0, std.k* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.k* als(std.k* p0, sbyte* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.l* alt(std.l* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void alu(std.o* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.n* alv(std.o* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.p* alw(std.p* p0, double p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.p* alx(std.p* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.bl* aly(std.bl* p0, int p1, int p2);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.k* alz(std.bl* p0, std.k* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int ama(std.n* p0, sbyte p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void amb(std.n* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern sbyte amc(std.o* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void amd(std.n* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.p* ame(std.o* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void amf(std.p* p0);
@@ -344,65 +344,65 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.l* amg(ctl.GenericDataType* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern bool amh();
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.k* ami(std.k* p0, sbyte* p1, std.k* p2);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.exception* akz(std.exception* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bool amj(std.k* p0, sbyte* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bool amj(std.k* p0, std.k* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.l* alt(std.l* p0, std.l* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.k* amk(std.k* p0, std.k* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.k* amk(std.k* p0, sbyte* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.k* aml(std.k* p0, uint p1, uint p2);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("kernel32", SetLastError=true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* LocalFree(void* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("kernel32", SetLastError=true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern HINSTANCE__* LoadLibraryA(sbyte* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("kernel32", SetLastError=true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern uint GetLastError();
@@ -415,66 +415,66 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.l* alf(std.l* p0, std.k* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ComponentRegistry* amm();
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void amn(ComponentRegistry* p0, std.k* p1, HINSTANCE__* p2);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern HINSTANCE__* amo(ComponentRegistry* p0, std.k* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bool amp(ComponentRegistry* p0, std.k* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bool amq(ComponentRegistry* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bool amr(ComponentRegistry* p0, std.k* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("kernel32", SetLastError=true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint FormatMessageA(uint p0, void* p1, uint p2, uint p3, sbyte* p4, uint p5, sbyte** p6);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern LoadFailedException* ams(LoadFailedException* p0, std.k* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.k* ami(std.k* p0, std.k* p1, sbyte* p2);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.k* ami(std.k* p0, std.k* p1, std.k* p2);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bool amt(std.k* p0, sbyte* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	[SuppressUnmanagedCodeSecurity]
@@ -496,7 +496,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void amy(eh.BaseException* p0, eh.IBaseException* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	[SuppressUnmanagedCodeSecurity]
@@ -507,7 +507,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool ana(ctl.GenericDataType* p0, ctl.GenericDataType* p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern std.l* alt(std.l* p0, char* p1);
@@ -552,7 +552,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* _getFiberPtrId();
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void _amsg_exit(int p0);
@@ -561,62 +561,62 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void __security_init_cookie();
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("kernel32", SetLastError=true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void Sleep(uint p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ane(string p0, System.Exception p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ane(string p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void anf();
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ang(System.Exception p0, System.Exception p1);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void anh(EventHandler p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void _cexit();
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void terminate();
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* _encode_pointer(void* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* _decode_pointer(void* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MeasurementNative", SetLastError=true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* _encoded_null();

@@ -6,7 +6,7 @@ using Ixrano.Sdp.Circuit.User;
 namespace Implementation
 {
     [DefaultMember("Item")]
-    internal class ColumnVectorBase : ji, ICollection<Column>, IEnumerable<Column>, IList<Column>
+    internal class ColumnVectorBase : ji, ICollection<Column>, IEnumerable<Column>, System.Collections.Generic.IList<Column>
     {
         public ColumnVectorBase(ColumnVectorBase _Right)
             : base(_Right)
@@ -76,7 +76,7 @@ namespace Implementation
         /// Matches by reference identity, unlike Contains and Remove, which use Equals, so an equal
         /// but distinct column gives -1 here.
         /// </summary>
-        int IList<Column>.IndexOf(Column _Val)
+        int System.Collections.Generic.IList<Column>.IndexOf(Column _Val)
         {
             for (int _Num = 0; _Num < _Mysize; _Num++)
                 if ((object)at(_Num) == (object)_Val)
@@ -84,12 +84,12 @@ namespace Implementation
             return -1;
         }
 
-        void IList<Column>.Insert(int _Idx, Column _Val)
+        void System.Collections.Generic.IList<Column>.Insert(int _Idx, Column _Val)
         {
             insert_n(_Idx, 1, _Val);
         }
 
-        void IList<Column>.RemoveAt(int _Idx)
+        void System.Collections.Generic.IList<Column>.RemoveAt(int _Idx)
         {
             erase_n(_Idx, _Idx + 1);
         }
@@ -112,7 +112,7 @@ namespace Implementation
 namespace cliext
 {
     [DefaultMember("Item")]
-    internal class ColumnVector : Implementation.ColumnVectorStorage
+    internal class ColumnVector : global::Implementation.ColumnVectorStorage
     {
         public ColumnVector(ColumnVector _Right)
             : base(_Right)
@@ -177,8 +177,8 @@ namespace Implementation
 
         public ComponentMap()
         {   // construct ordering compare object
-            // Without a supplied predicate, keys are ordered by Module1.dox.
-            comp = new BinaryDelegate<string, string, bool>(Module1.dox);
+            // Without a supplied predicate, keys are ordered by Module1.IsLessThan.
+            comp = new BinaryDelegate<string, string, bool>(Module1.IsLessThan);
             _Multi = false;
         }
     }

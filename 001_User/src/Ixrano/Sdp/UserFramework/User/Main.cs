@@ -14,81 +14,6 @@ using Ixrano.Sdp.UserFramework.UI;
 using Ixrano.Sdp.UserFramework.User;
 using ufw;
 
-namespace Ixrano.Sdp.UserFramework.User
-{
-	public abstract class ModelWrapper : IModelWrapper, INotifyPropertyChanged, IDisposable
-	{
-		private PropertyChangedEventHandler PropertyChangedDelegate;
-
-		protected unsafe IReceiver* _receiver;
-
-		public unsafe ModelWrapper()
-		{
-			this._receiver = null;
-		}
-
-		public virtual event PropertyChangedEventHandler PropertyChanged
-		{
-			// Add and remove lock on the instance, so subscribing from several threads does not
-			// lose handlers.
-			[MethodImpl(MethodImplOptions.Synchronized)]
-			add
-			{
-				this.PropertyChangedDelegate = (PropertyChangedEventHandler)Delegate.Combine(this.PropertyChangedDelegate, value);
-			}
-			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove
-			{
-				this.PropertyChangedDelegate = (PropertyChangedEventHandler)Delegate.Remove(this.PropertyChangedDelegate, value);
-			}
-		}
-
-		[SpecialName]
-		protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
-		{
-			PropertyChangedEventHandler handler = this.PropertyChangedDelegate;
-			if (handler != null)
-			{
-				handler(value0, value1);
-			}
-		}
-
-		protected void NotifyPropertyChanged(string info)
-		{
-			this.raise_PropertyChanged(this, new PropertyChangedEventArgs(info));
-		}
-
-		public virtual void ViewClosing()
-		{
-		}
-
-		public unsafe IReceiver* Receiver
-		{
-			get
-			{
-				return this._receiver;
-			}
-			set
-			{
-				this._receiver = value;
-			}
-		}
-
-		protected virtual void Dispose(bool disposing)
-		{
-		}
-
-		/// <summary>
-		/// Subclasses override Dispose(bool); finalization is suppressed because cleanup has
-		/// already run.
-		/// </summary>
-		public void Dispose()
-		{
-			this.Dispose(true);
-			GC.SuppressFinalize(this);
-		}
-	}
-}
 namespace Ixrano.Sdp.Access.User
 {
 	public class ExtendedMessageBoxResult
@@ -319,7 +244,7 @@ namespace Ixrano.Sdp.Access.User
 			// Invoke blocks the calling thread until the dialog closes on the UI thread, so a
 			// native caller waits for the user; calling this from a thread that holds up the
 			// dispatcher would deadlock.
-			Application.Current.Dispatcher.Invoke(method, DispatcherPriority.Normal, new object[]
+			System.Windows.Application.Current.Dispatcher.Invoke(method, DispatcherPriority.Normal, new object[]
 			{
 				errorDialogHeader,
 				text
@@ -330,31 +255,29 @@ namespace Ixrano.Sdp.Access.User
 		{
 			// Runs on the UI dispatcher and waits for the result; a delegate that returns anything
 			// other than Credentials yields null.
-			object returnValue = Application.Current.Dispatcher.Invoke(new GetCredentialsDelegate(this.OnLoginRequired), DispatcherPriority.Normal, null);
+			object returnValue = System.Windows.Application.Current.Dispatcher.Invoke(new GetCredentialsDelegate(this.OnLoginRequired), DispatcherPriority.Normal, null);
 			return returnValue as Credentials;
 		}
 
 		public Credentials HandlePasswordExpired()
 		{
-			object returnValue = Application.Current.Dispatcher.Invoke(new GetCredentialsDelegate(this.OnPasswordExpired), DispatcherPriority.Normal, new object[0]);
+			object returnValue = System.Windows.Application.Current.Dispatcher.Invoke(new GetCredentialsDelegate(this.OnPasswordExpired), DispatcherPriority.Normal, new object[0]);
 			return returnValue as Credentials;
 		}
 
 		/// <summary>
-		/// Returns true only when the user answers Yes or Retry; a null result, another result type
+		/// Returns true only when the user answers Yes; a null result, another result type
 		/// or any other button means false.
 		/// </summary>
 		public bool HandlePasswordAboutToExpire()
 		{
-			object returnValue = Application.Current.Dispatcher.Invoke(new DialogResultDelegate(this.OnPasswordAboutToExpire), DispatcherPriority.Normal, new object[0]);
+			object returnValue = System.Windows.Application.Current.Dispatcher.Invoke(new DialogResultDelegate(this.OnPasswordAboutToExpire), DispatcherPriority.Normal, new object[0]);
 			if (returnValue != null)
 			{
 				ExtendedMessageBoxResult extendedMessageBoxResult = returnValue as ExtendedMessageBoxResult;
 				if (extendedMessageBoxResult != null)
 				{
-					// The dialog shows Yes and No only, so Retry cannot come from it, but it is
-					// accepted in case the button set changes.
-					return extendedMessageBoxResult.Result == Ixrano.Sdp.UserFramework.UI.ExtendedMessageBoxResult.Yes || extendedMessageBoxResult.Result == Ixrano.Sdp.UserFramework.UI.ExtendedMessageBoxResult.Retry;
+					return extendedMessageBoxResult.Result == Ixrano.Sdp.UserFramework.UI.ExtendedMessageBoxResult.Yes;
 				}
 			}
 			return false;

@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Windows;
 
-namespace Ixrano.Taldanex.Circuit.User
+namespace Ixrano.Sdp.Circuit.User
 {
     public partial class CircuitComponent : IComparable, IDisposable
     {
@@ -33,9 +34,9 @@ namespace Ixrano.Taldanex.Circuit.User
 
         private ComponentType _type;
         private ConnectorType _connType;
-        private ValueType _componentRect;
+        private Rect _componentRect;
         private string _componentLabelText;
-        private ValueType _componentLabelRect;
+        private Rect _componentLabelRect;
         private string _componentGroupImage;
         private List<Pin> _inPinList;
         private List<Pin> _outPinList;
@@ -108,7 +109,7 @@ namespace Ixrano.Taldanex.Circuit.User
             }
         }
 	
-	    public ValueType ComponentRect
+	    public Rect ComponentRect
         {
             get
             {
@@ -117,7 +118,7 @@ namespace Ixrano.Taldanex.Circuit.User
         }
                 
 	
-	    public ValueType ComponentLabelRect
+	    public Rect ComponentLabelRect
         {
             get
             {

@@ -1,6 +1,6 @@
-using Ixrano.Taldanex.UserFramework.User;
+using Ixrano.Sdp.UserFramework.User;
 
-namespace Ixrano.Taldanex.Circuit.User
+namespace Ixrano.Sdp.Circuit.User
 {
     /// <summary>
     /// This exposes the diagram to the viewer. The diagram is read-only from outside, while callers

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Ixrano.Taldanex.Circuit.User
+namespace Ixrano.Sdp.Circuit.User
 {
     public class Column : IDisposable
     {
