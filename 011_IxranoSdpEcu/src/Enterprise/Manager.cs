@@ -7,6 +7,8 @@ using Ixrano.Sdp.Ecu.Facade.Resource;
 using Ixrano.Sdp.LogHandler;
 using Ixrano.Sdp.Measurement;
 using Ixrano.Sdp.ScommWrapper;
+using IProperty = Ixrano.Sdp.Ecu.Facade.IProperty;
+using IPropertyGroup = Ixrano.Sdp.Ecu.Facade.IPropertyGroup;
 
 namespace Ixrano.Sdp.Ecu.Enterprise
 {

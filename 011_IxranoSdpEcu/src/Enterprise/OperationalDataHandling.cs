@@ -5,6 +5,8 @@ using Ixrano.Sdp.Ecu.Facade;
 using Ixrano.Sdp.ScommWrapper;
 using Ixrano.Sdp.Ecu.Facade.Resource;
 using Ixrano.Sdp.LogHandler;
+using IOperationalDataVariable = Ixrano.Sdp.Ecu.Facade.IOperationalDataVariable;
+using IOperationalDataGroup = Ixrano.Sdp.Ecu.Facade.IOperationalDataGroup;
 
 namespace Ixrano.Sdp.Ecu.Enterprise
 {

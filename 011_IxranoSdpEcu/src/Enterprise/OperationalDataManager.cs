@@ -17,7 +17,6 @@ namespace Ixrano.Sdp.Ecu.Enterprise
     using Ecu.Facade.Resource;
     using LogHandler;
     using ResourceFramework;
-    using Ixrano.Sdp.Enterprise.MessageType;
     using ScommWrapper;
 
     #endregion

@@ -9,6 +9,8 @@ namespace Ixrano.Sdp.Ecu.Enterprise
     using Ixrano.Sdp.Ecu.Facade.Resource;
     using Ixrano.Sdp.LogHandler;
     using Ixrano.Sdp.ScommWrapper;
+    using IOperationalDataVariable = Ixrano.Sdp.Ecu.Facade.IOperationalDataVariable;
+    using IOperationalDataGroup = Ixrano.Sdp.Ecu.Facade.IOperationalDataGroup;
 
     /// <summary>
     /// Defines the operational data worker class /> object.
@@ -253,14 +255,14 @@ namespace Ixrano.Sdp.Ecu.Enterprise
             {
                 retVal += "\nAxis no: " + (i + 1);
                 IcsDutyCycleVariable.AxisType type = 0;
-                icsDutyCycleVariable.GetAxisType(i, out type);
+                icsDutyCycleVariable.GetAxisType(i, ref type);
                 retVal += "\nAxis type: " + type;
                 var axisUnit = string.Empty;
-                icsDutyCycleVariable.GetAxisUnit(i, out axisUnit);
+                icsDutyCycleVariable.GetAxisUnit(i, ref axisUnit);
                 retVal += "\nAxis unit: " + axisUnit;
 
                 var axisBreakpoints = new ObservableCollection<double>();
-                icsDutyCycleVariable.GetAxisBreakpoints(i, out axisBreakpoints);
+                icsDutyCycleVariable.GetAxisBreakpoints(i, ref axisBreakpoints);
 
                 if (axisBreakpoints != null && axisBreakpoints.Count > 0)
                 {
@@ -274,7 +276,7 @@ namespace Ixrano.Sdp.Ecu.Enterprise
                 }
 
                 var axisBreakpointDescriptions = new ObservableCollection<string>();
-                icsDutyCycleVariable.GetAxisBreakpointDescriptions(i, out axisBreakpointDescriptions);
+                icsDutyCycleVariable.GetAxisBreakpointDescriptions(i, ref axisBreakpointDescriptions);
 
                 if (axisBreakpointDescriptions != null &&
                     axisBreakpointDescriptions.Count > 0)

@@ -14,11 +14,9 @@ namespace Ixrano.Sdp.Ecu.Enterprise
     using Ecu.Facade;
     using Ecu.Facade.Resource;
     using Ecu.Resource;
-    using Ecu.Resource.Type;
     using LogHandler;
     using Measurement;
     using ResourceFramework;
-    using Ixrano.Sdp.Enterprise.MessageType;
     using ScommWrapper;
 
     #endregion

@@ -56,8 +56,8 @@ namespace Ixrano.Sdp.Ecu.Enterprise
         public IProperty Property { get; internal set; }
         public string[] Range { get; private set; }
         public string RangeAsString { get; private set; }
-        public bool CanChange { get { return IcsFp.Status == (int) FpStatus.Execute; } }
-        public bool IsReadOnly { get { return IcsFp.Status == (int)FpStatus.Read; } }
+        public bool CanChange { get { return IcsFp.Status == (int) FpStatus.Ok; } }
+        public bool IsReadOnly { get { return IcsFp.Status == (int)FpStatus.ReadOnly; } }
         public bool IsNotValid { get { return IcsFp.Status == (int)FpStatus.NotValid; } }
         public FpStatus Status { get { return (FpStatus)IcsFp.Status; } }
         public FpType Type { get { return (FpType)IcsFp.Type; } }

@@ -103,7 +103,7 @@ namespace Ixrano.Sdp.Ecu.Enterprise
             // follows the order of Range. A duplicate value in Range throws on Add.
             foreach (string validValue in Range)
             {
-                ICollection<IDiscreteValue> discretValues = (Property.Resource as SimpleProperty).DiscreteValues;
+                ICollection<IDiscreteValue> discretValues = (Property.Resource as Ixrano.Sdp.Ecu.Resource.SimpleProperty).DiscreteValues;
 
                 foreach (IDiscreteValue discretValue in discretValues)
                 {

@@ -5,6 +5,7 @@ using Ixrano.Sdp.Ecu.Facade;
 using Ixrano.Sdp.Ecu.Facade.Resource;
 using Ixrano.Sdp.ScommWrapper;
 using Ixrano.Sdp.Ecu.Resource;
+using IIO = Ixrano.Sdp.Ecu.Facade.Resource.IIO;
 
 namespace Ixrano.Sdp.Ecu.Enterprise
 {
@@ -53,7 +54,7 @@ namespace Ixrano.Sdp.Ecu.Enterprise
         /// <returns>The worker id</returns>
         public long ResetEcu(ResetTypes resetType)
         {
-            // Both named reset types map to their text forms. Any other value throws, so -1 is
+            // The named reset types map to their text forms. Any other value throws, so -1 is
             // never returned from this method.
             long jobId = -1;
             switch (resetType)
@@ -63,6 +64,9 @@ namespace Ixrano.Sdp.Ecu.Enterprise
                     break;
                 case ResetTypes.KeyOn:
                     jobId = IcsCommonEcu.ResetEcu("keyOn");
+                    break;
+                case ResetTypes.SoftwareReset:
+                    jobId = IcsCommonEcu.ResetEcu("softwareReset");
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("resetType");

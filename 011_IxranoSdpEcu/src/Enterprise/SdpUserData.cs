@@ -96,7 +96,7 @@ namespace Ixrano.Sdp.Ecu.Enterprise
         public override string ToString()
         {
             // Every type other than ReadIo is labelled as a value read.
-            string actionStr = Type == ReadTypes.ReadIo ? "ReadIO    :" : "ReadValue :";
+            string actionStr = Type == ReadTypes.ReadIO ? "ReadIO    :" : "ReadValue :";
 
             if (HasError)
             {

@@ -3,6 +3,8 @@ using Ixrano.Sdp.LogHandler;
 using Ixrano.Sdp.ScommWrapper;
 using Ixrano.Sdp.Ecu.Facade;
 using Ixrano.Sdp.Ecu.Facade.Resource;
+using IProperty = Ixrano.Sdp.Ecu.Facade.IProperty;
+using IPropertyGroup = Ixrano.Sdp.Ecu.Facade.IPropertyGroup;
 
 namespace Ixrano.Sdp.Ecu.Enterprise
 {

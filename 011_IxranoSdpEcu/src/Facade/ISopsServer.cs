@@ -53,6 +53,10 @@ namespace Ixrano.Sdp.Ecu.Facade
         /// The key on state of the ecu
         /// </summary>
         KeyOn = 1,
+        /// <summary>
+        /// A software reset of the ecu
+        /// </summary>
+        SoftwareReset = 2,
     }
 
     /// <summary>

@@ -59,6 +59,14 @@ namespace Ixrano.Sdp.ScommWrapper
             return 0;
         }
 
+        public int GetEcu(byte canAddress, out IcsEcu ecu)
+        {
+            Dictionary<byte, IcsEcu> ecus = null;
+            GetEcus(ref ecus);
+            ecus.TryGetValue(canAddress, out ecu);
+            return ecu == null ? -1 : 0;
+        }
+
         public int GetReconfigurations(out IDictionary<string, IcsReconfig> reconfigs, out IDictionary<string, string> info)
         {
             if (_reconfigs == null)

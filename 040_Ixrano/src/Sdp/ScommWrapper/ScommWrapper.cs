@@ -299,6 +299,11 @@ namespace Ixrano.Sdp.ScommWrapper
 		{
 			this._ixranoState = ixranoState;
 		}
+
+		public string SignalStausAsString()
+		{
+			return _valueAsString;
+		}
 	}
 }
 

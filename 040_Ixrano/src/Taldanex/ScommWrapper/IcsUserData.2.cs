@@ -38,5 +38,10 @@ namespace Ixrano.Sdp.ScommWrapper
         {
             Native.Value = _value;
         }
+
+        public void SetValue(string value)
+        {
+            Value = value;
+        }
     }
 }
