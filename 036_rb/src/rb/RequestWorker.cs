@@ -16,7 +16,7 @@ namespace rb
 		private Exception _exception;
 
 		//public
-		public RequestWorker(RequestConfiguration configuration, IRequest request)
+		public unsafe RequestWorker(RequestConfiguration configuration, IRequest* request)
 		{
 			this._worker = null;
 			this._exception = null;
@@ -24,7 +24,7 @@ namespace rb
 			this.Initialize(request);
 		}
 
-		public RequestWorker(RequestConfiguration configuration)
+		public unsafe RequestWorker(RequestConfiguration configuration)
 		{
 			this._worker = null;
 			this._exception = null;
@@ -59,6 +59,62 @@ namespace rb
 			}
 
 			return false;
+		}
+
+		private unsafe void Initialize(IRequest* request)
+		{
+			this._progressChangedEvent = new AutoResetEvent(false);
+			this._requestWrapperList = new List<RequestWrapper>();
+			if(request != null)
+			{
+				this._requestWrapperList.Add(new RequestWrapper(request));
+			}
+			this._worker = new Thread(new ParameterizedThreadStart(this.DoWork));
+			this._worker.IsBackground = true;
+		}
+
+		/// <summary>
+		/// Runs the requests in order; a cancelled request, or every request after Abort, is
+		/// aborted instead. An exception ends the run and is rethrown on the UI thread.
+		/// </summary>
+		private unsafe void DoWork(object state)
+		{
+			RequestWorkerData workerData = (RequestWorkerData)state;
+			workerData.Name = this._name;
+			try
+			{
+				foreach(RequestWrapper wrapper in workerData.RequestWrapperList)
+				{
+					if(workerData.Abort || wrapper.IsCancelled())
+					{
+						IRequest.Abort(wrapper.GetRequest());
+						continue;
+					}
+					fixed(RequestConfiguration* configuration = &this._configuration)
+					{
+						IRequest.Execute(wrapper.GetRequest(), configuration);
+					}
+				}
+			}
+			catch(Exception e)
+			{
+				this._exception = e;
+				Application.Current.Dispatcher.BeginInvoke(new Perform(this.ExceptionPerform), e);
+			}
+		}
+
+		private void ReleaseManagedResources()
+		{
+			if(this._workerData != null)
+			{
+				this._workerData.Cancel();
+			}
+			if(this._worker.IsAlive)
+			{
+				this._worker.Join();
+			}
+			this._progressChangedEvent.Close();
+			this._requestWrapperList.Clear();
 		}
 
 		private void ExceptionPerform(object state)

@@ -1,4 +1,3 @@
-using Ixrano.Sdp.UserFramework.Facade;
 using Ixrano.Sdp.UserFramework.User;
 using Ixrano.Sdp.Scomm.Hardware.Facade;
 

@@ -910,7 +910,7 @@ namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
 
             // BeginInvoke queues the event on the UI thread and returns at once. Events queued at
             // the same priority reach EventManager in the order they were fired.
-            _uiDispatcher.BeginInvoke(
+            _uiDispatcher.BeginInvoke(DispatcherPriority.Normal,
                 new InvokeHwEventVciConnectionStatusDelegate(InvokeHwEventVCIConnectionStatus),
                 "Hardware.VCIConnectionStatus",
                 connectionStatus);
@@ -921,7 +921,7 @@ namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
             // Null (CAN state unknown) is reported as not connected.
             bool value = (connectedToVehicle == true) ? true : false;
 
-            _uiDispatcher.BeginInvoke(
+            _uiDispatcher.BeginInvoke(DispatcherPriority.Normal,
                 new InvokeHwEventBoolDelegate(InvokeHwEventBool),
                 "Hardware.VehicleConnectionStatus",
                 value);
@@ -929,7 +929,7 @@ namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
 
         private static void FireWirelessSignalQualityEvent(int signalQuality)
         {
-            _uiDispatcher.BeginInvoke(
+            _uiDispatcher.BeginInvoke(DispatcherPriority.Normal,
                 new InvokeHwEventIntDelegate(InvokeHwEventInt),
                 "Hardware.WirelessSignalQuality",
                 signalQuality);
@@ -937,7 +937,7 @@ namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
 
         private static void FireConnectionInfoEvent(ConnectionInfo connectionInfo)
         {
-            _uiDispatcher.BeginInvoke(
+            _uiDispatcher.BeginInvoke(DispatcherPriority.Normal,
                 new InvokeHwEventConnectionInfoDelegate(InvokeHwEventConnectionInfo),
                 "Hardware.ConnectionInfo",
                 connectionInfo);
@@ -945,7 +945,7 @@ namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
 
         private static void FireVCIIdOrVehicleChangedEvent(string vciName)
         {
-            _uiDispatcher.BeginInvoke(
+            _uiDispatcher.BeginInvoke(DispatcherPriority.Normal,
                 new InvokeHwEventStringDelegate(InvokeHwEventString),
                 "Hardware.ConnectedVCIIdentificationChanged",
                 vciName);

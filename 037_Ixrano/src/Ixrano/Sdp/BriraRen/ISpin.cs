@@ -1,0 +1,6 @@
+namespace Ixrano.Sdp.BriraRen
+{
+	public interface ISpin
+	{
+	}
+}
