@@ -56,6 +56,22 @@ namespace ScommNative
             Ecus[unit.Address] = ecu;
         }
 
+        /// <summary>Writes the specification as XML: every unit with its parameters, and the XPCs.</summary>
+        public int SaveToXml(string fileName)
+        {
+            new System.Xml.Linq.XElement("Sops",
+                Ecus.Values.Select(e => new System.Xml.Linq.XElement("Ecu", new System.Xml.Linq.XAttribute("Name", e.Name), new System.Xml.Linq.XAttribute("Address", e.Address),
+                    e.Fps.Values.Select(p => new System.Xml.Linq.XElement("Fp", new System.Xml.Linq.XAttribute("Name", p.Name), new System.Xml.Linq.XAttribute("Value", p.Value ?? string.Empty))))),
+                Xpcs.Values.Select(x => new System.Xml.Linq.XElement("Xpc", new System.Xml.Linq.XAttribute("Name", x.Name), new System.Xml.Linq.XAttribute("Value", x.Value ?? string.Empty)))).Save(fileName);
+            return Ok();
+        }
+
+        /// <summary>The crypto file format is the native library's own: this stand-in cannot write it.</summary>
+        public int SaveToCryptoFile(string fileName)
+        {
+            return Error(Result.Fail, "Crypto SOPS files are not written by the stand-in", ErrorGroup.Sops, ErrorAction.NoAction);
+        }
+
         public Sops Clone()
         {
             Sops copy = new Sops();

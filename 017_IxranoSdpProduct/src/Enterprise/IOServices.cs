@@ -14,10 +14,10 @@ namespace Ixrano.Sdp.Product.Enterprise
    {
       private readonly object lockObject = new object();
       private Timer _timer;
-      private IOFreqAsyncMethodCaller _asyncMethodCaller;
+      private Facade.IOFreqAsyncMethodCaller _asyncMethodCaller;
       private Dictionary<CanIoPair, IIO> iosStorage;
 
-      public void BeginReadIO(Dictionary<string, List<IIO>> IOs, IOFreqAsyncMethodCaller asyncCaller, TimeSpan freq)
+      public void BeginReadIO(Dictionary<string, List<IIO>> IOs, Facade.IOFreqAsyncMethodCaller asyncCaller, TimeSpan freq)
       {
          if (IOs.Count == 0 || asyncCaller == null) { throw new ArgumentNullException("asyncCaller"); }
 

@@ -40,13 +40,13 @@ namespace Ixrano.Sdp.Product.Enterprise
                     case ProductType.Bus:
                         return new List<SopsHolder>
                             {
-                                SopsHolder.Ecu,
-                                SopsHolder.Telematics
+                                SopsHolder.COO,
+                                SopsHolder.ICL
                             };
                     case ProductType.IM_With_Sops:
                         return new List<SopsHolder>
                             {
-                                SopsHolder.Im
+                                SopsHolder.EMS
                             };
                     case ProductType.IM:
                     case ProductType.None:

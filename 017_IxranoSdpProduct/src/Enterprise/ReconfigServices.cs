@@ -10,7 +10,7 @@ using Ixrano.Sdp.ScommWrapper;
 namespace Ixrano.Sdp.Product.Enterprise
 {
     // This class is the internal implementation of IReconfigSevices
-    internal class ReconfigServices : NotifyPropertyChangedImplementation, IReconfigServices
+    internal class ReconfigServices : NotifyPropertyChangedImplementation, IReconfigServices, IDisposable
     {
         /// <summary>
         /// The lock is static, so it is shared by all ReconfigServices instances.

@@ -16,7 +16,7 @@ namespace Ixrano.Sdp.Product.Resource
         /// <param name="plc">The database node that seeds this object.</param>
         protected ResourceObjectBase(IPLC plc)
         {
-            if (Plc != null) { throw new ArgumentNullException("No PLC provided!"); }
+            if (plc == null) { throw new ArgumentNullException("No PLC provided!"); }
             // The node is kept for the lifetime of the object; every attribute getter reads
             // through it.
             Plc = plc;

@@ -68,7 +68,7 @@ namespace ExternalCommunicationServer
             // write to the unit.
             Manager.Instance.EcuSops.UpdateXpc("LogicString", logicProgram, true);
             product.PropertiesServices.WriteProperties(new List<ISdpServer>{bweServerEcu}, CallBack);
-            // Blocks the caller until CallBack sees Finished or Aborted.
+            // Blocks the caller until CallBack sees Succeded or Failed.
             _syncEvent.WaitOne();
         }
 
@@ -118,7 +118,7 @@ namespace ExternalCommunicationServer
         /// <summary>
         /// io stays null if the unit or the named IO cannot be read.
         /// </summary>
-        public void ReadIO(string ioName, out IO io)
+        public void ReadIO(string ioName, out InterfaceBict.IO io)
         {
             io = null;
             ISdpServer serverEcu = Manager.Instance.GetSdpServer(_bweCanAddress);
@@ -133,7 +133,7 @@ namespace ExternalCommunicationServer
                 tmpValue = inputIO.SdpUserData.UserData.GetStateInterface().SignalStausAsString();
             else
                 tmpValue = inputIO.SdpUserData.UserData.Value;
-            io = new IO(inputIO.SdpUserData.UserData.Name, tmpValue, inputIO.SdpUserData.UserData.DataType);
+            io = new InterfaceBict.IO(inputIO.SdpUserData.UserData.Name, tmpValue, inputIO.SdpUserData.UserData.DataType);
         }
         
         #endregion
@@ -153,18 +153,18 @@ namespace ExternalCommunicationServer
                 ProgressResult result;
                 switch (progress.Result)
                 {
-                    case PropertyResult.Progressing:
-                        result = ProgressResult.Progressing;
+                    case PropertyResult.Pending:
+                        result = ProgressResult.Pending;
                         break;
-                    case PropertyResult.Finished:
-                        result = ProgressResult.Finished;
+                    case PropertyResult.Succeded:
+                        result = ProgressResult.Succeded;
                         break;
-                    case PropertyResult.Aborted:
-                        result = ProgressResult.Aborted;
+                    case PropertyResult.Failed:
+                        result = ProgressResult.Failed;
                         break;
-                    // Any other result is reported to the client as Aborted.
+                    // Any other result is reported to the client as Failed.
                     default:
-                        result = ProgressResult.Aborted;
+                        result = ProgressResult.Failed;
                         break;
                 }
                 Progress endProgress = new Progress
@@ -186,7 +186,7 @@ namespace ExternalCommunicationServer
                     {
                     }
                 }
-                if ((progress.Result == PropertyResult.Aborted) || (progress.Result == PropertyResult.Finished))
+                if ((progress.Result == PropertyResult.Failed) || (progress.Result == PropertyResult.Succeded))
                     _syncEvent.Set();
             }
         }

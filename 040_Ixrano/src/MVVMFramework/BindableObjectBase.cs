@@ -56,7 +56,8 @@ namespace Ixrano.Sdp.MVVMFramework
 
         private static string NameOf<T>(Expression<Func<T>> property)
         {
-            MemberExpression member = property.Body as MemberExpression;
+            Expression body = property.Body is UnaryExpression ? ((UnaryExpression)property.Body).Operand : property.Body;
+            MemberExpression member = body as MemberExpression;
             if (member == null)
                 throw new ArgumentException("Not a property expression", "property");
             return member.Member.Name;

@@ -2,6 +2,22 @@ using ScommNative;
 
 namespace Ixrano.Sdp.ScommWrapper
 {
+    /// <summary>Values of IcsReconfig.Type.</summary>
+    public static class SCOMM_RECONFIG_PROP_TYPE
+    {
+        public const ushort SCOMM_RECONFIG_PROP_TYPE_DISCRETE = 0;
+        public const ushort SCOMM_RECONFIG_PROP_TYPE_INTEGER = 1;
+        public const ushort SCOMM_RECONFIG_PROP_TYPE_COMBINED_ONLY_ONE = 2;
+        public const ushort SCOMM_RECONFIG_PROP_TYPE_COMBINED_ONE_OR_MORE = 3;
+    }
+
+    /// <summary>Values of IcsReconfig.Status.</summary>
+    public static class SCOMM_RECONFIG_PROP_STATUS
+    {
+        public const ushort SCOMM_RECONFIG_PROP_STATUS_OK = 0;
+        public const ushort SCOMM_RECONFIG_PROP_STATUS_ERROR = 1;
+    }
+
     public partial class IcsReconfig
     {
         /// <summary>

@@ -79,6 +79,16 @@ namespace Ixrano.Sdp.ScommWrapper
         /// <summary>
         /// Sets the reconfiguration to the value; the procedure names each control unit changed and how.
         /// </summary>
+        public int SaveToCryptoFile(string fileName)
+        {
+            return Native.SaveToCryptoFile(fileName);
+        }
+
+        public int SaveToXML(string fileName)
+        {
+            return Native.SaveToXml(fileName);
+        }
+
         public int PerformReconfiguration(IcsReconfig reconfig, string value, out IDictionary<string, string> serviceProcedure)
         {
             serviceProcedure = new Dictionary<string, string>();
