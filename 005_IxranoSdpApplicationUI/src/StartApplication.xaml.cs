@@ -14,13 +14,11 @@ using Ixrano.Sdp.Application.User;
 using Ixrano.Sdp.Authorizer.AuthorizerUI;
 using Ixrano.Sdp.EventBroker;
 using Ixrano.Sdp.ExternalCommunicationServer.Enterprise;
-using Ixrano.Sdp.Scomm.Enterprise.Facade;
 using Ixrano.Sdp.Scomm.Hardware.Enterprise;
 using Ixrano.Sdp.Scomm.SCOMMUI;
 using Ixrano.Sdp.Scomm.SCOMMUI.Facade;
 using Ixrano.Sdp.LogHandler;
 using Ixrano.Sdp.UserFramework;
-using Ixrano.Sdp.UserFramework.Enterprise;
 using System.Threading;
 using System.ComponentModel;
 using System.Windows.Threading;
@@ -311,6 +309,71 @@ namespace Ixrano.Sdp.Application.UI
         }
 
         #endregion Menu events
+
+        #region External events
+
+        /// <summary>
+        /// Attaches the main window's own menu handlers, the broadcasts of menu state made by the
+        /// components, and the job, demo, time, hardware and fault events. UnsubscribeForExternalEvents
+        /// removes the same handlers.
+        /// </summary>
+        private void SubscribeForExternalEvents()
+        {
+            MenuEvents.MenuItems["MainMenuFileExit"].Clicked += MainMenu_Exit;
+            MenuEvents.MenuItems["MainMenuSettingsStartVCIConfigurator"].Clicked += MainMenu_StartVCIConfigurator;
+            MenuEvents.MenuItems["MainMenuViewEmissionDTC"].Clicked += MainMenu_ViewEmissionDTC;
+            MenuEvents.MenuItems["MainMenuHelpAbout"].Clicked += MainMenu_HelpAbout;
+            MenuEvents.MenuItems["MainMenuHelpFrasInfo"].Clicked += MainMenu_FrasInfo;
+            MenuEvents.MenuItems["MainMenuHelpUserManual"].Clicked += MainMenu_HelpUserManual;
+            MenuEvents.MenuItems["MainMenuHelpReleaseNotes"].Clicked += MainMenu_HelpReleaseNotes;
+            MenuEvents.MenuItems["MainMenuHelpProblemInfo"].Clicked += MainMenu_HelpProblemInfo;
+            MenuEvents.MenuItems["MainMenuSearchCompleteCode"].Clicked += MainMenu_HelpSupportedCompleteNumbers;
+
+            MenuEvents.MenuItemVisibilityChanged += MenuItemVisibilityChanged;
+            MenuEvents.MenuItemIsEnabledChanged += MenuItemIsEnabledChanged;
+            MenuEvents.MenuItemIsCheckedChanged += MenuItemIsCheckedChanged;
+
+            EventBroker.EventManager.Event<GenericEventArgs<string>>("Job.ShowJob").Activated += Job_ShowJob;
+            EventBroker.EventManager.Event<GenericEventArgs<string>>("Job.JobTypeStarted").Activated += Job_JobStarted;
+            EventBroker.EventManager.Event<EventArgs>("Job.JobTypeEnded").Activated += Job_JobEnded;
+            EventBroker.EventManager.Event<GenericEventArgs<string>>("Job.Demo").Activated += Demo_Changed;
+            EventBroker.EventManager.Event<GenericEventArgs<List<string>>>("Product.Time").Activated += Time_Changed;
+            EventBroker.EventManager.Event<GenericEventArgs<VCIConnectionStatus>>("Hardware.VCIConnectionStatus").Activated += VCIConnectionStatus_Changed;
+            EventBroker.EventManager.Event<GenericEventArgs<bool>>("Hardware.VehicleConnectionStatus").Activated += VehicleConnectionStatus_Changed;
+            EventBroker.EventManager.Event<GenericEventArgs<int>>("Hardware.WirelessSignalQuality").Activated += WirelessSignalQuality_Changed;
+            EventBroker.EventManager.Event<GenericEventArgs<ConnectionInfo>>("Hardware.ConnectionInfo").Activated += ConnectionInfo_Changed;
+            EventBroker.EventManager.Event<GenericEventArgs<bool>>("ECU.DTCPresent").Activated += EnableDisableOperationalDataMenuItem;
+        }
+
+        private void UnsubscribeForExternalEvents()
+        {
+            MenuEvents.MenuItems["MainMenuFileExit"].Clicked -= MainMenu_Exit;
+            MenuEvents.MenuItems["MainMenuSettingsStartVCIConfigurator"].Clicked -= MainMenu_StartVCIConfigurator;
+            MenuEvents.MenuItems["MainMenuViewEmissionDTC"].Clicked -= MainMenu_ViewEmissionDTC;
+            MenuEvents.MenuItems["MainMenuHelpAbout"].Clicked -= MainMenu_HelpAbout;
+            MenuEvents.MenuItems["MainMenuHelpFrasInfo"].Clicked -= MainMenu_FrasInfo;
+            MenuEvents.MenuItems["MainMenuHelpUserManual"].Clicked -= MainMenu_HelpUserManual;
+            MenuEvents.MenuItems["MainMenuHelpReleaseNotes"].Clicked -= MainMenu_HelpReleaseNotes;
+            MenuEvents.MenuItems["MainMenuHelpProblemInfo"].Clicked -= MainMenu_HelpProblemInfo;
+            MenuEvents.MenuItems["MainMenuSearchCompleteCode"].Clicked -= MainMenu_HelpSupportedCompleteNumbers;
+
+            MenuEvents.MenuItemVisibilityChanged -= MenuItemVisibilityChanged;
+            MenuEvents.MenuItemIsEnabledChanged -= MenuItemIsEnabledChanged;
+            MenuEvents.MenuItemIsCheckedChanged -= MenuItemIsCheckedChanged;
+
+            EventBroker.EventManager.Event<GenericEventArgs<string>>("Job.ShowJob").Activated -= Job_ShowJob;
+            EventBroker.EventManager.Event<GenericEventArgs<string>>("Job.JobTypeStarted").Activated -= Job_JobStarted;
+            EventBroker.EventManager.Event<EventArgs>("Job.JobTypeEnded").Activated -= Job_JobEnded;
+            EventBroker.EventManager.Event<GenericEventArgs<string>>("Job.Demo").Activated -= Demo_Changed;
+            EventBroker.EventManager.Event<GenericEventArgs<List<string>>>("Product.Time").Activated -= Time_Changed;
+            EventBroker.EventManager.Event<GenericEventArgs<VCIConnectionStatus>>("Hardware.VCIConnectionStatus").Activated -= VCIConnectionStatus_Changed;
+            EventBroker.EventManager.Event<GenericEventArgs<bool>>("Hardware.VehicleConnectionStatus").Activated -= VehicleConnectionStatus_Changed;
+            EventBroker.EventManager.Event<GenericEventArgs<int>>("Hardware.WirelessSignalQuality").Activated -= WirelessSignalQuality_Changed;
+            EventBroker.EventManager.Event<GenericEventArgs<ConnectionInfo>>("Hardware.ConnectionInfo").Activated -= ConnectionInfo_Changed;
+            EventBroker.EventManager.Event<GenericEventArgs<bool>>("ECU.DTCPresent").Activated -= EnableDisableOperationalDataMenuItem;
+        }
+
+        #endregion External events
 
         #region Event handler methods
         #region Demo mode
