@@ -568,7 +568,7 @@ internal unsafe partial class Module1 {
       // If the allocation returned null, _Pret is null here and is passed on as it is.
       Module1.AlterDtcSetForEcu(
           _Pret, 
-          ECUs);
+          (global::ecu.ent.ECU*)ECUs);
     }
 
     return;
@@ -604,7 +604,7 @@ internal unsafe partial class Module1 {
 
       Module1.AlterDtcSetWithStep(
           _Pret, 
-          ECUs);
+          (global::ecu.IECU*)ECUs);
     }
 
     return;
@@ -674,7 +674,7 @@ internal unsafe partial class Module1 {
 
       Module1.AlterDtcSetWithoutStep(
           _Pret, 
-          server);
+          (global::ecu.IECU*)server);
     }
 
     return;
@@ -744,7 +744,7 @@ internal unsafe partial class Module1 {
 
       Module1.AlterDtcSetWithStep(
           _Pret, 
-          server);
+          (global::ecu.IECU*)server);
     }
 
     return;

@@ -561,7 +561,7 @@ internal partial class Module1 {
     nint new_object = new IntPtr(*(int*) ((IntPtr) caselessPath + 44));
     GCHandle gcHandle = (GCHandle) new_object;
 
-    ((Ixrano.Sdp.Ecu.User.SearchCompleteCodeModelWrapper) gcHandle.Target).Initialized();
+    ((Ixrano.Sdp.ECU.User.SearchCompleteCodeModelWrapper) gcHandle.Target).Initialized();
   }
 
   internal static unsafe ufw.IReceiver* CreateSearchCompleteCodeModel(
@@ -595,7 +595,7 @@ internal partial class Module1 {
 
   internal static unsafe IModelWrapper CreateSearchCompleteCodeModelWrapper(ecu.usr.SearchCompleteCodePresenter* presenter)
   {
-    return new Ixrano.Sdp.Ecu.User.SearchCompleteCodeModelWrapper();
+    return new Ixrano.Sdp.ECU.User.SearchCompleteCodeModelWrapper();
   }
 
   internal static unsafe std.df* ConstructContainerProxy(std.df* container, std.om* _Al)

@@ -12,6 +12,6 @@ namespace Ixrano.Sdp.EventBroker
             Value = value;
         }
 
-        public T Value { get; private set; }
+        public T Value { get; set; }
     }
 }

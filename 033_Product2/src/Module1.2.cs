@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using Ixrano.Sdp.Product.User;
-using Ixrano.Sdp.Snapshot;
 using Ixrano.Sdp.UserFramework;
 
 internal static partial class Module1

@@ -8,7 +8,7 @@ internal partial class Module1
     /// The manager is created on the first call and cached in djv, so later calls return the same
     /// pointer. If the allocation yields null, djv stays null and the next call tries again.
     /// </summary>
-    static unsafe Product2.ent.ProductMgr* GetOrCreateProductManager()
+    internal static unsafe Product2.ent.ProductMgr* GetOrCreateProductManager()
     {
         if (djv == null)
         {
@@ -40,35 +40,35 @@ internal partial class Module1
     /// <summary>
     /// Does nothing, so a manager passed in here stays allocated and djv still points to it.
     /// </summary>
-    static unsafe void ReleaseProductManager(Product2.ent.ProductMgr* manager)
+    internal static unsafe void ReleaseProductManager(Product2.ent.ProductMgr* manager)
     {
         return;
     }
-    static unsafe bool IsFlagSet4(Product2.ent.ProductMgr* manager)
+    internal static unsafe bool IsFlagSet4(Product2.ent.ProductMgr* manager)
     {
         // The byte at offset 4 holds a true/false flag; any nonzero value reads as set.
         return *(sbyte*)((int)manager + 4) != (sbyte)0;
     }
-    static unsafe void SetFlagSet4(Product2.ent.ProductMgr* manager)
+    internal static unsafe void SetFlagSet4(Product2.ent.ProductMgr* manager)
     {
         *(sbyte*)((int)manager + 4) = (sbyte)1;
         // Setting the flag also resets the flags of the snapshot control at offset 0x5C. Both
         // steps belong together, so the snapshot state starts fresh each time the flag is raised.
         ResetFlags(*(Product2.ent.SnapshotContentControl**)((int)manager + 0x5Cu));
     }
-    static unsafe void ClearFlag5(Product2.ent.ProductMgr* manager)
+    internal static unsafe void ClearFlag5(Product2.ent.ProductMgr* manager)
     {
         *(sbyte*)((int)manager + 5) = (sbyte)0;
     }
-    static unsafe void SetFlag5(Product2.ent.ProductMgr* manager)
+    internal static unsafe void SetFlag5(Product2.ent.ProductMgr* manager)
     {
         *(sbyte*)((int)manager + 5) = (sbyte)1;
     }
-    static unsafe bool IsFlag5Set(Product2.ent.ProductMgr* manager)
+    internal static unsafe bool IsFlag5Set(Product2.ent.ProductMgr* manager)
     {
         return *(sbyte*)((int)manager + 5) != (sbyte)0;
     }
-    static unsafe void ReleaseHandler(Product2.ent.ProductMgr* manager)
+    internal static unsafe void ReleaseHandler(Product2.ent.ProductMgr* manager)
     {
         // Offset 0x58 holds the request handler that SetHandler stores; zero means none is
         // attached and the release call is skipped.
@@ -76,73 +76,73 @@ internal partial class Module1
         if (handler != 0u)
             mea(handler);
     }
-    static unsafe void ReleaseHandlerAlt(Product2.ent.ProductMgr* manager)
+    internal static unsafe void ReleaseHandlerAlt(Product2.ent.ProductMgr* manager)
     {
         uint handler = *(uint*)((int)manager + 0x58u);
         if (handler != 0u)
             meb(handler);
     }
-    static unsafe void SetHandler(Product2.ent.ProductMgr* manager, Product2.ent.VehicleStatusRequestHandler* handler)
+    internal static unsafe void SetHandler(Product2.ent.ProductMgr* manager, Product2.ent.VehicleStatusRequestHandler* handler)
     {
         *(void**)((int)manager + 0x58u) = handler;
     }
-    static unsafe void StartRequests(Product2.ent.ProductMgr* manager)
+    internal static unsafe void StartRequests(Product2.ent.ProductMgr* manager)
     {
         // Each StartRequests should be matched by one StopRequests. HasPendingRequests stays true
         // while the shared count is above zero.
         IncrementActiveCount(*(Product2.ent.SnapshotContentControl**)((int)manager + 0x5Cu));
     }
-    static unsafe void StopRequests(Product2.ent.ProductMgr* manager)
+    internal static unsafe void StopRequests(Product2.ent.ProductMgr* manager)
     {
         DecrementActiveCount(*(Product2.ent.SnapshotContentControl**)((int)manager + 0x5Cu));
     }
-    static unsafe bool HasPendingRequests(Product2.ent.ProductMgr* manager)
+    internal static unsafe bool HasPendingRequests(Product2.ent.ProductMgr* manager)
     {
         return GetActiveCount(*(Product2.ent.SnapshotContentControl**)((int)manager + 0x5Cu)) > 0;
     }
-    static unsafe bool IsRequestComplete(Product2.ent.ProductMgr* manager)
+    internal static unsafe bool IsRequestComplete(Product2.ent.ProductMgr* manager)
     {
         // Completion and failure are read from two separate flags on the snapshot control, so a
         // request can be checked for each on its own.
         return IsFlagFourteenSet(*(Product2.ent.SnapshotContentControl**)((int)manager + 0x5Cu));
     }
-    static unsafe bool IsRequestFailed(Product2.ent.ProductMgr* manager)
+    internal static unsafe bool IsRequestFailed(Product2.ent.ProductMgr* manager)
     {
         return IsFlagSixteenSet(*(Product2.ent.SnapshotContentControl**)((int)manager + 0x5Cu));
     }
-    static unsafe Product2.IProduct* GetCurrentProduct(Product2.ent.ProductMgr* manager)
+    internal static unsafe Product2.IProduct* GetCurrentProduct(Product2.ent.ProductMgr* manager)
     {
         return *(Product2.IProduct**)((int)manager + 0x18u);
     }
-    static unsafe void SetComplNr(Product2.ent.ProductMgr* manager, Std.uw* ECUSys_ComplNr)
+    internal static unsafe void SetComplNr(Product2.ent.ProductMgr* manager, Std.uw* ECUSys_ComplNr)
     {
         lbm(*(Product2.ent.Product**)((int)manager + 0x18u), ECUSys_ComplNr);
     }
-    static unsafe bool IsProductLoaded(Product2.ent.ProductMgr* manager)
+    internal static unsafe bool IsProductLoaded(Product2.ent.ProductMgr* manager)
     {
         return lcq(*(Product2.ent.Product**)((int)manager + 0x18u));
     }
-    static unsafe bool IsProductValid(Product2.ent.ProductMgr* manager)
+    internal static unsafe bool IsProductValid(Product2.ent.ProductMgr* manager)
     {
         return lcr(*(Product2.ent.Product**)((int)manager + 0x18u));
     }
-    static unsafe bool IsProductReady(Product2.ent.ProductMgr* manager)
+    internal static unsafe bool IsProductReady(Product2.ent.ProductMgr* manager)
     {
         return lcs(*(Product2.ent.Product**)((int)manager + 0x18u));
     }
-    static unsafe Std.od* GetProductList(Product2.ent.ProductMgr* manager)
+    internal static unsafe Std.od* GetProductList(Product2.ent.ProductMgr* manager)
     {
         return GetErrorList(*(Product2.ent.Product**)((int)manager + 0x18u));
     }
-    static unsafe rfw.PLC* FindPlc(Product2.ent.ProductMgr* manager, Std.NativeDiagnosticCode* name)
+    internal static unsafe rfw.PLC* FindPlc(Product2.ent.ProductMgr* manager, Std.NativeDiagnosticCode* name)
     {
         return mta(*(int*)((int)manager + 0x14u), name);
     }
-    static unsafe Std.jx* GetProductStrings(Product2.ent.ProductMgr* manager)
+    internal static unsafe Std.jx* GetProductStrings(Product2.ent.ProductMgr* manager)
     {
         return GetEcuBlockList(*(Product2.ent.Product**)((int)manager + 0x18u));
     }
-    static unsafe Product2.ent.ExternalProductRebuild* GetOrCreateRebuild(Product2.ent.ProductMgr* manager)
+    internal static unsafe Product2.ent.ExternalProductRebuild* GetOrCreateRebuild(Product2.ent.ProductMgr* manager)
     {
         // The rebuild object is built on first use and cached at offset 0x54. Later calls return
         // the cached object even if the object at 0x14 has changed since.
@@ -174,31 +174,31 @@ internal partial class Module1
         }
         return *(Product2.ent.ExternalProductRebuild**)((int)manager + 0x54u);
     }
-    static unsafe Product2.ent.SnapshotContentControl* GetSnapshotControl(Product2.ent.ProductMgr* manager)
+    internal static unsafe Product2.ent.SnapshotContentControl* GetSnapshotControl(Product2.ent.ProductMgr* manager)
     {
         return *(Product2.ent.SnapshotContentControl**)((int)manager + 0x5Cu);
     }
-    static unsafe Std.tu* FindCondition(Product2.ent.ProductMgr* manager, Std.NativeDiagnosticCode* conditionType)
+    internal static unsafe Std.tu* FindCondition(Product2.ent.ProductMgr* manager, Std.NativeDiagnosticCode* conditionType)
     {
         return mtd(*(int*)((int)manager + 0x14u), conditionType);
     }
-    static unsafe void SetSteps(Product2.ent.ProductMgr* manager, int steps)
+    internal static unsafe void SetSteps(Product2.ent.ProductMgr* manager, int steps)
     {
         *(int*)((int)manager + 0xB4u) = steps;
     }
-    static unsafe void SetStep(Product2.ent.ProductMgr* manager, int step)
+    internal static unsafe void SetStep(Product2.ent.ProductMgr* manager, int step)
     {
         *(int*)((int)manager + 0xB8u) = step;
     }
-    static unsafe int GetSteps(Product2.ent.ProductMgr* manager)
+    internal static unsafe int GetSteps(Product2.ent.ProductMgr* manager)
     {
         return *(int*)((int)manager + 0xB4u);
     }
-    static unsafe int GetStep(Product2.ent.ProductMgr* manager)
+    internal static unsafe int GetStep(Product2.ent.ProductMgr* manager)
     {
         return *(int*)((int)manager + 0xB8u);
     }
-    static unsafe bool AreIteratorsEqual(Std.tq.tr* iterator, Std.tq.tr* _Right)
+    internal static unsafe bool AreIteratorsEqual(Std.tq.tr* iterator, Std.tq.tr* _Right)
     {
         // Both iterators must refer to the same nonzero container. Otherwise the invalid-parameter
         // handler runs before the positions at offset 4 are compared.
@@ -207,30 +207,30 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         return *(int*)((int)iterator + 4) != *(int*)((int)_Right + 4);
     }
-    static unsafe bool AreTvIteratorsEqual(Std.tu.tv* iterator, Std.tu.tv* _Right)
+    internal static unsafe bool AreTvIteratorsEqual(Std.tu.tv* iterator, Std.tu.tv* _Right)
     {
         uint container = *(uint*)iterator;
         if (container == 0u || container != *(uint*)_Right)
             _invalid_parameter_noinfo();
         return *(int*)((int)iterator + 4) != *(int*)((int)_Right + 4);
     }
-    static unsafe void FreeProxy(Std.ug* owner)
+    internal static unsafe void FreeProxy(Std.ug* owner)
     {
         delete(*(void**)owner);
     }
-    static unsafe void FreeProxy(Std.uh* owner)
+    internal static unsafe void FreeProxy(Std.uh* owner)
     {
         delete(*(void**)owner);
     }
-    static unsafe void FreeProxy(Std.un* owner)
+    internal static unsafe void FreeProxy(Std.un* owner)
     {
         delete(*(void**)owner);
     }
-    static unsafe void FreeProxy(Std.uo* owner)
+    internal static unsafe void FreeProxy(Std.uo* owner)
     {
         delete(*(void**)owner);
     }
-    static unsafe Std.ug* AllocateProxy(Std.ug* owner, Std.ua* _Al)
+    internal static unsafe Std.ug* AllocateProxy(Std.ug* owner, Std.ua* _Al)
     {
         // The 4-byte proxy holds only a back pointer to its owner and is stored in the owner's
         // first word. If the allocation yields null, the owner's proxy slot is set to null.
@@ -257,12 +257,12 @@ internal partial class Module1
         *(Std._Aux_cont**)owner = proxy;
         return owner;
     }
-    static unsafe void FreeNode(Std.us* owner, Std.up._Node* _Ptr, uint count)
+    internal static unsafe void FreeNode(Std.us* owner, Std.up._Node* _Ptr, uint count)
     {
         // count is not used; the node is freed as a single block.
         delete(_Ptr);
     }
-    static unsafe Std.uh* AllocateProxy(Std.uh* owner, Std.mw* _Al)
+    internal static unsafe Std.uh* AllocateProxy(Std.uh* owner, Std.mw* _Al)
     {
         void* allocated = @new(0x4u);
         bool constructed = false;
@@ -286,11 +286,11 @@ internal partial class Module1
         *(Std._Aux_cont**)owner = proxy;
         return owner;
     }
-    static unsafe void FreeNode(Std.ut* owner, Std.uq._Node* _Ptr, uint count)
+    internal static unsafe void FreeNode(Std.ut* owner, Std.uq._Node* _Ptr, uint count)
     {
         delete(_Ptr);
     }
-    static unsafe Std.un* AllocateProxy(Std.un* owner, Std.ui* _Al)
+    internal static unsafe Std.un* AllocateProxy(Std.un* owner, Std.ui* _Al)
     {
         void* allocated = @new(0x4u);
         bool constructed = false;
@@ -314,22 +314,22 @@ internal partial class Module1
         *(Std._Aux_cont**)owner = proxy;
         return owner;
     }
-    static unsafe void FreeNode(Std.uu* owner, Std.sz._Node* _Ptr, uint count)
+    internal static unsafe void FreeNode(Std.uu* owner, Std.sz._Node* _Ptr, uint count)
     {
         delete(_Ptr);
     }
-    static unsafe void InsertRange(Std.sd* list, Std.sd.se _Where, Std.sd.se _First, Std.sd.se _Last)
+    internal static unsafe void InsertRange(Std.sd* list, Std.sd.se _Where, Std.sd.se _First, Std.sd.se _Last)
     {
         // The tag only picks the forward-iterator overload of the range insert; its value carries
         // no data.
         Std.forward_iterator_tag tag = default(Std.forward_iterator_tag);
         kwx(list, _Where, _First, _Last, tag);
     }
-    static unsafe void ResetProduct(Product2.ent.Product* product)
+    internal static unsafe void ResetProduct(Product2.ent.Product* product)
     {
         return;
     }
-    static unsafe void SetEvaluatedSops2(Product2.ent.Product* product, sops.ISops* sops)
+    internal static unsafe void SetEvaluatedSops2(Product2.ent.Product* product, sops.ISops* sops)
     {
         // The primary specification is set on the native side, then the same object is passed to
         // the managed wrapper. The wrapper is reached through the GCHandle stored at offset 0x210,
@@ -338,69 +338,69 @@ internal partial class Module1
         GCHandle wrapperHandle = (GCHandle)new IntPtr(*(int*)((int)product + 0x210u));
         ((Ixrano.Sdp.ProductWrapper.Enterprise.Product)wrapperHandle.Target).SetEvaluatedSops(sops);
     }
-    static unsafe sops.ISops* GetSops(Product2.ent.Product* product)
+    internal static unsafe sops.ISops* GetSops(Product2.ent.Product* product)
     {
         return GetPrimarySops(*(Product2.ent.ProductSpecification**)((int)product + 8));
     }
-    static unsafe bool HasSops(Product2.ent.Product* product)
+    internal static unsafe bool HasSops(Product2.ent.Product* product)
     {
         return GetPrimarySops(*(Product2.ent.ProductSpecification**)((int)product + 8)) != null;
     }
-    static unsafe sops.ISops* GetSopsByHolder(Product2.ent.Product* product, Product2.ent.ProductSpecification.SopsHolder primOrSec)
+    internal static unsafe sops.ISops* GetSopsByHolder(Product2.ent.Product* product, Product2.ent.ProductSpecification.SopsHolder primOrSec)
     {
         return GetSopsByHolder(*(Product2.ent.ProductSpecification**)((int)product + 8), primOrSec);
     }
-    static unsafe sops.ISops* GetSecondarySops(Product2.ent.Product* product)
+    internal static unsafe sops.ISops* GetSecondarySops(Product2.ent.Product* product)
     {
         return neo(*(Product2.ent.ProductSpecification**)((int)product + 8));
     }
-    static unsafe bool HasSecondarySops(Product2.ent.Product* product)
+    internal static unsafe bool HasSecondarySops(Product2.ent.Product* product)
     {
         return IsSpecificationLocked(*(Product2.ent.ProductSpecification**)((int)product + 8));
     }
-    static unsafe void SetBothSops(Product2.ent.Product* product, sops.ISops* sops)
+    internal static unsafe void SetBothSops(Product2.ent.Product* product, sops.ISops* sops)
     {
         // Primary is set first, then secondary, both to the same object.
-        laz(product, Product2.ent.ProductSpecification.SopsHolder.Primary, sops);
-        laz(product, Product2.ent.ProductSpecification.SopsHolder.Secondary, sops);
+        laz(product, Product2.ent.ProductSpecification.SopsHolder.T_PRIMARY, sops);
+        laz(product, Product2.ent.ProductSpecification.SopsHolder.T_SECONDARY, sops);
     }
     [System.Runtime.CompilerServices.SpecialNameAttribute]
-    static unsafe Std.dq* Assign(Std.dq* target, Std.dq* source)
+    internal static unsafe Std.dq* Assign(Std.dq* target, Std.dq* source)
     {
         lht((Std.bs*)target, (Std.bs*)source);
         return target;
     }
-    static unsafe Product2.ent.VariantClass* GetVariantClass(Product2.ent.Product* product)
+    internal static unsafe Product2.ent.VariantClass* GetVariantClass(Product2.ent.Product* product)
     {
         return *(Product2.ent.VariantClass**)((int)product + 0x8Cu);
     }
-    static unsafe Std.sd* GetEcuList(Product2.ent.Product* product)
+    internal static unsafe Std.sd* GetEcuList(Product2.ent.Product* product)
     {
         return (Std.sd*)((int)product + 24);
     }
-    static unsafe int GetEcuCount(Product2.ent.Product* product)
+    internal static unsafe int GetEcuCount(Product2.ent.Product* product)
     {
         return *(int*)((int)product + 48);
     }
-    static unsafe Product2.IECUSystem* GetEcuSystem(Product2.ent.Product* product, int index)
+    internal static unsafe Product2.IECUSystem* GetEcuSystem(Product2.ent.Product* product, int index)
     {
         // lbr returns the native ECU system, which is handed out through the interface type.
         Product2.ent.ECUSystem* ecuSystem = lbr(product, index);
         return (Product2.IECUSystem*)ecuSystem;
     }
-    static unsafe Std.od* GetErrorList(Product2.ent.Product* product)
+    internal static unsafe Std.od* GetErrorList(Product2.ent.Product* product)
     {
         return (Std.od*)((int)product + 52);
     }
-    static unsafe Std.rf* GetRfList(Product2.ent.Product* product)
+    internal static unsafe Std.rf* GetRfList(Product2.ent.Product* product)
     {
         return (Std.rf*)((int)product + 108);
     }
-    static unsafe void DisposeProductData(Product2.ent.Product* product)
+    internal static unsafe void DisposeProductData(Product2.ent.Product* product)
     {
         ndd(*(Product2.ent.PhysicalProduct**)((int)product + 20));
     }
-    static unsafe void ReleaseServers(Product2.ent.Product* product, bool onlyActiveServers)
+    internal static unsafe void ReleaseServers(Product2.ent.Product* product, bool onlyActiveServers)
     {
         // The IBS manager is released before the server list is fetched and released.
         Ixrano.Sdp.Ecu.Factory.GetIBSManager().Release();
@@ -408,59 +408,59 @@ internal partial class Module1
         lcb(product, servers, onlyActiveServers);
         lgj(product);
     }
-    static unsafe bool IsSopsValid(Product2.ent.Product* product, sops.ISops* sops, Product2.ent.ProductSpecification.SopsHolder primOrSec, Product2.ent.ProductSpecification.SopsContent headerOrComplete)
+    internal static unsafe bool IsSopsValid(Product2.ent.Product* product, sops.ISops* sops, Product2.ent.ProductSpecification.SopsHolder primOrSec, Product2.ent.ProductSpecification.SopsContent headerOrComplete)
     {
         // The ECU used for the check depends on which holder, primary or secondary, is asked for.
         Diagnostics2.IECU* ecu = lce(product, primOrSec);
         return neu(*(Product2.ent.ProductSpecification**)((int)product + 8), sops, ecu, headerOrComplete);
     }
-    static unsafe bool ValidateSops(Product2.ent.Product* product, Product2.ent.ProductSpecification.SopsHolder primOrSec, sops.ISops* sops)
+    internal static unsafe bool ValidateSops(Product2.ent.Product* product, Product2.ent.ProductSpecification.SopsHolder primOrSec, sops.ISops* sops)
     {
         Diagnostics2.IECU* ecu = lce(product, primOrSec);
         return nev(*(Product2.ent.ProductSpecification**)((int)product + 8), ecu, sops);
     }
-    static unsafe bool IsHolderValid(Product2.ent.Product* product, Product2.ent.ProductSpecification.SopsHolder primOrSec)
+    internal static unsafe bool IsHolderValid(Product2.ent.Product* product, Product2.ent.ProductSpecification.SopsHolder primOrSec)
     {
         Diagnostics2.IECU* ecu = lce(product, primOrSec);
         return nex(*(Product2.ent.ProductSpecification**)((int)product + 8), ecu);
     }
-    static unsafe void SetServerNotContactable(Product2.ent.Product* product, bool serverNotContactable)
+    internal static unsafe void SetServerNotContactable(Product2.ent.Product* product, bool serverNotContactable)
     {
         *(bool*)((int)product + 180) = serverNotContactable;
     }
-    static unsafe bool IsServerNotContactable(Product2.ent.Product* product)
+    internal static unsafe bool IsServerNotContactable(Product2.ent.Product* product)
     {
         return *(sbyte*)((int)product + 180) != (sbyte)0;
     }
-    static unsafe void ClearCollection(Product2.ent.Product* product)
+    internal static unsafe void ClearCollection(Product2.ent.Product* product)
     {
         jcx((Std.lg*)((int)product + 144));
     }
-    static unsafe Std.lz* GetCollection(Product2.ent.Product* product)
+    internal static unsafe Std.lz* GetCollection(Product2.ent.Product* product)
     {
         return (Std.lz*)((int)product + 144);
     }
-    static unsafe Product2.ent.ExternalProductRebuild* GetRebuild(Product2.ent.Product* product)
+    internal static unsafe Product2.ent.ExternalProductRebuild* GetRebuild(Product2.ent.Product* product)
     {
         return *(Product2.ent.ExternalProductRebuild**)((int)product + 0xB0u);
     }
-    static unsafe void ClearFilesList(Product2.ent.Product* product)
+    internal static unsafe void ClearFilesList(Product2.ent.Product* product)
     {
         lgy((Std.cz*)((int)product + 184));
     }
-    static unsafe void ClearPathList(Product2.ent.Product* product)
+    internal static unsafe void ClearPathList(Product2.ent.Product* product)
     {
         lob((Std.vw*)((int)product + 444));
     }
-    static unsafe void ResetSops(Product2.ent.Product* product)
+    internal static unsafe void ResetSops(Product2.ent.Product* product)
     {
         nee(*(Product2.ent.ProductSpecification**)((int)product + 8));
     }
-    static unsafe sops.ISops* GetSopsFromFile(Product2.ent.Product* product, Std.NativeDiagnosticCode* filename)
+    internal static unsafe sops.ISops* GetSopsFromFile(Product2.ent.Product* product, Std.NativeDiagnosticCode* filename)
     {
         return neg(*(Product2.ent.ProductSpecification**)((int)product + 8), filename);
     }
-    static unsafe void SaveSopsToFile(Product2.ent.Product* product, Std.NativeDiagnosticCode* filename)
+    internal static unsafe void SaveSopsToFile(Product2.ent.Product* product, Std.NativeDiagnosticCode* filename)
     {
         Ixrano.Sdp.Product.Facade.IProduct currentProduct = Ixrano.Sdp.Product.Enterprise.Manager.Instance.GetProduct();
         // The full path is built from two parts of the filename. The product argument is not used:
@@ -468,7 +468,7 @@ internal partial class Module1
         string fullPath = hxk(pov(filename), pow(filename));
         currentProduct.SopsServices.SaveSopsToFile(fullPath, default(Ixrano.Sdp.Product.Facade.SopsFileType));
     }
-    static unsafe bool LoadHelpSops(Product2.ent.Product* product, sops.ISops* helpDescSops)
+    internal static unsafe bool LoadHelpSops(Product2.ent.Product* product, sops.ISops* helpDescSops)
     {
         // Same two steps as SetEvaluatedSops2, followed by ldc. This function always returns true.
         SetPrimarySops(*(Product2.ent.ProductSpecification**)((int)product + 8), helpDescSops);
@@ -477,7 +477,7 @@ internal partial class Module1
         ldc(product);
         return true;
     }
-    static unsafe bool RequestProduct(Product2.ent.Product* product, Product2.ent.IProductRequestListener* listener)
+    internal static unsafe bool RequestProduct(Product2.ent.Product* product, Product2.ent.IProductRequestListener* listener)
     {
         // When lde fails, the files list is cleared, ldi runs, and false is returned without
         // sending a request.
@@ -491,87 +491,87 @@ internal partial class Module1
         nla(*(int*)((int)product + 16), listener);
         return true;
     }
-    static unsafe void RequestServers(Product2.ent.Product* product, Std.NativeRecord* serverList, Product2.ent.IProductRequestListener* listener)
+    internal static unsafe void RequestServers(Product2.ent.Product* product, Std.NativeRecord* serverList, Product2.ent.IProductRequestListener* listener)
     {
         nhp(*(int*)((int)product + 12), serverList, listener);
     }
-    static unsafe Diagnostics2.IServer* GetActiveServer(Product2.ent.Product* product)
+    internal static unsafe Diagnostics2.IServer* GetActiveServer(Product2.ent.Product* product)
     {
         return *(Diagnostics2.IServer**)((int)product + 240);
     }
-    static unsafe bool IsSparePartAdapted(Product2.ent.Product* product)
+    internal static unsafe bool IsSparePartAdapted(Product2.ent.Product* product)
     {
         return *(sbyte*)((int)product + 244) != (sbyte)0;
     }
-    static unsafe void SetSparePartAdapted(Product2.ent.Product* product, bool sparePartAdadpted)
+    internal static unsafe void SetSparePartAdapted(Product2.ent.Product* product, bool sparePartAdadpted)
     {
         *(bool*)((int)product + 244) = sparePartAdadpted;
     }
-    static unsafe void SetMostSimilar(Product2.ent.Product* product, Product2.ent.ProductSpecification.SopsHolder mostSimilar)
+    internal static unsafe void SetMostSimilar(Product2.ent.Product* product, Product2.ent.ProductSpecification.SopsHolder mostSimilar)
     {
         SetMostSimilarHolder(*(Product2.ent.ProductSpecification**)((int)product + 8), mostSimilar);
     }
-    static unsafe Product2.ent.ProductSpecification.SopsHolder GetMostSimilar(Product2.ent.Product* product)
+    internal static unsafe Product2.ent.ProductSpecification.SopsHolder GetMostSimilar(Product2.ent.Product* product)
     {
         return GetMostSimilarHolder(*(Product2.ent.ProductSpecification**)((int)product + 8));
     }
-    static unsafe void SetHolder(Product2.ent.Product* product, Product2.ent.ProductSpecification.SopsHolder holder)
+    internal static unsafe void SetHolder(Product2.ent.Product* product, Product2.ent.ProductSpecification.SopsHolder holder)
     {
         SetSopsHolderPreference(*(Product2.ent.ProductSpecification**)((int)product + 8), holder);
     }
-    static unsafe Product2.ent.ProductSpecification.SopsHolder GetHolder(Product2.ent.Product* product)
+    internal static unsafe Product2.ent.ProductSpecification.SopsHolder GetHolder(Product2.ent.Product* product)
     {
         return GetSopsHolderPreference(*(Product2.ent.ProductSpecification**)((int)product + 8));
     }
-    static unsafe void SetSpecificationPath(Product2.ent.Product* product, Std.NativeString* path)
+    internal static unsafe void SetSpecificationPath(Product2.ent.Product* product, Std.NativeString* path)
     {
         pqq((Std.NativeString*)((int)product + 292), path);
     }
-    static unsafe void SetFilename(Product2.ent.Product* product, Std.NativeString* filename)
+    internal static unsafe void SetFilename(Product2.ent.Product* product, Std.NativeString* filename)
     {
         pqq((Std.NativeString*)((int)product + 264), filename);
     }
-    static unsafe Std.NativeString* GetFilenameBuffer(Product2.ent.Product* product)
+    internal static unsafe Std.NativeString* GetFilenameBuffer(Product2.ent.Product* product)
     {
         return (Std.NativeString*)((int)product + 380);
     }
-    static unsafe sops.ISops* GetCurrentSops(Product2.ent.Product* product)
+    internal static unsafe sops.ISops* GetCurrentSops(Product2.ent.Product* product)
     {
         return *(sops.ISops**)((int)product + 0x15Cu);
     }
-    static unsafe void SetCurrentSops(Product2.ent.Product* product, sops.ISops* sops)
+    internal static unsafe void SetCurrentSops(Product2.ent.Product* product, sops.ISops* sops)
     {
         *(void**)((int)product + 0x15Cu) = sops;
     }
-    static unsafe void SetStatus(Product2.ent.Product* product, Std.NativeDiagnosticCode* status)
+    internal static unsafe void SetStatus(Product2.ent.Product* product, Std.NativeDiagnosticCode* status)
     {
         ppw((Std.NativeDiagnosticCode*)((int)product + 408), status);
     }
-    static unsafe void SetIsSupported(Product2.ent.Product* product, bool isSupported)
+    internal static unsafe void SetIsSupported(Product2.ent.Product* product, bool isSupported)
     {
         *(bool*)((int)product + 436) = isSupported;
     }
-    static unsafe bool IsSupported(Product2.ent.Product* product)
+    internal static unsafe bool IsSupported(Product2.ent.Product* product)
     {
         return *(sbyte*)((int)product + 436) != (sbyte)0;
     }
-    static unsafe void SetSopsStatus(Product2.ent.Product* product, bool sopsStatus)
+    internal static unsafe void SetSopsStatus(Product2.ent.Product* product, bool sopsStatus)
     {
         *(bool*)((int)product + 438) = sopsStatus;
     }
-    static unsafe bool HasSopsStatus(Product2.ent.Product* product)
+    internal static unsafe bool HasSopsStatus(Product2.ent.Product* product)
     {
         return *(sbyte*)((int)product + 438) != (sbyte)0;
     }
-    static unsafe void SetServerAnswer(Product2.ent.Product* product, bool serverAnswer)
+    internal static unsafe void SetServerAnswer(Product2.ent.Product* product, bool serverAnswer)
     {
         *(bool*)((int)product + 437) = serverAnswer;
     }
-    static unsafe bool HasServerAnswer(Product2.ent.Product* product)
+    internal static unsafe bool HasServerAnswer(Product2.ent.Product* product)
     {
         return *(sbyte*)((int)product + 437) != (sbyte)0;
     }
-    static unsafe Diagnostics2.IServer* GetFirstServer(Product2.ent.Product* product)
+    internal static unsafe Diagnostics2.IServer* GetFirstServer(Product2.ent.Product* product)
     {
         // Offset 0xF0 is the current server. The loop always moves on at least once before
         // checking, and it stops at the first server ldd accepts or when none are left. A null
@@ -588,7 +588,7 @@ internal partial class Module1
         }
         return *(Diagnostics2.IServer**)((int)product + 0xF0u);
     }
-    static unsafe Diagnostics2.IServer* GetNextServer(Product2.ent.Product* product)
+    internal static unsafe Diagnostics2.IServer* GetNextServer(Product2.ent.Product* product)
     {
         Diagnostics2.IServer* server = *(Diagnostics2.IServer**)((int)product + 0xF0u);
         if (server != null)
@@ -604,54 +604,54 @@ internal partial class Module1
         }
         return *(Diagnostics2.IServer**)((int)product + 0xF0u);
     }
-    static unsafe sops.ISops* GetLegacySops(Product2.ent.Product* product)
+    internal static unsafe sops.ISops* GetLegacySops(Product2.ent.Product* product)
     {
         return GetSecondarySops(*(Product2.ent.ProductSpecification**)((int)product + 8));
     }
-    static unsafe bool IsFlag439Set(Product2.ent.Product* product)
+    internal static unsafe bool IsFlag439Set(Product2.ent.Product* product)
     {
         return *(sbyte*)((int)product + 439) != (sbyte)0;
     }
-    static unsafe void SetFlag440(Product2.ent.Product* product)
+    internal static unsafe void SetFlag440(Product2.ent.Product* product)
     {
         *(sbyte*)((int)product + 440) = (sbyte)1;
     }
-    static unsafe Product2.ent.ProductType* GetProductType(Product2.ent.Product* product)
+    internal static unsafe Product2.ent.ProductType* GetProductType(Product2.ent.Product* product)
     {
         return *(Product2.ent.ProductType**)((int)product + 0x100u);
     }
-    static unsafe double GetDoubleValue(Product2.ent.Product* product)
+    internal static unsafe double GetDoubleValue(Product2.ent.Product* product)
     {
         return *(double*)((int)product + 0x1F0u);
     }
-    static unsafe bool IsEcuBlockAdded(Product2.ent.Product* product)
+    internal static unsafe bool IsEcuBlockAdded(Product2.ent.Product* product)
     {
         return *(sbyte*)((int)product + 480) != (sbyte)0;
     }
-    static unsafe void SetEcuBlockAdded(Product2.ent.Product* product, bool ECUBlockAdded)
+    internal static unsafe void SetEcuBlockAdded(Product2.ent.Product* product, bool ECUBlockAdded)
     {
         *(bool*)((int)product + 480) = ECUBlockAdded;
     }
-    static unsafe Std.jx* GetEcuBlockList(Product2.ent.Product* product)
+    internal static unsafe Std.jx* GetEcuBlockList(Product2.ent.Product* product)
     {
         return ChassiSpecificationData(*(Product2.ent.ChassiSpecification**)((int)product + 0x1E4u));
     }
-    static unsafe void ReleaseEcuData(Product2.ent.Product* product)
+    internal static unsafe void ReleaseEcuData(Product2.ent.Product* product)
     {
         ndl(*(Product2.ent.PhysicalProduct**)((int)product + 20));
     }
-    static unsafe Std.ef* GetEcuData(Product2.ent.Product* product)
+    internal static unsafe Std.ef* GetEcuData(Product2.ent.Product* product)
     {
         return GetPhysicalProductBase(*(Product2.ent.PhysicalProduct**)((int)product + 20));
     }
-    static unsafe void ReadPropertiesFromAllServers2(Product2.ent.Product* product, rb.IRequestBrokerListener* callbackInstance)
+    internal static unsafe void ReadPropertiesFromAllServers2(Product2.ent.Product* product, rb.IRequestBrokerListener* callbackInstance)
     {
         // The read is done by the managed wrapper found through the handle at offset 0x210; the
         // callback is passed on unchanged.
         GCHandle wrapperHandle = (GCHandle)new IntPtr(*(int*)((int)product + 0x210u));
         ((Ixrano.Sdp.ProductWrapper.Enterprise.Product)wrapperHandle.Target).ReadPropertiesFromAllServers(callbackInstance);
     }
-    static unsafe Std.cz* AssignCollection(Std.cz* target, Std.cz* _Right)
+    internal static unsafe Std.cz* AssignCollection(Std.cz* target, Std.cz* _Right)
     {
         // Assigning a collection to itself leaves it as it is.
         if (target != _Right)
@@ -749,7 +749,7 @@ internal partial class Module1
         }
         return target;
     }
-    static unsafe Std.vb* GetBeginIterator(Std.cz* collection, Std.vb* result)
+    internal static unsafe Std.vb* GetBeginIterator(Std.cz* collection, Std.vb* result)
     {
         Std.NativeDiagnosticCode* first = *(Std.NativeDiagnosticCode**)((int)collection + 12);
         *(int*)result = 0;
@@ -763,7 +763,7 @@ internal partial class Module1
         *(Std.NativeDiagnosticCode**)((int)result + 4) = first;
         return result;
     }
-    static unsafe Std.bo* GetBeginIteratorBo(Std.cz* collection, Std.bo* result)
+    internal static unsafe Std.bo* GetBeginIteratorBo(Std.cz* collection, Std.bo* result)
     {
         Std.NativeDiagnosticCode* first = *(Std.NativeDiagnosticCode**)((int)collection + 12);
         *(int*)result = 0;
@@ -775,7 +775,7 @@ internal partial class Module1
         *(Std.NativeDiagnosticCode**)((int)result + 4) = first;
         return result;
     }
-    static unsafe Std.bo* GetEndIterator(Std.cz* collection, Std.bo* result)
+    internal static unsafe Std.bo* GetEndIterator(Std.cz* collection, Std.bo* result)
     {
         Std.NativeDiagnosticCode* last = *(Std.NativeDiagnosticCode**)((int)collection + 16);
         *(int*)result = 0;
@@ -788,20 +788,20 @@ internal partial class Module1
         *(Std.NativeDiagnosticCode**)((int)result + 4) = last;
         return result;
     }
-    static unsafe Std.vl.iterator* GetVlBegin(Std.vl* collection, Std.vl.iterator* result)
+    internal static unsafe Std.vl.iterator* GetVlBegin(Std.vl* collection, Std.vl.iterator* result)
     {
         *(int*)((int)result + 4) = *(int*)((int)collection + 24);
         *(int*)result = *(int*)collection;
         return result;
     }
-    static unsafe Std.vm.iterator* GetVmBegin(Std.vm* collection, Std.vm.iterator* result)
+    internal static unsafe Std.vm.iterator* GetVmBegin(Std.vm* collection, Std.vm.iterator* result)
     {
         *(int*)((int)result + 4) = *(int*)((int)collection + 24);
         *(int*)result = *(int*)collection;
         return result;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    static unsafe wc* AllocateHandle(wc* holder)
+    internal static unsafe wc* AllocateHandle(wc* holder)
     {
         // The handle starts with a null target, and SetHandleTarget fills it in later. The slot
         // holds the raw handle value.
@@ -810,7 +810,7 @@ internal partial class Module1
         return holder;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    static unsafe void FreeHandle(wc* holder)
+    internal static unsafe void FreeHandle(wc* holder)
     {
         // The slot is zeroed after the handle is freed. Turning a zero value back into a GCHandle
         // throws InvalidOperationException, so calling this a second time raises an error rather
@@ -820,7 +820,7 @@ internal partial class Module1
         *(int*)holder = 0;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    static unsafe wc* SetHandleTarget(wc* holder, Ixrano.Sdp.ProductWrapper.Enterprise.Product target)
+    internal static unsafe wc* SetHandleTarget(wc* holder, Ixrano.Sdp.ProductWrapper.Enterprise.Product target)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)holder);
         // Changing the target keeps the same handle value, so native code holding the slot sees
@@ -829,7 +829,7 @@ internal partial class Module1
         return holder;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    static unsafe void FreeMutexHandle(wd* holder)
+    internal static unsafe void FreeMutexHandle(wd* holder)
     {
         // Same pattern as FreeHandle, for the slot that holds a Mutex.
         GCHandle handle = (GCHandle)new IntPtr(*(int*)holder);
@@ -837,33 +837,33 @@ internal partial class Module1
         *(int*)holder = 0;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    static unsafe wd* SetMutexHandleTarget(wd* holder, System.Threading.Mutex target)
+    internal static unsafe wd* SetMutexHandleTarget(wd* holder, System.Threading.Mutex target)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)holder);
         handle.Target = target;
         return holder;
     }
-    static unsafe Std.tu.tv* GetTuBegin(Std.tu* collection, Std.tu.tv* result)
+    internal static unsafe Std.tu.tv* GetTuBegin(Std.tu* collection, Std.tu.tv* result)
     {
         *(int*)((int)result + 4) = *(int*)((int)collection + 20);
         *(int*)result = *(int*)collection;
         return result;
     }
-    static unsafe bool AreVrIteratorsEqual(Std.vq.vr* iterator, Std.vq.vr* _Right)
+    internal static unsafe bool AreVrIteratorsEqual(Std.vq.vr* iterator, Std.vq.vr* _Right)
     {
         uint container = *(uint*)iterator;
         if (container == 0u || container != *(uint*)_Right)
             _invalid_parameter_noinfo();
         return *(int*)((int)iterator + 4) != *(int*)((int)_Right + 4);
     }
-    static unsafe bool AreConstIteratorsEqual(Std.wg.const_iterator* iterator, Std.wg.const_iterator* _Right)
+    internal static unsafe bool AreConstIteratorsEqual(Std.wg.const_iterator* iterator, Std.wg.const_iterator* _Right)
     {
         uint container = *(uint*)iterator;
         if (container == 0u || container != *(uint*)_Right)
             _invalid_parameter_noinfo();
         return *(int*)((int)iterator + 4) != *(int*)((int)_Right + 4);
     }
-    static unsafe Std.wj* GetWiBegin(Std.wi* collection, Std.wj* result)
+    internal static unsafe Std.wj* GetWiBegin(Std.wi* collection, Std.wj* result)
     {
         sops.IError** first = *(sops.IError***)((int)collection + 12);
         *(int*)result = 0;

@@ -268,15 +268,15 @@ internal partial class Module1
     {
         return;
     }
-    internal static unsafe Std.NativeDiagnosticCode* GetTitle(UserFramework2.Presenter* _p)
+    internal static unsafe Std.NativeDiagnosticCode* GetTitle(UserFramework2.Presenter.PresenterBase* _p)
     {
         return (Std.NativeDiagnosticCode*)((int)_p + 68);
     }
-    internal static unsafe Std.NativeDiagnosticCode* GetDescription(UserFramework2.Presenter* _p)
+    internal static unsafe Std.NativeDiagnosticCode* GetDescription(UserFramework2.Presenter.PresenterBase* _p)
     {
         return (Std.NativeDiagnosticCode*)((int)_p + 40);
     }
-    internal static unsafe Std.NativeDiagnosticCode* GetIdentifier(UserFramework2.Presenter* _p)
+    internal static unsafe Std.NativeDiagnosticCode* GetIdentifier(UserFramework2.Presenter.PresenterBase* _p)
     {
         return (Std.NativeDiagnosticCode*)((int)_p + 12);
     }

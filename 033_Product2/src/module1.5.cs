@@ -866,7 +866,7 @@ internal partial class Module1
   /// The raw int at offset 120 is cast straight to the enum, so a value with no named member passes
   /// through unchanged.
   /// </summary>
-  internal static unsafe Product2.ent.ECUSystem.ConfigCreateStatus GetConfigCreateStatus(Product2.ent.ECUSystem* e) { return (Product2.ent.ECUSystem.ConfigCreateStatus) *(int*) ((IntPtr) e + 120); }
+  internal static unsafe Product2.ent.ECUSystem.ConfigCreateStatus GetConfigCreateStatus(Product2.ent.ECUSystem* e) { return (Product2.ent.ECUSystem.ConfigCreateStatus) (*(int*) ((IntPtr) e + 120)); }
 
   /// <summary>
   /// Does nothing, and the requests are not read.

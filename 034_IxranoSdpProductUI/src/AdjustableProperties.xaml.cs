@@ -57,7 +57,7 @@ namespace Ixrano.Sdp.Product.UI
         private void PerformSPA_Activated(object sender, EventArgs e)
         {
             ExtendedMessageBox adaptationDialog = new ExtendedMessageBox();
-            adaptationDialog.Owner = Application.Current.MainWindow;
+            adaptationDialog.Owner = System.Windows.Application.Current.MainWindow;
 
             if (ExtendedMessageBoxResult.Yes == adaptationDialog.Show(
                         this.Resources["SparePartAdaptPreMsg"] as string,
@@ -71,7 +71,7 @@ namespace Ixrano.Sdp.Product.UI
                 _wrapper.SparepartAdapt();
 
                 _progressDialog = new NightRiderDialog();
-                _progressDialog.Owner = Application.Current.MainWindow;
+                _progressDialog.Owner = System.Windows.Application.Current.MainWindow;
                 
                 _progressDialog.Title = this.Resources["SparePartAdaptHdr"] as string;
 
@@ -96,7 +96,7 @@ namespace Ixrano.Sdp.Product.UI
                 if ((true == _wrapper.SpaSuccessful))
                 {
                     ExtendedMessageBox completedMessageBox = new ExtendedMessageBox();
-                    completedMessageBox.Owner = Application.Current.MainWindow;
+                    completedMessageBox.Owner = System.Windows.Application.Current.MainWindow;
                     string postMsgTitle = this.Resources["SparePartAdaptHdr"] as string;
                     string postMsgText = this.Resources["SparePartAdaptPostMsg"] as string;
                     completedMessageBox.Show(postMsgText, postMsgTitle, ExtendedMessageBoxButton.OK);
@@ -138,7 +138,7 @@ namespace Ixrano.Sdp.Product.UI
             _wrapper.AdjustProduct();
 
             _progressDialog = new NightRiderDialog();
-            _progressDialog.Owner = Application.Current.MainWindow;
+            _progressDialog.Owner = System.Windows.Application.Current.MainWindow;
 
             _progressDialog.Title = this.Resources["AdjustProductHdr"] as string;
 

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Documents;
 using Ixrano.Sdp.EventBroker;
+using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 using Ixrano.Sdp.UserFramework.UI;
 
 namespace Ixrano.Sdp.Product.UI
@@ -44,7 +45,7 @@ namespace Ixrano.Sdp.Product.UI
 
             Title = UIResources.Get<string>("Application", "MenuItemConnectionInfo");
             // CenterOwner needs an owner, so the main window is set before the startup location.
-            Owner = Application.Current.MainWindow;
+            Owner = System.Windows.Application.Current.MainWindow;
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
         }
 

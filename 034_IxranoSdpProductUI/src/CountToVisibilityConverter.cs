@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using Ixrano.Sdp.UserFramework.Facade;
 using Ixrano.Sdp.UserFramework.UI;
 
 namespace Ixrano.Sdp.Product.UI

@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Ixrano.Sdp.EventBroker;
+using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 using Ixrano.Sdp.NavigationFramework;
 using Ixrano.Sdp.Product.User;
 using Ixrano.Sdp.UserFramework;

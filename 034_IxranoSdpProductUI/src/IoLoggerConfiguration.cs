@@ -41,7 +41,7 @@ namespace Ixrano.Sdp.Product.UI
         /// </summary>
         public bool SaveConfiguration()
         {
-            string vin = Ixrano.Sdp.Product.Facade.Factory.GetIBSManager().GetProduct().VehicleIdentificationNo;
+            string vin = Ixrano.Sdp.Product.Factory.GetIBSManager().GetProduct().VehicleIdentificationNo;
             string space = " ";
             DateTime dt = DateTime.Now;
             // The default name is the VIN plus local time, e.g. VIN "ABC" at 14:05:09 on a given
@@ -58,7 +58,7 @@ namespace Ixrano.Sdp.Product.UI
                 AddExtension = true,
             };
 
-            if (saveFileFialog.ShowDialog(Application.Current.MainWindow) == true)
+            if (saveFileFialog.ShowDialog(System.Windows.Application.Current.MainWindow) == true)
             {
                 FileInfo fileInfo = new FileInfo(saveFileFialog.FileName);
 

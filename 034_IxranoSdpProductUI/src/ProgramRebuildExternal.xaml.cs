@@ -257,7 +257,7 @@ namespace Ixrano.Sdp.Product.UI
                     openFileDialog.Title = dialogHeader;
                 }
 
-                bool? result = openFileDialog.ShowDialog(Application.Current.MainWindow);
+                bool? result = openFileDialog.ShowDialog(System.Windows.Application.Current.MainWindow);
 
                 // The cast is safe because ShowDialog with an owner returns true or false, never
                 // null.

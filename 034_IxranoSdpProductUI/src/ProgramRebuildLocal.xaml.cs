@@ -138,7 +138,7 @@ namespace Ixrano.Sdp.Product.UI
                 _wrapper.GetProductRebuildItems();
                 RebuildDialog rebuildAnimationDialog = new RebuildDialog(_wrapper, rebuildItem.PropertyList);
                 rebuildAnimationDialog.Title = rebuildItem.NamePresentation;
-                rebuildAnimationDialog.Owner = Application.Current.MainWindow;
+                rebuildAnimationDialog.Owner = System.Windows.Application.Current.MainWindow;
                 // Modal; control comes back only after the technician closes the rebuild dialog.
                 rebuildAnimationDialog.ShowDialog();     
             }            

@@ -1,17 +1,12 @@
 using System.Text;
 using System.Windows.Controls;
 using Ixrano.Sdp.EventBroker;
+using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 using Ixrano.Sdp.Product.User;
 using Ixrano.Sdp.UserFramework;
-using Ixrano.Sdp.Product.Common;
-using Ixrano.Sdp.Ecu.Domain;
-using Ixrano.Sdp.Print.Common.Rendering;
-using Ixrano.Sdp.Print.Common.Outputting;
 using System.Windows;
-using Ixrano.Sdp.Navigation.Core;
 using System.Linq;
 using Ixrano.Sdp.Product.Enterprise;
-using Ixrano.Sdp.Measurement.Domain;
 using System.Windows.Controls.SDP3Extensions;
 
 

@@ -91,7 +91,7 @@ namespace Ixrano.Sdp.Product.UI
                 string sopsFilter = "SOPS (*.exp.sops)|*.exp.sops";
                 sopsFilter = sopsFilter + "|" + allFilesName + " (*.*)|*.*";
 
-                Application current = Application.Current;
+                System.Windows.Application current = System.Windows.Application.Current;
 
                 SaveFileDialog saveFileDialog = new SaveFileDialog();
                 saveFileDialog.Title = header;
@@ -123,7 +123,7 @@ namespace Ixrano.Sdp.Product.UI
             {
                 string text = ProductUIResources.GetResourceText("FileOperationFailedMsg");
                 ExtendedMessageBox mbox = new ExtendedMessageBox();
-                mbox.Show(text, header, okMsg, ExtendedMessageBoxImage.Exclamation);
+                mbox.Show(text, header, okMsg, ExtendedMessageBoxImage.Warning);
             }
         }
 

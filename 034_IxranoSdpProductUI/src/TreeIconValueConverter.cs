@@ -113,7 +113,7 @@ namespace Ixrano.Sdp.Product.UI
             // The key is a ComponentResourceKey on CustomResources, so every icon name above must
             // be defined under that type. A missing or non-BitmapFrame resource gives null, and
             // the node shows no icon.
-            System.Windows.Media.Imaging.BitmapFrame bitmap = Application.Current.TryFindResource(
+            System.Windows.Media.Imaging.BitmapFrame bitmap = System.Windows.Application.Current.TryFindResource(
                                   new System.Windows.ComponentResourceKey(typeof(CustomResources), stringValue)) as System.Windows.Media.Imaging.BitmapFrame;
 
             if (bitmap != null)

@@ -11,14 +11,12 @@ using Microsoft.Win32;
 using Ixrano.Sdp.EventBroker;
 using Ixrano.Sdp.Product.Enterprise;
 using Ixrano.Sdp.Product.Facade;
-using Ixrano.Sdp.UserFramework.Facade;
 using Ixrano.Sdp.UserFramework.UI;
 using Ixrano.Sdp.Ecu.Facade;
 using Ixrano.Sdp.Measurement.Facade;
 using Ixrano.Sdp.Measurement;
 using Ixrano.Sdp.Ecu;
 using Ixrano.Sdp.LogHandler;
-using Ixrano.Sdp.PrintInterface;
 using System.Globalization;
 using System.Threading;
 
@@ -578,7 +576,7 @@ namespace Ixrano.Sdp.Product.UI
             _selectedLoggingIosWindow.Content = selectedLoggingIosView;
             selectedLoggingIosView.DataContext = SelectedLoggingIos;
 
-            _selectedLoggingIosWindow.Owner = Application.Current.MainWindow;
+            _selectedLoggingIosWindow.Owner = System.Windows.Application.Current.MainWindow;
             _selectedLoggingIosWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
 
             _selectedLoggingIosWindow.Title = UIResources.Get<string>("Job", "elview_IoLogger_Tab"); 

@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.Windows.Data;
 using Ixrano.Sdp.Ecu.Facade;
 using Ixrano.Sdp.Ecu.Facade.Resource;
+using IIO = Ixrano.Sdp.Ecu.Facade.IIO;
 
 namespace Ixrano.Sdp.Product.UI
 {

@@ -1,15 +1,10 @@
 using System.Windows.Controls;
 using Ixrano.Sdp.EventBroker;
+using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 using Ixrano.Sdp.Product.User;
 using Ixrano.Sdp.UserFramework;
-using Ixrano.Sdp.Product.Common;
-using Ixrano.Sdp.Ecu.Domain;
-using Ixrano.Sdp.Print.Common.Rendering;
-using Ixrano.Sdp.Print.Common.Outputting;
 using System.Windows;
 using System.ComponentModel;
-using Ixrano.Sdp.Navigation.Core;
-using Ixrano.Sdp.Measurement.Domain;
 using System.Windows.Controls.SDP3Extensions;
 using Ixrano.Sdp.Product.Enterprise;
 

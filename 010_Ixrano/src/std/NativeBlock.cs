@@ -11,7 +11,7 @@ namespace std
     [NativeCppClass]
     [MiscellaneousBits(0x40)]
     [DebugInfoInPDB]
-    public unsafe struct NativeBlock
+    public unsafe partial struct NativeBlock
     {
         /// <summary>
         /// Copy assignment into an existing native block; both pointers must point to valid blocks.

@@ -1119,17 +1119,17 @@ namespace Product2.ent
         /// <summary>
         /// Stores r without any reference handling; the caller keeps ownership.
         /// </summary>
-        internal static unsafe void SetPresenterReceiver(Presenter* e, IReceiver* r)
+        internal static unsafe void SetPresenterReceiver(UserFramework2.Presenter.PresenterBase* e, IReceiver* r)
         {
             *(IReceiver**)((IntPtr)e + 4) = r;
         }
 
-        internal static unsafe IReceiver* GetPresenterReceiver(Presenter* e)
+        internal static unsafe IReceiver* GetPresenterReceiver(UserFramework2.Presenter.PresenterBase* e)
         {
             return *(IReceiver**)((IntPtr)e + 4);
         }
 
-        internal static unsafe IService* GetPresenterService(Presenter* e)
+        internal static unsafe IService* GetPresenterService(UserFramework2.Presenter.PresenterBase* e)
         {
             return *(IService**)((IntPtr)e + 8);
         }

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using Ixrano.Sdp.Product.User;
 using Ixrano.Sdp.UserFramework.UI;
+using UserFramework2.PPI;
 using UserFramework2.Presenter;
 
 namespace Product2.usr
@@ -36,6 +37,11 @@ namespace Product2.usr
 
             // Signal that we are done
             ((AdjustablePropertiesModelWrapper)modelWrapper).AdjustFinished();
+            ShowAdjustSuccessMessage();
+        }
+
+        private void ShowAdjustSuccessMessage()
+        {
             // Header and success text are joined by a newline into one message body.
             string message = GetString("AdjustProductHdr");
             message += Environment.NewLine + GetString("SuccessfulAdjustmentMsg");

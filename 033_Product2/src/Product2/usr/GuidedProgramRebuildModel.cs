@@ -12,10 +12,10 @@ namespace Product2.usr
             StartGuidedRebuild();
         }
 
-        public void ResetGuidedRebuild()
+        public unsafe void ResetGuidedRebuild()
         {
             // The flag is set on the shared manager before the wrapper is reset.
-            ProductMgr.GetOrCreateProductManager().SetFlag5();
+            Module1.SetFlag5(Module1.GetOrCreateProductManager());
             ResetModelWrapper(modelWrapper);
         }
     }

@@ -59,7 +59,7 @@ namespace Product2.usr
             Mouse.OverrideCursor = previousCursor;
         }
 
-        public string GetRebuildMessageText()
+        public unsafe string GetRebuildMessageText()
         {
             // With no rebuild object, each text getter returns an empty string instead of
             // throwing.
@@ -68,27 +68,27 @@ namespace Product2.usr
                 return "";
             }
             // The message text comes from section two.
-            return productRebuild.RebuildSectionTwo();
+            return Module1.ReadWideString(Module1.RebuildSectionTwo(productRebuild));
         }
 
-        public string GetRebuildTitleText()
+        public unsafe string GetRebuildTitleText()
         {
             if (productRebuild == null)
             {
                 return "";
             }
             // The title text comes from section six.
-            return productRebuild.RebuildSectionSix();
+            return Module1.ReadWideString(Module1.RebuildSectionSix(productRebuild));
         }
 
-        public string GetRebuildDetailText()
+        public unsafe string GetRebuildDetailText()
         {
             if (productRebuild == null)
             {
                 return "";
             }
             // The detail text comes from section one.
-            return productRebuild.RebuildSectionOne();
+            return Module1.ReadWideString(Module1.RebuildSectionOne(productRebuild));
         }
     }
 }

@@ -5,7 +5,7 @@ namespace Product2.usr
     /// <summary>
     /// The vehicle stantus model.
     /// </summary>
-    class VehicleStatusModel : UserFramework2.PPI.ModelBase
+    partial class VehicleStatusModel : UserFramework2.PPI.ModelBase
     {
         public void QueueVehicleStatusRequests(Diagnostics2.Requests requests, Diagnostics2.DataElementIdentifierCollection edeList, Diagnostics2.RoutineIdentifierCollection pdeList)
         {

@@ -8,7 +8,7 @@ namespace Ixrano.Sdp.ECU.User
     /// <summary>
     /// Summary description for DTC
     /// </summary>
-    public class DTC : IDTC
+    public partial class DTC : IDTC
     {
         #region Private fields
         

@@ -7,8 +7,6 @@ using Ixrano.Sdp.EventBroker;
 
 using evtBroker = Ixrano.Sdp.EventBroker;
 
-using sControls = Ixrano.Sdp.UserFramework.Controls;
-using mntConnEnt = Ixrano.Sdp.Communication.Handler.Enterprise;
 using EventArgs = System.EventArgs;
 
 namespace Ixrano.Sdp.ECU.User

@@ -6,8 +6,8 @@ using Ixrano.Sdp.UserFramework.User;
 using Ixrano.Sdp.EventBroker;
 
 using evtBroker = Ixrano.Sdp.EventBroker;
+using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 
-using sControls = Ixrano.Sdp.UserFramework.Controls;
 using EventArgs = System.EventArgs;
 
 namespace Ixrano.Sdp.ECU.User

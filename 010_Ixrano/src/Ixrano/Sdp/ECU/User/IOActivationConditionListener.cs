@@ -1,8 +1,6 @@
 using System;
-using ScComponentWrapperNET;
 using ScConditionFramework;
 using Ixrano.Sdp.Ecu.Facade;
-using Ixrano.Sdp.Ecu.Utilities;
 
 namespace Ixrano.Sdp.ECU.User
 {

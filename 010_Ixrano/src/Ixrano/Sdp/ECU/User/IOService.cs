@@ -7,7 +7,7 @@ namespace Ixrano.Sdp.ECU.User
     /// <summary>
     /// This class defines a service to read or activate.
     /// </summary>
-    public class IOService : IIOService
+    public partial class IOService : IIOService
     {
         #region Member variables
 
@@ -192,7 +192,7 @@ namespace Ixrano.Sdp.ECU.User
             // The parameterless constructor leaves the resolution and time limit at 0, so
             // DecimalPlaces is 0.
             this.IO = new IO();
-            this.Type = IOServiceType.Unknown;
+            this.Type = IOServiceType.Undefined;
 
             this._discreteValues = new List<IDiscreteValue>();
             this._ixranoStateActivationValues = new List<IDiscreteValue>();

@@ -17,7 +17,7 @@ namespace Ixrano.Sdp.ECU.User
         public void RegisterMenuEvents()
         {
             // Refernce the Menu events
-            EventBroker.MenuEvents.MenuItems["MainMenuViewSearchVehicleDTC"].Clicked += new EventHandler<EventArgs>(this.SearchVehicleDTCClicked);
+            EventBroker.MenuEvents.MenuItems["MainMenuViewSearchDTCVehicle"].Clicked += new EventHandler<EventArgs>(this.SearchVehicleDTCClicked);
             EventBroker.MenuEvents.MenuItems["MainMenuViewSearchDTC"].Clicked += new EventHandler<EventArgs>(this.SearchDTCClicked);
         }
 
@@ -28,7 +28,7 @@ namespace Ixrano.Sdp.ECU.User
         public void UnregisterMenuEvents()
         {
             // Refernce the Menu events
-            EventBroker.MenuEvents.MenuItems["MainMenuViewSearchVehicleDTC"].Clicked -= new EventHandler<EventArgs>(this.SearchVehicleDTCClicked);
+            EventBroker.MenuEvents.MenuItems["MainMenuViewSearchDTCVehicle"].Clicked -= new EventHandler<EventArgs>(this.SearchVehicleDTCClicked);
             EventBroker.MenuEvents.MenuItems["MainMenuViewSearchDTC"].Clicked -= new EventHandler<EventArgs>(this.SearchDTCClicked);
         }
 

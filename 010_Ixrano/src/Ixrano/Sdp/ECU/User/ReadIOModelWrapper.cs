@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Ixrano.Sdp.UserFramework.User;
 using System.Collections.ObjectModel;
-using Ixrano.Sdp.ECU.User.Factory;
 
 namespace Ixrano.Sdp.ECU.User
 {

@@ -2,7 +2,6 @@ using UF = Ixrano.Sdp.UserFramework;
 using UI = Ixrano.Sdp.UserFramework.UI;
 using Ixrano.Sdp.LogHandler;
 using NU = Ixrano.Sdp.UserFramework.User;
-using Ixrano.Sdp.ComponentLoader;
 using Ixrano.Sdp.ApplicationFramework;
 using System.Collections.ObjectModel;
 

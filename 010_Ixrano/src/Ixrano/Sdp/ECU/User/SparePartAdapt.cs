@@ -1,8 +1,6 @@
 using UF = Ixrano.Sdp.UserFramework;
 using NU = Ixrano.Sdp.UserFramework.User;
 using Ixrano.Sdp.LogHandler;
-using Ixrano.Sdp.ComponentLoader;
-using Ixrano.Sdp.Environment;
 using Ixrano.Sdp.UserFramework.UI;
 
 namespace Ixrano.Sdp.ECU.User

@@ -14,7 +14,7 @@ namespace Ixrano.Sdp.ECU.User
         private List<ISpecificService> _specificServices;
         private readonly UF.Util.NativeHandleWrapper _readRequestHandler;
         private readonly UF.Util.NativeHandleWrapper _activateRequestHandler = null;
-        private unsafe ecu.Entities.Server *_server=null;
+        private unsafe ecu.ent.Server *_server=null;
         private IServer _managedServer = null;
         private bool _isReading = false;
         private Dictionary<string, int> _specificServiceResultIndex = new Dictionary<string, int>();

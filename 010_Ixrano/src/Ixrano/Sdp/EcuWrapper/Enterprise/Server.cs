@@ -2,7 +2,7 @@ using System;
 
 namespace Ixrano.Sdp.EcuWrapper.Enterprise
 {
-    public class Server : IDisposable
+    public partial class Server : IDisposable
     {
         private unsafe ecu.IServer* _server;
         private unsafe ecu.IServerType* _serverType;
@@ -36,13 +36,13 @@ namespace Ixrano.Sdp.EcuWrapper.Enterprise
                     result = Ixrano.Sdp.Ecu.Facade.Resource.IOServiceType.IxranoState;
                     break;
                 case ecu.IIOService.VALUETYPE.DISCRETE:
-                    result = Ixrano.Sdp.Ecu.Facade.Resource.IOServiceType.DiscreateServiceType;
+                    result = Ixrano.Sdp.Ecu.Facade.Resource.IOServiceType.Discrete;
                     break;
                 case ecu.IIOService.VALUETYPE.CONTINUOUS:
-                    result = Ixrano.Sdp.Ecu.Facade.Resource.IOServiceType.ContinuousServiceType;
+                    result = Ixrano.Sdp.Ecu.Facade.Resource.IOServiceType.Continuous;
                     break;
                 case ecu.IIOService.VALUETYPE.TEXTVALUE:
-                    result = Ixrano.Sdp.Ecu.Facade.Resource.IOServiceType.TextvalueServiceType;
+                    result = Ixrano.Sdp.Ecu.Facade.Resource.IOServiceType.Text;
                     break;
             }
 

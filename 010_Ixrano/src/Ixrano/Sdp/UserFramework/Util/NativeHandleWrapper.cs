@@ -7,7 +7,7 @@ namespace Ixrano.Sdp.UserFramework.Util
     /// </summary>
     internal partial class NativeHandleWrapper : IDisposable
     {
-        private unsafe ecu.Entities.StepRequestHandler* m_ptr;
+        private unsafe ecu.ent.StepRequestHandler* m_ptr;
 
         public void Dispose()
         {
@@ -24,12 +24,12 @@ namespace Ixrano.Sdp.UserFramework.Util
         /// <summary>
         /// Starts null; MemberSelection and Get return the same pointer unchanged.
         /// </summary>
-        public unsafe ecu.Entities.StepRequestHandler* MemberSelection()
+        public unsafe ecu.ent.StepRequestHandler* MemberSelection()
         {
             return m_ptr;
         }
 
-        public unsafe ecu.Entities.StepRequestHandler* Get()
+        public unsafe ecu.ent.StepRequestHandler* Get()
         {
             return m_ptr;
         }

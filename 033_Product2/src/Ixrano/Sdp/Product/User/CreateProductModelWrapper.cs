@@ -3,8 +3,6 @@ using System.Collections.ObjectModel;
 using System.Text;
 using Ixrano.Sdp.UserFramework.User;
 using Ixrano.Sdp.Measurement.Facade;
-using Ixrano.Sdp.UserFramework.Facade;
-using Ixrano.Sdp.ConditionFramework.Facade;
 using Ixrano.Sdp.EventBroker;
 using
 System.Windows.Threading;

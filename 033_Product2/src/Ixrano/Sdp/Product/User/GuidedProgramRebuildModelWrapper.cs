@@ -3,16 +3,11 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Ixrano.Sdp.UserFramework.User;
 using Ixrano.Sdp.Measurement.Facade;
-using Ixrano.Sdp.UserFramework.Facade;
-using Ixrano.Sdp.ConditionFramework.Facade;
 using System.Windows.Controls;
 using Ixrano.Sdp.EventBroker;
 using sops;
 using Product2.ent;
-using guidedMethods;
-using gmfLib;
 using System.Windows;
-using logHandler;
 
 namespace Ixrano.Sdp.Product.User
 {

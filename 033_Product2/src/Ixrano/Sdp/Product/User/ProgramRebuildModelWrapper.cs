@@ -3,15 +3,13 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text;
 using Ixrano.Sdp.UserFramework.User;
-using Ixrano.Sdp.UserFramework.Facade;
 using Ixrano.Sdp.EventBroker;
+using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 using sops;
 using Product2.ent;
 using Std;
 using System.Windows.Controls;
-using Ixrano.Sdp.UserFramework.MVVMBridge;
 using System.Windows;
-using gmfLib;
 
 namespace Ixrano.Sdp.Product.User
 {

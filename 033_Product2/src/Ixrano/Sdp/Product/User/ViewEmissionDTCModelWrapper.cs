@@ -3,12 +3,9 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Ixrano.Sdp.EventBroker;
 using Ixrano.Sdp.UserFramework.User;
-using guidedMethods;
 using System.Windows.Controls;
-using Ixrano.Sdp.UserFramework.Facade;
 using Product2.ent;
 using Std;
-using Ixrano.Sdp.UserFramework.MVVMBridge;
 using System.Windows;
 
 namespace Ixrano.Sdp.Product.User

@@ -1,11 +1,10 @@
 using System;
-using Ixrano.Taldanex.EventBroker;
-using Product2 = Product.Enterprise;
+using Ixrano.Sdp.EventBroker;
 using uf = UserFramework.Enterprise;
 
-namespace Ixrano.Taldanex.Product.User
+namespace Ixrano.Sdp.Product.User
 {
-    public class FunctionalNavigatorModelWrapper : NavigatorModelWrapper
+    public partial class FunctionalNavigatorModelWrapper : NavigatorModelWrapper
     {
 		/// <summary>
 		/// Subscribers find this event by the exact name string; renaming it here disconnects them

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using Ixrano.Taldanex.EventBroker;
+using Ixrano.Sdp.EventBroker;
 
-namespace Ixrano.Taldanex.Product.User
+namespace Ixrano.Sdp.Product.User
 {
     public class ItemData : INotifyPropertyChanged
     {
@@ -146,7 +146,7 @@ namespace Ixrano.Taldanex.Product.User
         }
     }
 
-    public class NavigatorModelWrapper : UserFramework.User.ModelWrapper
+    public partial class NavigatorModelWrapper : UserFramework.User.ModelWrapper
     {
         private ObservableCollection<ItemData> _rootItems;
 

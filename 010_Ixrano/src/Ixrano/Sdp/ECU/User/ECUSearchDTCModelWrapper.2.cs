@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+
+namespace Ixrano.Sdp.ECU.User
+{
+    public partial class ECUSearchDTCModelWrapper
+    {
+        /// <summary>
+        /// Called by the native model once it is set up.
+        /// </summary>
+        public void Initialized()
+        {
+            _ecuDictionary = new Dictionary<string, List<string>>();
+            SubscribeForExternalEvents();
+        }
+
+        /// <summary>
+        /// Takes the control unit families with their units from the handler's ECU list.
+        /// </summary>
+        private unsafe void ParseECUList(ecu.ent.ECUListRequestHandler* handler)
+        {
+            _ecuDictionary.Clear();
+            foreach (KeyValuePair<string, string> ecu in Module1.GetEcuList(handler))
+            {
+                if (!_ecuDictionary.ContainsKey(ecu.Key))
+                {
+                    _ecuDictionary[ecu.Key] = new List<string>();
+                }
+                _ecuDictionary[ecu.Key].Add(ecu.Value);
+            }
+        }
+
+        /// <summary>
+        /// The menu opens the search: the ECU list is requested from the native handler.
+        /// </summary>
+        private unsafe void MenuSearchDTCClicked(object sender, EventArgs e)
+        {
+            Module1.RequestEcuList(_ecuRequestHandler);
+        }
+    }
+
+    public partial class ECUSearchDTCVehicleModelWrapper
+    {
+        /// <summary>
+        /// The menu opens the search over the control units of the vehicle.
+        /// </summary>
+        private void MenuSearchDTCVehicleClicked(object sender, EventArgs e)
+        {
+            ShowDialog();
+        }
+    }
+
+    public partial class MenuSearchDTCModelWrapper
+    {
+        private unsafe void SearchVehicleDTCClicked(object sender, EventArgs e)
+        {
+            Module1.ShowSearchVehicleDtc((void*)_receiver);
+        }
+    }
+
+    public partial class ServerTestModelWrapper
+    {
+        /// <summary>
+        /// Lists the server tests of the selected server.
+        /// </summary>
+        private unsafe void OnServerSelectionChanged(object sender, Ixrano.Sdp.EventBroker.GenericEventArgs<IntPtr> e)
+        {
+            _serverTestList.Clear();
+            int sortOrder = 0;
+            foreach (KeyValuePair<string, IntPtr> test in Module1.GetServerTests((ecu.IServer*)e.Value.ToPointer()))
+            {
+                _serverTestList.Add(new ServerItem(sortOrder++, test.Key, (ecu.ent.GuidedMethod*)test.Value.ToPointer()));
+            }
+        }
+    }
+
+    public partial class AdjustECUModelWrapper
+    {
+        /// <summary>
+        /// Lists the calibrations of the selected server.
+        /// </summary>
+        private unsafe void UpdateProperties()
+        {
+            _AdjustableList.Clear();
+            foreach (IntPtr calibration in Module1.GetCalibrations(_server))
+            {
+                _AdjustableList.Add(new Calibration((ecu.ent.GuidedMethod*)calibration.ToPointer()));
+            }
+        }
+
+        private string GetLocalizableString(string key)
+        {
+            return Ixrano.Sdp.UserFramework.UI.UIResources.Get<string>("ECU", key);
+        }
+    }
+
+    public partial class ReadStatusDTCModelWrapper
+    {
+        internal unsafe ecu.usr.ReadStatusDTCModel* Model
+        {
+            get { return _model; }
+            set { _model = value; }
+        }
+
+        private unsafe void fe_getStatusDtcResult(ecu.usr.ReadStatusDTCModel* model, bool all)
+        {
+            Module1.GetStatusDtcResult(model, all);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Ixrano.Sdp.Product.User
+{
+    ///<summary>
+    /// The tree of the electrical navigator.
+    ///</summary>
+    public class ElectricalNavigatorModelWrapper : NavigatorModelWrapper
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using Ixrano.Sdp.UserFramework.User;
+
+namespace Ixrano.Sdp.Product.User
+{
+    ///<summary>
+    /// The model wrapper of the SpecViewLocalRebuild view; its native model fills the view.
+    ///</summary>
+    public class SpecViewLocalRebuildModelWrapper : ModelWrapper
+    {
+    }
+}
