@@ -319,6 +319,7 @@ namespace Ixrano.Sdp.Application.UI
         /// </summary>
         private void SubscribeForExternalEvents()
         {
+            Ixrano.Sdp.Search.User.SearchModelWrapper.Instance().RegisterMenuEvents();
             MenuEvents.MenuItems["MainMenuFileExit"].Clicked += MainMenu_Exit;
             MenuEvents.MenuItems["MainMenuSettingsStartVCIConfigurator"].Clicked += MainMenu_StartVCIConfigurator;
             MenuEvents.MenuItems["MainMenuViewEmissionDTC"].Clicked += MainMenu_ViewEmissionDTC;
@@ -347,6 +348,7 @@ namespace Ixrano.Sdp.Application.UI
 
         private void UnsubscribeForExternalEvents()
         {
+            Ixrano.Sdp.Search.User.SearchModelWrapper.Instance().UnregisterMenuEvents();
             MenuEvents.MenuItems["MainMenuFileExit"].Clicked -= MainMenu_Exit;
             MenuEvents.MenuItems["MainMenuSettingsStartVCIConfigurator"].Clicked -= MainMenu_StartVCIConfigurator;
             MenuEvents.MenuItems["MainMenuViewEmissionDTC"].Clicked -= MainMenu_ViewEmissionDTC;
