@@ -121,7 +121,7 @@ internal partial class Module1
     ((Ixrano.Sdp.GuidedMethod.User.IORecordSessionHandler) ((GCHandle) new IntPtr(*(int*) ((byte*) listener + 4))).Target).OnIORecordUpdated();
   }
 
-  internal static unsafe Ixrano.Sdp.ECU.IIOService ResolveIOService2(Ecu2.IIOService** service)
+  internal static unsafe Ixrano.Sdp.ECU.IIOService ResolveIOService2(ecu.IIOService** service)
   {
     return new Ixrano.Sdp.Factory<Ixrano.Sdp.ECU.IECUFactory>().op_MemberSelection().Marshal<Ixrano.Sdp.ECU.IIOService>(new IntPtr(*(int*) service));
   }

@@ -569,7 +569,7 @@ internal unsafe partial class Module1
 
     internal static std.NativeMap.const_iterator* AdvanceConstIterator(std.NativeMap.const_iterator* iterator)
     {
-        IncrementConstIterator(iterator);
+        IncrementConstIterator((std.yr.const_iterator*)iterator);
         return iterator;
     }
 
@@ -837,7 +837,7 @@ internal unsafe partial class Module1
 
     internal static std.NativeMap.iterator* RetreatIterator(std.NativeMap.iterator* iterator)
     {
-        IncrementConstIterator((std.NativeMap.const_iterator*)iterator);
+        IncrementConstIterator((std.yr.const_iterator*)iterator);
         return iterator;
     }
 

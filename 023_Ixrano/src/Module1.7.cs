@@ -197,9 +197,9 @@ internal partial class Module1
         return (ctl.GenericDataType*)((byte*)_This + 8);
     }
 
-    internal static unsafe Ecu2.IIOService* GetRecordService(GuidedMethods.Entities.IORecord* _This)
+    internal static unsafe ecu.IIOService* GetRecordService(GuidedMethods.Entities.IORecord* _This)
     {
-        return *(Ecu2.IIOService**)((byte*)_This + 4);
+        return *(ecu.IIOService**)((byte*)_This + 4);
     }
 
     internal static unsafe void SetRecordValue(GuidedMethods.Entities.IORecord* _This, GuidedMethods.Entities.IORecordValue* value)

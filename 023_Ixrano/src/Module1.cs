@@ -29,7 +29,7 @@ internal partial class Module1
 	{
 		// The factory argument is ignored. The service comes from the shared guided-method
 		// manager.
-		return GuidedMethodMgrUserService(GetGuidedMethodMgr());
+		return (UserFramework.IBCUserService*)GuidedMethodMgrUserService(GetGuidedMethodMgr());
 	}
 
 	internal unsafe static GuidedMethods.IBSGuidedMethod* GetBSGuidedMethod(GuidedMethods.GuidedMethodFactory* self)
@@ -450,7 +450,7 @@ internal partial class Module1
 		return new Factory<IECUFactory>().op_MemberSelection().Marshal<ISpecificService>(ptr);
 	}
 
-	internal unsafe static IIOService ResolveIOService(Ecu2.IIOService** p)
+	internal unsafe static IIOService ResolveIOService(ecu.IIOService** p)
 	{
 		nint ptr = (IntPtr)(*(void**)p);
 		return new Factory<IECUFactory>().op_MemberSelection().Marshal<IIOService>(ptr);

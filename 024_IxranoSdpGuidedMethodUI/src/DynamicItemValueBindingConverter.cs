@@ -5,10 +5,10 @@ using System.Globalization;
 using System.Windows.Media;
 using System.Windows.Controls;
 
-using Ixrano.Sdp.UserFramework.Facade;
-using Ixrano.Sdp.GuidedMethod.Facade;
+using Ixrano.Sdp.UserFramework;
+using Ixrano.Sdp.GuidedMethod.User;
 using Ixrano.Sdp.GuidedMethod;
-using Ixrano.Sdp.ECU.Facade;
+using Ixrano.Sdp.Ecu.Facade;
 using Ixrano.Sdp.ECU;
 using Ixrano.Sdp.Measurement;
 using Ixrano.Sdp.Measurement.Facade;
@@ -71,9 +71,9 @@ namespace Ixrano.Sdp.GuidedMethod.UI
                     if (value is IDiscreteMeasurement)
                     {
                         IDiscreteMeasurement measurement = (IDiscreteMeasurement)value;
-                        // The Asynchronous check sits inside the Discrete branch, so this
+                        // The IxranoState check sits inside the Discrete branch, so this
                         // condition can only hold if Type returns different values between reads.
-                        if (measurement.PhysicalQuantity.ID == "Dimensionless" && contMeasurement.Type == MeasurementType.Asynchronous)
+                        if (measurement.PhysicalQuantity.ID == "Dimensionless" && contMeasurement.Type == MeasurementType.IxranoState)
                         {
                             if (String.IsNullOrEmpty(measurement.Value.ImagePath))
                             {
@@ -100,7 +100,7 @@ namespace Ixrano.Sdp.GuidedMethod.UI
                         }
                     }
                 }
-                else if (type == MeasurementType.Asynchronous)
+                else if (type == MeasurementType.IxranoState)
                 {
                     if (value is IDiscreteMeasurement)
                     {

@@ -18,6 +18,7 @@ using System.Windows.Media.Imaging;
 using Ixrano.Sdp.LogHandler;
 using Ixrano.Sdp.Measurement;
 using System.Collections.ObjectModel;
+using Ixrano.Sdp.ECU.UI;
 
 namespace Ixrano.Sdp.GuidedMethod.UI
 {
@@ -804,7 +805,7 @@ namespace Ixrano.Sdp.GuidedMethod.UI
 				}
 
 				this._chartView.ChartData = new ChartData();
-				this._chartView.Type = ChartViewer.ChartType.Line;
+				this._chartView.Type = ChartViewer.ChartType.Lines;
 				this._chartView.GridThickness = 1;
 				this._chartView.GridLineStyle = new DoubleCollection() { 10, 5 };
 				this._chartView.ShowGrid = true;
@@ -832,7 +833,7 @@ namespace Ixrano.Sdp.GuidedMethod.UI
 
 					ChartSerie serie = new ChartSerie();
 					serie.SerieId = chartIO.Name;
-					serie.Type = ChartViewer.ChartType.Line;
+					serie.Type = ChartViewer.ChartType.Lines;
 					serie.Values = new ObservableCollection<List<double>>();
                     serie.SerieLegendText = chartIO.IO.NamePresentation;
 					// Assigning Data appears to add a serie. Values arrive later through
@@ -946,11 +947,11 @@ namespace Ixrano.Sdp.GuidedMethod.UI
 				// Any value other than "Stacked" gives a line chart.
 				if (diagramType == "Stacked")
 				{
-					this._chartView.Type = ChartViewer.ChartType.Stacked;
+					this._chartView.Type = ChartViewer.ChartType.StackedColumns;
 				}
 				else
 				{
-                    this._chartView.Type = ChartViewer.ChartType.Line;
+                    this._chartView.Type = ChartViewer.ChartType.Lines;
 				}
 
 				this._chartView.GridThickness = 1;
@@ -1045,7 +1046,7 @@ namespace Ixrano.Sdp.GuidedMethod.UI
 				Log.WriteInfoLogEvent("SaveReadResultDiagram(...)");
 				if (this._chartView != null)
 				{
-					bool success = this._chartView.Save(e.DiagramFilePath, ImageFormat.GuidedMethodFileFormat);
+					bool success = this._chartView.Save(e.DiagramFilePath, ImageFormat.Png);
 
 					if (success)
 					{
@@ -1127,11 +1128,11 @@ namespace Ixrano.Sdp.GuidedMethod.UI
 				// serie uses the same type as the chart.
 				if (this._wrapper.StepContent.IORecordSessionHandler.IsEnginesProduct)
 				{
-					this._chartView.Type = ChartViewer.ChartType.TimelineRelative;
+					this._chartView.Type = ChartViewer.ChartType.ScrollableLog;
 				}
 				else
 				{
-					this._chartView.Type = ChartViewer.ChartType.TimelineAbsolute;
+					this._chartView.Type = ChartViewer.ChartType.FixedSizeLog;
 				}
 				this._chartView.GridThickness = 1;
 				this._chartView.GridLineStyle = new DoubleCollection() { 10, 5 };
@@ -1169,11 +1170,11 @@ namespace Ixrano.Sdp.GuidedMethod.UI
 					serie.SerieId = ioService.Name;
 					if (this._wrapper.StepContent.IORecordSessionHandler.IsEnginesProduct)
 					{
-						serie.Type = ChartViewer.ChartType.TimelineRelative;
+						serie.Type = ChartViewer.ChartType.ScrollableLog;
 					}
 					else
 					{
-						serie.Type = ChartViewer.ChartType.TimelineAbsolute;
+						serie.Type = ChartViewer.ChartType.FixedSizeLog;
 					}                    
 					serie.Values = new ObservableCollection<List<double>>();
 					serie.SerieLegendText = ioService.IO.NamePresentation;
@@ -1245,7 +1246,7 @@ namespace Ixrano.Sdp.GuidedMethod.UI
 			{
 				if (this._chartView != null)
 				{
-					this._chartView.Save(e.DiagramFilePath, ImageFormat.GuidedMethodFileFormat);
+					this._chartView.Save(e.DiagramFilePath, ImageFormat.Png);
 				}
 			}
 			catch (Exception ex)

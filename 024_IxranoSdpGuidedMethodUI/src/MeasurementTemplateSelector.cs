@@ -42,7 +42,7 @@ namespace Ixrano.Sdp.GuidedMethod.UI
                 }
                 switch (measurement.Type)
                 {
-                    case MeasurementType.NonDiscrete:
+                    case MeasurementType.Continuous:
                         {
                             //Present a continuous/non-discrete measurement as a bargraph
                             if (measurement.PhysicalQuantity.ID == "Voltage" || measurement.PhysicalQuantity.ID == "Temperature" || measurement.PhysicalQuantity.ID == "Current" || measurement.PhysicalQuantity.ID == "Percent" || measurement.PhysicalQuantity.ID == "Length_mm" || measurement.PhysicalQuantity.ID == "Pressure" || measurement.PhysicalQuantity.ID == "SignalStrength")
@@ -58,7 +58,7 @@ namespace Ixrano.Sdp.GuidedMethod.UI
                         {
                             return this.DiscreteMeasurementTemplate;
                         }
-                    // Types other than NonDiscrete and Discrete get no template of their own.
+                    // Types other than Continuous and Discrete get no template of their own.
                     default:
                         return base.SelectTemplate(item, container);
                 }

@@ -7,7 +7,7 @@ using Ixrano.Sdp.ECU;
 
 namespace Ixrano.Sdp.GuidedMethod.User
 {
-    public partial class DynamicPicture : IDisposable
+    public unsafe partial class DynamicPicture : IDisposable
     {
         private GuidedMethodModelWrapper _model;
         private string _imageName;
@@ -24,7 +24,7 @@ namespace Ixrano.Sdp.GuidedMethod.User
         {
             // Runs once, before the first use of the type. If the application property is not set,
             // ToString throws and the type cannot be initialized at all.
-            WorkingDirectory = Application.Current.Properties["WorkingDirectory"].ToString();
+            WorkingDirectory = System.Windows.Application.Current.Properties["WorkingDirectory"].ToString();
         }
 
         public DynamicPicture(GuidedMethodModelWrapper model)

@@ -29,7 +29,7 @@ namespace Ixrano.Sdp.GuidedMethod.User
         // Reference to the actual set of pins
         private List<ECU.IIOService> _ioServices = null;
         // The functor that gets called when _ioRecordMgr decides to stop
-        readonly DisposableFunctor _functor;
+        readonly Functor _functor;
         private bool _saveInitiated = false;
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Ixrano.Sdp.GuidedMethod.User
     /// Handles the operational data read, updates related GUI components.
     /// The class is defined for improve the performance for read progress control.
     /// </summary>
-    public class ReadProgressHandler : Notifiable, IStepRequestListener
+    public partial class ReadProgressHandler : Notifiable, IStepRequestListener
     {
         private GuidedMethodModelWrapper _model;
 

@@ -4,8 +4,8 @@ namespace Ixrano.Sdp.GuidedMethod.User
     using System.Runtime.InteropServices;
     using System.Collections.Generic;
     using Ixrano.Sdp.Ecu.Facade;
-    using Ixrano.Sdp.MeasurementTask.Facade;
-    using Ixrano.Sdp.LogHandler.Facade;
+    using Ixrano.Sdp.Measurement;
+    using Ixrano.Sdp.LogHandler;
     using Ixrano.Sdp.UserFramework.User;
     using GuidedMethods.Entities;
         

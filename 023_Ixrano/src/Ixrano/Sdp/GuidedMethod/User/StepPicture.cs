@@ -21,7 +21,7 @@ namespace Ixrano.Sdp.GuidedMethod.User
         /// Working directory
         /// </summary>
         public static string WorkingDirectory
-            = Application.Current.Properties["WorkingDirectory"].ToString();
+            = System.Windows.Application.Current.Properties["WorkingDirectory"].ToString();
 
 
         // Members
@@ -183,7 +183,7 @@ namespace Ixrano.Sdp.GuidedMethod.User
 
         private void OnReadRequestPerformed(object sender, ReadRequestEventArgs e)
         {
-            Application app = Application.Current;
+            System.Windows.Application app = System.Windows.Application.Current;
 
             // Events raised off the UI thread are passed to the dispatcher with a synchronous
             // Invoke. This is because _items is an ObservableCollection that ReadRequestPerformed

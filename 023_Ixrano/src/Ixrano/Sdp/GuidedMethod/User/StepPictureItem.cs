@@ -9,7 +9,7 @@ namespace Ixrano.Sdp.GuidedMethod.User
     /// Represents a picture item which is a combination of power supply and IO service when 
     /// a step has picture items.
     /// </summary>
-    public class StepPictureItem : Notifiable
+    public partial class StepPictureItem : Notifiable
     {
         private ISpecificService _specificService;
         private IIOService _ioService;
