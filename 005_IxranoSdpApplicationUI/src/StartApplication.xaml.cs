@@ -320,6 +320,7 @@ namespace Ixrano.Sdp.Application.UI
         private void SubscribeForExternalEvents()
         {
             Ixrano.Sdp.Search.User.SearchModelWrapper.Instance().RegisterMenuEvents();
+            Ixrano.Sdp.ECU.UI.EcuPresenter.SubscribeForMenuEvents();
             MenuEvents.MenuItems["MainMenuFileExit"].Clicked += MainMenu_Exit;
             MenuEvents.MenuItems["MainMenuSettingsStartVCIConfigurator"].Clicked += MainMenu_StartVCIConfigurator;
             MenuEvents.MenuItems["MainMenuViewEmissionDTC"].Clicked += MainMenu_ViewEmissionDTC;

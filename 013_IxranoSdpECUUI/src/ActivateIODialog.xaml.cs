@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
 using Ixrano.Sdp.Ecu.Facade;
-using Ixrano.Sdp.User.Facade;
-using Ixrano.Sdp.User.Enterprise;
 using Ixrano.Sdp.UserFramework;
 using Ixrano.Sdp.ECU.User;
 using System.Windows.Input;
@@ -26,7 +24,7 @@ namespace Ixrano.Sdp.ECU.UI
         public ActivateIODialog()
         {
             InitializeComponent();
-            Owner = Application.Current.MainWindow;
+            Owner = System.Windows.Application.Current.MainWindow;
             Title = UIResources.Get<string>("ECU", "Activate");
             _activationListener = new IOActivationConditionListener();
             _activationListener.ActivationConditionStateChanged += new EventHandler<ConditionStateChangedEventArgs>(ActivationConditionStateChanged);
@@ -197,7 +195,7 @@ namespace Ixrano.Sdp.ECU.UI
                     catch (Exception ex)
                     {
                         ExtendedMessageBox m = new ExtendedMessageBox();
-                        m.Show(ex.Message, "DeactivationFailure", ExtendedMessageBoxButton.OK, ExtendedMessageBoxImage.Exclamation);
+                        m.Show(ex.Message, "DeactivationFailure", ExtendedMessageBoxButton.OK, ExtendedMessageBoxImage.Warning);
                         Close();
                     }
                 }

@@ -6,6 +6,7 @@ using System.Windows.Controls.SDP3Extensions;
 using Ixrano.Sdp.ECU.User;
 using Ixrano.Sdp.UserFramework;
 using Ixrano.Sdp.EventBroker;
+using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 
 namespace Ixrano.Sdp.ECU.UI
 {
@@ -17,7 +18,7 @@ namespace Ixrano.Sdp.ECU.UI
         /// <summary>
         /// Event that fires when a fingerprint should be made
         /// </summary>
-        public static event EventHandler<GenericEventArgs<FingerPrint>> FingerPrintEvent;
+        public static event EventHandler<GenericEventArgs<User.FingerPrint>> FingerPrintEvent;
 
         /// <summary>
         /// Constructor

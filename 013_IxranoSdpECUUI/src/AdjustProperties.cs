@@ -42,7 +42,7 @@ namespace Ixrano.Sdp.ECU.UI
         {
             ExtendedMessageBox confirm = new ExtendedMessageBox
             {
-                Owner = Application.Current.MainWindow
+                Owner = System.Windows.Application.Current.MainWindow
             };
 
             ExtendedMessageBoxResult result = confirm.Show(UIResources.Get<string>("Product", "AdjustProductConfirmMsg"), UIResources.Get<string>("Product", "AdjustProductHdr"), UIResources.Get<string>("Product", "Yes"), UIResources.Get<string>("Product", "No"), ExtendedMessageBoxImage.Question);
@@ -79,21 +79,21 @@ namespace Ixrano.Sdp.ECU.UI
         {
             switch (progress.ProgressStep)
             {
-                case PropertyProgressSteps.AdjustProperties:
+                case PropertyProgressSteps.AdjustProperty:
                     _progressDialog.SubLabel = UIResources.Get<string>("Product", "AdjustPropertiesMsg");
                     break;
-                case PropertyProgressSteps.BufferProperties:
+                case PropertyProgressSteps.WriteProperty:
                     _progressDialog.SubLabel = UIResources.Get<string>("Product", "WritePropertiesMsg");
                     break;
-                case PropertyProgressSteps.WritePropertiesOnOneSop:
+                case PropertyProgressSteps.WriteSops:
                     // A server matching no known SOPS holder keeps the previous sub-label.
-                    if (progress.SdpServer == Manager.Instance.GetSopsHolder(SopsHolder.SopsHolderPrimary)) _progressDialog.SubLabel = UIResources.Get<string>("Product", "WriteProdSpecPrimMsg");
-                    else if (progress.SdpServer == Manager.Instance.GetSopsHolder(SopsHolder.SopsHolderSecondary)) _progressDialog.SubLabel = UIResources.Get<string>("Product", "WriteProdSpecSecMsg");
-                    else if (progress.SdpServer == Manager.Instance.GetSopsHolder(SopsHolder.SopsIMPrimary)) _progressDialog.SubLabel = UIResources.Get<string>("Product", "IM_WriteProdSpecPrimMsg"); 
+                    if (progress.SdpServer == Manager.Instance.GetSopsHolder(SopsHolder.COO)) _progressDialog.SubLabel = UIResources.Get<string>("Product", "WriteProdSpecPrimMsg");
+                    else if (progress.SdpServer == Manager.Instance.GetSopsHolder(SopsHolder.ICL)) _progressDialog.SubLabel = UIResources.Get<string>("Product", "WriteProdSpecSecMsg");
+                    else if (progress.SdpServer == Manager.Instance.GetSopsHolder(SopsHolder.EMS)) _progressDialog.SubLabel = UIResources.Get<string>("Product", "IM_WriteProdSpecPrimMsg"); 
                     break;
-                case PropertyProgressSteps.ImportProperties:
-                case PropertyProgressSteps.Completed:
-                case PropertyProgressSteps.Failed:
+                case PropertyProgressSteps.None:
+                case PropertyProgressSteps.ReadProperty:
+                case PropertyProgressSteps.ReadSops:
                     break;
                 default:
                     // Any step added to PropertyProgressSteps must be listed here or the update
@@ -102,7 +102,7 @@ namespace Ixrano.Sdp.ECU.UI
             }
 
             _progressDialog.Progress = progress.OverallProgress;
-            if (progress.Result == PropertyResult.OK)
+            if (progress.Result == PropertyResult.Succeded)
             {
                 _progressDialog.Label = UIResources.Get<string>("Product", "SuccessfulAdjustmentMsg");
                 _progressDialog.SubLabelVisibility = Visibility.Collapsed;
@@ -128,7 +128,7 @@ namespace Ixrano.Sdp.ECU.UI
 
         private void CreateProgressDialog()
         {
-            _progressDialog = new ProgressDialog {Owner = Application.Current.MainWindow, SubLabel = UIResources.Get<string>("Product", "AdjustPropertiesMsg"), Title = UIResources.Get<string>("Product", "AdjustProductHdr")};
+            _progressDialog = new ProgressDialog {Owner = System.Windows.Application.Current.MainWindow, SubLabel = UIResources.Get<string>("Product", "AdjustPropertiesMsg"), Title = UIResources.Get<string>("Product", "AdjustProductHdr")};
         }
 
         private void ShowProgressDialog()

@@ -6,7 +6,6 @@ namespace Ixrano.Sdp.ECU.UI
     using System.Windows;
     using System.Windows.Controls;
     using Ixrano.Sdp.Ecu.Facade;
-    using Ixrano.Sdp.Enterprise;
 
     /// <summary>
     /// A parameter made of X and Y vectors, shown as a list of point pairs that can be edited,
@@ -25,13 +24,13 @@ namespace Ixrano.Sdp.ECU.UI
         #region Constructors
 
         /// <summary>
-        /// The status starts as Valid whether or not the point list could be built.
+        /// The status starts as Unchanged whether or not the point list could be built.
         /// </summary>
         public CompositeProperty(ICompositeProperty enterprise)
         {
             this.Enterprise = enterprise;
             this.CreateCompositeValues(enterprise);
-            this._propertyStatus = PropertyStatus.Valid;
+            this._propertyStatus = PropertyStatus.Unchanged;
         }
 
         #endregion
@@ -162,12 +161,12 @@ namespace Ixrano.Sdp.ECU.UI
         }
 
         /// <summary>
-        /// Writes back only while the status is Invalid, which is the state an edited but unsaved
+        /// Writes back only while the status is Changed, which is the state an edited but unsaved
         /// value is given.
         /// </summary>
         public override void SetValue()
         {
-            if (this.PropertyStatus != Ixrano.Sdp.Ecu.Facade.PropertyStatus.Invalid)
+            if (this.PropertyStatus != Ixrano.Sdp.Ecu.Facade.PropertyStatus.Changed)
             {
                 return;
             }
@@ -198,8 +197,8 @@ namespace Ixrano.Sdp.ECU.UI
         }
 
         /// <summary>
-        /// Combines the point statuses: any Invalid wins, then any ValueChanged, and Valid only
-        /// when every point is Valid; otherwise the status is left as it was.
+        /// Combines the point statuses: any Changed wins, then any Programmed, and Unchanged only
+        /// when every point is Unchanged; otherwise the status is left as it was.
         /// </summary>
         public void UpdatePropertyStatus()
         {
@@ -207,30 +206,30 @@ namespace Ixrano.Sdp.ECU.UI
 
             foreach (var j in this.CompositeProperties)
             {
-                if (j.PropertyStatus == PropertyStatus.Invalid)
+                if (j.PropertyStatus == PropertyStatus.Changed)
                 {
-                    this.PropertyStatus = PropertyStatus.Invalid;
+                    this.PropertyStatus = PropertyStatus.Changed;
                     return;
                 }
             }
 
             foreach (var j in this.CompositeProperties)
             {
-                if (j.PropertyStatus == PropertyStatus.ValueChanged)
+                if (j.PropertyStatus == PropertyStatus.Programmed)
                 {
-                    this.PropertyStatus = PropertyStatus.ValueChanged;
+                    this.PropertyStatus = PropertyStatus.Programmed;
                     return;
                 }
-                if (j.PropertyStatus == PropertyStatus.Valid)
+                if (j.PropertyStatus == PropertyStatus.Unchanged)
                 {
                     i++;
                 }
             }
 
-            // An empty point list counts as all Valid.
+            // An empty point list counts as all Unchanged.
             if (i == this.CompositeProperties.Count)
             {
-                this.PropertyStatus = PropertyStatus.Valid;
+                this.PropertyStatus = PropertyStatus.Unchanged;
             }
         }
 
@@ -241,12 +240,12 @@ namespace Ixrano.Sdp.ECU.UI
         {
             foreach (CompositePropertyItem i in this.CompositeProperties)
             {
-                if (i.PropertyStatus == PropertyStatus.Invalid)
+                if (i.PropertyStatus == PropertyStatus.Changed)
                 {
-                    // Setting Valid first makes sure the following ValueChanged assignment raises
+                    // Setting Unchanged first makes sure the following Programmed assignment raises
                     // a change notification even if the status already held that value.
-                    this.PropertyStatus = PropertyStatus.Valid;
-                    this.PropertyStatus = PropertyStatus.ValueChanged;
+                    this.PropertyStatus = PropertyStatus.Unchanged;
+                    this.PropertyStatus = PropertyStatus.Programmed;
                 }
 
                 i.X.SetPropertyStatus();
@@ -279,19 +278,19 @@ namespace Ixrano.Sdp.ECU.UI
                 j.X.Revert();
                 j.Y.Revert();
 
-                if (j.PropertyStatus == PropertyStatus.Valid)
+                if (j.PropertyStatus == PropertyStatus.Unchanged)
                 {
                     i++;
                 }
-                else if (j.PropertyStatus == PropertyStatus.ValueChanged)
+                else if (j.PropertyStatus == PropertyStatus.Programmed)
                 {
-                    this.PropertyStatus = PropertyStatus.ValueChanged;
+                    this.PropertyStatus = PropertyStatus.Programmed;
                 }
             }
 
             if (i == this.CompositeProperties.Count)
             {
-                this.PropertyStatus = PropertyStatus.Valid;
+                this.PropertyStatus = PropertyStatus.Unchanged;
             }
         }
 

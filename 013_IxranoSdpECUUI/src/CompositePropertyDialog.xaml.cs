@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.SDP3Extensions;
-using Ixrano.Sdp.Enterprise;
 using Ixrano.Sdp.UserFramework.UI;
 using System.Windows.Media;
 
@@ -58,7 +57,7 @@ namespace Ixrano.Sdp.ECU.UI
             }
 
             // The dialog is centred on, and stays above, the application's main window.
-            Owner = Application.Current.MainWindow;
+            Owner = System.Windows.Application.Current.MainWindow;
             Title = compositeProperty.Enterprise.Resource.NamePresentation;
             CompositeProperties = compositeProperty.CompositeProperties;
 
@@ -86,7 +85,7 @@ namespace Ixrano.Sdp.ECU.UI
 
             chartViewer.LeftMargin = new GridLength(30);
             chartViewer.RightMargin = new GridLength(150);
-            chartViewer.Type = ChartViewer.ChartType.Xy;
+            chartViewer.Type = ChartViewer.ChartType.Lines;
             CreateChartSeries();
         }
 
@@ -335,7 +334,7 @@ namespace Ixrano.Sdp.ECU.UI
             {
                 SerieId = serieId,
                 LineThickness = 2.0,
-                Type = ChartViewer.ChartType.Xy,
+                Type = ChartViewer.ChartType.Lines,
                 Values = primSecValues,
                 SerieFirstColor = serieColor,
                 SerieLegendText = legendText,

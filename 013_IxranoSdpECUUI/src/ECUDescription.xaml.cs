@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.SDP3Extensions;
 using Ixrano.Sdp.EventBroker;
+using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 using Ixrano.Sdp.UserFramework;
 
 namespace Ixrano.Sdp.ECU.UI

@@ -8,6 +8,7 @@ using Ixrano.Sdp.ECU.User;
 using Ixrano.Sdp.UserFramework;
 
 using Ixrano.Sdp.EventBroker;
+using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 
 namespace Ixrano.Sdp.ECU.UI
 {

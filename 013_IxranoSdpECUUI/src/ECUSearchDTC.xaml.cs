@@ -28,7 +28,7 @@ namespace Ixrano.Sdp.ECU.UI
             // Subscribed in the constructor and removed only in ViewClosing, so a window never
             // handed to the framework keeps this handler alive on the event broker.
             EventManager.Event<EventArgs>("Job.JobTypeEnded").Activated += ECUSearchDTC_JobEnded;
-            Owner = Application.Current.MainWindow;
+            Owner = System.Windows.Application.Current.MainWindow;
             Title = Resources["TitleText"].ToString();
         }
 

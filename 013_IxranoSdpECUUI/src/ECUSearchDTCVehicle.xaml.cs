@@ -1,10 +1,7 @@
 using System;
 using System.Windows;
-using Ixrano.Sdp.User.Enterprise;
-using Ixrano.Sdp.User.Model;
 using Ixrano.Sdp.UserFramework;
 using Ixrano.Sdp.EventBroker;
-using Ixrano.Sdp.UserFramework.UI.Interaction;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Text.RegularExpressions;
@@ -29,7 +26,7 @@ namespace Ixrano.Sdp.ECU.UI
             InitializeComponent();
 
             // Owner is needed for CenterOwner placement in the XAML.
-            Owner = Application.Current.MainWindow;
+            Owner = System.Windows.Application.Current.MainWindow;
 
             // Events
             Ixrano.Sdp.EventBroker.EventManager.Event<EventArgs>("Job.JobTypeEnded").Activated += new EventHandler<EventArgs>(ECUSearchDTCVehicle_JobEnded);

@@ -8,6 +8,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Windows;
+using Ixrano.Taldanex.ECU.UI;
 using System.Windows.Controls;
 using System.Windows.Controls.SDP3Extensions;
 using System.Windows.Data;
@@ -19,7 +20,6 @@ using Ixrano.Sdp.EventBroker;
 using Ixrano.Sdp.Measurement;
 using Ixrano.Sdp.NavigationFramework;
 using Ixrano.Sdp.UserFramework;
-using Ixrano.Sdp.UserFramework.Definitions;
 using Ixrano.Sdp.UserFramework.UI;
 using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 
@@ -519,7 +519,7 @@ namespace Ixrano.Sdp.ECU.UI
 
                 SelectReadStatusDTC select = new SelectReadStatusDTC();
                 select.DTCCombo.ItemsSource = Wrapper.GetAllDTCs();
-                select.Owner = Application.Current.MainWindow;
+                select.Owner = System.Windows.Application.Current.MainWindow;
                 select.ShowDialog();
                 return;
             }

@@ -33,7 +33,7 @@ namespace Ixrano.Sdp.ECU.UI
     /// <summary>
     /// EcuUserServer
     /// </summary>
-    private User.IServer _ecuUserServer;
+    private IServer _ecuUserServer;
 
     /// <summary>
     /// Properties
@@ -264,20 +264,20 @@ namespace Ixrano.Sdp.ECU.UI
     {
       switch (fp.Type)
       {
-        case Ecu.Facade.FpType.EnumTypeNoCalc:
-        case Ecu.Facade.FpType.EnumType:
+        case Ecu.Facade.FpType.Bool:
+        case Ecu.Facade.FpType.Enum:
           return new SdpFpEnum(fp);
-        case Ecu.Facade.FpType.IntType:
+        case Ecu.Facade.FpType.Int:
           return new SdpFpInt(fp);
-        case Ecu.Facade.FpType.DecType:
+        case Ecu.Facade.FpType.Float:
           return new SdpFpDecimal(fp);
-        case Ecu.Facade.FpType.IntTypeExtraEnum:
+        case Ecu.Facade.FpType.IntExtraEnum:
           return new SdpFpIntExtraEnum(fp);
-        case Ecu.Facade.FpType.DecTypeExtraEnum:
+        case Ecu.Facade.FpType.FloatExtraEnum:
           return new SdpFpDecimalExtraEnum(fp);
-        case Ecu.Facade.FpType.IntTypeVector:
+        case Ecu.Facade.FpType.IntVector:
           return new SdpFpIntVector(fp);
-        case Ecu.Facade.FpType.DecTypeVector:
+        case Ecu.Facade.FpType.FloatVector:
           return new SdpFpDecimalVector(fp);
         case Ecu.Facade.FpType.NoType:
           return new SdpFpNoType(fp);
@@ -382,7 +382,7 @@ namespace Ixrano.Sdp.ECU.UI
       // waits for it while the lock is held.
       lock (_lockObject)
       {
-        if (progress.Result == PropertyResult.Done)
+        if (progress.Result == PropertyResult.Succeded)
         {
           Dictionary<string, Property> properties;
           if (_sdpServer.PropertiesHandling.PropertyGroups != null)
@@ -400,7 +400,7 @@ namespace Ixrano.Sdp.ECU.UI
 
     private void UpdateProgress(IProgress progress)
     {
-      if (progress.Result == PropertyResult.Done)
+      if (progress.Result == PropertyResult.Succeded)
       {
         // Closing the dialog ends the modal wait in ReadProperties. The first real property, not a
         // header or separator, is then selected so its description shows.
@@ -415,7 +415,7 @@ namespace Ixrano.Sdp.ECU.UI
           }
         }
       }
-      else if (progress.Result == PropertyResult.Fatal)
+      else if (progress.Result == PropertyResult.Failed)
       {
         if (progress.SdpErrorInformation != null && progress.SdpErrorInformation.HasError)
         {
@@ -499,7 +499,7 @@ namespace Ixrano.Sdp.ECU.UI
       this.Properties = new ObservableCollection<object>();
 
       // get the server
-      User.IServer selectedServer = User.Server.Marshal(e.Value);
+      IServer selectedServer = User.Server.Marshal(e.Value);
 
       if (selectedServer == null)
       {
@@ -531,7 +531,7 @@ namespace Ixrano.Sdp.ECU.UI
 
     private void CreateProgressDialog()
     {
-      _progressDialog = new ProgressDialog { Owner = Application.Current.MainWindow, Title = UIResources.Get<string>("Product", "ReadPropertiesMsg") };
+      _progressDialog = new ProgressDialog { Owner = System.Windows.Application.Current.MainWindow, Title = UIResources.Get<string>("Product", "ReadPropertiesMsg") };
     }
 
     private void UserControlIsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)

@@ -51,7 +51,7 @@ namespace Ixrano.Sdp.ECU.UI
 
             //// The main window is owner so that the dialog will pop-up at the 
             //// center of the main window
-            this.Owner = Application.Current.MainWindow;
+            this.Owner = System.Windows.Application.Current.MainWindow;
         }
 
         #endregion
@@ -88,7 +88,7 @@ namespace Ixrano.Sdp.ECU.UI
         private void ShowNoFreezFrameMesssageBox(FreezFrameInfo freezFrameInfo)
         {
             string noFreezeFrameToShow = this.Resources["NoFreezeFrameToShow"].ToString();
-            ExtendedMessageBox messageBox = new ExtendedMessageBox() { Owner = Application.Current.MainWindow };
+            ExtendedMessageBox messageBox = new ExtendedMessageBox() { Owner = System.Windows.Application.Current.MainWindow };
             messageBox.Show(noFreezeFrameToShow, this.HeadLine(freezFrameInfo), ExtendedMessageBoxButton.OK, ExtendedMessageBoxImage.Information);
             // In this case the window is closed without ever being shown, and the Closed handler
             // still clears IsDialogActive.

@@ -29,7 +29,7 @@ namespace Ixrano.Sdp.ECU.UI
             {
                 switch (v.Type)
                 {
-                    case MeasurementType.Real:
+                    case MeasurementType.Continuous:
 
                         // These physical quantity IDs are matched exactly and case-sensitively. A
                         // Real measurement with any other ID is shown as plain text.

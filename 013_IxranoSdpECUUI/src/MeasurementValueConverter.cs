@@ -25,18 +25,18 @@ namespace Ixrano.Sdp.ECU.UI
             var refEnt = m_sdpFp.Enterprise;
             switch (refEnt.Type)
             {
-                case Ecu.Facade.FpType.SdpFpInt:
+                case Ecu.Facade.FpType.Int:
                     long i = ((Ecu.Facade.ISdpFpInt)refEnt).Value;
                     long ii = Ixrano.Sdp.Measurement.Factory.Convert(i, refEnt.Unit, refEnt.ScommUnit);
                     return ii;
-                case Ecu.Facade.FpType.SdpFpFloat:
+                case Ecu.Facade.FpType.Float:
                     decimal d = ((Ecu.Facade.ISdpFpDecimal)refEnt).Value;
                     decimal dd = Ixrano.Sdp.Measurement.Factory.Convert(d, refEnt.Unit, refEnt.ScommUnit);
                     // Formats with a fixed number of decimals, e.g. 3.14159 with 2 decimal places
                     // gives "3.14".
                     string f = dd.ToString(string.Format("F{0:D}", ((Ecu.Facade.ISdpFpDecimal)refEnt).DecimalPlaces));
                     return f;
-                case Ecu.Facade.FpType.SdpFpIntExtraEnum:
+                case Ecu.Facade.FpType.IntExtraEnum:
                     var ieEnt = (Ecu.Facade.ISdpFpIntExtraEnum)refEnt;
                     // When an extra-enum holds an enum entry rather than a number, nothing is
                     // converted and the original object is returned.
@@ -47,7 +47,7 @@ namespace Ixrano.Sdp.ECU.UI
                         return ei;
                     }
                     break;
-                case Ecu.Facade.FpType.SdpFpFloatExtraEnum:
+                case Ecu.Facade.FpType.FloatExtraEnum:
                     var dEnt = (Ecu.Facade.ISdpFpDecimalExtraEnum)refEnt;
                     if (dEnt.IsValue)
                     {

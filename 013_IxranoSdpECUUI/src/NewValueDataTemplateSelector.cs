@@ -84,14 +84,14 @@ namespace Ixrano.Sdp.ECU.UI
                     // Types not listed here, including Empty, fall through to null.
                     switch (simpleData.SdpFp.Enterprise.Type)
                     {
-                        case FpType.SdpFpBool:
-                        case FpType.SdpFpEnum:
+                        case FpType.Bool:
+                        case FpType.Enum:
                             return this.SdpFpEnumTemplate;
-                        case FpType.SdpFpInt:
-                        case FpType.SdpFpFloat:
+                        case FpType.Int:
+                        case FpType.Float:
                             return this.SdpFpIntFloatTemplate;
-                        case FpType.SdpFpIntExtraEnum:
-                        case FpType.SdpFpFloatExtraEnum:
+                        case FpType.IntExtraEnum:
+                        case FpType.FloatExtraEnum:
                             return this.SdpFpExtraEnumTemplate;
                     }
                 }

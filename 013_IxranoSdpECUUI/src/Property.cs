@@ -8,7 +8,7 @@ namespace Ixrano.Sdp.ECU.UI
     /// </summary>
     public abstract class Property : NotifyPropertyChangedImplementation
     {
-        public IProperty Enterprise { get; internal set; }
+        public Ecu.Facade.IProperty Enterprise { get; internal set; }
 
         public abstract void SetValue();
 

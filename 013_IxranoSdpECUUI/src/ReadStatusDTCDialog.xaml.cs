@@ -32,7 +32,7 @@ namespace Ixrano.Sdp.ECU.UI
 
             //// The main window is owner so that the dialog will pop-up at the 
             //// center of the main window
-            this.Owner = Application.Current.MainWindow;
+            this.Owner = System.Windows.Application.Current.MainWindow;
             // The explanations are appended to whatever the document already holds, so it is
             // cleared first, giving exactly the three resource texts in order.
             this.Description.Document.Blocks.Clear();
@@ -61,7 +61,7 @@ namespace Ixrano.Sdp.ECU.UI
             {
                 // The width follows the monitor the main window is on, at 60% of its resolution;
                 // on a 1920 pixel wide screen the dialog is 1152 wide.
-                return WindowHelper.GetScreenResolutionOfCurrentMonitor(Application.Current.MainWindow).Width * 0.6;
+                return WindowHelper.GetScreenResolutionOfCurrentMonitor(System.Windows.Application.Current.MainWindow).Width * 0.6;
             }
         }
         #endregion

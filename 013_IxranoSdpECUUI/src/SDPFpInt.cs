@@ -34,11 +34,11 @@ namespace Ixrano.Sdp.ECU.UI
                 // original counts as no change.
                 if (((ISdpFpInt)this.Enterprise).Value == _newValue)
                 {
-                    PropertyStatus = PropertyStatus.NoChange;
+                    PropertyStatus = PropertyStatus.Unchanged;
                 }
                 else
                 {
-                    PropertyStatus = PropertyStatus.DifferentFromScomm;
+                    PropertyStatus = PropertyStatus.Changed;
                 }
             }
             
@@ -49,7 +49,7 @@ namespace Ixrano.Sdp.ECU.UI
         /// </summary>
         public override void SetValue()
         {
-            if (this.PropertyStatus == PropertyStatus.DifferentFromScomm)
+            if (this.PropertyStatus == PropertyStatus.Changed)
             {
                 this.Enterprise.SetValue(NewValue.ToString());
             }
@@ -57,16 +57,16 @@ namespace Ixrano.Sdp.ECU.UI
 
         public override void SetPropertyStatus()
         {
-            if (this.PropertyStatus == PropertyStatus.DifferentFromScomm)
+            if (this.PropertyStatus == PropertyStatus.Changed)
             {
-                this.PropertyStatus = PropertyStatus.NoChange;
-                this.PropertyStatus = PropertyStatus.Error;
+                this.PropertyStatus = PropertyStatus.Unchanged;
+                this.PropertyStatus = PropertyStatus.Programmed;
             }
         }
 
         public override void Revert()
         {
-            // Goes through the setter so the status returns to NoChange.
+            // Goes through the setter so the status returns to Unchanged.
             NewValue = ((ISdpFpInt)this.Enterprise).Value;
         }
     }

@@ -1,5 +1,4 @@
 using Ixrano.Sdp.Ecu.Facade;
-using MVVM.Authorization;
 
 namespace Ixrano.Sdp.ECU.UI
 {
@@ -86,11 +85,11 @@ namespace Ixrano.Sdp.ECU.UI
                     // holds a number.
                     if (enterpriseFp.IsValue)
                     {
-                        PropertyStatus = PropertyStatus.DifferentFromScomm;
+                        PropertyStatus = PropertyStatus.Changed;
                     }
                     else
                     {
-                        PropertyStatus = PropertyStatus.NoChange;
+                        PropertyStatus = PropertyStatus.Unchanged;
                     }
 
                 CurrentValue = NewExtraValue;
@@ -106,16 +105,16 @@ namespace Ixrano.Sdp.ECU.UI
                     {
                         if (enterpriseFp.Value == _newValue)
                         {
-                            PropertyStatus = PropertyStatus.NoChange;
+                            PropertyStatus = PropertyStatus.Unchanged;
                         }
                         else
                         {
-                            PropertyStatus = PropertyStatus.DifferentFromScomm;
+                            PropertyStatus = PropertyStatus.Changed;
                         }
                     }
                     else
                     {
-                        PropertyStatus = PropertyStatus.DifferentFromScomm;
+                        PropertyStatus = PropertyStatus.Changed;
                     }
 
                 // CurrentValue is the decimal text later passed to the unit by SetValue.
@@ -125,7 +124,7 @@ namespace Ixrano.Sdp.ECU.UI
 
         public override void SetValue()
         {
-            if (this.PropertyStatus == PropertyStatus.DifferentFromScomm)
+            if (this.PropertyStatus == PropertyStatus.Changed)
             {
                 // With the extra value chosen, the value read from the unit is sent instead of the
                 // displayed name.
@@ -135,10 +134,10 @@ namespace Ixrano.Sdp.ECU.UI
 
         public override void SetPropertyStatus()
         {
-            if (this.PropertyStatus == PropertyStatus.DifferentFromScomm)
+            if (this.PropertyStatus == PropertyStatus.Changed)
             {
-                this.PropertyStatus = PropertyStatus.NoChange;
-                this.PropertyStatus = PropertyStatus.Error;
+                this.PropertyStatus = PropertyStatus.Unchanged;
+                this.PropertyStatus = PropertyStatus.Programmed;
             }
         }
 

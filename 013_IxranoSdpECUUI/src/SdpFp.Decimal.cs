@@ -1,7 +1,6 @@
 namespace Ixrano.Sdp.ECU.UI
 {
     using Ixrano.Sdp.Ecu.Facade;
-    using Ixrano.Sdp.Enterprise;
 
     /// <summary>
     /// Editable decimal parameter: edits are kept in NewValue until SetValue writes them back.
@@ -38,15 +37,15 @@ namespace Ixrano.Sdp.ECU.UI
             {
                 this._newValue = value;
 
-                // Invalid here marks an edit that differs from the stored value and still has to
+                // Changed here marks an edit that differs from the stored value and still has to
                 // be written.
                 if (((ISdpFpDecimal)this.Enterprise).Value == this._newValue)
                 {
-                    this.PropertyStatus = PropertyStatus.Valid;
+                    this.PropertyStatus = PropertyStatus.Unchanged;
                     return;
                 }
 
-                this.PropertyStatus = PropertyStatus.Invalid;
+                this.PropertyStatus = PropertyStatus.Changed;
             }
         }
 
@@ -56,7 +55,7 @@ namespace Ixrano.Sdp.ECU.UI
 
         public override void SetValue()
         {
-            if (this.PropertyStatus == PropertyStatus.Invalid)
+            if (this.PropertyStatus == PropertyStatus.Changed)
             {
                 // Formatted with NumInfo so that the decimal separator does not follow the UI
                 // culture.
@@ -66,17 +65,17 @@ namespace Ixrano.Sdp.ECU.UI
 
         public override void SetPropertyStatus()
         {
-            // Setting Valid first makes sure ValueChanged raises a change notification.
-            if (this.PropertyStatus == PropertyStatus.Invalid)
+            // Setting Unchanged first makes sure Programmed raises a change notification.
+            if (this.PropertyStatus == PropertyStatus.Changed)
             {
-                this.PropertyStatus = PropertyStatus.Valid;
-                this.PropertyStatus = PropertyStatus.ValueChanged;
+                this.PropertyStatus = PropertyStatus.Unchanged;
+                this.PropertyStatus = PropertyStatus.Programmed;
             }
         }
 
         public override void Revert()
         {
-            // Assigning through NewValue also resets the status to Valid.
+            // Assigning through NewValue also resets the status to Unchanged.
             this.NewValue = ((ISdpFpDecimal)this.Enterprise).Value;
         }
 

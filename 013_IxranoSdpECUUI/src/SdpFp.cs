@@ -44,7 +44,7 @@ namespace Ixrano.Sdp.ECU.UI
         public PropertyStatus PropertyStatus
         {
             // Status is derived from two flags. Changed always wins, then Programmed, and
-            // ScommValue applies when neither flag is set.
+            // Unchanged applies when neither flag is set.
             get
             {
                 if (_changed)
@@ -59,18 +59,17 @@ namespace Ixrano.Sdp.ECU.UI
                 
                 if ((!_changed) && (!_programmed))
                 {
-                    return PropertyStatus.ScommValue;
+                    return PropertyStatus.Unchanged;
                 }
 
-                return PropertyStatus.ScommValue;
+                return PropertyStatus.Unchanged;
             }
 
             set
             {
-                // Each case touches one flag only. ScommValue clears _changed but never
+                // Each case touches one flag only. Unchanged clears _changed but never
                 // _programmed, and nothing in this class clears _programmed, so once programmed, a
-                // reset to ScommValue reads back as Programmed. Any other enum value changes no
-                // flag.
+                // reset to Unchanged reads back as Programmed.
                 switch (value)
                 {
                     case PropertyStatus.Changed:
@@ -79,7 +78,7 @@ namespace Ixrano.Sdp.ECU.UI
                     case PropertyStatus.Programmed:
                         _programmed = true;
                         break;
-                    case PropertyStatus.ScommValue:
+                    case PropertyStatus.Unchanged:
                         _changed = false;
                         break;
                 }

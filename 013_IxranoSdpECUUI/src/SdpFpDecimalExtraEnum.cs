@@ -19,7 +19,7 @@ namespace Ixrano.Sdp.ECU.UI
         {
             // The field is written directly, and NewExtraValue is set before IsChecked, because
             // the IsChecked setter runs UpdatePropertyStatus, which reads both. After construction
-            // the status is ScommValue and CurrentValue is filled.
+            // the status is Unchanged and CurrentValue is filled.
             _newValue = ((ISdpFpDecimalExtraEnum)Enterprise).Value;
             NewExtraValue = ((ISdpFpDecimalExtraEnum)Enterprise).ExtraValue.NamePresentation;
             IsChecked = !((ISdpFpExtraValue)Enterprise).IsValue;
@@ -107,7 +107,7 @@ namespace Ixrano.Sdp.ECU.UI
                 }
                 else
                 {
-                    PropertyStatus = PropertyStatus.ScommValue;
+                    PropertyStatus = PropertyStatus.Unchanged;
                 }
 
                 CurrentValue = NewExtraValue;
@@ -122,7 +122,7 @@ namespace Ixrano.Sdp.ECU.UI
                     // counts as unchanged.
                     if (enterprise.Value == _newValue)             // If it is not set to "no change" it is to show from the ecu.  
                     {
-                        PropertyStatus = PropertyStatus.ScommValue;
+                        PropertyStatus = PropertyStatus.Unchanged;
                     }
                     else
                     {
@@ -162,9 +162,9 @@ namespace Ixrano.Sdp.ECU.UI
         {
             if (PropertyStatus == PropertyStatus.Changed)
             {
-                // Order matters: ScommValue clears the changed flag first, otherwise Changed would
+                // Order matters: Unchanged clears the changed flag first, otherwise Changed would
                 // still win over Programmed in the getter. Two notifications are raised.
-                PropertyStatus = PropertyStatus.ScommValue;
+                PropertyStatus = PropertyStatus.Unchanged;
                 PropertyStatus = PropertyStatus.Programmed;
             }
         }

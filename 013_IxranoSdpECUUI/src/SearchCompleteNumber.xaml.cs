@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Ixrano.Sdp.Ecu.User;
+using Ixrano.Sdp.ECU.User;
 using Ixrano.Sdp.UserFramework;
 using Ixrano.Sdp.UserFramework.UI;
 

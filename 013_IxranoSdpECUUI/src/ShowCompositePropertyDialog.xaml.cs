@@ -79,7 +79,7 @@ namespace Ixrano.Sdp.ECU.UI
 
             // The window needs an owner for WindowStartupLocation="CenterOwner" to center it over
             // the main window.
-            this.Owner = Application.Current.MainWindow;
+            this.Owner = System.Windows.Application.Current.MainWindow;
         
             this.Title = compositeProperty.Enterprise.Resource.NamePresentation;  
             
@@ -121,7 +121,7 @@ namespace Ixrano.Sdp.ECU.UI
 
             // This uses a continuous line chart, the same type that CreateChartSerie gives each
             // serie.
-            this.chartViewer.Type = ChartViewer.ChartType.Continuous;
+            this.chartViewer.Type = ChartViewer.ChartType.Lines;
   
             CreateChartSeries();            
         }
@@ -366,7 +366,7 @@ namespace Ixrano.Sdp.ECU.UI
             chartSerie.SerieId = serieId;
             chartSerie.LineThickness = 2;
 
-            chartSerie.Type = ChartViewer.ChartType.Continuous;
+            chartSerie.Type = ChartViewer.ChartType.Lines;
 
             // Set value
             chartSerie.Values = primSecValues;

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Threading;
 using System.Windows;
+using Ixrano.Taldanex.ECU.UI;
 using System.Windows.Controls;
 using System.Windows.Controls.SDP3Extensions;
 using System.Windows.Data;
@@ -17,7 +18,6 @@ using Ixrano.Sdp.ECU.User;
 using System.Collections.Generic;
 using Ixrano.Sdp.Measurement;
 using System.Collections.ObjectModel;
-using Ixrano.Sdp.ECU.UserStrings;
 using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 
 namespace Ixrano.Sdp.ECU.UI
@@ -87,7 +87,7 @@ namespace Ixrano.Sdp.ECU.UI
                 new DataTemplateContainer
 				{
 					Asc = Resources["DtcActiveHeaderTemplateArrowUp"] as DataTemplate,
-					Dsc = Resources["DtcActiveHeadertTemplateArrowDown"] as DataTemplate,
+					Dsc = Resources["DtcActiveHeaderTemplateArrowDown"] as DataTemplate,
 					Org = Resources["DtcActiveHeaderTemplate"] as DataTemplate
 				};
 			headerDict.Add("IsActive", isActiveHeaderTemplate);
@@ -370,14 +370,14 @@ namespace Ixrano.Sdp.ECU.UI
                 {
                     string text = Resources["NoReadStatusDTCsInDB"].ToString();
                     ExtendedMessageBox messageBox = new ExtendedMessageBox();
-                    messageBox.Show(text, string.Empty, ExtendedMessageBoxButton.Ok, ExtendedMessageBoxImage.Information );
+                    messageBox.Show(text, string.Empty, ExtendedMessageBoxButton.OK, ExtendedMessageBoxImage.Information );
                     return;
                 }
                 
                 SelectReadStatusDTC selectWindow = new SelectReadStatusDTC();
                 selectWindow.DTCCombo.ItemsSource = _wrapper.GetAllDTCs();
                 // Shown modally over the main window.
-                selectWindow.Owner = Application.Current.MainWindow;
+                selectWindow.Owner = System.Windows.Application.Current.MainWindow;
                 selectWindow.ShowDialog();
                 return;
             }

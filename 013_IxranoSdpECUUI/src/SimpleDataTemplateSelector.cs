@@ -43,21 +43,21 @@ namespace Ixrano.Sdp.ECU.UI
 
             switch (sdpFp.Enterprise.Type)
             {
-                case FpType.SdpFpBool:
-                case FpType.SdpFpEnum:
+                case FpType.Bool:
+                case FpType.Enum:
                     return this.SdpFpBoolEnumTemplate;
-                case FpType.SdpFpInt:
+                case FpType.Int:
                     return this.SdpFpIntTemplate;
-                case FpType.SdpFpFloat:
+                case FpType.Float:
                     return this.SdpFpFloatTemplate;
-                case FpType.SdpFpIntExtraEnum:
+                case FpType.IntExtraEnum:
                     return this.SdpFpIntExtraEnumTemplate;
-                case FpType.SdpFpFloatExtraEnum:
+                case FpType.FloatExtraEnum:
                     return this.SdpFpFloatExtraEnumTemplate;
                 // The empty-value template is looked up as a resource from the container rather
                 // than set as a property; FindResource throws if no resource with that key is in
                 // scope.
-                case FpType.Empty:
+                case FpType.NoType:
                     var propertyElement = container as FrameworkElement;
                     return propertyElement == null ? null : propertyElement.FindResource("EmptyPropertyDataTemplateKey") as DataTemplate;
                 default:

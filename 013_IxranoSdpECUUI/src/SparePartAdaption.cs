@@ -71,29 +71,29 @@ namespace Ixrano.Sdp.ECU.UI
 			// the previous sub-label.
 			switch (progress.ProgressStep)
 			{
-				case PropertyProgressSteps.WriteProfiles:
+				case PropertyProgressSteps.WriteProperty:
 					_progressDialog.SubLabel = UIResources.Get<string>("Product", "WritePropertiesMsg");
 					break;
-				case PropertyProgressSteps.WriteProdSpec:
+				case PropertyProgressSteps.WriteSops:
 					// The sub-label names which holder is being written; any other server leaves
 					// it unchanged.
-					if (progress.SdpServer == Ecu.Enterprise.Manager.Instance.GetSopsHolder(SopsHolder.Primary))
+					if (progress.SdpServer == Ecu.Enterprise.Manager.Instance.GetSopsHolder(SopsHolder.COO))
 					{
 						_progressDialog.SubLabel = UIResources.Get<string>("Product", "WriteProdSpecPrimMsg");
 					}
-					else if (progress.SdpServer == Ecu.Enterprise.Manager.Instance.GetSopsHolder(SopsHolder.Secondary))
+					else if (progress.SdpServer == Ecu.Enterprise.Manager.Instance.GetSopsHolder(SopsHolder.ICL))
 					{
 						_progressDialog.SubLabel = UIResources.Get<string>("Product", "WriteProdSpecSecMsg");
 					}
-				    else if (progress.SdpServer == Ecu.Enterprise.Manager.Instance.GetSopsHolder(SopsHolder.InternalMemory))
+				    else if (progress.SdpServer == Ecu.Enterprise.Manager.Instance.GetSopsHolder(SopsHolder.EMS))
 				    {
 				        _progressDialog.SubLabel = UIResources.Get<string>("Product", "IM_WriteProdSpecPrimMsg");
 				    }
 					break;
-				case PropertyProgressSteps.NotStarted:
-				case PropertyProgressSteps.Started:
-				case PropertyProgressSteps.Completed:
-				case PropertyProgressSteps.Failed:
+				case PropertyProgressSteps.None:
+				case PropertyProgressSteps.ReadProperty:
+				case PropertyProgressSteps.AdjustProperty:
+				case PropertyProgressSteps.ReadSops:
 					break;
 				default:
 					throw new ArgumentOutOfRangeException();
@@ -101,7 +101,7 @@ namespace Ixrano.Sdp.ECU.UI
 
 			_progressDialog.Progress = progress.OverallProgress;
 			// Completion offers OK and failure offers Cancel as the way to close the window.
-			if (progress.Result == PropertyResult.Completed)
+			if (progress.Result == PropertyResult.Succeded)
 			{
 				_progressDialog.Label = UIResources.Get<string>("Product", "SparePartAdaptPostMsg");
 				_progressDialog.SubLabelVisibility = System.Windows.Visibility.Collapsed;
@@ -162,7 +162,7 @@ namespace Ixrano.Sdp.ECU.UI
 			  );
 
 			// Solution1 is the first button, labelled Yes.
-			return result == ExtendedMessageBoxResult.Solution1;
+			return result == ExtendedMessageBoxResult.First;
 		}
 	}
 }

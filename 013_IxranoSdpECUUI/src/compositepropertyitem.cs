@@ -75,24 +75,24 @@ namespace Ixrano.Sdp.ECU.UI
         }
 
         /// <summary>
-        /// ERROR outranks PENDING and PENDING outranks OK, so one axis in error makes the pair
-        /// ERROR even while the other is pending.
+        /// Changed outranks Programmed and Programmed outranks Unchanged, so one changed axis makes the pair
+        /// Changed even while the other is programmed.
         /// </summary>
         public PropertyStatus PropertyStatus
         {
             get
             {
-                if (X.PropertyStatus == PropertyStatus.ERROR || Y.PropertyStatus == PropertyStatus.ERROR)
+                if (X.PropertyStatus == PropertyStatus.Changed || Y.PropertyStatus == PropertyStatus.Changed)
                 {
-                    return PropertyStatus.ERROR;
+                    return PropertyStatus.Changed;
                 }
 
-                if (X.PropertyStatus == PropertyStatus.PENDING || Y.PropertyStatus == PropertyStatus.PENDING)
+                if (X.PropertyStatus == PropertyStatus.Programmed || Y.PropertyStatus == PropertyStatus.Programmed)
                 {
-                    return PropertyStatus.PENDING;
+                    return PropertyStatus.Programmed;
                 }
 
-                return PropertyStatus.OK;
+                return PropertyStatus.Unchanged;
             }
         }
 

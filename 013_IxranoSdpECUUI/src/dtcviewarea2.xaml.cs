@@ -8,10 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Controls.SDP3Extensions;
 using System.Windows.Input;
-using Ixrano.Sdp.CommonModel;
-using Ixrano.Sdp.DiagnosticCommunication.MIROTO;
 using Ixrano.Sdp.ECU.User;
-using Ixrano.Sdp.LanguageHandler;
 using Ixrano.Sdp.UserFramework.UI;
 
 namespace Ixrano.Sdp.ECU.UI
@@ -38,7 +35,7 @@ namespace Ixrano.Sdp.ECU.UI
             _listView.DataContext = this;
             // The main window becomes owner, so this dialog stays in front of it and closes with
             // it.
-            Owner = Application.Current.MainWindow;
+            Owner = System.Windows.Application.Current.MainWindow;
             DataTemplateContainer dataTemplateContainer;
 
             // Add empty datasorting templateimage for default column
@@ -111,7 +108,7 @@ namespace Ixrano.Sdp.ECU.UI
             // Closing is always allowed, and the main window cursor is reset in case a wait cursor
             // was left set.
             e.Cancel = false;
-            Application.Current.MainWindow.Cursor = Cursors.Arrow;
+            System.Windows.Application.Current.MainWindow.Cursor = Cursors.Arrow;
         }
 
         private void OnListViewSelectionChanged(object sender, SelectionChangedEventArgs e)

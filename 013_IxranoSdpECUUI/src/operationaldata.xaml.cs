@@ -10,6 +10,7 @@ using System.Windows.Threading;
 using Ixrano.Sdp.Ecu;
 using Ixrano.Sdp.Ecu.Facade;
 using Ixrano.Sdp.EventBroker;
+using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 using Ixrano.Sdp.UserFramework.UI;
 using Ixrano.Sdp.ECU.User;
 
@@ -206,7 +207,7 @@ namespace Ixrano.Sdp.ECU.UI
             {
                 // Returns the first active window, or null when none is active or the window list
                 // cannot be read, leaving the wait dialog without an owner.
-                foreach (Window appWindow in Application.Current.Windows)
+                foreach (Window appWindow in System.Windows.Application.Current.Windows)
                 {
                     if (appWindow.IsActive)
                     {

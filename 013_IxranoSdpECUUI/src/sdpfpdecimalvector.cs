@@ -23,15 +23,15 @@ namespace Ixrano.Sdp.ECU.UI
             set
             {
                 _newValue = value;
-                // An edit equal to the stored value returns the status to OK; any difference marks
-                // it ERROR, meaning changed.
+                // An edit equal to the stored value returns the status to Unchanged; any difference marks
+                // it Changed.
                 if (Value == _newValue)
                 {
-                    PropertyStatus = PropertyStatus.OK;
+                    PropertyStatus = PropertyStatus.Unchanged;
                 }
                 else
                 {
-                    PropertyStatus = PropertyStatus.ERROR;
+                    PropertyStatus = PropertyStatus.Changed;
                 }
 
                 if (NewValueChanged != null)
@@ -99,12 +99,12 @@ namespace Ixrano.Sdp.ECU.UI
 
         public override void SetPropertyStatus()
         {
-            if (PropertyStatus == PropertyStatus.ERROR)
+            if (PropertyStatus == PropertyStatus.Changed)
             {
-                // As with the enum, OK then PENDING so listeners see both transitions; the edit is
+                // As with the enum, Unchanged then Programmed so listeners see both transitions; the edit is
                 // then adopted as Value locally, since SetValue sends nothing.
-                PropertyStatus = PropertyStatus.OK;
-                PropertyStatus = PropertyStatus.PENDING;
+                PropertyStatus = PropertyStatus.Unchanged;
+                PropertyStatus = PropertyStatus.Programmed;
 
                 Value = _newValue;
             }
@@ -112,7 +112,7 @@ namespace Ixrano.Sdp.ECU.UI
 
         public override void Revert()
         {
-            // Goes through the NewValue setter so the status resets to OK and NewValueChanged
+            // Goes through the NewValue setter so the status resets to Unchanged and NewValueChanged
             // fires.
             NewValue = Value;
         }

@@ -8,7 +8,7 @@ namespace Ixrano.Sdp.ECU.UI
     /// </summary>
     public class SdpFpEnum : SdpFp
     {
-        private IDiscreteValue _newValue;
+        private Ecu.Facade.Resource.IDiscreteValue _newValue;
 
         public SdpFpEnum(ISdpFp enterprise)
             : base(enterprise)
@@ -21,7 +21,7 @@ namespace Ixrano.Sdp.ECU.UI
         /// <summary>
         /// Value that can be selected by the user
         /// </summary>
-        public IDiscreteValue NewValue
+        public Ecu.Facade.Resource.IDiscreteValue NewValue
         {
             get
             {
@@ -42,13 +42,13 @@ namespace Ixrano.Sdp.ECU.UI
                 // as unchanged.
                 if (((ISdpFpEnum)Enterprise).CurrentValue.NamePresentation == _newValue.NamePresentation)
                 {
-                    PropertyStatus = PropertyStatus.OK;
+                    PropertyStatus = PropertyStatus.Unchanged;
                 }
                 else
                 {
-                    // ERROR here marks an edited value that differs from the unit, which is what
+                    // Changed here marks an edited value that differs from the unit, which is what
                     // SetValue later writes.
-                    PropertyStatus = PropertyStatus.ERROR;
+                    PropertyStatus = PropertyStatus.Changed;
                 }
             }
         }
@@ -59,7 +59,7 @@ namespace Ixrano.Sdp.ECU.UI
         public override void SetValue()
         {
             // Only edited values are written; unchanged ones send nothing to the server.
-            if (PropertyStatus == PropertyStatus.ERROR)
+            if (PropertyStatus == PropertyStatus.Changed)
             {
                 Enterprise.SetValue(_newValue.ScommId);
             }
@@ -67,12 +67,12 @@ namespace Ixrano.Sdp.ECU.UI
 
         public override void SetPropertyStatus()
         {
-            if (PropertyStatus == PropertyStatus.ERROR)
+            if (PropertyStatus == PropertyStatus.Changed)
             {
-                // Setting OK then PENDING makes sure a change notification fires for each step
-                // rather than jumping straight from ERROR.
-                PropertyStatus = PropertyStatus.OK;
-                PropertyStatus = PropertyStatus.PENDING;
+                // Setting Unchanged then Programmed makes sure a change notification fires for each step
+                // rather than jumping straight from Changed.
+                PropertyStatus = PropertyStatus.Unchanged;
+                PropertyStatus = PropertyStatus.Programmed;
             }
         }
 

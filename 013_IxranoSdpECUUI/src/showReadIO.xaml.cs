@@ -2,11 +2,9 @@ using System;
 using System.Windows;
 using State = System.Windows.Input;
 using System.Windows.Controls;
-using ECUFacade = Ixrano.Sdp.ECU.Facade;
 using Ixrano.Sdp.UserFramework;
 using Ixrano.Sdp.UserFramework.UI;
 using Ixrano.Sdp.Product.Facade;
-using Ixrano.Sdp.ECU.Facade;
 using Ixrano.Sdp.Measurement;
 using System.Windows.Threading;
 using System.Threading;
@@ -104,7 +102,7 @@ namespace Ixrano.Sdp.ECU.UI
                 _chartWindow.Initialize();
                 // The main window owns the chart, so the dialog stays in front of it and is
                 // centred relative to it.
-                _chartWindow.Owner = Application.Current.MainWindow;
+                _chartWindow.Owner = System.Windows.Application.Current.MainWindow;
 
                 // For legend curves to make sense, the values needs to be given in descending order
                 for (int i = _ioservice.DiscreteValues.Count - 1; i >= 0; i--)
@@ -152,12 +150,12 @@ namespace Ixrano.Sdp.ECU.UI
             // names are compared, so another service with the same Name would also pass.
             if (measurement == null || e.IOService == null || _ioservice.Name != e.IOService.Name) return;
 
-            if (!Application.Current.CheckAccess())
+            if (!System.Windows.Application.Current.CheckAccess())
             {
                 // Reader events can come from a worker thread, and the chart is a WPF window, so
                 // the update is marshalled to the UI thread; Invoke waits until the chart has
                 // drawn the value.
-                Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(delegate()
+                System.Windows.Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(delegate()
                 {
                     UpdateChartWindow(measurement);
                 }));

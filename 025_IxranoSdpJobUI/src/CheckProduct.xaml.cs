@@ -5,10 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Ixrano.Sdp.ApplicationFramework;
 using Ixrano.Sdp.EventBroker;
-using Ixrano.Sdp.UserFramework.Facade;
-using Ixrano.Sdp.ECUUI;
 using Ixrano.Sdp.Job;
-using Ixrano.Sdp.Snapshot;
 using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 
 

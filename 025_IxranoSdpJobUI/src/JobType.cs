@@ -2,12 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Ixrano.Sdp.App;
 using Ixrano.Sdp.EventBroker;
 using Ixrano.Sdp.Job.User;
 using Ixrano.Sdp.UserFramework;
-using Ixrano.Sdp.Snapshot;
 using System.Linq;
+using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 
 namespace Ixrano.Sdp.Job.UI
 {
@@ -337,6 +336,22 @@ namespace Ixrano.Sdp.Job.UI
         private void NavPath(object sender, GenericEventArgs<string> e)
         {
             _navPath = e.Value;
+        }
+
+        /// <summary>The job layout's main tab control, searched for views to print or save.</summary>
+        protected virtual TabControl GetTabControl()
+        {
+            return null;
+        }
+
+        /// <summary>Subscribes the job layout's own events; called at the end of Initialize.</summary>
+        protected virtual void SubscribeForExternalEvents()
+        {
+        }
+
+        /// <summary>Removes what SubscribeForExternalEvents subscribed; called at the end of ViewClosing.</summary>
+        protected virtual void UnsubscribeForExternalEvents()
+        {
         }
     }
 }

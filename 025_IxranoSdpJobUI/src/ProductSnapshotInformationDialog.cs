@@ -14,7 +14,7 @@ namespace Ixrano.Sdp.Job.UI
             InitializeComponent();
             // The dialog centres on the application main window, so Application.Current must
             // already have a main window when this is constructed.
-            Owner = Application.Current.MainWindow;
+            Owner = System.Windows.Application.Current.MainWindow;
         }
 
         public void Initialize(IModelWrapper wrapper)

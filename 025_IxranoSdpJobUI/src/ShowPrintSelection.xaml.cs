@@ -2,14 +2,8 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Ixrano.Sdp.UserFramework;
-using Ixrano.Sdp.UserFramework.CommonInterFaces;
-using Ixrano.Sdp.UserFramework.Facade;
-using Ixrano.Sdp.Common;
 using Ixrano.Sdp.EventBroker.CommonEventArgs;
-using Ixrano.Sdp.UI.Common.Base;
-using Ixrano.Sdp.UI.Common.Brushes;
 using Ixrano.Sdp.Job.User;
-using Ixrano.Sdp.Job.Common.CommonEventArgs;
 
 namespace Ixrano.Sdp.Job.UI
 {
@@ -31,7 +25,7 @@ namespace Ixrano.Sdp.Job.UI
         {
             InitializeComponent();
 
-            Owner = Application.Current.MainWindow;
+            Owner = System.Windows.Application.Current.MainWindow;
             _wrapper = wrapper;
 
             ViewList = viewList;

@@ -3,16 +3,11 @@ using System.Windows;
 using System.Windows.Controls;
 using Ixrano.Sdp.UserFramework;
 using Ixrano.Sdp.EventBroker;
-using Ixrano.Sdp.UserFramework.CommonInterFaces;
 using Ixrano.Sdp.ApplicationFramework;
-using Ixrano.Sdp.UI.Common.Base;
-using Ixrano.Sdp.Job.Common;
-using Ixrano.Sdp.Job.Common.CommonEventArgs;
 using Ixrano.Sdp.Job.User;
-using Ixrano.Sdp.Job.User.Definitions;
-using Ixrano.Sdp.ECU.User;
 using EBrokerMenuEvents = Ixrano.Sdp.EventBroker.MenuEvents;
 using Ixrano.Sdp.ECU.UI;
+using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 
 namespace Ixrano.Sdp.Job.UI
 {

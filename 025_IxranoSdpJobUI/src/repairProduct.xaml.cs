@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Ixrano.Sdp.EventBroker;
-using Ixrano.Sdp.UserFramework.MetaDataModel;
+using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 
 namespace Ixrano.Sdp.Job.UI
 {

@@ -72,6 +72,9 @@ internal unsafe partial class Module1
     [DllImport(NativeLibrary, EntryPoint = "GetEcuList")]
     internal static extern System.Collections.Generic.KeyValuePair<string, string>[] GetEcuList(ecu.ent.ECUListRequestHandler* a1);
 
+    [DllImport(NativeLibrary, EntryPoint = "GetEcuServer")]
+    internal static extern void* GetEcuServer(void* a1, int a2);
+
     [DllImport(NativeLibrary, EntryPoint = "GetEcuText")]
     internal static extern string GetEcuText(void* a1, string a2);
 
@@ -92,6 +95,9 @@ internal unsafe partial class Module1
 
     [DllImport(NativeLibrary, EntryPoint = "GetLength")]
     internal static extern uint GetLength(void* a1);
+
+    [DllImport(NativeLibrary, EntryPoint = "GetNumberOfServers")]
+    internal static extern int GetNumberOfServers(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "GetProcedure")]
     internal static extern std.ArrayBuffer* GetProcedure(void* a1);
@@ -167,6 +173,9 @@ internal unsafe partial class Module1
     [DllImport(NativeLibrary, EntryPoint = "PrintEcuDescription")]
     internal static extern void PrintEcuDescription(void* a1, void* a2);
 
+    [DllImport(NativeLibrary, EntryPoint = "PrintEcuSpecificationDescription")]
+    internal static extern void PrintEcuSpecificationDescription(void* a1, void* a2);
+
     [DllImport(NativeLibrary, EntryPoint = "PrintElDtcs")]
     internal static extern void PrintElDtcs(void* a1);
 
@@ -191,6 +200,18 @@ internal unsafe partial class Module1
     [DllImport(NativeLibrary, EntryPoint = "RequestStopPeriodicReading")]
     internal static extern void RequestStopPeriodicReading(void* a1);
 
+    [DllImport(NativeLibrary, EntryPoint = "SearchDtcArticleNumberChanged")]
+    internal static extern void SearchDtcArticleNumberChanged(void* a1, string a2);
+
+    [DllImport(NativeLibrary, EntryPoint = "SearchDtcDialogClosed")]
+    internal static extern void SearchDtcDialogClosed(void* a1);
+
+    [DllImport(NativeLibrary, EntryPoint = "SearchVehicleDtcArticleNumberChanged")]
+    internal static extern void SearchVehicleDtcArticleNumberChanged(void* a1, string a2);
+
+    [DllImport(NativeLibrary, EntryPoint = "SearchVehicleDtcDialogClosed")]
+    internal static extern void SearchVehicleDtcDialogClosed(void* a1);
+
     [DllImport(NativeLibrary, EntryPoint = "SetSpecificServiceText")]
     internal static extern void SetSpecificServiceText(ecu.ISpecificService* a1, string a2, string a3);
 
@@ -202,6 +223,9 @@ internal unsafe partial class Module1
 
     [DllImport(NativeLibrary, EntryPoint = "Start")]
     internal static extern void Start(void* a1);
+
+    [DllImport(NativeLibrary, EntryPoint = "StartSpaGuide")]
+    internal static extern void StartSpaGuide(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "StopStepRequests")]
     internal static extern void StopStepRequests(void* a1);

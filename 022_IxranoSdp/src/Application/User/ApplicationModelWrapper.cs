@@ -161,6 +161,7 @@ namespace Ixrano.Sdp.Application.User
         public void StartUp()
         {
             IsAuthorized = AuthorizerEnterpriseManager.Instance.Status == LicenseValidityStatus.AUTHORIZED;
+            ShowInWorkspace("showAllJobTypesWorkspace", "ShowStartPage");
         }
 
         /// <summary>Tells whether the application may close; a shown job is closed only if the user agrees</summary>
@@ -177,6 +178,21 @@ namespace Ixrano.Sdp.Application.User
         public void ShowJob(string jobType)
         {
             _jobType = jobType;
+            ShowInWorkspace("centralwidget", "ShowJob", jobType);
+        }
+
+        /// <summary>
+        /// Puts the view that the Job component's presenter (JobUI.dll, beside this assembly) creates
+        /// into the main window's workspace of that name; the view shown there before is closed.
+        /// </summary>
+        private static void ShowInWorkspace(string workspace, string presenterMethod, params object[] args)
+        {
+            ContentControl target = System.Windows.Application.Current?.MainWindow?.FindName(workspace) as ContentControl;
+            Type presenter = Type.GetType("Ixrano.Sdp.Job.UI.JobPresenter, JobUI");
+            if (target == null || presenter == null)
+                return;
+            (target.Content as Ixrano.Sdp.UserFramework.IView)?.ViewClosing();
+            target.Content = presenter.GetMethod(presenterMethod).Invoke(null, args);
         }
 
         public void ReleaseJob()

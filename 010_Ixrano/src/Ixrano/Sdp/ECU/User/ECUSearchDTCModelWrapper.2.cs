@@ -37,6 +37,22 @@ namespace Ixrano.Sdp.ECU.User
         {
             Module1.RequestEcuList(_ecuRequestHandler);
         }
+
+        /// <summary>
+        /// The search window was closed: the native model ends the search.
+        /// </summary>
+        public unsafe void SearchDialogClosed()
+        {
+            Module1.SearchDtcDialogClosed((void*)_receiver);
+        }
+
+        /// <summary>
+        /// The native model shows the fault codes of the control unit with this article number.
+        /// </summary>
+        public unsafe void ArticleNumberSelectionChanged(string articleNumber)
+        {
+            Module1.SearchDtcArticleNumberChanged((void*)_receiver, articleNumber);
+        }
     }
 
     public partial class ECUSearchDTCVehicleModelWrapper
@@ -47,6 +63,23 @@ namespace Ixrano.Sdp.ECU.User
         private void MenuSearchDTCVehicleClicked(object sender, EventArgs e)
         {
             ShowDialog();
+        }
+
+        /// <summary>
+        /// The search window was closed by the user: the native model ends the search.
+        /// </summary>
+        public unsafe void SearchDialogClosed()
+        {
+            Module1.SearchVehicleDtcDialogClosed((void*)_receiver);
+        }
+
+        /// <summary>
+        /// The native model shows the fault codes of the vehicle's control unit with this article
+        /// number.
+        /// </summary>
+        public unsafe void ArticleNumberChanged(string articleNumber)
+        {
+            Module1.SearchVehicleDtcArticleNumberChanged((void*)_receiver, articleNumber);
         }
     }
 
@@ -71,6 +104,39 @@ namespace Ixrano.Sdp.ECU.User
             {
                 _serverTestList.Add(new ServerItem(sortOrder++, test.Key, (ecu.ent.GuidedMethod*)test.Value.ToPointer()));
             }
+        }
+
+        public unsafe string GetPurposeFor(ServerItem item)
+        {
+            return ToManagedString(Module1.GetPurpose(Module1.GetGuidedMethodType(item.GuidedMethod)));
+        }
+
+        public unsafe string GetExplanationFor(ServerItem item)
+        {
+            return ToManagedString(Module1.GetExplanation(Module1.GetGuidedMethodType(item.GuidedMethod)));
+        }
+
+        public unsafe string GetProcedureFor(ServerItem item)
+        {
+            return ToManagedString(Module1.GetProcedure(Module1.GetGuidedMethodType(item.GuidedMethod)));
+        }
+
+        /// <summary>
+        /// Starts the guided method of the server test, as Calibration.startGuide does.
+        /// </summary>
+        public unsafe void StartServerTest(ServerItem item)
+        {
+            Module1.Start(Module1.GetGuidedMethodType(item.GuidedMethod));
+        }
+
+        private static unsafe string ToManagedString(std.ArrayBuffer* text)
+        {
+            uint length = Module1.GetLength(text);
+            if (length > int.MaxValue)
+            {
+                throw new ArgumentOutOfRangeException("Size of string exceeds INT_MAX.");
+            }
+            return new string(Module1.GetChars(text), 0, (int)length);
         }
     }
 

@@ -16,5 +16,13 @@ namespace Ixrano.Sdp.ECU.User
         public SparePartAdapt()
         {
         }
+
+        /// <summary>
+        /// Starts the native spare part adaption guide of the server.
+        /// </summary>
+        public unsafe void startSPAGuide(IServer server)
+        {
+            Module1.StartSpaGuide(server.NativePtr.ToPointer());
+        }
     }
 }

@@ -1,8 +1,9 @@
 using System.Windows;
-using Ixrano.Taldanex.UserFramework;
-using Ixrano.Taldanex.UserFramework.UI;
+using Ixrano.Sdp.UserFramework;
+using Ixrano.Sdp.UserFramework.UI;
 using System.Windows.Controls;
-using Ixrano.Taldanex.EventBroker;
+using Ixrano.Sdp.EventBroker;
+using EventManager = Ixrano.Sdp.EventBroker.EventManager;
 
 namespace Ixrano.Taldanex.ECU.UI
 {
