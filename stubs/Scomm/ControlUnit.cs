@@ -25,8 +25,8 @@ namespace ScommNative
     {
         public string Name, Value, DefaultValue, Description = string.Empty, Unit = string.Empty, Resolution = "1", FingerPrint = string.Empty;
         public string[] Range = new string[0];
-        /// <summary>As the SOPS status: 0 not valid, 1 read, 2 execute.</summary>
-        public ushort Status = 2;
+        /// <summary>As the SOPS status: 0 OK, 1 not valid, 4 read-only.</summary>
+        public ushort Status;
         public ushort Type;
         public bool Updated;
     }

@@ -120,7 +120,7 @@ namespace ScommNative
         /// <summary>Resets the unit: forced outputs fall back to their normal state.</summary>
         public int Reset(string kind)
         {
-            if (kind != "powerOn" && kind != "keyOn")
+            if (kind != "powerOn" && kind != "keyOn" && kind != "softwareReset")
                 return Error(Result.InvalidArg, "Unknown reset " + kind, ErrorGroup.Ecu, ErrorAction.NoAction);
             if (!Reachable())
                 return LastError.Code;
