@@ -27,5 +27,10 @@ namespace Ixrano.Sdp.Measurement {
 		public bool SCOMMValueNotAvailable { get; set; }
 		public bool SCOMMValueError { get; set; }
 		public bool SCOMMCommunicationError { get; set; }
+
+		/// <summary>The value as a control unit takes it back, for instance when an activation ends.</summary>
+		public override string ToString() {
+			return Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+		}
 	}
 }

@@ -25,5 +25,10 @@ namespace Ixrano.Sdp.Measurement {
 		public bool SCOMMValueNotAvailable { get; set; }
 		public bool SCOMMValueError { get; set; }
 		public bool SCOMMCommunicationError { get; set; }
+
+		/// <summary>The name of the value, as a control unit takes it back.</summary>
+		public override string ToString() {
+			return Value == null ? string.Empty : Value.Name;
+		}
 	}
 }

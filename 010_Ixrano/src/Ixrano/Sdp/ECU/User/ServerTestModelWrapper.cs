@@ -42,7 +42,7 @@ namespace Ixrano.Sdp.ECU.User
         /// <summary>
         /// List of ServerTests.
         /// </summary>
-        private ObservableCollection<ServerItem> _serverTestList;
+        private ObservableCollection<ServerItem> _serverTestList = new ObservableCollection<ServerItem>();
 
         /// <summary>
         /// Subscribes for external events.
