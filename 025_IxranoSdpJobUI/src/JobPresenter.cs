@@ -1,5 +1,7 @@
 using System;
 using System.Windows;
+using System.Windows.Controls;
+using Ixrano.Sdp.ECU.UI;
 using Ixrano.Sdp.Job.User;
 using Ixrano.Sdp.UserFramework;
 
@@ -38,7 +40,22 @@ namespace Ixrano.Sdp.Job.UI
             }
             view.Initialize(new JobModelWrapper());
             view.ModelLoaded();
+            for (int i = 0; i < EcuViews.GetLength(0); i++)
+            {
+                ContentControl place = view.FindName(EcuViews[i, 0]) as ContentControl;
+                if (place != null)
+                    place.Content = EcuPresenter.ShowView(EcuViews[i, 1]);
+            }
             return view;
         }
+
+        /// <summary>The ECU component's screens a job screen holds: the name of their place, their view id</summary>
+        private static readonly string[,] EcuViews =
+        {
+            { "elErrorCodeTab", "_ElViewDTC" }, { "ufErrorCodeTab", "_showDTCs" },
+            { "ecuDescription", "_ECUDescription" }, { "ecuFamilyDescription", "_ECUFamilyDescription" },
+            { "serverDescription", "_ServerDescription" }, { "serverTest", "_ServerTest" },
+            { "piECUSpecificationDescription", "_ECUSpecificationDescription" },
+        };
     }
 }
