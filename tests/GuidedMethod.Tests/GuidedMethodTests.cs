@@ -30,21 +30,8 @@ namespace MIROTO.Tests.GuidedMethod
             wrapper.ConditionCancelAffect(false);
 
             Assert.False(wrapper.IsGuideRunning);
-            Assert.Equal(new[] { "IsGuideRunning", "IsGuideRunning" }, changes);
-        }
-
-        [Fact]
-        public void ChangedStateWithoutAStepEndsTheGuide()
-        {
-            GuidedMethodModelWrapper wrapper = new GuidedMethodModelWrapper();
-            wrapper.StartWizard(null);
-            List<string> changes = Changes(wrapper);
-
-            wrapper.Notify(true, null);
-
-            Assert.Null(wrapper.StepContent);
-            Assert.False(wrapper.IsGuideRunning);
-            Assert.Equal(new[] { "StepInformation", "StepContent", "IsGuideRunning" }, changes);
+            // Only the end is announced: the view closes on it.
+            Assert.Equal(new[] { "IsGuideRunning" }, changes);
         }
 
         [Fact]

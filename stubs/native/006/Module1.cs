@@ -77,6 +77,10 @@ internal unsafe partial class Module1
     [DllImport(NativeLibrary, EntryPoint = "Circuit_GetIODescription")]
     internal static extern Standard.ListId* GetCircuitIODescription(Circuit2.CircuitEntities.Circuit* circuit, int index);
 
+    /// <summary>The handle of the placed diagram the circuit diagram viewer model holds.</summary>
+    [DllImport(NativeLibrary, EntryPoint = "CircuitDiagramViewerModel_GetDiagram")]
+    internal static extern DiagramHandle* GetViewerDiagram(Circuit2.User2.CircuitDiagramViewerModel* model);
+
     [DllImport(NativeLibrary, EntryPoint = "CircuitDescModel_Print")]
     internal static extern void PrintCircuitDescription(Circuit2.User2.CircuitDescModel* model);
 }

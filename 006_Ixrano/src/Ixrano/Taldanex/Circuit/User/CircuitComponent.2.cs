@@ -13,6 +13,11 @@ namespace Ixrano.Sdp.Circuit.User
         private const int LABEL_HEIGHT = 3 * UNIT;
         private const int COMPONENT_WIDTH = 10 * UNIT;
 
+        public void setType(ComponentType type)
+        {
+            _type = type;
+        }
+
         /// <summary>
         /// The label starts at the placement point and is one unit wide per character of the
         /// name, plus a unit on each side.

@@ -24,7 +24,8 @@ namespace Ixrano.Sdp.Circuit.User
         };
 
         /// <summary>
-        /// ECU is the zero value, so _type reads ECU until something in the class assigns it.
+        /// ECU is the zero value; the viewer's model wrapper sets the type of each component of
+        /// the diagram it is given (setType).
         /// </summary>
         public enum ComponentType {
             ECU,

@@ -148,12 +148,13 @@ namespace Ixrano.Sdp.GuidedMethod.User
         }
 
         /// <summary>
-        /// Started by the native model when the guide of the given type starts.
+        /// Started by the native model when the guide of the given type starts. The view closes on
+        /// every change of IsGuideRunning, so the start is not announced: only the end is.
         /// </summary>
         internal unsafe void StartWizard(GuidedMethods.IGuidedMethodType* type)
         {
             TraceSources.Guide.TraceEvent(TraceEventType.Verbose, 1, "Guide started");
-            IsGuideRunning = true;
+            _isGuideRunning = true;
         }
 
         /// <summary>
@@ -194,12 +195,18 @@ namespace Ixrano.Sdp.GuidedMethod.User
         }
 
         /// <summary>
-        /// Takes over the step the native model now stands at. No step means the guide has ended.
+        /// Takes over the step the native model now stands at. No step means the guide has ended:
+        /// the last step stays, since the view still reads it while it closes.
         /// </summary>
         private unsafe void UpdateStep()
         {
             GuidedMethods.Entities.StepContent* step = Model != null ? Module1.GuidedMethodModel_GetCurrentStep(Model) : null;
-            SetStep(step, step != null ? StepInformation.Read(step) : null);
+            if (step == null)
+            {
+                EndGuide();
+                return;
+            }
+            SetStep(step, StepInformation.Read(step));
         }
 
         internal unsafe void SetStep(GuidedMethods.Entities.StepContent* step, StepInformation information)
@@ -214,10 +221,6 @@ namespace Ixrano.Sdp.GuidedMethod.User
             }
             NotifyPropertyChanged("StepInformation");
             NotifyPropertyChanged("StepContent");
-            if (step == null)
-            {
-                EndGuide();
-            }
         }
 
         private void EndGuide()
