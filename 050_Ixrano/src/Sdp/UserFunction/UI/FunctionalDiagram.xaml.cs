@@ -85,6 +85,8 @@ namespace Ixrano.Sdp.UserFunction.UI {
             _wrapper = wrapper as FunctionalDiagramModelWrapper;
             if (_wrapper == null) throw new NullReferenceException();
             ScenarioView.ItemsSource = _wrapper.UseCaseObjectCollection;
+            // The chart's reference menus navigate to scenarios, which this view selects.
+            Navigator.RegisterService(MscModelWrapper.ScenarioService, this);
         }
 
         public void ModelLoaded() {

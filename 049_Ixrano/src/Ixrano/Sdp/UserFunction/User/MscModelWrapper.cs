@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Controls;
+using Ixrano.Sdp.NavigationFramework;
 using Ixrano.Sdp.UserFramework.User;
 
 namespace Ixrano.Sdp.UserFunction.User
@@ -61,14 +62,66 @@ namespace Ixrano.Sdp.UserFunction.User
             return new ArrayList(_shapes);
         }
 
+        /// <summary>
+        /// The navigation service of the scenarios: the functional diagram selects a scenario of
+        /// its use case by name, and the chart then shows it.
+        /// </summary>
+        public const string ScenarioService = "UserFunction.Scenario";
+
+        /// <summary>
+        /// The menu of an instance label: one item for each chart the chart refers to with a
+        /// reference spanning the instance; empty when the instance takes part in none.
+        /// </summary>
         public ContextMenu GetMenu(string instanceName)
         {
-            return new ContextMenu();
+            ContextMenu menu = new ContextMenu();
+            foreach (object shape in _shapes)
+            {
+                SequenceReferenceData reference = shape as SequenceReferenceData;
+                if (reference != null && (reference.InstNames.Contains(instanceName) || reference.InstNames.Contains("all")))
+                {
+                    AddReferenceItem(menu, reference);
+                }
+            }
+            return menu;
         }
 
+        /// <summary>
+        /// The menu of a reference box: one item for each chart the chart refers to.
+        /// </summary>
         public ContextMenu GetSeqItemRefMenu()
         {
-            return new ContextMenu();
+            ContextMenu menu = new ContextMenu();
+            foreach (object shape in _shapes)
+            {
+                SequenceReferenceData reference = shape as SequenceReferenceData;
+                if (reference != null)
+                {
+                    AddReferenceItem(menu, reference);
+                }
+            }
+            return menu;
+        }
+
+        /// <summary>
+        /// An item that navigates to the referred chart's scenario, once per name.
+        /// </summary>
+        private static unsafe void AddReferenceItem(ContextMenu menu, SequenceReferenceData reference)
+        {
+            foreach (MenuItem existing in menu.Items)
+            {
+                if ((string)existing.Header == reference.Name)
+                {
+                    return;
+                }
+            }
+            INavigation navigation = new Navigation(reference.Name, ScenarioService, reference.Name, null);
+            navigation.Navigator = new Navigator(null);
+            MenuItem item = new MenuItem();
+            item.Header = reference.Name;
+            item.Tag = navigation;
+            item.Click += (sender, e) => navigation.Navigator.NavigateTo(navigation);
+            menu.Items.Add(item);
         }
 
         /// <summary>

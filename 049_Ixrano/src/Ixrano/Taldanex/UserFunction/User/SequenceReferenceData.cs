@@ -6,6 +6,8 @@ namespace Ixrano.Sdp.UserFunction.User
     public class SequenceReferenceData : MscShape
     {
         public System.Collections.ArrayList InstNames;
+        /// <summary>The name of the chart (scenario) the reference refers to.</summary>
+        public string Name;
         public string Note;
     }
 }
