@@ -638,6 +638,10 @@ namespace Ixrano.Sdp.GuidedMethod.UI
 				this._mainGrid.RowDefinitions[2].Height = new GridLength(0.3, GridUnitType.Star);
 			}
 
+			// The read progress shows while the step reads one.
+			this._readProgressPanel.Visibility = (this._wrapper.StepContent != null && this._wrapper.StepContent.ReadProgressHandler != null)
+				? Visibility.Visible : Visibility.Collapsed;
+
 			// The chart is reset to hidden with zero height for every step. A setup below shows it
 			// again only if it applies to the new step.
 			this._chartBorder.Visibility = Visibility.Hidden;

@@ -80,7 +80,8 @@ internal static unsafe partial class Module1
         Explanation,
         Procedure,
         Picture,
-        DynamicPicture
+        DynamicPicture,
+        DiagramType
     }
 
     [DllImport(GuidedMethodNative, EntryPoint = "StepContent_GetText")]

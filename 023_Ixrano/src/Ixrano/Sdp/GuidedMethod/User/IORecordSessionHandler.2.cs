@@ -8,7 +8,9 @@ namespace Ixrano.Sdp.GuidedMethod.User
     public unsafe partial class IORecordSessionHandler
     {
         /// <summary>
-        /// Starts without a record manager: empty until the step gives IOs to record.
+        /// Takes the record manager of the model's current step's record session with the IOs it
+        /// records, listens to its samples and starts recording. Without a record session the
+        /// handler stays empty and has no record manager.
         /// </summary>
         public IORecordSessionHandler(GuidedMethodModelWrapper model)
         {
@@ -17,15 +19,36 @@ namespace Ixrano.Sdp.GuidedMethod.User
             isEmpty = true;
             _functor = new Functor();
             _functor.Called += FunctorCalled;
+            GuidedMethods.Entities.RecordSession* session = model.CurrentStep != null ? Module1.GetRecordSession(model.CurrentStep) : null;
+            if (session == null)
+            {
+                return;
+            }
+            _ioRecordMgr = Module1.RecordSession_GetRecordMgr(session);
+            std.RecordList* records = Module1.IORecordMgr_GetRecords(_ioRecordMgr);
+            for (uint i = 0; i < Module1.GetRecordListCount(records); i++)
+            {
+                ecu.IIOService* service = Module1.GetRecordService(*Module1.GetRecordListItem(records, i));
+                _ioServices.Add(Module1.ResolveIOService2(&service));
+            }
+            isEmpty = _ioServices.Count == 0;
+            _listener = Module1.ConstructIORecordListener(Module1.@new(8u), _ioRecordMgr, _functor.NativePtr);
+            Module1.AllocateSessionHandle((global::he*)((byte*)_listener + 4), this);
+            StartRecording();
         }
 
         /// <summary>
-        /// Stops a running recording.
+        /// Stops a running recording and releases the listener of the record manager.
         /// </summary>
         private void Uninitialize()
         {
             _functor.Called -= FunctorCalled;
             StopRecording();
+            if (_listener != null)
+            {
+                Module1.ReleaseListenerAndFree(_listener, 1u);
+                _listener = null;
+            }
         }
 
         /// <summary>

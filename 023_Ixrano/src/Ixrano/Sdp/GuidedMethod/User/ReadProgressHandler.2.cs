@@ -22,6 +22,32 @@ namespace Ixrano.Sdp.GuidedMethod.User
         }
 
         /// <summary>
+        /// The read progress of a step's definition: its specific service is read on its server
+        /// through the server's step request handler, recurring at the definition's frequency.
+        /// </summary>
+        internal static unsafe ReadProgressHandler Read(GuidedMethodModelWrapper model, GuidedMethods.Entities.ReadProgressDefinition* progress)
+        {
+            Ecu2.IServer** server = Module1.ReadProgress_GetServer(progress);
+            ISpecificService service = Module1.ResolveSpecificService(Module1.ReadProgress_GetService(progress));
+            IStepRequestHandler requestHandler = NativeInterface.GetECUFactory().Marshal<IStepRequestHandler>((IntPtr)(*(void**)server));
+            ReadProgressHandler handler = new ReadProgressHandler(model, requestHandler, Module1.ToManagedString(Module1.GetProgressValues(progress)),
+                service.Output, Module1.GetProgressNames(progress), Module1.GetProgressIndex(progress), Module1.GetProgressFraction(progress));
+            handler._server = *server;
+            requestHandler.SetTimeBetweenRequests(handler.PeriodTime);
+            requestHandler.InvokeRecurring(new List<ISpecificService> { service }, handler);
+            return handler;
+        }
+
+        /// <summary>
+        /// The step is left: its requests stop.
+        /// </summary>
+        internal void Release()
+        {
+            _requestHandler.StopRunningRequests();
+            _requestHandler.Dispose();
+        }
+
+        /// <summary>
         /// A request round is done: a read value that is one of the finish values stops the
         /// reading; otherwise the progress shows the value (continuous) or keeps pending.
         /// </summary>

@@ -15,9 +15,32 @@ namespace Ixrano.Sdp.GuidedMethod.User
         public event EventHandler<ReadResultEventArgs> ReadResultUpdated;
         public event EventHandler<ReadResultEventArgs> SaveDiagram;
 
-        public ReadResultHandler(GuidedMethodModelWrapper model)
+        /// <summary>
+        /// Takes the diagram type and the sorted read result of the model's current step: its
+        /// service, and per group its index and label.
+        /// </summary>
+        public unsafe ReadResultHandler(GuidedMethodModelWrapper model)
         {
             Model = model;
+            if (model.CurrentStep == null)
+            {
+                return;
+            }
+            DiagramType = Module1.StepContent_GetText(model.CurrentStep, Module1.StepText.DiagramType);
+            GuidedMethods.Entities.SortedReadResult* sorted = Module1.GetSortedResult(model.CurrentStep);
+            if (sorted == null)
+            {
+                return;
+            }
+            ReadResult result = new ReadResult(Module1.ResolveSpecificService(Module1.SortedReadResult_GetService(sorted)));
+            Dictionary<int, string> labels = Module1.GetSortedLabels(sorted);
+            foreach (int group in Module1.GetSortedGroups(sorted).Keys)
+            {
+                result.GroupByIndexList[group] = result.GroupByIndexList.Count;
+                string label;
+                result.NamePresentationList[group] = labels.TryGetValue(group, out label) ? label : group.ToString();
+            }
+            SortedReadResult = result;
         }
 
         public GuidedMethodModelWrapper Model { get; private set; }

@@ -9,7 +9,7 @@ namespace Ixrano.Sdp.GuidedMethod.User
     /// Represents the user input element of a guided method.
     /// </summary>
 
-    public class UserInput
+    public partial class UserInput
     {
         /// <summary>
         /// Gets or sets the name presentation of the user input.
