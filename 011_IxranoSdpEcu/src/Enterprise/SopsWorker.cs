@@ -28,8 +28,7 @@ namespace Ixrano.Sdp.Ecu.Enterprise
                     {
                         var tmpSops = info.SopsTask.Sops;
                         Log.WriteInfoLogEvent("Read SOPS started on: " + info.SdpServer);
-                        // The read fills a copy of the reference; the result is checked but not
-                        // stored back into the task here.
+                        // The read fills the SOPS object the caller handed in.
                         result = info.IcsCommonEcu.ReadSOPSData(ref tmpSops);
                         info.ServerErrorHandling.CheckError(info, result);
                     }

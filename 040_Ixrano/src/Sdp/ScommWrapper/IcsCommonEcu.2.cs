@@ -150,12 +150,29 @@ namespace Ixrano.Sdp.ScommWrapper
             return result;
         }
 
-        public unsafe int ReadSOPSData(ref IcsSops sops)
+        /// <summary>
+        /// Fills the caller's SOPS with the one the unit holds.
+        /// </summary>
+        public int ReadSOPSData(ref IcsSops sops)
         {
             Sops read;
             int result = Done(Native.ReadSopsData(out read));
             if (read != null)
-                sops = new IcsSops(Objects.New<sops.ISops>(read));
+            {
+                Sops filled = SopsOf(sops);
+                filled.Ecus.Clear();
+                filled.Xpcs.Clear();
+                filled.Reconfigs.Clear();
+                filled.Info.Clear();
+                foreach (KeyValuePair<byte, SopsEcu> ecu in read.Ecus)
+                    filled.Ecus.Add(ecu.Key, ecu.Value);
+                foreach (KeyValuePair<string, Xpc> xpc in read.Xpcs)
+                    filled.Xpcs.Add(xpc.Key, xpc.Value);
+                filled.Reconfigs.AddRange(read.Reconfigs);
+                foreach (KeyValuePair<string, string> info in read.Info)
+                    filled.Info.Add(info.Key, info.Value);
+                sops.Refresh();
+            }
             return result;
         }
 
