@@ -22,18 +22,13 @@ namespace EcuComponent.Tests
     /// </summary>
     public class IOTests
     {
-        private static readonly Product Session = Product.CreateDefault();
-        private static readonly ControlUnit Gms;
-        private static readonly IServer GmsServer;
+        internal static readonly Product Session = Product.CreateDefault();
+        internal static readonly ControlUnit Gms;
+        internal static readonly IServer GmsServer;
 
         static unsafe IOTests()
         {
-            string resources = Path.Combine(Path.GetTempPath(), "EcuResources" + Guid.NewGuid().ToString("N") + ".xml");
-            File.WriteAllText(resources, "<Resources>" +
-                string.Concat(new[] { "NoUnit", "Ratio", "Voltage", "Time", "Speed", "RotationalSpeed" }.Select(q =>
-                    "<PhysicalQuantity Name='" + q + "' NamePresentation='" + q + "' StandardUnit='u'><Unit Name='u' NamePresentation='u' Factor='1' Offset='0' /></PhysicalQuantity>")) +
-                "<ExternalErrorCodeList Name='SCOMM' /><ExternalErrorCodeList Name='SCOMM_GROUP' /><InternalErrorCodeList Name='SCOMM' /></Resources>");
-            ResourceFrameworkWrapper.FactoryWrapper.SetDataSource(resources);
+            ResourceFrameworkWrapper.FactoryWrapper.SetDataSource(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources.xml"));
             PropertiesHandler.CurrentSdp3ApplicationConfig.AppSettings.Settings.Add("ECUDatasource", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Ecu.xml"));
             Session.ConnectToCan();
             Gms = Session.Vehicle.Unit(0x03);

@@ -8,7 +8,7 @@ namespace Ixrano.Sdp.ECU.User
     /// One selectable value of a discrete setting; the constructors turn null strings into empty
     /// ones.
     /// </summary>
-    public class DiscreteValue : IDiscreteValue
+    public class DiscreteValue : IDiscreteValue, Ixrano.Sdp.Measurement.IDiscreteValue
     {
         public DiscreteValue(string name, string namePresentation, string scommID, string imagePath)
         {

@@ -66,13 +66,16 @@ namespace Ixrano.Sdp.ECU.User
         }
 
         /// <summary>
-        /// A continuous IO gives its value with the service's limits, the others the value read.
+        /// A continuous IO gives its value with the service's limits, the others the value read
+        /// among the service's discrete values; each with the physical quantity of its IO.
         /// </summary>
         private IMeasurement CreateMeasurement(IIOService service, string value)
         {
+            IPhysicalQuantity quantity = new PhysicalQuantityAdapter(service.IO.PhysicalQuantity);
             if (service.IsContinuous)
             {
                 ContinuousMeasurement m = new ContinuousMeasurement();
+                m.PhysicalQuantity = quantity;
                 m.Value = double.Parse(value, NumberStyles.Float, this._numberFormatInfo);
                 m.ValueInStandardUnit = m.Value;
                 m.MinValue = service.MinValue;
@@ -87,7 +90,18 @@ namespace Ixrano.Sdp.ECU.User
             }
 
             DiscreteMeasurement d = new DiscreteMeasurement();
+            d.PhysicalQuantity = quantity;
             d.Tag = value;
+            // Named by their SCOMM id: the measurement's text is what the control unit takes back.
+            foreach (var v in service.DiscreteValues)
+            {
+                DiscreteValue discreteValue = new DiscreteValue(v.ScommID, v.NamePresentation, v.ScommID, v.ImagePath);
+                d.Values.Add(discreteValue);
+                if (v.ScommID == value)
+                {
+                    d.Value = discreteValue;
+                }
+            }
             if (service.IsIxranoState)
             {
                 d.IxranoStateActivationValue = value;

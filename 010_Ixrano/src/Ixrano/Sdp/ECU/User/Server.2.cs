@@ -2,9 +2,13 @@ namespace Ixrano.Sdp.ECU.User
 {
     public partial class Server
     {
+        /// <summary>
+        /// Wraps the native server of a control unit, with the CAN address of its bridge's SDP server.
+        /// </summary>
         private unsafe Server(ecu.IServer* server)
         {
             _nativeServer = server;
+            _canAddress = int.Parse(Module1.GetEnterpriseServer((ecu.ent.ServerBase*)server).SdpServer.CanAddress);
         }
 
         /// <summary>

@@ -6,8 +6,8 @@ namespace Ixrano.Sdp.ECU.User
     {
 
         /// <summary>
-        /// These flags and the address are plain fields set from outside; nothing here fills them
-        /// from the native server.
+        /// These flags are plain fields set from outside; the address is read when the native
+        /// server is wrapped.
         /// </summary>
         private bool _hasFreezeFrames;
         private String _namePresentation;
