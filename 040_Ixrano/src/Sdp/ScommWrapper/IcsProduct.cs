@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 using ScommNative;
@@ -71,6 +72,17 @@ namespace Ixrano.Sdp.ScommWrapper
         public int ResumeLogFile()
         {
             return Native.ResumeLogFile();
+        }
+
+        /// <summary>
+        /// The common ECUs of every control unit that answers on CAN.
+        /// </summary>
+        public unsafe int ReadAllEcus(out List<IntPtr> commonEcus)
+        {
+            List<Ecu> ecus;
+            int result = SmapiKwp.ReadAllEcus(Native, out ecus);
+            commonEcus = ecus.ConvertAll(ecu => (IntPtr)Objects.New<ICS_CommonECU>(ecu));
+            return result;
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using Ixrano.Sdp.Ecu.Facade;
 using Ixrano.Sdp.ScommWrapper;
@@ -30,6 +31,23 @@ namespace Ixrano.Sdp.EcuWrapper.Enterprise
             _icsCommonEcu = IcsCommonEcu.Marshal((IntPtr)commonEcu);
             _sdpServer = Ixrano.Sdp.Ecu.Factory.GetIBSManager().CreateSdpServer(_icsCommonEcu);
             _sdpServer.StartServerThread();
+        }
+
+        /// <summary>
+        /// Called when the product is connected: as the native server of a control unit makes its
+        /// bridge, one is made for every unit that answers on CAN and has no SDP server yet.
+        /// </summary>
+        public static unsafe void CreateServers(IcsProduct product)
+        {
+            List<IntPtr> commonEcus;
+            product.ReadAllEcus(out commonEcus);
+            foreach (IntPtr commonEcu in commonEcus)
+            {
+                if (Ixrano.Sdp.Ecu.Factory.GetIBSManager().GetSdpServer(IcsCommonEcu.Marshal(commonEcu).CanAddress) == null)
+                {
+                    new Server(null, null, (ICS_CommonECU*)commonEcu);
+                }
+            }
         }
 
         /// <summary>

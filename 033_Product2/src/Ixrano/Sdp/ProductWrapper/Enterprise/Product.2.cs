@@ -12,6 +12,7 @@ namespace Ixrano.Sdp.ProductWrapper.Enterprise
         public Product(IcsProduct icsProduct)
         {
             _managedProduct = Ixrano.Sdp.Product.Enterprise.Manager.Instance.CreateProduct(icsProduct);
+            Ixrano.Sdp.EcuWrapper.Enterprise.Server.CreateServers(icsProduct);
             _instance = this;
         }
 
