@@ -13,27 +13,62 @@ namespace Ixrano.Sdp.ECU.UI
     /// </summary>
     public static class EcuPresenter
     {
-        public static FrameworkElement ShowView(string viewId)
+        /// <summary>
+        /// The view of a view id, created with the model wrapper CreateWrapper gives it; the
+        /// properties and operational data views take no wrapper.
+        /// </summary>
+        public static FrameworkElement ShowView(string viewId, out IModelWrapper wrapper)
         {
             IView view;
-            IModelWrapper wrapper;
+            wrapper = CreateWrapper(viewId);
             switch (viewId)
             {
-                case "_ElViewDTC": view = new ElViewDTC(); wrapper = new ElDTCModelWrapper(); break;
-                case "_showDTCs": view = new showDTCs(); wrapper = new FaultCodeModelWrapper(true); break;
-                case "_ECUDescription": view = new ECUDescription(); wrapper = new ECUDescModelWrapper(); break;
-                case "_ECUFamilyDescription": view = new ECUFamilyDescription(); wrapper = new ECUFamilyDescModelWrapper(); break;
-                case "_ECUSpecificationDescription": view = new ECUSpecificationDescription(); wrapper = new ECUSpecDescModelWrapper(); break;
-                case "_ServerDescription": view = new ServerDescription(); wrapper = new ServerDescModelWrapper(); break;
-                case "_ServerTest": view = new ServerTest(); wrapper = new ServerTestModelWrapper(); break;
-                case "_AdjustECU": view = new AdjustECU(); wrapper = new AdjustECUModelWrapper(); break;
-                case "_fingerPrint": view = new FingerPrint(); wrapper = new FingerPrintModelWrapper(); break;
-                case "_showReadActivate": view = new showReadIO(); wrapper = new ReadIOModelWrapper(); break;
+                case "_ElViewDTC": view = new ElViewDTC(); break;
+                case "_showDTCs": view = new showDTCs(); break;
+                case "_ECUDescription": view = new ECUDescription(); break;
+                case "_ECUFamilyDescription": view = new ECUFamilyDescription(); break;
+                case "_ECUSpecificationDescription": view = new ECUSpecificationDescription(); break;
+                case "_ServerDescription": view = new ServerDescription(); break;
+                case "_ServerTest": view = new ServerTest(); break;
+                case "_AdjustECU": view = new AdjustECU(); break;
+                case "_fingerPrint": view = new FingerPrint(); break;
+                case "_showReadActivate": view = new showReadIO(); break;
+                case "_adjustEcuProperties": return new EcuProperties();
+                case "_OperationalData": return new OperationalData();
                 default: throw new ArgumentException("No ECU view " + viewId);
             }
             view.Initialize(wrapper);
             view.ModelLoaded();
             return (FrameworkElement)view;
+        }
+
+        /// <summary>
+        /// The model wrapper of an ECU view, null for a view that takes none. The server test and
+        /// adjustment wrappers follow the product's server selection once Initialized, which the
+        /// native model calls when it is set up.
+        /// </summary>
+        public static IModelWrapper CreateWrapper(string viewId)
+        {
+            switch (viewId)
+            {
+                case "_ElViewDTC": return new ElDTCModelWrapper();
+                case "_showDTCs": return new FaultCodeModelWrapper(true);
+                case "_ECUDescription": return new ECUDescModelWrapper();
+                case "_ECUFamilyDescription": return new ECUFamilyDescModelWrapper();
+                case "_ECUSpecificationDescription": return new ECUSpecDescModelWrapper();
+                case "_ServerDescription": return new ServerDescModelWrapper();
+                case "_ServerTest":
+                    ServerTestModelWrapper serverTest = new ServerTestModelWrapper();
+                    serverTest.Initialized();
+                    return serverTest;
+                case "_AdjustECU":
+                    AdjustECUModelWrapper adjust = new AdjustECUModelWrapper();
+                    adjust.Initialized();
+                    return adjust;
+                case "_fingerPrint": return new FingerPrintModelWrapper();
+                case "_showReadActivate": return new ReadIOModelWrapper();
+                default: return null;
+            }
         }
 
         /// <summary>

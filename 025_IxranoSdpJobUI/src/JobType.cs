@@ -22,6 +22,9 @@ namespace Ixrano.Sdp.Job.UI
         private string _navPath;
         private string _vehicleId;
 
+        /// <summary>The other components' views put into this screen, with their wrappers; they close with it</summary>
+        private readonly List<KeyValuePair<IView, IModelWrapper>> _heldViews = new List<KeyValuePair<IView, IModelWrapper>>();
+
         /// <summary>
         /// Each subscription here has a matching removal in ViewClosing, so adding one there needs
         /// the same change here.
@@ -76,6 +79,20 @@ namespace Ixrano.Sdp.Job.UI
             EventManager.Event<GenericEventArgs<string>>("Product.SpecificationNavigationPath").Activated -= NavPath;
 
             UnsubscribeForExternalEvents();
+
+            foreach (KeyValuePair<IView, IModelWrapper> held in _heldViews)
+            {
+                if (held.Key != null)
+                    held.Key.ViewClosing();
+                if (held.Value != null)
+                    held.Value.ViewClosing();
+            }
+        }
+
+        /// <summary>Keeps a view put into this screen, and its wrapper, so that they close with the screen</summary>
+        public void Hold(IView view, IModelWrapper wrapper)
+        {
+            _heldViews.Add(new KeyValuePair<IView, IModelWrapper>(view, wrapper));
         }
     
         /// <summary>

@@ -25,7 +25,7 @@ namespace Ixrano.Sdp.Job.User
     public class JobTypesModelWrapper : ModelWrapper
     {
         /// <summary>The job types in the order of their buttons</summary>
-        static readonly string[] JobTypeNames = { "Check", "RepairIXRANO", "Repair-IM", "Maintain", "Rebuild", "BodyBuild" };
+        static readonly string[] JobTypeNames = { "Check", "RepairIXRANO", "Repair-IM", "Repair", "Maintain", "Rebuild", "Rebuild-IM", "Campaign", "BodyBuild" };
 
         /// <summary>The started job type, null when no job runs</summary>
         string _activeJobType;

@@ -8,7 +8,8 @@ namespace Ixrano.Sdp.ECU.User
     public class ReadIOModelWrapper : ModelWrapper
     {
         private Boolean _hasActivations = false;
-        private IOReaderActivator ioReader;
+        /// <summary>The reader of the IOs shown; it gets its server through Restart.</summary>
+        private IOReaderActivator ioReader = new IOReaderActivator();
 
         /// <summary>
         /// On disposing, the reader is released inside try so base.Dispose still runs if that
