@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Threading;
+using Ixrano.Sdp.Authorizer.Enterprise;
 using Ixrano.Sdp.Circuit.UI;
 using Ixrano.Sdp.Circuit.User;
 using Ixrano.Sdp.ECU.UI;
@@ -28,6 +30,10 @@ namespace Ixrano.Sdp.Job.UI
             view.Initialize(wrapper);
             wrapper.LoadJobTypes();
             view.ModelLoaded();
+            // What the command line names starts once the main window is up; a demo only when
+            // authorized, the condition of File -> Demo
+            view.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() =>
+                wrapper.StartFromCommandLine(AuthorizerEnterpriseManager.Instance.Status == LicenseValidityStatus.AUTHORIZED)));
             return view;
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Threading;
 using System.Windows;
 using Ixrano.Sdp.EventBroker;
 using Ixrano.Sdp.LogHandler;
@@ -63,6 +64,29 @@ namespace Ixrano.Sdp.Job.User
             Log.WriteDeveloperLogEvent("Job started: " + name);
             EventManager.Invoke("Job.JobTypeStarted", this, new GenericEventArgs<string>(name));
             EventManager.Invoke("Job.ShowJob", this, new GenericEventArgs<string>(name));
+        }
+
+        /// <summary>
+        /// Starts what MIROTO's command line named, which its ParseArgumentHandler keeps in this
+        /// thread's data slots "DemoFile" and "JobType": the demo with its file when demo mode may
+        /// be opened (demoAllowed, as for File -> Demo), then the job type.
+        /// </summary>
+        public void StartFromCommandLine(bool demoAllowed)
+        {
+            string demoFile = Thread.GetData(Thread.GetNamedDataSlot("DemoFile")) as string;
+            string jobType = Thread.GetData(Thread.GetNamedDataSlot("JobType")) as string;
+            if (!String.IsNullOrEmpty(demoFile))
+            {
+                if (demoAllowed)
+                    SetDemoFile(demoFile);
+                else
+                    Log.WriteInfoLogEvent("The demo file " + demoFile + " is not opened: demo mode is not allowed.");
+            }
+            if (!String.IsNullOrEmpty(jobType))
+            {
+                // The command line matches job types whatever their case
+                StartJobType(Array.Find(JobTypeNames, name => String.Compare(name, jobType, true) == 0));
+            }
         }
 
         /// <summary>
