@@ -3,6 +3,7 @@ using System.IO;
 using System.Configuration;
 using System.Diagnostics.CodeAnalysis;
 using Ixrano.Sdp.EnterpriseFramework;
+using Ixrano.Sdp.EventBroker;
 using Ixrano.Sdp.Scomm.Hardware.Enterprise;
 using Ixrano.Sdp.Scomm.Hardware.Enterprise.Utils;
 using Ixrano.Sdp.Scomm.Enterprise.Error;
@@ -68,6 +69,37 @@ namespace Ixrano.Sdp.Scomm.Enterprise
                 var message = "Failed to set log paths: " + ex.Message;
                 LogClass.WriteErrorLogEvent(message, Filename);
                 throw new Exception(message);
+            }
+            EventManager.Event<GenericEventArgs<String>>("Job.Demo").Activated += DemoChanged;
+        }
+
+        /// <summary>
+        /// "Job.Demo": a demo file puts SCOMM into demo mode with that file, an empty text ends
+        /// demo mode. Without a SCOMM product (its licence refused) demo mode cannot be set.
+        /// </summary>
+        private void DemoChanged(Object sender, GenericEventArgs<String> e)
+        {
+            if (!IsScommInitialized)
+            {
+                LogClass.WriteWarningLogEvent("Demo mode not set: SCOMM is not initialized.", Filename);
+                return;
+            }
+            if (String.IsNullOrEmpty(e.Value))
+            {
+                SetDemoMode(false);
+                return;
+            }
+            try
+            {
+                String demoFile = Path.GetFullPath(e.Value);
+                if (SetDemoFile(Path.GetDirectoryName(demoFile), Path.GetFileName(demoFile), null, null) == (Int32)ScommError.SCOMM_REQUEST_OK)
+                    SetDemoMode(true);
+                else
+                    LogClass.WriteErrorLogEvent("SCOMM refused the demo file " + demoFile, Filename);
+            }
+            catch (Exception ex)
+            {
+                LogClass.WriteErrorLogEvent("Demo mode not set: " + ex.Message, Filename);
             }
         }
 
@@ -370,6 +402,7 @@ namespace Ixrano.Sdp.Scomm.Enterprise
             {
                 if (disposing)
                 {
+                    EventManager.Event<GenericEventArgs<String>>("Job.Demo").Activated -= DemoChanged;
                     ReleaseScomm();
                 }
                 _disposed = true;
