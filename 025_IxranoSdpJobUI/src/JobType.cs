@@ -308,16 +308,38 @@ namespace Ixrano.Sdp.Job.UI
                 _wrapper.EndBatchPrint();
         }
 
+        /// <summary>
+        /// A product view printed inside the selection asks for File -> Print again through
+        /// "Product.PrintInfo"; while a selection runs (_output set) that is the one running.
+        /// </summary>
         void FileSave(object sender, EventArgs e)
         {
+            if (_output != null)
+                return;
             _output = "save";
-            ConfigureSelection(_output);
+            try
+            {
+                ConfigureSelection(_output);
+            }
+            finally
+            {
+                _output = null;
+            }
         }
 
         void FilePrint(object sender, EventArgs e)
         {
+            if (_output != null)
+                return;
             _output = "print";
-            ConfigureSelection(_output);
+            try
+            {
+                ConfigureSelection(_output);
+            }
+            finally
+            {
+                _output = null;
+            }
         }
 
         void FileOpen(object sender, EventArgs e)
