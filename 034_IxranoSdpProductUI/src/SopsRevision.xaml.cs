@@ -29,11 +29,13 @@ namespace Ixrano.Sdp.Product.UI
         private void SubscribeForExternalEvents()
         {
             EventManager.Event<GenericEventArgs<string>>("Job.Print").Activated += PrintSopsRevision;
+            EventManager.Event<GenericEventArgs<string>>("Job.Save").Activated += SaveSopsRevision;
         }
 
         private void UnsubscribeForExternalEvents()
         {
             EventManager.Event<GenericEventArgs<string>>("Job.Print").Activated -= PrintSopsRevision;
+            EventManager.Event<GenericEventArgs<string>>("Job.Save").Activated -= SaveSopsRevision;
         }
 
         #region IView Members
@@ -81,6 +83,15 @@ namespace Ixrano.Sdp.Product.UI
             if(this.Name == e.Value)
             {
                 _wrapper.printSopsRevision();
+            }
+        }
+
+        /// <summary>A job's save that names this view saves the SOPS the revisions are of.</summary>
+        private void SaveSopsRevision(object sender, GenericEventArgs<string> e)
+        {
+            if (this.Name == e.Value)
+            {
+                SopsUtility.SaveSops(ProductUIResources.GetResourceText("SaveSOPS"));
             }
         }
 

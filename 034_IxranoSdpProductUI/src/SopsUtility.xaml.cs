@@ -37,6 +37,7 @@ namespace Ixrano.Sdp.Product.UI
             // Unsubscribing works with a new delegate instance because delegate removal compares
             // target and method, and this handler is static.
             MenuEvents.MenuItems["MainMenuFileSaveSops"].Clicked += new System.EventHandler<System.EventArgs>(MainMenu_MainMenuFileSaveSops);
+            Ixrano.Sdp.EventBroker.EventManager.Event<EventArgs>("Job.ProductSnapshot").Activated += MainMenu_MainMenuFileSaveSops;
         }
 
         #region IView Members
@@ -49,6 +50,7 @@ namespace Ixrano.Sdp.Product.UI
         public void ViewClosing()
         {
             MenuEvents.MenuItems["MainMenuFileSaveSops"].Clicked -= new System.EventHandler<EventArgs>(MainMenu_MainMenuFileSaveSops);
+            Ixrano.Sdp.EventBroker.EventManager.Event<EventArgs>("Job.ProductSnapshot").Activated -= MainMenu_MainMenuFileSaveSops;
         }
 
         public void ModelLoaded()

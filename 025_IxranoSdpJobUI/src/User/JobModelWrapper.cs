@@ -1,5 +1,7 @@
 using System;
 using System.Diagnostics;
+using System.IO;
+using Ixrano.Sdp.Print.User;
 using Ixrano.Sdp.EventBroker;
 using Ixrano.Sdp.UserFramework.User;
 using EventManager = Ixrano.Sdp.EventBroker.EventManager;
@@ -45,9 +47,19 @@ namespace Ixrano.Sdp.Job.User
             _currentVehicleId = vehicleId;
         }
 
+        /// <summary>
+        /// The views saved in the batch are saved into the folder of the vehicle (the first element
+        /// of the electrical navigation path), where the product keeps its SOPS and IO logs.
+        /// </summary>
         public void StartBatchSave(string fileName)
         {
             _batchSaveFileName = fileName ?? "";
+            if (!String.IsNullOrEmpty(_currentVehicleId))
+            {
+                string folder = String.Format(@"{0}\Ixrano\MIROTO\{1}", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), _currentVehicleId);
+                Directory.CreateDirectory(folder);
+                PrintModelWrapper.Instance().SaveFilePath = folder;
+            }
         }
 
         public void EndBatchSave()
