@@ -68,13 +68,11 @@ namespace Scomm.Tests
             List<INetworkVci> found;
             wireless.DiscoverNetworkVcisPlusFavorites(out found);
             INetworkVci vci = found.Single(v => v.IsActive);
-            wireless.SetConnectToNetworkVci(vci);
 
-            HwException refused = Assert.Throws<HwException>(() => wireless.TryConnectToNetworkVci(vci, 1000, 10));
+            HwException refused = Assert.IsType<HwException>(ConnectAsTheMenuDoes(wireless, vci, "wrong"));
             Assert.Equal(ResultType.IDS_WRONG_NETWORK_VCI_CONNECTION_PASSWORD, wireless.GetResultType(refused));
 
-            wireless.SetNetworkVCIConnectionPassword(vci, "secret");
-            wireless.TryConnectToNetworkVci(vci, 1000, 10);
+            Assert.Equal(Result.Ok, ConnectAsTheMenuDoes(wireless, vci, "secret"));
             Handler.SetVCIChannel(1);
             IVCIInfo info = Handler.GetVCIInfo();
 
@@ -82,6 +80,17 @@ namespace Scomm.Tests
             Assert.Equal(ConnectionType.Remote, info.VCIConnectionType);
             wireless.DisconnectNetworkVcis();
             Handler.SetVCIChannel(0);
+        }
+
+        /// <summary>NetworkVciViewModel.Connect's calls; the task then runs as the supervisor thread runs it.</summary>
+        private static object ConnectAsTheMenuDoes(IVCIConnectWirelessHandler wireless, INetworkVci vci, string password)
+        {
+            object result = null;
+            wireless.SetNetworkVCIConnectionPassword(vci, password);
+            wireless.ConnectedTo = vci;
+            wireless.TryConnectToNetworkVciAsync(wireless.ConnectedTo, r => result = r);
+            new Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision.HwWorker().DoTask(HwManager.HwInfo);
+            return result;
         }
 
         [Fact]

@@ -67,6 +67,7 @@ namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
                             {
                                 Log.WriteDeveloperLogEvent("Performing async task TryConnectToNetworkVci.", FILENAME);
 
+                                wirelessHandler.SetConnectToNetworkVci(networkVci);
                                 returnValueToClient = wirelessHandler.TryConnectToNetworkVci(networkVci, hwInfo._connectTime, hwInfo._pollTime);
                             }
                             catch (HwException exception)
