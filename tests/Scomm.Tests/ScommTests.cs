@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Threading;
 using Ixrano.Sdp.EventBroker;
 using Ixrano.Sdp.Scomm.Enterprise;
+using Ixrano.Sdp.Scomm.Enterprise.Error;
 using Ixrano.Sdp.Scomm.Hardware.Enterprise;
 using Ixrano.Sdp.Scomm.Hardware.Enterprise.Utils;
 using Ixrano.Sdp.Scomm.Hardware.Facade;
@@ -29,12 +30,9 @@ namespace Scomm.Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), "ScommTests" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "ScommErrors.xml"),
-                "<Resources><InternalErrorCodeList Name=\"SCOMM\"><InternalErrorCode Name=\"LICENSE\" Id=\"26\" Description=\"No valid licence\"/></InternalErrorCodeList>" +
-                "<ExternalErrorCodeList Name=\"SCOMM\"><ExternalErrorCode Name=\"E00000B2\" Action=\"NO_ACTION\" InternalErrorCodeRef=\"LICENSE\" Description=\"The SCOMM licence cannot be used.\"/></ExternalErrorCodeList>" +
-                "<ExternalErrorCodeList Name=\"SCOMM_GROUP\"/></Resources>");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources.xml"), Path.Combine(dir, "Resources.xml"));
             File.WriteAllText(Path.Combine(dir, "SDP3Application.config"),
-                "<configuration><appSettings><add key=\"SCOMM_Datasource\" value=\"ScommErrors.xml\"/><add key=\"DataSourceRootPath\" value=\"" + dir + "\"/>" +
+                "<configuration><appSettings><add key=\"SCOMM_Datasource\" value=\"Resources.xml\"/><add key=\"DataSourceRootPath\" value=\"" + dir + "\"/>" +
                 "<add key=\"SCOMM_ApplicationLayer\" value=\"false\"/><add key=\"SCOMM_TransportationLayer\" value=\"false\"/><add key=\"SCOMM_DataLayer\" value=\"false\"/>" +
                 "<add key=\"LogFilePath\" value=\"\"/></appSettings></configuration>");
             Directory.SetCurrentDirectory(dir);
@@ -169,7 +167,7 @@ namespace Scomm.Tests
         public void ScommErrorCodeIsTurnedIntoItsUserMessage()
         {
             Assert.Equal("The SCOMM licence cannot be used.", Manager.Instance.ErrorHandler.CheckError(Result.LicenseNotUsable).Description);
-            Assert.Equal("ErrorCode: " + Result.Timeout, Manager.Instance.ErrorHandler.CheckError(Result.Timeout).Description);
+            Assert.Equal(InternalErrorId.ConditionsError, Manager.Instance.ErrorHandler.CheckError(Result.NotAllowedWhenDisconnectedFromCan).InternalId);
         }
     }
 }
