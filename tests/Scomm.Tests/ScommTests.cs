@@ -4,7 +4,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Threading;
+using Ixrano.Sdp.CommunicationHandlerWrapper;
 using Ixrano.Sdp.EventBroker;
 using Ixrano.Sdp.Scomm.Enterprise;
 using Ixrano.Sdp.Scomm.Enterprise.Error;
@@ -149,6 +151,25 @@ namespace Scomm.Tests
                     return true;
             }
             return false;
+        }
+
+        [Fact]
+        public void StoppedCommunicationHoldsHardwareCallsUntilItIsRestarted()
+        {
+            Handler.SetVCIChannel(0);
+            ICommunication communication = CommunicationHandlerFactory.Instance.GetGlobalCommunicationSyncronizer();
+            Task<short> call;
+            communication.StopCommunication(false);
+            try
+            {
+                call = Task.Run(() => Handler.NrOfVCIChannels());
+                Assert.False(call.Wait(300));
+            }
+            finally
+            {
+                communication.RestartCommunication();
+            }
+            Assert.True(call.Wait(5000));
         }
 
         [Fact]

@@ -1,7 +1,8 @@
 // Stands for the native CommunicationHandler (ch::, C++ half of part 008, not in the commit): the
 // global communication synchronizer that stops and restarts ECU communication, the register of
 // synchronizable threads, and the native proxy that holds a managed ISyncronizable (a gcroot).
-// It keeps its own state; there is no ECU traffic behind it.
+// It keeps its own state; there is no ECU traffic behind it. Stopping suspends every registered
+// synchronizable and restarting resumes them.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -12,19 +13,23 @@ namespace ch
     {
         private int _stopped;
 
-        /// <summary>Stops communication; false when it was stopped already.</summary>
+        /// <summary>Stops communication, suspending the synchronizables; false when it was stopped already.</summary>
         public bool StopCommunication(bool isPending)
         {
             bool wasRunning = _stopped == 0;
             _stopped = 1;
+            if (wasRunning)
+                CommunicationHandlerFactory.ForEachSyncronizable(s => s.SuspendThread());
             return wasRunning;
         }
 
-        /// <summary>Restarts communication; false when it was running already.</summary>
+        /// <summary>Restarts communication, resuming the synchronizables; false when it was running already.</summary>
         public bool RestartCommunication()
         {
             bool wasStopped = _stopped != 0;
             _stopped = 0;
+            if (wasStopped)
+                CommunicationHandlerFactory.ForEachSyncronizable(s => s.ResumeThread());
             return wasStopped;
         }
     }
@@ -44,6 +49,11 @@ namespace ch
         {
             GCHandle.FromIntPtr(proxy->_managed).Free();
             Marshal.FreeHGlobal((IntPtr)proxy);
+        }
+
+        public Ixrano.Sdp.CommunicationHandlerWrapper.ISyncronizable Managed
+        {
+            get { return (Ixrano.Sdp.CommunicationHandlerWrapper.ISyncronizable)GCHandle.FromIntPtr(_managed).Target; }
         }
     }
 
@@ -74,6 +84,16 @@ namespace ch
         {
             lock (_syncronizables)
                 _syncronizables[new string(name)] = (IntPtr)syncronizable;
+        }
+
+        /// <summary>Calls each registered synchronizable, outside the register's lock.</summary>
+        public static void ForEachSyncronizable(Action<Ixrano.Sdp.CommunicationHandlerWrapper.ISyncronizable> call)
+        {
+            List<IntPtr> proxies;
+            lock (_syncronizables)
+                proxies = new List<IntPtr>(_syncronizables.Values);
+            foreach (IntPtr proxy in proxies)
+                call(((ISyncronizable*)proxy)->Managed);
         }
 
         public void UnregisterAsSyncronizable(char* name)
