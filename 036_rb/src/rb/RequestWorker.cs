@@ -70,7 +70,6 @@ namespace rb
 				this._requestWrapperList.Add(new RequestWrapper(request));
 			}
 			this._worker = new Thread(new ParameterizedThreadStart(this.DoWork));
-			this._worker.IsBackground = true;
 		}
 
 		/// <summary>
