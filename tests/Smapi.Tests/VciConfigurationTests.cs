@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using Ixrano.VCIConfigurator.Enterprise;
 using Ixrano.VCIConfigurator.Enterprise.Model;
+using Smapi.Errors;
+using Smapi.Hardware.VCIConfiguration;
 using Xunit;
 
 namespace Smapi.Tests
@@ -24,6 +26,28 @@ namespace Smapi.Tests
             string configuredName, id, logicalName, serialNo;
             Assert.True(VCICommunicationTools.GetNameAndIdOfConnectedVCI(out configuredName, out id, out logicalName, out serialNo));
             Assert.Equal("Workshop 3", configuredName);
+        }
+
+        [Fact]
+        public void WritesTheFourWepKeysIntoTheirOwnSlots()
+        {
+            VCIConfigurationData data;
+            VCIConfigurationData.ReadVCIConfigurationData("", out data);
+            data.EncryptionMode = VCIConfigurationData.EncryptionModeType.WEP64Encryption;
+            data.WEP1 = "1111111111";
+            data.WEP2 = "2222222222";
+            data.WEP3 = "3333333333";
+            data.WEP4 = "4444444444";
+            data.ChangeEncryptionKeys = true;
+            Assert.True(VCIConfigurationData.WriteVCIConfigurationData(data));
+
+            ICVCIConfiguration stored;
+            ScommHResult result;
+            string xml;
+            Assert.True(ScommManager.Instance.ReadVCIConfiguration("", out stored, out result));
+            ((CVCIConfiguration)stored).WriteToXml(out xml);
+            for (int key = 1; key <= 4; key++)
+                Assert.Contains("key" + key + "=\"" + new string((char)('0' + key), 10) + "\"", xml);
         }
 
         [Fact]

@@ -203,11 +203,10 @@ namespace Ixrano.VCIConfigurator.Enterprise.Model
                                 return false;
                             }
 
-                            // All four WEP values are passed to SetEncryptionKey1.
                             wepEncryption.SetEncryptionKey1(vciConfigurationData.WEP1);
-                            wepEncryption.SetEncryptionKey1(vciConfigurationData.WEP2);
-                            wepEncryption.SetEncryptionKey1(vciConfigurationData.WEP3);
-                            wepEncryption.SetEncryptionKey1(vciConfigurationData.WEP4);
+                            wepEncryption.SetEncryptionKey2(vciConfigurationData.WEP2);
+                            wepEncryption.SetEncryptionKey3(vciConfigurationData.WEP3);
+                            wepEncryption.SetEncryptionKey4(vciConfigurationData.WEP4);
 
                             // An authentication of None is replaced with Open so that WEP keys are
                             // never written with no authentication chosen.
