@@ -41,6 +41,26 @@ namespace VCIConfigurator.Tests
         }
 
         [Fact]
+        public void ChangingTheSsidMakesTheWpaKeyForTheNewSsid()
+        {
+            VCIConfigurationData data;
+            VCIConfigurationData.ReadVCIConfigurationData("", out data);
+            // The main view model's own panels would ask WPF to requery; these are outside it.
+            var main = new SettingsMainViewModel();
+            var network = main.SettingsNetworkVM = new SettingsNetworkViewModel(main);
+            var encryption = new SettingsEncryptionViewModel(main);
+            network.Init(data);
+            encryption.Init(data);
+            encryption.EncryptionMode = (ushort)VCIConfigurationData.EncryptionModeType.WPAEncryption;
+            encryption.PassPhrase = "password";
+
+            network.SSID = "IEEE";
+
+            // The IEEE 802.11i test vector of the pre-shared key for this passphrase and SSID.
+            Assert.Equal("F42C6FC52DF0EBEF9EBB4B90B38A5F902E83FE1B135A70E23AED762E9710A12E", data.WPA);
+        }
+
+        [Fact]
         public void SummaryListsWhatChangedAndWritesItToTheVci()
         {
             // The password step reads the configuration twice: the original and the copy to edit.

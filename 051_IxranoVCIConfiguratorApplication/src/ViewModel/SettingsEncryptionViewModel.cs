@@ -26,9 +26,10 @@ namespace Ixrano.VCIConfigurator.Application.ViewModel
 
         public SettingsEncryptionViewModel(SettingsMainViewModel settingsMainViewModel)
         {
-            // Listens to the main settings screen so that SSID and network type changes made there
-            // can update keys and allowed modes here.
+            // Listens to the main settings screen for network type changes and to the network
+            // settings screen for SSID changes, so that they can update keys and allowed modes here.
             settingsMainViewModel.PropertyChanged += PropertyChangedHandler;
+            settingsMainViewModel.SettingsNetworkVM.PropertyChanged += PropertyChangedHandler;
             WPAAllowed = true;
         }
 
