@@ -10,6 +10,10 @@ namespace ScommNative
         /// <summary>SCOMM's own demo vehicle, answering while in demo mode.</summary>
         public Vehicle DemoVehicle = Vehicle.CreateDefault("DEMO0001");
         public bool ConnectedToCan;
+        /// <summary>A session of a licensed application, or one a test makes for itself. A session
+        /// without an application (ICS_ProductFactory::CreateInstance) serves the VCI and its
+        /// configuration; no control unit is read through it, for want of a licence.</summary>
+        public bool ApplicationSession = true;
         public bool DemoMode;
         public string DemoFile;
         public int LogConfiguration;

@@ -98,13 +98,21 @@ namespace ScommNative
         /// VCI and its configuration; application sessions go through the licence handling.</summary>
         public static Product CreateInstance(ProductFactory factory)
         {
-            return Product.CreateDefault();
+            Product product = Product.CreateDefault();
+            product.ApplicationSession = false;
+            return product;
         }
 
-        /// <summary>ICS_Product::ReadAllECUs: the SCOMM objects of every unit that answers on CAN.</summary>
+        /// <summary>ICS_Product::ReadAllECUs: the SCOMM objects of every unit that answers on CAN;
+        /// a session without an application is refused for want of a licence.</summary>
         public static int ReadAllEcus(Product product, out List<Ecu> ecus)
         {
             ecus = new List<Ecu>();
+            if (!product.ApplicationSession)
+            {
+                product.LastError = new ErrorInfo(Result.LicenseNotUsable, "No valid SCOMM licence", ErrorGroup.Scomm, ErrorAction.NoAction);
+                return product.LastError.Code;
+            }
             if (!product.ConnectedToCan)
             {
                 product.LastError = new ErrorInfo(Result.NotAllowedWhenDisconnectedFromCan, "Not connected to CAN", ErrorGroup.Scomm, ErrorAction.ConnectHw);

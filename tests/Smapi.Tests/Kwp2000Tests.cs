@@ -8,15 +8,28 @@ namespace Smapi.Tests
 {
     public class Kwp2000Tests
     {
-        private static ICKwp2000 EngineUnit()
+        private static unsafe ICKwp2000 EngineUnit()
         {
-            ICProduct product = CAppFactory.CreateProduct();
+            // The test begins behind the licence: its own session of the stand-in, as a licensed
+            // application would have it.
+            ICProduct product = new CProduct(ScommNative.Objects.New<ICS_Product>(ScommNative.Product.CreateDefault()));
             Assert.Equal(ScommHResult.SN_OK, product.ConnectToCAN());
             DefaultEcuList ecus;
             Assert.Equal(ScommHResult.SN_OK, product.ReadAllECUs(out ecus));
             ICDefaultEcu ecu;
             Assert.Equal(ScommHResult.SN_OK, product.GetOneECU((byte)0x00, out ecu));
             return new CKwp2000Factory().CreateInstance(ecu);
+        }
+
+        [Fact]
+        public void NoControlUnitIsReadWithoutALicence()
+        {
+            ICProduct product = CAppFactory.CreateProduct();
+            Assert.Equal(ScommHResult.SN_OK, product.ConnectToCAN());
+            DefaultEcuList ecus;
+
+            HResultException refused = Assert.ThrowsAny<HResultException>(() => product.ReadAllECUs(out ecus));
+            Assert.Equal(ScommHResult.EN_LICENSE_IS_NOT_USABLE, refused.HResult);
         }
 
         [Fact]
