@@ -1,12 +1,23 @@
 // Declarations of the native BriraRen business component (ss::, C++ half of part 037, not in the
-// commit): the opaque types the managed wrappers hold pointers to, and the lost copy/destroy
-// helpers of ICampaign::EcuInfo and the 28-byte std block. The native library is absent; these
-// compile the part, and a call ends in DllNotFoundException.
+// commit): the opaque types the managed wrappers hold pointers to, the component's global service
+// instance, and the lost copy/destroy helpers of ICampaign::EcuInfo and the 28-byte std block. The
+// native library is absent; these compile the part, and a helper call ends in DllNotFoundException.
 using System.Runtime.InteropServices;
 
 namespace ss
 {
-    public struct IBSBriraRen { }
+    public unsafe struct IBSBriraRen
+    {
+        private static IBSBriraRen* _instance;
+
+        /// <summary>The component's one service object, made on the first request.</summary>
+        public static IBSBriraRen* GetInstance()
+        {
+            if (_instance == null)
+                _instance = (IBSBriraRen*)Marshal.AllocHGlobal(sizeof(IBSBriraRen));
+            return _instance;
+        }
+    }
 
     public struct ISpin { }
 }

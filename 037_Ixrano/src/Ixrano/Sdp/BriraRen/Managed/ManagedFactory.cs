@@ -10,6 +10,14 @@ namespace Ixrano.Sdp.BriraRen.Managed
 	{
 		// utility variables for child classes
 		unsafe public static ss.IBSBriraRen* native;
+
+		/// <summary>
+		/// FactoryManager creates the factory; it takes the component's global service instance.
+		/// </summary>
+		unsafe public ManagedFactory()
+		{
+			native = ss.IBSBriraRen.GetInstance();
+		}
 		
 		/// <summary>
 		/// creates a wrapper of type 'IBSBriraRen' from a native type
