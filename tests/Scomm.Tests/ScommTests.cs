@@ -4,9 +4,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Threading;
+using Ixrano.Sdp.CommunicationHandlerWrapper;
 using Ixrano.Sdp.EventBroker;
 using Ixrano.Sdp.Scomm.Enterprise;
+using Ixrano.Sdp.Scomm.Enterprise.Error;
 using Ixrano.Sdp.Scomm.Hardware.Enterprise;
 using Ixrano.Sdp.Scomm.Hardware.Enterprise.Utils;
 using Ixrano.Sdp.Scomm.Hardware.Facade;
@@ -29,12 +32,9 @@ namespace Scomm.Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), "ScommTests" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "ScommErrors.xml"),
-                "<Resources><InternalErrorCodeList Name=\"SCOMM\"><InternalErrorCode Name=\"LICENSE\" Id=\"26\" Description=\"No valid licence\"/></InternalErrorCodeList>" +
-                "<ExternalErrorCodeList Name=\"SCOMM\"><ExternalErrorCode Name=\"E00000B2\" Action=\"NO_ACTION\" InternalErrorCodeRef=\"LICENSE\" Description=\"The SCOMM licence cannot be used.\"/></ExternalErrorCodeList>" +
-                "<ExternalErrorCodeList Name=\"SCOMM_GROUP\"/></Resources>");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources.xml"), Path.Combine(dir, "Resources.xml"));
             File.WriteAllText(Path.Combine(dir, "SDP3Application.config"),
-                "<configuration><appSettings><add key=\"SCOMM_Datasource\" value=\"ScommErrors.xml\"/><add key=\"DataSourceRootPath\" value=\"" + dir + "\"/>" +
+                "<configuration><appSettings><add key=\"SCOMM_Datasource\" value=\"Resources.xml\"/><add key=\"DataSourceRootPath\" value=\"" + dir + "\"/>" +
                 "<add key=\"SCOMM_ApplicationLayer\" value=\"false\"/><add key=\"SCOMM_TransportationLayer\" value=\"false\"/><add key=\"SCOMM_DataLayer\" value=\"false\"/>" +
                 "<add key=\"LogFilePath\" value=\"\"/></appSettings></configuration>");
             Directory.SetCurrentDirectory(dir);
@@ -68,13 +68,11 @@ namespace Scomm.Tests
             List<INetworkVci> found;
             wireless.DiscoverNetworkVcisPlusFavorites(out found);
             INetworkVci vci = found.Single(v => v.IsActive);
-            wireless.SetConnectToNetworkVci(vci);
 
-            HwException refused = Assert.Throws<HwException>(() => wireless.TryConnectToNetworkVci(vci, 1000, 10));
+            HwException refused = Assert.IsType<HwException>(ConnectAsTheMenuDoes(wireless, vci, "wrong"));
             Assert.Equal(ResultType.IDS_WRONG_NETWORK_VCI_CONNECTION_PASSWORD, wireless.GetResultType(refused));
 
-            wireless.SetNetworkVCIConnectionPassword(vci, "secret");
-            wireless.TryConnectToNetworkVci(vci, 1000, 10);
+            Assert.Equal(Result.Ok, ConnectAsTheMenuDoes(wireless, vci, "secret"));
             Handler.SetVCIChannel(1);
             IVCIInfo info = Handler.GetVCIInfo();
 
@@ -82,6 +80,17 @@ namespace Scomm.Tests
             Assert.Equal(ConnectionType.Remote, info.VCIConnectionType);
             wireless.DisconnectNetworkVcis();
             Handler.SetVCIChannel(0);
+        }
+
+        /// <summary>NetworkVciViewModel.Connect's calls; the task then runs as the supervisor thread runs it.</summary>
+        private static object ConnectAsTheMenuDoes(IVCIConnectWirelessHandler wireless, INetworkVci vci, string password)
+        {
+            object result = null;
+            wireless.SetNetworkVCIConnectionPassword(vci, password);
+            wireless.ConnectedTo = vci;
+            wireless.TryConnectToNetworkVciAsync(wireless.ConnectedTo, r => result = r);
+            new Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision.HwWorker().DoTask(HwManager.HwInfo);
+            return result;
         }
 
         [Fact]
@@ -145,6 +154,25 @@ namespace Scomm.Tests
         }
 
         [Fact]
+        public void StoppedCommunicationHoldsHardwareCallsUntilItIsRestarted()
+        {
+            Handler.SetVCIChannel(0);
+            ICommunication communication = CommunicationHandlerFactory.Instance.GetGlobalCommunicationSyncronizer();
+            Task<short> call;
+            communication.StopCommunication(false);
+            try
+            {
+                call = Task.Run(() => Handler.NrOfVCIChannels());
+                Assert.False(call.Wait(300));
+            }
+            finally
+            {
+                communication.RestartCommunication();
+            }
+            Assert.True(call.Wait(5000));
+        }
+
+        [Fact]
         public void ScommInitializationIsRefusedWithoutAUsableLicence()
         {
             var licence = new IcsLicense(Objects.New<ICS_License>(new License("MIROTO")));
@@ -160,7 +188,7 @@ namespace Scomm.Tests
         public void ScommErrorCodeIsTurnedIntoItsUserMessage()
         {
             Assert.Equal("The SCOMM licence cannot be used.", Manager.Instance.ErrorHandler.CheckError(Result.LicenseNotUsable).Description);
-            Assert.Equal("ErrorCode: " + Result.Timeout, Manager.Instance.ErrorHandler.CheckError(Result.Timeout).Description);
+            Assert.Equal(InternalErrorId.ConditionsError, Manager.Instance.ErrorHandler.CheckError(Result.NotAllowedWhenDisconnectedFromCan).InternalId);
         }
     }
 }
