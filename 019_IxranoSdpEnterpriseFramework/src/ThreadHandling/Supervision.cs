@@ -17,8 +17,7 @@ namespace Ixrano.Sdp.EnterpriseFramework.ThreadHandling
         private const string Filename = "EnterpriseFramework/Supervision.";
 
         /// <summary>
-        /// Static, so every instance shares one lock; a Join held under it blocks other instances
-        /// too.
+        /// Static, so every instance shares one lock.
         /// </summary>
         private static readonly object LockObject = new object();
 
@@ -42,11 +41,8 @@ namespace Ixrano.Sdp.EnterpriseFramework.ThreadHandling
 
         public void Dispose()
         {
-            lock (LockObject)
-            {
-                this.Dispose(true);
-                GC.SuppressFinalize(this);
-            }
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
         }
 
         private void Dispose(bool disposing)
@@ -97,17 +93,22 @@ namespace Ixrano.Sdp.EnterpriseFramework.ThreadHandling
 
         private void EndSupervision()
         {
-            // Join runs while LockObject is held; the worker locks SyncRoot, not LockObject, so it
-            // can finish and the join returns.
+            // The join runs outside LockObject: a restart on the loop thread removes its thread
+            // from supervision under that lock before the loop can end.
+            Thread supervisionThread;
             lock (LockObject)
             {
                 this._threadflag = false;
+                supervisionThread = this._supervisionThread;
+            }
 
-                if (this._supervisionThread != null)
-                {
-                    this._supervisionThread.Join();
-                }
+            if (supervisionThread != null)
+            {
+                supervisionThread.Join();
+            }
 
+            lock (LockObject)
+            {
                 // Cleared after the join so the loop cannot see a half-emptied list.
                 this._threadList.Clear();
 
@@ -129,6 +130,7 @@ namespace Ixrano.Sdp.EnterpriseFramework.ThreadHandling
                 this._supervisionThread = new Thread(this.OnStartSupervision)
                 {
                     Priority = ThreadPriority.Normal,
+                    IsBackground = true,
                     Name = "Supervision"
                 };
 

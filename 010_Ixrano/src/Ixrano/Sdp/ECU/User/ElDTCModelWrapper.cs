@@ -54,7 +54,7 @@ namespace Ixrano.Sdp.ECU.User
         {
             Module1.ReadElDtcs(Model, 2);
             Fill(_currentDTCsArea2, 2);
-            EventManager.Invoke("ECU.ReadDTCArea2Done", this, EventArgs.Empty);
+            EventManager.Invoke("ECU.ReadDTCArea2Done", this, new GenericEventArgs<string>(string.Empty));
         }
 
         public unsafe void EraseDTCs()
