@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using Ixrano.Sdp.AccessInternet;
@@ -57,6 +58,13 @@ namespace Ixrano.Sdp.Application.UI
         /// thread.
         /// </summary>
         private bool _hasInternetConnection;
+
+        /// <summary>
+        /// The Product component's Save SOPS view and emission DTC wrapper: they answer File -> Save
+        /// SOPS and View -> Emission DTC while the main window is open.
+        /// </summary>
+        private Ixrano.Sdp.Product.UI.SopsUtility _sopsUtility;
+        private Ixrano.Sdp.Product.User.ViewEmissionDTCModelWrapper _viewEmissionDTCModelWrapper;
 
         #endregion Fields
 
@@ -321,6 +329,9 @@ namespace Ixrano.Sdp.Application.UI
         {
             Ixrano.Sdp.Search.User.SearchModelWrapper.Instance().RegisterMenuEvents();
             Ixrano.Sdp.ECU.UI.EcuPresenter.SubscribeForMenuEvents();
+            _sopsUtility = new Ixrano.Sdp.Product.UI.SopsUtility();
+            _sopsUtility.Initialize(new Ixrano.Sdp.Product.User.SopsUtilityModelWrapper());
+            _viewEmissionDTCModelWrapper = new Ixrano.Sdp.Product.User.ViewEmissionDTCModelWrapper();
             MenuEvents.MenuItems["MainMenuFileExit"].Clicked += MainMenu_Exit;
             MenuEvents.MenuItems["MainMenuSettingsStartVCIConfigurator"].Clicked += MainMenu_StartVCIConfigurator;
             MenuEvents.MenuItems["MainMenuViewEmissionDTC"].Clicked += MainMenu_ViewEmissionDTC;
@@ -350,6 +361,8 @@ namespace Ixrano.Sdp.Application.UI
         private void UnsubscribeForExternalEvents()
         {
             Ixrano.Sdp.Search.User.SearchModelWrapper.Instance().UnregisterMenuEvents();
+            _sopsUtility.ViewClosing();
+            _viewEmissionDTCModelWrapper.ViewClosing();
             MenuEvents.MenuItems["MainMenuFileExit"].Clicked -= MainMenu_Exit;
             MenuEvents.MenuItems["MainMenuSettingsStartVCIConfigurator"].Clicked -= MainMenu_StartVCIConfigurator;
             MenuEvents.MenuItems["MainMenuViewEmissionDTC"].Clicked -= MainMenu_ViewEmissionDTC;
@@ -610,6 +623,8 @@ namespace Ixrano.Sdp.Application.UI
         {
 
             ConnectionInfoText = connectionInfoStr;
+            // View -> Connection info shows the last message until the job ends
+            Ixrano.Sdp.Product.UI.ConnectionInfo.CreateInstance().UpdateTextInfo(new FlowDocument(new Paragraph(new Run(connectionInfoStr))));
 
             messageBubbleImage.Source = isWarning ? Resources["Warning"] as ImageSource : Resources["Info"] as ImageSource;
             infoBubble.TriggerNewMessageEvent();
@@ -818,6 +833,8 @@ namespace Ixrano.Sdp.Application.UI
         {
             //Job is started
             SomeJobStarted = true;
+            // View -> Connection info answers during the job; the window lets go at its end
+            Ixrano.Sdp.Product.UI.ConnectionInfo.CreateInstance();
 
             MenuEvents.MenuItems["MainMenuConnectToWirelessVCI"].IsEnabled = false;
             MenuEvents.MenuItems["MainMenuDisconnectFromWirelessVCI"].IsEnabled = false;

@@ -29,6 +29,17 @@ namespace Ixrano.Sdp.Product.UI
             InitializeComponent();
         }
 
+        ///<summary>
+        /// The view with a new wrapper, for the main window's workspace "BC=vehicleStatus".
+        ///</summary>
+        public static ShowVehicleStatus Show()
+        {
+            ShowVehicleStatus view = new ShowVehicleStatus();
+            view.Initialize(new VehicleStatusModelWrapper());
+            view.ModelLoaded();
+            return view;
+        }
+
         #region Implementation of Ixrano.Sdp.UserFramework.IView
 
         public void Initialize(IModelWrapper wrapper)

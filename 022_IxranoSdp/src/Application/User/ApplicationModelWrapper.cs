@@ -44,7 +44,8 @@ namespace Ixrano.Sdp.Application.User
         /// <summary>The job type shown, null when no job is shown</summary>
         string _jobType;
 
-        bool _isVehicleStatusShown;
+        /// <summary>The presenter of the Job component's screens (JobUI.dll, beside this assembly)</summary>
+        const string JobPresenter = "Ixrano.Sdp.Job.UI.JobPresenter, JobUI";
 
         #endregion
 
@@ -161,7 +162,7 @@ namespace Ixrano.Sdp.Application.User
         public void StartUp()
         {
             IsAuthorized = AuthorizerEnterpriseManager.Instance.Status == LicenseValidityStatus.AUTHORIZED;
-            ShowInWorkspace("showAllJobTypesWorkspace", "ShowStartPage");
+            ShowInWorkspace("showAllJobTypesWorkspace", JobPresenter, "ShowStartPage");
         }
 
         /// <summary>Tells whether the application may close; a shown job is closed only if the user agrees</summary>
@@ -178,37 +179,50 @@ namespace Ixrano.Sdp.Application.User
         public void ShowJob(string jobType)
         {
             _jobType = jobType;
-            ShowInWorkspace("centralwidget", "ShowJob", jobType);
+            ShowInWorkspace("centralwidget", JobPresenter, "ShowJob", jobType);
         }
 
         /// <summary>
-        /// Puts the view that the Job component's presenter (JobUI.dll, beside this assembly) creates
-        /// into the main window's workspace of that name; the view shown there before is closed.
+        /// Puts the view that a component's presenter (its assembly beside this one, found by name)
+        /// creates into the main window's workspace of that name; the view shown there before is closed.
         /// </summary>
-        private static void ShowInWorkspace(string workspace, string presenterMethod, params object[] args)
+        private static void ShowInWorkspace(string workspace, string presenterType, string presenterMethod, params object[] args)
         {
-            ContentControl target = System.Windows.Application.Current?.MainWindow?.FindName(workspace) as ContentControl;
-            Type presenter = Type.GetType("Ixrano.Sdp.Job.UI.JobPresenter, JobUI");
+            ContentControl target = CloseWorkspace(workspace);
+            Type presenter = Type.GetType(presenterType);
             if (target == null || presenter == null)
                 return;
-            (target.Content as Ixrano.Sdp.UserFramework.IView)?.ViewClosing();
             target.Content = presenter.GetMethod(presenterMethod).Invoke(null, args);
         }
 
+        /// <summary>Closes the view shown in the main window's workspace of that name and empties it</summary>
+        private static ContentControl CloseWorkspace(string workspace)
+        {
+            ContentControl target = System.Windows.Application.Current?.MainWindow?.FindName(workspace) as ContentControl;
+            if (target != null)
+            {
+                (target.Content as Ixrano.Sdp.UserFramework.IView)?.ViewClosing();
+                target.Content = null;
+            }
+            return target;
+        }
+
+        /// <summary>The ended job's screen is closed, so the menus no longer reach it</summary>
         public void ReleaseJob()
         {
             _jobType = null;
-            _isVehicleStatusShown = false;
+            CloseWorkspace("centralwidget");
         }
 
+        /// <summary>The Product component's vehicle status view (ProductUI.dll) in the status bar</summary>
         public void ShowVehicleStatus()
         {
-            _isVehicleStatusShown = true;
+            ShowInWorkspace("vehicleStatus", "Ixrano.Sdp.Product.UI.ShowVehicleStatus, ProductUI", "Show");
         }
 
         public void HideVehicleStatus()
         {
-            _isVehicleStatusShown = false;
+            CloseWorkspace("vehicleStatus");
         }
 
         public void ShowAbout()
