@@ -31,11 +31,12 @@ namespace Ixrano.Sdp.NavigationFramework
 
         /// <summary>
         /// Method to marshal from native to managed. The native navigation framework is not
-        /// present, so name, service and id stay empty until set.
+        /// present, so name, service and id stay empty until set; the navigator handed on reaches
+        /// the screens registered for the services.
         /// </summary>
         public static unsafe INavigation Marshal(nfw.INavigation* navigation)
         {
-            return new Navigation(null, null, null, navigation);
+            return new Navigation(null, null, null, navigation) { Navigator = new Navigator(null) };
         }
 
         /// <summary>
@@ -150,7 +151,7 @@ namespace Ixrano.Sdp.NavigationFramework
 
 
         /// <summary>
-        /// Neither constructor sets the parent. It stays null until a caller assigns it.
+        /// Neither constructor sets the parent; Marshal hands one on, others assign it.
         /// </summary>
         private INavigator navogator;
         /// <summary>

@@ -48,6 +48,8 @@ namespace Ixrano.Sdp.Product.UI
 
         public void ModelLoaded()
         {
+            // The DTC lists' circuit navigations select their item in the product's navigator
+            Navigator.RegisterService("circuit", this);
         }
 
         public void ViewClosing()
