@@ -30,11 +30,6 @@ namespace Ixrano.Sdp.Job.UI
             view.Initialize(wrapper);
             wrapper.LoadJobTypes();
             view.ModelLoaded();
-            // The product's SOPS save, which shows nothing: menu Save SOPS, the product snapshot
-            // ("Job.ProductSnapshot") and a job's save of the SOPS view
-            SopsUtility sopsUtility = new SopsUtility();
-            sopsUtility.Initialize(new SopsUtilityModelWrapper());
-            sopsUtility.ModelLoaded();
             // What the command line names starts once the main window is up; a demo only when
             // authorized, the condition of File -> Demo
             view.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() =>
