@@ -36,7 +36,7 @@ namespace Ixrano.Sdp.Product.UI
 
         private void showSpecificationOverview()
         {
-            Description.TryParseHTML( "" , false);
+            Description.TryParseHTML(_wrapper.Overview, false);
           
         }
         #region IView Members

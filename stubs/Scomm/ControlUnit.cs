@@ -27,7 +27,10 @@ namespace ScommNative
         public string[] Range = new string[0];
         /// <summary>As the SOPS status: 0 OK, 1 not valid, 4 read-only.</summary>
         public ushort Status;
+        /// <summary>As 011's FpType (3 Int).</summary>
         public ushort Type;
+        /// <summary>As the SOPS reconfiguration type (0 DISCRETE, 1 INTEGER).</summary>
+        public ushort ReconfigType;
         public bool Updated;
     }
 
@@ -60,6 +63,10 @@ namespace ScommNative
         public readonly List<UserDataBlock> FingerPrints = new List<UserDataBlock>();
         public readonly Dictionary<string, Parameter> Parameters = new Dictionary<string, Parameter>();
         public readonly Dictionary<string, DutyCycle> DutyCycles = new Dictionary<string, DutyCycle>();
+        /// <summary>XPCs written to the unit with its parameters, by name.</summary>
+        public readonly Dictionary<string, string> Xpcs = new Dictionary<string, string>();
+        /// <summary>Read modes that answer a written XPC: a bodywork unit reads back its logic program.</summary>
+        public readonly Dictionary<string, string> ModeXpcs = new Dictionary<string, string>();
         /// <summary>SOPS last written to the unit; null when erased.</summary>
         public Sops StoredSops;
         /// <summary>0 normal, 1 boot, 2 auto.</summary>
@@ -91,10 +98,12 @@ namespace ScommNative
             unit.IOs.Add("Lamp", new UserData("Lamp", "bool", "0") { Writable = true, Functions = new[] { "On", "Off" } });
             unit.IOs.Add("Fan", new UserData("Fan", "Int", "0") { Writable = true, Unit = "%", Functions = new[] { "Set" } });
             unit.FaultCodes.Add(new FaultCode { Code = 0x100 + address, Text = name + " supply voltage low", Active = false });
-            unit.Parameters.Add("MaxSpeed", new Parameter { Name = "MaxSpeed", Value = "90", DefaultValue = "90", Unit = "km/h", Range = new[] { "30", "130" } });
-            unit.Parameters.Add("IdleSpeed", new Parameter { Name = "IdleSpeed", Value = "600", DefaultValue = "600", Unit = "rpm", Range = new[] { "500", "800" } });
+            unit.Parameters.Add("MaxSpeed", new Parameter { Name = "MaxSpeed", Value = "90", DefaultValue = "90", Unit = "km/h", Range = new[] { "30", "130" }, Type = 3, ReconfigType = 1 });
+            unit.Parameters.Add("IdleSpeed", new Parameter { Name = "IdleSpeed", Value = "600", DefaultValue = "600", Unit = "rpm", Range = new[] { "500", "800" }, Type = 3, ReconfigType = 1 });
             unit.DutyCycles.Add(name + ".Load", new DutyCycle { Label = name + " load", UniqueId = name + ".Load", SampleUnit = "h",
                 Samples = new double[] { 10, 40, 30, 20 }, AxisUnit = "%", AxisType = 3, Breakpoints = new double[] { 25, 50, 75 } });
+            if (family == "BODYWORK")
+                unit.ModeXpcs.Add("BWE-ReadBICProgram", "LogicString");
             return unit;
         }
 

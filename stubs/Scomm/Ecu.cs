@@ -148,12 +148,18 @@ namespace ScommNative
             return Ok();
         }
 
-        /// <summary>Reads a mode (a named value) of the unit as text.</summary>
+        /// <summary>Reads a mode (a named value, or the XPC written that the mode answers) of the unit as text.</summary>
         public int ReadMode(string function, string parameters, out string result)
         {
             result = null;
             if (!Reachable())
                 return LastError.Code;
+            string xpc;
+            if (Unit.ModeXpcs.TryGetValue(function, out xpc))
+            {
+                Unit.Xpcs.TryGetValue(xpc, out result);
+                return Ok();
+            }
             UserData data = Find(Unit.Values, function);
             if (data == null)
                 return LastError.Code;
@@ -190,7 +196,8 @@ namespace ScommNative
             return Ok();
         }
 
-        /// <summary>Writes the specification's parameters for this unit, each within its range.</summary>
+        /// <summary>Writes the specification's parameters for this unit, each within its range, and its XPCs;
+        /// the written parameters get the fingerprint of this write.</summary>
         public int WriteProperties(Sops sops, string mode)
         {
             if (mode != "EOL" && mode != "SPAREPART")
@@ -203,10 +210,16 @@ namespace ScommNative
             foreach (Parameter fp in ecu.Fps.Values)
                 if (Unit.Parameters.ContainsKey(fp.Name) && !Sops.InRange(Unit.Parameters[fp.Name].Range, fp.Value))
                     return Error(Result.InvalidArg, fp.Name + " is out of range", ErrorGroup.Sops, ErrorAction.NoAction);
+            Unit.AddFingerPrint(mode);
+            string fingerPrint = Unit.FingerPrints[Unit.FingerPrints.Count - 1].Section;
             foreach (Parameter fp in ecu.Fps.Values)
                 if (Unit.Parameters.ContainsKey(fp.Name))
+                {
                     Unit.Parameters[fp.Name].Value = fp.Value;
-            Unit.AddFingerPrint(mode);
+                    Unit.Parameters[fp.Name].FingerPrint = fp.FingerPrint = fingerPrint;
+                }
+            foreach (Xpc xpc in sops.Xpcs.Values)
+                Unit.Xpcs[xpc.Name] = xpc.Value;
             return Ok();
         }
 

@@ -50,7 +50,7 @@ namespace ScommNative
                 ecu.Fps[p.Name] = Copy(p);
                 Reconfig reconfig = Reconfigs.FirstOrDefault(r => r.Id == unit.Name + "." + p.Name);
                 if (reconfig == null)
-                    Reconfigs.Add(reconfig = new Reconfig { Id = unit.Name + "." + p.Name, Description = p.Description, Unit = p.Unit, Range = p.Range, Resolution = p.Resolution, Status = p.Status, Type = p.Type });
+                    Reconfigs.Add(reconfig = new Reconfig { Id = unit.Name + "." + p.Name, Description = p.Description, Unit = p.Unit, Range = p.Range, Resolution = p.Resolution, Status = p.Status, Type = p.ReconfigType });
                 reconfig.Value = p.Value;
             }
             Ecus[unit.Address] = ecu;

@@ -22,9 +22,6 @@ namespace Product.Tests
             SynchronizationContext.SetSynchronizationContext(null);
 
             var session = ScommNative.Product.CreateDefault();
-            Parameter maxSpeed = session.Vehicle.Unit(0x00).Parameters["MaxSpeed"];
-            maxSpeed.Type = (ushort)SCOMM_RECONFIG_PROP_TYPE.SCOMM_RECONFIG_PROP_TYPE_INTEGER;
-            maxSpeed.Status = (ushort)SCOMM_RECONFIG_PROP_STATUS.SCOMM_RECONFIG_PROP_STATUS_OK;
             IProduct product = Ixrano.Sdp.Product.Enterprise.Manager.Instance.CreateProduct(IcsProduct.Marshal((IntPtr)Objects.New<byte>(session)));
 
             IcsSops sops = product.EvaluatedSops;

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using Ixrano.Sdp.ApplicationFramework;
 using Ixrano.Sdp.EventBroker;
+using Ixrano.Sdp.Product.Facade;
 using Ixrano.Sdp.Product.User;
 using Ixrano.Sdp.ScommWrapper;
 using Product2.usr;
@@ -12,6 +13,7 @@ using Xunit;
 
 namespace ProductComponent.Tests
 {
+    [Collection("SimulatedTruck")]
     public class ProductComponentTests
     {
         [Theory]
@@ -81,28 +83,18 @@ namespace ProductComponent.Tests
         [Fact]
         public unsafe void ProductOfTheSimulatedVehicleIsIdentifiedAndReleased()
         {
-            var settings = PropertiesHandler.CurrentSdp3ApplicationConfig.AppSettings.Settings;
-            string measurement = Path.Combine(Path.GetTempPath(), "PcMeasurement" + Guid.NewGuid().ToString("N") + ".xml");
-            File.WriteAllText(measurement, "<Resources>" + string.Concat(new[] { "NoUnit", "Ratio", "Voltage", "Time", "Speed", "RotationalSpeed" }.Select(q =>
-                "<PhysicalQuantity Name='" + q + "' NamePresentation='" + q + "' StandardUnit='km/h'><Unit Name='km/h' NamePresentation='km/h' Factor='1' Offset='0' /></PhysicalQuantity>")) + "</Resources>");
-            string scomm = Path.Combine(Path.GetTempPath(), "PcScomm" + Guid.NewGuid().ToString("N") + ".xml");
-            File.WriteAllText(scomm, "<Resources><ExternalErrorCodeList Name='SCOMM' /><ExternalErrorCodeList Name='SCOMM_GROUP' /><InternalErrorCodeList Name='SCOMM' /></Resources>");
-            settings.Add("Measurement_Datasource", measurement);
-            settings.Add("SCOMM_Datasource", scomm);
-            settings.Add("ECUDatasource", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Ecu.xml"));
-            settings.Add("ProductDatasource", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Product.xml"));
-            Ixrano.Sdp.Measurement.Factory.GetIBSManager().CreatePhysicalQuantity();
             var session = ScommNative.Product.CreateDefault();
 
             var product = new Ixrano.Sdp.ProductWrapper.Enterprise.Product(IcsProduct.Marshal((IntPtr)Objects.New<byte>(session)));
             product.SetupProductIdentification();
 
             Assert.Same(product.ManagedProduct, Ixrano.Sdp.Product.Enterprise.Manager.Instance.GetProduct());
-            IcsSops sops = product.ManagedProduct.EvaluatedSops;
-            Assert.NotNull(sops);
-            // Clearing the evaluated SOPS makes the product read a new one from the vehicle.
+            Assert.Equal("YS2R4X20005399401", product.ManagedProduct.VehicleIdentificationNo);
+            Assert.Equal(ProductType.Truck, product.ManagedProduct.ProductType);
+            Assert.NotNull(product.ManagedProduct.EvaluatedSops);
+            // A truck's SOPS comes from the vehicle or its SOPS holders, never made on demand.
             product.SetEvaluatedSops(null);
-            Assert.NotSame(sops, product.ManagedProduct.EvaluatedSops);
+            Assert.Null(product.ManagedProduct.EvaluatedSops);
             product.Dispose();
             Assert.Null(Ixrano.Sdp.Product.Enterprise.Manager.Instance.GetProduct());
         }

@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
+using System.Windows.Threading;
+using Ixrano.Sdp.Ecu.Facade;
+using Ixrano.Sdp.Product.Facade;
 using Ixrano.Sdp.Product.User;
 using Ixrano.Sdp.UserFramework.UI;
 using UserFramework2.PPI;
@@ -38,6 +43,33 @@ namespace Product2.usr
             // Signal that we are done
             ((AdjustablePropertiesModelWrapper)modelWrapper).AdjustFinished();
             ShowAdjustSuccessMessage();
+        }
+
+        /// <summary>
+        /// Writes the product's properties to the control units not adapted to it yet (spare
+        /// parts); the progress shows in the wrapper, and the end is handed to the thread that
+        /// asked for the adaptation, after its progress dialog has opened.
+        /// </summary>
+        public void RunSparePartAdaptSequence()
+        {
+            AdjustablePropertiesModelWrapper wrapper = (AdjustablePropertiesModelWrapper)modelWrapper;
+            Dispatcher dispatcher = Dispatcher.CurrentDispatcher;
+            Ixrano.Sdp.Product.Facade.IProduct product = Ixrano.Sdp.Product.Enterprise.Manager.Instance.GetProduct();
+            if (product == null)
+            {
+                dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() => wrapper.SparepartAdaptFinished(false)));
+                return;
+            }
+            List<ISdpServer> spareParts = Ixrano.Sdp.Ecu.Enterprise.Manager.Instance.SdpServers.Where(s => s.NotSparePartAdapted).ToList();
+            product.PropertiesServices.WriteProperties(spareParts, progress =>
+            {
+                wrapper.Progress = progress.OverallProgress;
+                wrapper.ProgressStatus = progress.ProgressStep.ToString();
+                if (progress.Result != PropertyResult.Pending)
+                {
+                    dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() => wrapper.SparepartAdaptFinished(progress.Result == PropertyResult.Succeded)));
+                }
+            });
         }
 
         private void ShowAdjustSuccessMessage()

@@ -55,13 +55,20 @@ namespace Product2.usr
     {
         private Diagnostics2.IServer server;
 
-        /// <summary>The sequence runs when the view asks for the adjust, after the view has shown its progress.</summary>
+        /// <summary>
+        /// The adjust sequence runs when the view asks for the adjust, after the view has shown its
+        /// progress; a spare-part adaptation starts when the view asks for it.
+        /// </summary>
         public AdjustablePropertiesModel(IPresenter presenter, IModelWrapper modelWrapper)
             : base(presenter, modelWrapper)
         {
             ((AdjustablePropertiesModelWrapper)modelWrapper).AdjustRequested += delegate
             {
                 System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(new System.Action(RunAdjustProductSequence));
+            };
+            ((AdjustablePropertiesModelWrapper)modelWrapper).SparepartAdaptRequested += delegate
+            {
+                RunSparePartAdaptSequence();
             };
         }
     }

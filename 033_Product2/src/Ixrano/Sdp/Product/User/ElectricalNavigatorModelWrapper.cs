@@ -3,7 +3,7 @@ namespace Ixrano.Sdp.Product.User
     ///<summary>
     /// The tree of the electrical navigator.
     ///</summary>
-    public class ElectricalNavigatorModelWrapper : NavigatorModelWrapper
+    public partial class ElectricalNavigatorModelWrapper : NavigatorModelWrapper
     {
     }
 }

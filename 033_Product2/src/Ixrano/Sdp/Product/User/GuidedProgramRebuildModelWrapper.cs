@@ -113,12 +113,9 @@ namespace Ixrano.Sdp.Product.User
         private string _cancelButtonText;
 
         // Collection of steps used in progress information to user
-        private ObservableCollection<RebuildStepInfo> _stepList;
-        /// <summary>
-        /// Never assigned in this class; AddMessage and LogText depend on it being created
-        /// elsewhere first.
-        /// </summary>
-        private ObservableCollection<Message> _logText;
+        private ObservableCollection<RebuildStepInfo> _stepList = new ObservableCollection<RebuildStepInfo>();
+        // Messages shown in the log, in the order they were added
+        private ObservableCollection<Message> _logText = new ObservableCollection<Message>();
 
         unsafe gmf.GuidedMethod* _guidedMethod;
 

@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
+using Ixrano.Sdp.Ecu.Facade;
 using Ixrano.Sdp.Product.Facade;
+using Ixrano.Sdp.ScommWrapper;
 
 namespace Ixrano.Sdp.Product.User
 {
@@ -34,12 +38,20 @@ namespace Ixrano.Sdp.Product.User
             }
         }
 
-        /// <summary>Lists the local rebuild properties of the product, one row each.</summary>
+        /// <summary>
+        /// Lists the local rebuild properties of the product, one row each; properties not read yet
+        /// are read from the evaluated SOPS first, and the list is filled when they are.
+        /// </summary>
         public void GetProductRebuildItems()
         {
             _rebuildItemList.Clear();
             if (ManagedProduct == null)
             {
+                return;
+            }
+            if (ManagedProduct.ReconfigServices.LocalRebuildProperties == null)
+            {
+                ManagedProduct.ReconfigServices.ReadAllLocalRebuildProperties((sender, e) => { if (e.Result != null) GetProductRebuildItems(); }, null);
                 return;
             }
             foreach (ILocalRebuildProperty property in ManagedProduct.ReconfigServices.LocalRebuildProperties)
@@ -53,7 +65,10 @@ namespace Ixrano.Sdp.Product.User
             }
         }
 
-        /// <summary>Writes the changed rebuild properties of the list to the product.</summary>
+        /// <summary>
+        /// Writes the changed rebuild properties of the list to the product's SOPS, then rebuilds
+        /// the product with it: the control units the property belongs to get the new values.
+        /// </summary>
         public void PerformLocalRebuild()
         {
             foreach (RebuildItem item in _rebuildItemList)
@@ -62,10 +77,21 @@ namespace Ixrano.Sdp.Product.User
                 {
                     if (property.Property.CurrentValueAsString != property.Property.OriginalValueAsString)
                     {
-                        ManagedProduct.ReconfigServices.PerformReconfiguration(property.Property, null, null);
+                        ILocalRebuildProperty changed = property.Property;
+                        ManagedProduct.ReconfigServices.PerformReconfiguration(changed, (sender, e) => ManagedProduct.PropertiesServices.RebuildProduct(
+                            ManagedProduct.EvaluatedSops, new List<ISdpServer>(), AffectedServers(changed), Ixrano.Sdp.ProductWrapper.Enterprise.Product.RebuildProductCallback), null);
                     }
                 }
             }
+        }
+
+        /// <summary>The servers of the control units in the SOPS that a reconfiguration names ("EMS.MaxSpeed" names EMS).</summary>
+        private List<ISdpServer> AffectedServers(ILocalRebuildProperty property)
+        {
+            Dictionary<byte, IcsEcu> ecus = null;
+            ManagedProduct.EvaluatedSops.GetEcus(ref ecus);
+            return ecus.Where(ecu => property.Id.StartsWith(ecu.Value.EcuName + "."))
+                .Select(ecu => Ixrano.Sdp.Ecu.Enterprise.Manager.Instance.GetSdpServer(ecu.Key.ToString())).Where(server => server != null).ToList();
         }
 
         /// <summary>The specification of the product follows the changed property.</summary>

@@ -6,7 +6,7 @@ namespace Ixrano.Sdp.Product.User
     ///<summary>
     /// The tree of the specification navigator: the control units of the product.
     ///</summary>
-    public class SpecificationNavigatorModelWrapper : NavigatorModelWrapper
+    public partial class SpecificationNavigatorModelWrapper : NavigatorModelWrapper
     {
         public void SaveInfo()
         {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Ixrano.Sdp.Product.Facade;
 using Ixrano.Sdp.ScommWrapper;
 
@@ -7,11 +8,21 @@ namespace Ixrano.Sdp.ProductWrapper.Enterprise
     {
         /// <summary>
         /// Wraps the product of the connected vehicle: the product services (017) create its
-        /// managed half from the SCOMM product.
+        /// managed half from the SCOMM product, and the vehicle's SOPS identifies it: its chassis
+        /// number is the VIN, and a vehicle with a VIN is a truck.
         /// </summary>
         public Product(IcsProduct icsProduct)
         {
             _managedProduct = Ixrano.Sdp.Product.Enterprise.Manager.Instance.CreateProduct(icsProduct);
+            IDictionary<string, IcsReconfig> reconfigs;
+            IDictionary<string, string> info;
+            string vin;
+            _managedProduct.EvaluatedSops.GetReconfigurations(out reconfigs, out info);
+            if (info.TryGetValue("ChassisNo", out vin) && !string.IsNullOrEmpty(vin))
+            {
+                _managedProduct.VehicleIdentificationNo = vin;
+                _managedProduct.ProductType = ProductType.Truck;
+            }
             _instance = this;
         }
 
