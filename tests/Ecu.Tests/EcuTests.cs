@@ -57,7 +57,7 @@ namespace Ecu.Tests
         {
             var manager = Ixrano.Sdp.Ecu.Factory.GetIBSManager();
 
-            Assert.Equal(new[] { "0", "23", "3" }, manager.SdpServers.Select(s => s.CanAddress).OrderBy(a => a));
+            Assert.Equal(new[] { "0", "23", "3", "39" }, manager.SdpServers.Select(s => s.CanAddress).OrderBy(a => a));
             Assert.Same(Server("23"), manager.GetSopsHolder(SopsHolder.ICL));
             Assert.Same(Server("0"), manager.CreateSdpServer(CommonEcu(Session.Vehicle.Unit(0x00))));
             ISdpServer ems = Server("0");

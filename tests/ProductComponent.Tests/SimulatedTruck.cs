@@ -33,14 +33,10 @@ namespace ProductComponent.Tests
             Ixrano.Sdp.Measurement.Factory.GetIBSManager().CreatePhysicalQuantity();
         }
 
-        /// <summary>
-        /// The default truck with the cab SOPS holder (CAN 39) that a truck's SOPS is written to,
-        /// connected, each unit with a started server in place of any earlier one.
-        /// </summary>
+        /// <summary>The default truck connected, each unit with a started server in place of any earlier one.</summary>
         public static unsafe ScommNative.Product Connect()
         {
             var session = ScommNative.Product.CreateDefault();
-            session.Vehicle.Units.Add(ControlUnit.Create(session.Vehicle, 0x27, "COO", "COORDINATOR", "1876547"));
             session.ConnectToCan();
             IBSEcu manager = Ixrano.Sdp.Ecu.Factory.GetIBSManager();
             foreach (ISdpServer old in manager.SdpServers.ToList())
