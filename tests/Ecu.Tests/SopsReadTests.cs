@@ -26,7 +26,7 @@ namespace Ecu.Tests
             Assert.False(icl.SopsHandling.SdpErrorInformation.HasError);
             Dictionary<byte, IcsEcu> ecus = null;
             read.GetEcus(ref ecus);
-            Assert.Equal(new byte[] { 0x00, 0x03, 0x17 }, ecus.Keys.OrderBy(a => a));
+            Assert.Equal(new byte[] { 0x00, 0x03, 0x17, 0x27 }, ecus.Keys.OrderBy(a => a));
         }
     }
 }

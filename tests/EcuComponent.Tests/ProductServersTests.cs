@@ -24,7 +24,7 @@ namespace EcuComponent.Tests
 
             new Ixrano.Sdp.ProductWrapper.Enterprise.Product(connected);
 
-            Assert.Equal(new[] { "0", "23", "3" }, Ixrano.Sdp.Ecu.Factory.GetIBSManager().SdpServers.Select(s => s.CanAddress).OrderBy(a => a));
+            Assert.Equal(new[] { "0", "23", "3", "39" }, Ixrano.Sdp.Ecu.Factory.GetIBSManager().SdpServers.Select(s => s.CanAddress).OrderBy(a => a));
             Assert.Equal("ICL", Ixrano.Sdp.Ecu.Factory.GetIBSManager().GetSdpServer("23").ServerName);
         }
     }
