@@ -44,7 +44,9 @@ namespace Product.Tests
                 Ixrano.Sdp.Product.Enterprise.Manager.Instance.Release();
             }
 
-            Assert.Equal(ProgressResult.Succeded, client.Reports.Last().Result);
+            // The reports come from the thread pool, each on its own: the final one need not come last.
+            lock (client.Reports)
+                Assert.Contains(client.Reports, r => r.Result == ProgressResult.Succeded);
             string program;
             Assert.Equal(0, contract.ReadLogicProgram(out program).ErrorCode);
             Assert.Equal("IF Lamp THEN Fan", program);
