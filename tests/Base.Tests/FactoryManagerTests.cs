@@ -3,10 +3,6 @@ using Ixrano.Sdp.Measurement;
 using Ixrano.Sdp.NavigationFramework;
 using Xunit;
 
-// Mono 6.8 can crash when one thread loads assemblies by name while another resolves their
-// references: the tests of this assembly run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Base.Tests
 {
     public class FactoryManagerTests

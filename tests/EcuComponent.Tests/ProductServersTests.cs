@@ -4,9 +4,6 @@ using Ixrano.Sdp.ScommWrapper;
 using ScommNative;
 using Xunit;
 
-// The IO tests and these share one simulated truck and its servers: they run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace EcuComponent.Tests
 {
     /// <summary>

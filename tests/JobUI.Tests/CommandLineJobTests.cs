@@ -4,9 +4,6 @@ using Ixrano.Sdp.EventBroker;
 using Ixrano.Sdp.Job.User;
 using Xunit;
 
-// The job tests share the broker's "Job.*" events, which each test records: they run one after another
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace JobUI.Tests
 {
     /// <summary>
