@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using Ixrano.Sdp.EventBroker;
 using Ixrano.Sdp.Scomm.Enterprise;
 using Ixrano.Sdp.ScommWrapper;
@@ -14,6 +15,12 @@ namespace Scomm.Tests
     /// </summary>
     public unsafe class DemoHandOnTests
     {
+        static DemoHandOnTests()
+        {
+            // The SCOMM settings and error database that ScommTests sets up, before SCOMM reads them
+            RuntimeHelpers.RunClassConstructor(typeof(ScommTests).TypeHandle);
+        }
+
         [Fact]
         public void JobDemoReachesScommOnlyOnceScommIsInitialized()
         {
