@@ -30,12 +30,16 @@ namespace Ixrano.Sdp.Product.UI
         }
 
         ///<summary>
-        /// The view with a new wrapper, for the main window's workspace "BC=vehicleStatus".
+        /// The view with the wrapper and model of the Product component's vehicle status presenter,
+        /// for the main window's workspace "Workspace=VehicleStatus;BC=vehicleStatus".
         ///</summary>
         public static ShowVehicleStatus Show()
         {
             ShowVehicleStatus view = new ShowVehicleStatus();
-            view.Initialize(new VehicleStatusModelWrapper());
+            Product2.usr.VehicleStatusPresenter presenter = (Product2.usr.VehicleStatusPresenter)Product2.usr.VehicleStatusPresenter.CreateVehicleStatusPresenter("VehicleStatus", "Product", "vehicleStatus");
+            IModelWrapper wrapper = presenter.CreateVehicleStatusWrapper();
+            presenter.CreateVehicleStatusReceiver(wrapper);
+            view.Initialize(wrapper);
             view.ModelLoaded();
             return view;
         }
