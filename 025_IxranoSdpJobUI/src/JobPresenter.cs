@@ -7,12 +7,14 @@ using Ixrano.Sdp.Authorizer.Enterprise;
 using Ixrano.Sdp.Circuit.UI;
 using Ixrano.Sdp.Circuit.User;
 using Ixrano.Sdp.ECU.UI;
+using Ixrano.Sdp.EventBroker;
 using Ixrano.Sdp.Job.User;
 using Ixrano.Sdp.Product.UI;
 using Ixrano.Sdp.Product.User;
 using Ixrano.Sdp.UserFramework;
 using Ixrano.Sdp.UserFunction.UI;
 using Ixrano.Sdp.UserFunction.User;
+using Product2.usr;
 
 namespace Ixrano.Sdp.Job.UI
 {
@@ -31,9 +33,21 @@ namespace Ixrano.Sdp.Job.UI
             wrapper.LoadJobTypes();
             view.ModelLoaded();
             // What the command line names starts once the main window is up; a demo only when
-            // authorized, the condition of File -> Demo
+            // authorized, the condition of File -> Demo. The main window's title names the job by its
+            // Tag, as the start page's buttons set it.
             view.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() =>
-                wrapper.StartFromCommandLine(AuthorizerEnterpriseManager.Instance.Status == LicenseValidityStatus.AUTHORIZED)));
+            {
+                EventHandler<GenericEventArgs<string>> named = (s, e) => System.Windows.Application.Current.MainWindow.Tag = wrapper.NamePresentation(e.Value);
+                Ixrano.Sdp.EventBroker.EventManager.Event<GenericEventArgs<string>>("Job.JobTypeStarted").Activated += named;
+                try
+                {
+                    wrapper.StartFromCommandLine(AuthorizerEnterpriseManager.Instance.Status == LicenseValidityStatus.AUTHORIZED);
+                }
+                finally
+                {
+                    Ixrano.Sdp.EventBroker.EventManager.Event<GenericEventArgs<string>>("Job.JobTypeStarted").Activated -= named;
+                }
+            }));
             return view;
         }
 
@@ -120,19 +134,41 @@ namespace Ixrano.Sdp.Job.UI
             return (FrameworkElement)view;
         }
 
-        /// <summary>The model wrapper a view id's view is created with; null for a view that takes none</summary>
+        /// <summary>
+        /// The model wrapper a view id's view is created with, the Product component's made by their
+        /// presenters together with their models; null for a view that takes none
+        /// </summary>
         public static IModelWrapper CreateWrapper(string viewId)
         {
             switch (viewId)
             {
-                case "TheVehicleIdentification": return new VehicleIdentificationModelWrapper();
-                case "_specificationOverview": return new SpecificationOverviewModelWrapper();
-                case "elRelatedFpc": return new ElRelatedFpcModelWrapper();
-                case "TheSopsRevision": return new SopsRevisionModelWrapper();
+                case "TheVehicleIdentification":
+                    VehicleIdentificationPresenter identification = new VehicleIdentificationPresenter();
+                    IModelWrapper identificationWrapper = identification.CreateVehicleIdentificationWrapper();
+                    identification.CreateVehicleIdentificationReceiver(identificationWrapper);
+                    return identificationWrapper;
+                case "_specificationOverview": return new SpecificationOverviewPresenter().CreateSpecOverviewWrapper();
+                case "elRelatedFpc":
+                    ElRelatedFpcPresenter fpc = new ElRelatedFpcPresenter();
+                    IModelWrapper fpcWrapper = fpc.CreateElRelatedFpcWrapper();
+                    fpc.CreateElRelatedFpcReceiver(fpcWrapper);
+                    return fpcWrapper;
+                case "TheSopsRevision": return new SopsRevisionPresenter().CreateSopsRevisionWrapper();
                 case "functionalNavigatorView": return new FunctionalNavigatorModelWrapper();
                 case "_programRebuildExternal":
-                case "_programRebuildLocal": return new ProgramRebuildModelWrapper();
-                case "_showAdjustableProperties": return new AdjustablePropertiesModelWrapper();
+                case "_programRebuildLocal":
+                    ProgramRebuildPresenter rebuild = new ProgramRebuildPresenter();
+                    ProgramRebuildModelWrapper rebuildWrapper = (ProgramRebuildModelWrapper)rebuild.CreateProgramRebuildWrapper();
+                    rebuild.CreateProgramRebuildReceiver(rebuildWrapper);
+                    // The local rebuild list follows the product selection once Initialized, as the native model calls it
+                    if (viewId == "_programRebuildLocal")
+                        rebuildWrapper.Initialized();
+                    return rebuildWrapper;
+                case "_showAdjustableProperties":
+                    AdjustablePropertiesPresenter adjustable = new AdjustablePropertiesPresenter();
+                    IModelWrapper adjustableWrapper = adjustable.CreateAdjustPropertiesWrapper();
+                    adjustable.CreateAdjustPropertiesReceiver(adjustableWrapper);
+                    return adjustableWrapper;
                 case "_CircuitDescription": return new CircuitDescModelWrapper();
                 case "_CircuitDiagramViewer": return new CircuitDiagramViewerModelWrapper();
                 case "_UserFunctionCategoryDescription": return new UserFunctionCategoryDescModelWrapper();

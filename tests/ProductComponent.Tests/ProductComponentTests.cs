@@ -98,5 +98,23 @@ namespace ProductComponent.Tests
             product.Dispose();
             Assert.Null(Ixrano.Sdp.Product.Enterprise.Manager.Instance.GetProduct());
         }
+
+        /// <summary>A product without a VIN has an empty id, so that Save SOPS names its file "NumberMissing".</summary>
+        [Fact]
+        public unsafe void ProductWithoutAVinHasAnEmptyId()
+        {
+            var session = ScommNative.Product.CreateDefault();
+            session.Vehicle.ChassisNo = null;
+            var product = new Ixrano.Sdp.ProductWrapper.Enterprise.Product(IcsProduct.Marshal((IntPtr)Objects.New<byte>(session)));
+            try
+            {
+                Assert.Equal("", new SopsUtilityModelWrapper().GetChassiNo());
+                Assert.Equal("", new ProgramRebuildModelWrapper().GetChassiNo());
+            }
+            finally
+            {
+                product.Dispose();
+            }
+        }
     }
 }

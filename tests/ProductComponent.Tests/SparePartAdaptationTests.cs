@@ -4,7 +4,6 @@ using System.Windows.Threading;
 using Ixrano.Sdp.Ecu.Facade;
 using Ixrano.Sdp.Product.User;
 using Ixrano.Sdp.ScommWrapper;
-using Product2.usr;
 using ScommNative;
 using Xunit;
 
@@ -14,8 +13,8 @@ namespace ProductComponent.Tests
     public class SparePartAdaptationTests
     {
         /// <summary>
-        /// A replaced control unit gets the product's properties when the view asks for a
-        /// spare-part adaptation, and the view is told that it is done.
+        /// A replaced control unit gets the product's properties when the job screen's adjustable
+        /// properties view asks for a spare-part adaptation, and the view is told that it is done.
         /// </summary>
         [Fact]
         public unsafe void SparePartGetsTheProductsPropertiesAndTheDialogIsTold()
@@ -28,8 +27,7 @@ namespace ProductComponent.Tests
                 ISdpServer gms = Ixrano.Sdp.Ecu.Factory.GetIBSManager().GetSdpServer("3");
                 gms.NotSparePartAdapted = true;
                 session.Vehicle.Unit(0x03).Parameters["MaxSpeed"].Value = "110";
-                var wrapper = (AdjustablePropertiesModelWrapper)new AdjustablePropertiesPresenter().CreateAdjustPropertiesWrapper();
-                new AdjustablePropertiesPresenter().CreateAdjustPropertiesReceiver(wrapper);
+                var wrapper = (AdjustablePropertiesModelWrapper)Ixrano.Sdp.Job.UI.JobPresenter.CreateWrapper("_showAdjustableProperties");
                 var frame = new DispatcherFrame();
                 wrapper.OnSPAFinished += (s, e) => frame.Continue = false;
                 Dispatcher dispatcher = Dispatcher.CurrentDispatcher;

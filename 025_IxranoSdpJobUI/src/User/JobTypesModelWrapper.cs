@@ -42,14 +42,20 @@ namespace Ixrano.Sdp.Job.User
             List<JobTypesInfo> infos = new List<JobTypesInfo>();
             foreach (string name in JobTypeNames)
             {
-                string text = Resources != null ? Resources[name] as string : null;
-                infos.Add(new JobTypesInfo { Name = name, NamePresentation = text ?? name });
+                infos.Add(new JobTypesInfo { Name = name, NamePresentation = NamePresentation(name) });
             }
             EventHandler<GenericEventArgs<List<JobTypesInfo>>> handler = OnJobTypesInfo;
             if (handler != null)
             {
                 handler(this, new GenericEventArgs<List<JobTypesInfo>>(infos));
             }
+        }
+
+        /// <summary>A job type's button text: its string in the start page's resources, else its name</summary>
+        public string NamePresentation(string name)
+        {
+            string text = Resources != null ? Resources[name] as string : null;
+            return text ?? name;
         }
 
         /// <summary>Starts a job of the named type; a running job is ended first</summary>

@@ -22,6 +22,7 @@ namespace Ixrano.Sdp.Search.User
         private readonly ObservableCollection<string> _groups = new ObservableCollection<string>();
         private readonly ObservableCollection<string> _instances = new ObservableCollection<string>();
         private XElement _type;
+        private string _group = "*";
 
         private static SearchModelWrapper _instance;
 
@@ -89,16 +90,17 @@ namespace Ixrano.Sdp.Search.User
         /// </summary>
         public void GroupActivated(string group)
         {
+            _group = group;
             Refill(_instances, InstancesOf(group).Select(i => (string)i.Attribute("name")).Distinct());
         }
 
         /// <summary>
-        /// Returns one HTML line per matching instance of the type: a link to its description, then its result text.
+        /// Returns one HTML line per matching instance of the type within the group last activated: a link to its description, then its result text.
         /// </summary>
         public List<string> FindButtonClicked(string type, string instance)
         {
             return _catalog.Elements("Type").Where(t => (string)t.Attribute("name") == type)
-                .Elements("Group").Elements("Instance")
+                .Elements("Group").Where(g => _group == "*" || (string)g.Attribute("name") == _group).Elements("Instance")
                 .Where(i => instance == "*" || (string)i.Attribute("name") == instance)
                 .Select(i => string.Format("<a href=\"{0}\">{0}</a> {1}", (string)i.Attribute("name"), i.Value.Trim()))
                 .ToList();

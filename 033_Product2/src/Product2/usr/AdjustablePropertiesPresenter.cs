@@ -5,7 +5,7 @@ using UserFramework2.Presenter;
 
 namespace Product2.usr
 {
-    class AdjustablePropertiesPresenter : PresenterBase
+    public class AdjustablePropertiesPresenter : PresenterBase
     {
         /// <summary>
         /// Each call returns a new model for the given wrapper.

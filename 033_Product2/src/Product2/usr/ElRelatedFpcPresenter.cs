@@ -5,7 +5,7 @@ using UserFramework2.Presenter;
 
 namespace Product2.usr
 {
-    class ElRelatedFpcPresenter : PresenterBase
+    public class ElRelatedFpcPresenter : PresenterBase
     {
         /// <summary>
         /// Each call builds a new model bound to this presenter and the given wrapper.

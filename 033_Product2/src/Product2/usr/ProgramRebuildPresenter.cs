@@ -8,7 +8,7 @@ namespace Product2.usr
     /// <summary>
     /// UI logic class for the System program rebuild.
     /// </summary>
-    class ProgramRebuildPresenter : PPIProgramRebuildPresenter
+    public class ProgramRebuildPresenter : PPIProgramRebuildPresenter
     {
         /// <summary>
         /// Each call returns a new model for the given wrapper.

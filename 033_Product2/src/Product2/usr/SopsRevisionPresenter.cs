@@ -4,7 +4,7 @@ using UserFramework2.Presenter;
 
 namespace Product2.usr
 {
-    class SopsRevisionPresenter : PresenterBase
+    public class SopsRevisionPresenter : PresenterBase
     {
         /// <summary>
         /// Returns a new wrapper on every call.

@@ -7,7 +7,7 @@ namespace Product2.usr
     /// <summary>
     /// UI logic class for the Specification Overview.
     /// </summary>
-    class SpecificationOverviewPresenter : PresenterBase
+    public class SpecificationOverviewPresenter : PresenterBase
     {
         /// <summary>
         /// Returns a fresh overview wrapper on every call.

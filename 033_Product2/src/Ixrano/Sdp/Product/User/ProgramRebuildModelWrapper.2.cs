@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading;
 using Ixrano.Sdp.Ecu.Facade;
 using Ixrano.Sdp.Product.Facade;
 using Ixrano.Sdp.ScommWrapper;
@@ -67,10 +68,13 @@ namespace Ixrano.Sdp.Product.User
 
         /// <summary>
         /// Writes the changed rebuild properties of the list to the product's SOPS, then rebuilds
-        /// the product with it: the control units the property belongs to get the new values.
+        /// the product with it: the control units the property belongs to get the new values. The
+        /// rebuild sets the product's SOPS anew, which drops its local rebuild properties, so at its
+        /// end the list is read again on the caller's thread, for the next rebuild to edit.
         /// </summary>
         public void PerformLocalRebuild()
         {
+            SynchronizationContext caller = SynchronizationContext.Current ?? new SynchronizationContext();
             foreach (RebuildItem item in _rebuildItemList)
             {
                 foreach (RebuildProperty property in item.PropertyList)
@@ -79,7 +83,12 @@ namespace Ixrano.Sdp.Product.User
                     {
                         ILocalRebuildProperty changed = property.Property;
                         ManagedProduct.ReconfigServices.PerformReconfiguration(changed, (sender, e) => ManagedProduct.PropertiesServices.RebuildProduct(
-                            ManagedProduct.EvaluatedSops, new List<ISdpServer>(), AffectedServers(changed), Ixrano.Sdp.ProductWrapper.Enterprise.Product.RebuildProductCallback), null);
+                            ManagedProduct.EvaluatedSops, new List<ISdpServer>(), AffectedServers(changed), progress =>
+                            {
+                                if (progress.OverallProgress == 100 || progress.Result == PropertyResult.Failed)
+                                    caller.Post(state => GetProductRebuildItems(), null);
+                                Ixrano.Sdp.ProductWrapper.Enterprise.Product.RebuildProductCallback(progress);
+                            }), null);
                     }
                 }
             }
@@ -107,7 +116,7 @@ namespace Ixrano.Sdp.Product.User
 
         public string GetVinNo()
         {
-            return ManagedProduct == null ? string.Empty : ManagedProduct.VehicleIdentificationNo;
+            return ManagedProduct == null ? string.Empty : ManagedProduct.VehicleIdentificationNo ?? string.Empty;
         }
 
         /// <summary>The chassis number: the last six characters of the vehicle identification number.</summary>

@@ -19,7 +19,7 @@ namespace Ixrano.Sdp.Product.User
 
         public string GetVinNo()
         {
-            return ManagedProduct == null ? string.Empty : ManagedProduct.VehicleIdentificationNo;
+            return ManagedProduct == null ? string.Empty : ManagedProduct.VehicleIdentificationNo ?? string.Empty;
         }
 
         /// <summary>The chassis number: the last six characters of the vehicle identification number.</summary>
