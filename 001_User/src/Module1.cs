@@ -553,9 +553,8 @@ internal unsafe partial class Module1{
 
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool StartConnection(access.usr.AccessMgr* m, std.CharString* url, std.CharString* port, std.CharString* proxyAdress, std.CharString* proxyPort){
-    // The result of the connect call is ignored, and true is always reported.
-    ConnectRemoteAccess(GetRemoteAccessManager(), url, port, proxyAdress, proxyPort);
-    return true;
+    // The result of the connect call is reported to the caller.
+    return ConnectRemoteAccess(GetRemoteAccessManager(), url, port, proxyAdress, proxyPort);
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
