@@ -342,7 +342,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        return *(int*)((nint)self + 4) != *(int*)((nint)_Right + 4);
+        return *(int*)((nint)self + 4) == *(int*)((nint)_Right + 4);
     }
 
     internal static unsafe void ReleaseStreamStore(Standard.StreamStore* self)
@@ -570,7 +570,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        return *(int*)((nint)self + 4) == *(int*)((nint)_Right + 4);
+        return *(int*)((nint)self + 4) != *(int*)((nint)_Right + 4);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -581,7 +581,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        return *(int*)((nint)self + 4) != *(int*)((nint)_Right + 4);
+        return *(int*)((nint)self + 4) == *(int*)((nint)_Right + 4);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
