@@ -449,7 +449,10 @@ namespace Ixrano.Sdp.ECU.User
         /// </summary>
         private void NaturalDispose()
         {
-            this.StopReading();
+            if (this._isReading)
+            {
+                this.StopReading();
+            }
         }
 
         /// <summary>
@@ -457,7 +460,10 @@ namespace Ixrano.Sdp.ECU.User
         /// </summary>
         private void FinalizeDispose()
         {
-            this.StopReading();
+            if (this._isReading)
+            {
+                this.StopReading();
+            }
         }
 
         #endregion Auxilliary methods and properties
