@@ -21,6 +21,8 @@ namespace Ixrano.Sdp.Ecu.Enterprise {
         /// </summary>
         private readonly AutoResetEvent _readIOSyncEvent = new AutoResetEvent(false);
 
+        private readonly object _readIoLock = new object();
+
         public IOHandling(IoInfo ioInfo) {
             _ioInfo = ioInfo;
         }
@@ -84,7 +86,7 @@ namespace Ixrano.Sdp.Ecu.Enterprise {
 
             // Serializes synchronous reads: ReadIo holds one name at a time, so a second caller
             // waits here until the first read completes.
-            lock(_ioInfo.ReadIo) {
+            lock(_readIoLock) {
                 // First make sure the IO exist
                 if(!_ioInfo.Io.ContainsKey(ioName)) {
                     LogHandler.Log.WriteDeveloperLogEvent(LogTarget.Internal, "Could not find any match in IoDict dict with name: " + ioName);
