@@ -251,9 +251,12 @@ namespace Ixrano.Sdp.Ecu.Enterprise
         /// </returns>
         public ISdpServer GetSdpServer(string canAddr)
         {
-            // Not locked, unlike creation and release. Returns null for an unknown address.
+            // Locked, like creation and release. Returns null for an unknown address.
             ISdpServer sdpServer = null;
-            _servers.TryGetValue(canAddr, out sdpServer);
+            lock (_lockObject)
+            {
+                _servers.TryGetValue(canAddr, out sdpServer);
+            }
             return sdpServer;
         }
 
