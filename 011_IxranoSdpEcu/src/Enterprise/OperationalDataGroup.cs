@@ -32,11 +32,11 @@ namespace Ixrano.Sdp.Ecu.Enterprise
         }
 
         /// <summary>
-        /// Throws if OperationalDataVariables was never set, because the list starts out null.
+        /// Returns false if OperationalDataVariables was never set, because the list starts out null.
         /// </summary>
         public bool HasOperationalDataVariables
         {
-            get { return OperationalDataVariables.Count > 0; }
+            get { return OperationalDataVariables != null && OperationalDataVariables.Count > 0; }
         }
 
         public override string ToString()
