@@ -501,8 +501,12 @@ namespace Ixrano.Sdp.Ecu.Enterprise
                         {
                             double value = sample;
                             // Each breakpoint is converted through decimal as for samples; a NaN
-                            // breakpoint throws here, although NaN values are otherwise kept to
-                            // stand for string entries.
+                            // breakpoint is kept as NaN, since NaN values stand for string entries.
+                            if (double.IsNaN(value))
+                            {
+                                convertedBreakpoints.Add(value);
+                                continue;
+                            }
                             convertedBreakpoints.Add((double)Factory.Convert((decimal)value, specPhysicalQuantity.StandardUnit, specPhysicalQuantity.Units[scommUnit.Name]));
                         }
                         return convertedBreakpoints;
