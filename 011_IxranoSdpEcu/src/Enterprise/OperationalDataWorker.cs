@@ -269,8 +269,8 @@ namespace Ixrano.Sdp.Ecu.Enterprise
                     retVal += "\nAxis breakpoints: ";
                 }
 
-                // This loop throws if GetAxisBreakpoints returned null.
-                foreach (double onebreak in axisBreakpoints)
+                // A null list from GetAxisBreakpoints is treated as empty.
+                foreach (double onebreak in axisBreakpoints ?? new ObservableCollection<double>())
                 {
                     retVal += onebreak + " ";
                 }
@@ -284,8 +284,8 @@ namespace Ixrano.Sdp.Ecu.Enterprise
                     retVal += "\nAxis breakpoint descriptions:";
                 }
 
-                // This loop throws if GetAxisBreakpointDescriptions returned null.
-                foreach (string desc in axisBreakpointDescriptions)
+                // A null list from GetAxisBreakpointDescriptions is treated as empty.
+                foreach (string desc in axisBreakpointDescriptions ?? new ObservableCollection<string>())
                 {
                     if (!string.IsNullOrEmpty(desc))
                     {
