@@ -128,7 +128,7 @@ namespace Ixrano.Sdp.Ecu.Enterprise
 
         /// <summary>
         /// Returns the number of decimal places implied by the fractional part. For example, 2.25
-        /// gives a fraction of 0.25, 1/0.25 is 4, log10(4) is about 0.6, and that rounds up to 1.
+        /// gives a fraction of 0.25, which has 2 decimal places.
         /// </summary>
         protected long CalculateDecimalPlaces(decimal res)
         {
@@ -138,7 +138,7 @@ namespace Ixrano.Sdp.Ecu.Enterprise
             {
                 var frac = Math.Abs(res);
                 // For a value of exactly 1 or below, the whole value is kept, so 1 itself gives
-                // log10(1) = 0.
+                // 0 decimal places.
                 if (frac > 1)
                 {
                     frac -= (int)frac;
@@ -149,11 +149,11 @@ namespace Ixrano.Sdp.Ecu.Enterprise
                     return r;
                 }
 
-                double reverseFrac = (double)(1m / frac);
-
-                var log10 = Math.Log10(reverseFrac);
-
-                r = (int)Math.Ceiling(log10);
+                while (frac != Math.Truncate(frac))
+                {
+                    frac *= 10;
+                    r++;
+                }
             }
             catch (Exception)
             {
