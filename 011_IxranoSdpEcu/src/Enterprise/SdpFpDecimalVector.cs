@@ -108,6 +108,7 @@ namespace Ixrano.Sdp.Ecu.Enterprise
         public override void ReIntialize(IcsFp icsFp)
         {
             IcsFp = icsFp;
+            Values = GetValues();
             InvokeReIntializeChanged();
         }
     }
