@@ -64,9 +64,11 @@ namespace Ixrano.Sdp.Ecu.Enterprise
         public override void ReIntialize(IcsFp icsFp)
         {
             IcsFp = icsFp;
-            // Unlike the constructor, this conversion is not guarded and throws if the new value
-            // does not convert to Int64.
-            Value = Convert.ToInt64(IcsFp.Value);
+            // As in the constructor, Value is replaced only when the new value parses as a whole
+            // Int64.
+            Int64 newValue;
+            if (Int64.TryParse(IcsFp.Value, out newValue))
+                Value = newValue;
             // Listeners are told after both the source and Value have been replaced, so they see
             // the new state.
             InvokeReIntializeChanged();
