@@ -94,8 +94,10 @@ namespace Ixrano.Sdp.Ecu.Enterprise {
             lock(_lockObject) {
                 _suspendThread = true;
                 // Waits, polling every millisecond, until the worker reports it has parked;
-                // terminating also ends the wait, so no caller hangs on shutdown.
-                while(!_threadStopped && !_terminateThread)
+                // terminating, or a worker thread that is not running, also ends the wait, so no
+                // caller hangs.
+                Thread thread = _thread;
+                while(!_threadStopped && !_terminateThread && thread != null && thread.IsAlive)
                     Thread.Sleep(1);
 
                 if(_thread != null)
