@@ -111,9 +111,8 @@ namespace Ixrano.Sdp.Ecu.Resource
                         continue;
                     }
 
-                    // The value is read by name, not from plcAttribute, so every "ConstantTerm"
-                    // attribute gives the value GetAttribute returns for that name.
-                    double val = GetAttributeAsDouble("ConstantTerm");
+                    // The value is read from each "ConstantTerm" attribute itself.
+                    double val = plcAttribute.ToDouble() ?? double.NaN;
 
                     // NaN means the value was not read, and it is dropped.
                     if (!double.IsNaN(val))
