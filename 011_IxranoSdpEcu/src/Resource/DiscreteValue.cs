@@ -157,7 +157,7 @@ namespace Ixrano.Sdp.Ecu.Resource
         {
             get
             {
-                if (_imagePath == null)
+                if (_imagePath == null && _plc != null)
                 {
                     IGDT gdt = _plc.GetAttribute("ImagePath");
                     if (gdt != null)
