@@ -15,8 +15,8 @@ namespace Ixrano.Sdp.Ecu.Resource
         /// </summary>
         private string _name, _namePresentation, _specificPresenter, _commandType,
             _commandId, _description;
-        private double _minValue, _maxValue, _minR, _maxR;
-        private bool? _hasTimeLimit = false;
+        private double _minValue = double.NaN, _maxValue = double.NaN, _minR, _maxR;
+        private bool? _hasTimeLimit = null;
         private double _timeLimit = double.NaN;
         private IPLC _plc;
 
@@ -219,7 +219,7 @@ namespace Ixrano.Sdp.Ecu.Resource
         {
             get
             {
-                if (_timeLimit == double.NaN)
+                if (_plc != null && double.IsNaN(_timeLimit))
                 {
                     IGDT tl = _plc.GetAttribute("TimeLimit");
                     if (tl != null)
@@ -259,7 +259,7 @@ namespace Ixrano.Sdp.Ecu.Resource
         {
             get
             {
-                if (_minValue == double.NaN)
+                if (_plc != null && double.IsNaN(_minValue))
                 {
                     IGDT min = _plc.GetAttribute("MinValue");
                     if (min != null)
@@ -277,7 +277,7 @@ namespace Ixrano.Sdp.Ecu.Resource
         {
             get
             {
-                if (_maxValue == double.NaN)
+                if (_plc != null && double.IsNaN(_maxValue))
                 {
                     IGDT max = _plc.GetAttribute("MaxValue");
                     if (max != null)
