@@ -43,13 +43,13 @@ namespace Ixrano.Sdp.Ecu.Resource {
                 }
             }
             else {
-                // Fallback for unknown ECUs: each child is stored under the same key, so a second
-                // child makes Add throw a duplicate-key exception.
+                // Fallback for unknown ECUs: each child is stored under the same key, so the last
+                // child is the one kept and returned.
                 tmpPlc = _dataBaseBackend.GetPlc("ECU", "unknown");
                 if(tmpPlc != null) {
                     foreach(var plc in tmpPlc.Children) {
                         server = new Server(plc);
-                        _servers.Add(key, server);
+                        _servers[key] = server;
                     }
                 }
             }
