@@ -55,10 +55,9 @@ namespace Ixrano.Sdp.Ecu.Resource
                         if (atribute.Name != "ConstantFactor")
                             continue;
 
-                        // Every ConstantFactor attribute is read through the same named lookup, so
-                        // repeated attributes may all yield the value of one lookup rather than
-                        // each their own.
-                        var f = GetAttributeAsDouble("ConstantFactor");
+                        // Every ConstantFactor attribute is read from its own value, so repeated
+                        // attributes each yield their own factor.
+                        var f = atribute.ToDouble() ?? double.NaN;
                         // Values that cannot be read as a number come back as NaN and are left
                         // out.
                         if (!double.IsNaN(f))
