@@ -59,7 +59,8 @@ namespace Ixrano.Sdp.Ecu.Resource
 
         protected string GetAttributeAsString(string name)
         {
-            string value = Plc.GetAttribute(name).ToString();
+            IGDT attribute = Plc.GetAttribute(name);
+            string value = attribute != null ? attribute.ToString() : null;
             if (value == null) { value = string.Empty; }
             return value;
         }
