@@ -330,7 +330,8 @@ namespace Ixrano.Sdp.Ecu.Resource
         /// </summary>
         public void ClearProperties()
         {
-            _properties.Clear();
+            if (_properties != null)
+                _properties.Clear();
             _properties = null;
             _isPropertiesInitialized = false;
         }
@@ -413,7 +414,8 @@ namespace Ixrano.Sdp.Ecu.Resource
         /// </summary>
         public void ClearVariables()
         {
-            _operationalDataVariables.Clear();
+            if (_operationalDataVariables != null)
+                _operationalDataVariables.Clear();
             _operationalDataVariables = null;
             _isVariablesInitialized = false;
         }
