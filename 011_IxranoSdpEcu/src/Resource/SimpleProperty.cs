@@ -33,6 +33,7 @@ namespace Ixrano.Sdp.Ecu.Resource
                 if (_discreteValueList != null) return _discreteValueList;
 
                 _discreteValueList = new List<IDiscreteValue>();
+                if (_discreteValuesPLC == null) return _discreteValueList;
                 // Only DiscreteValue children are taken; other child types under the range node
                 // are skipped.
                 foreach (IPLC plc in _discreteValuesPLC.Children)
