@@ -398,6 +398,26 @@ namespace Ixrano.Sdp.ECU.UI
         }
 
         /// <summary>
+        /// Stops listening to the axis vectors once the dialog has closed.
+        /// </summary>
+        /// <param name="e">Event arguments.</param>
+        protected override void OnClosed(EventArgs e)
+        {
+            foreach (var compProp in _compositeProperties)
+            {
+                var xd = compProp.X as SdpFpDecimalVector;
+                if (xd != null) xd.NewValueChanged -= NewValueChanged;
+                var xi = compProp.X as SdpFpIntVector;
+                if (xi != null) xi.NewValueChanged -= NewValueChanged;
+                var yd = compProp.Y as SdpFpDecimalVector;
+                if (yd != null) yd.NewValueChanged -= NewValueChanged;
+                var yi = compProp.Y as SdpFpIntVector;
+                if (yi != null) yi.NewValueChanged -= NewValueChanged;
+            }
+            base.OnClosed(e);
+        }
+
+        /// <summary>
         /// Click fires for both checking and unchecking, so the box state decides whether the
         /// series is added or removed.
         /// </summary>
