@@ -20,8 +20,9 @@ namespace Ixrano.Sdp.ECU.UI
         public ECUSpecificationDescription()
         {
             InitializeComponent();
-            // The constructor subscribes and ModelLoaded subscribes again; ViewClosing must run to
-            // detach, or the broker keeps calling this control after it closes.
+            // The constructor subscribes and ModelLoaded subscribes again, replacing the first
+            // handlers; ViewClosing must run to detach, or the broker keeps calling this control
+            // after it closes.
             SubscribeForExternalEvents();
         }
 
@@ -58,6 +59,8 @@ namespace Ixrano.Sdp.ECU.UI
         /// </summary>
         private void SubscribeForExternalEvents()
         {
+            UnsubscribeForExternalEvents();
+
             EventManager.Event<GenericEventArgs<IntPtr>>("Product.Specification.SelectionChanged").Activated +=
                 ECUSelectionChanged;
 
