@@ -41,8 +41,8 @@ namespace Ixrano.Sdp.ECU.UI
     private ObservableCollection<object> _properties;
 
     /// <summary>
-    /// Serialises ProgressCallback so two completions cannot both add the same unit to
-    /// _propertyDict, which would throw on the duplicate key.
+    /// Serialises ProgressCallback so two completions do not update _propertyDict at the same
+    /// time.
     /// </summary>
     private readonly object _lockObject = new object();
 
@@ -388,8 +388,9 @@ namespace Ixrano.Sdp.ECU.UI
           if (_sdpServer.PropertiesHandling.PropertyGroups != null)
           {
             ObservableCollection<object> newProperties = CreateProperties(_sdpServer, out properties);
-            // Add throws if this unit is already cached, for example after a second read finishes.
-            _propertyDict.Add(_sdpServer, newProperties);
+            // The indexer replaces an entry already cached for this unit, for example after a
+            // second read finishes.
+            _propertyDict[_sdpServer] = newProperties;
             Properties = newProperties;
           }
         }
