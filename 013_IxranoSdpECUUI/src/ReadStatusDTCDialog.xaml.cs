@@ -120,11 +120,12 @@ namespace Ixrano.Sdp.ECU.UI
             // Each branch rewrites the labels and icons it uses, so a later status replaces an
             // earlier one rather than adding to it.
             string strText;
-            // Status 1 is the active case and shows only the active icon and text; it does not
-            // reset the exclamation icon or the gray foreground a previous status may have set.
+            // Status 1 is the active case and shows only the active icon and text; it hides the
+            // exclamation icon but does not reset the gray foreground a previous status may have set.
             if (e.Value == 1)
             {
                 this._activeReadStatusDTC.Visibility = Visibility.Visible;
+                this._exclamation.Visibility = Visibility.Hidden;
                 strText = this.Resources["ActiveDTC"].ToString();
                 this.Col2Row1Label.Text = strText;
                 this.Col2Row3Label.Text = string.Empty;
