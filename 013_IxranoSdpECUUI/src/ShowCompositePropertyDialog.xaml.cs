@@ -174,6 +174,17 @@ namespace Ixrano.Sdp.ECU.UI
                 primSecValueCollection.Add(primSecValues);
             }
 
+            // With no vector the extremes are still inverted; the axes are then laid around 0.
+            if (xMax < xMin)
+            {
+                xMax = xMin = 0;
+            }
+
+            if (yMax < yMin)
+            {
+                yMax = yMin = 0;
+            }
+
             int ySpan = GetYGridSize(yMax, yMin);
             int xSpan = GetXGridSize(xMax, xMin);
 
