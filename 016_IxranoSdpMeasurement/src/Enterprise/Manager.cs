@@ -8,8 +8,8 @@ using Ixrano.Sdp.Measurement.Facade.Resource;
 namespace Ixrano.Sdp.Measurement.Enterprise
 {
     /// <summary>
-    /// Process-wide cache of physical quantities keyed by name; the dictionary itself is not
-    /// locked, so concurrent loads or lookups can race.
+    /// Process-wide cache of physical quantities keyed by name; loads and lookups lock the
+    /// dictionary.
     /// </summary>
     public sealed class Manager : IBSMeasurement, IDisposable
     {
@@ -45,32 +45,38 @@ namespace Ixrano.Sdp.Measurement.Enterprise
 
         public void CreatePhysicalQuantity()
         {
-            // Loads only into an empty cache, so a second call does not reload from the database
-            // despite the interface wording.
-            if (_physicalQuantity.Count != 0)
+            lock (_physicalQuantity)
             {
-                return;
-            }
-            var physicalQuantities = Resource.Manager.Instance.GetAllPhysicalQuantity();
-            PhysicalQuantity physicalQuantity;
-            foreach (var plc in physicalQuantities)
-            {
-                physicalQuantity = new PhysicalQuantity(plc);
-                // Throws on a duplicate name, and also if GetPhysicalQuantity already cached that
-                // name.
-                _physicalQuantity.Add(physicalQuantity.Name, physicalQuantity);
+                // Loads only into an empty cache, so a second call does not reload from the database
+                // despite the interface wording.
+                if (_physicalQuantity.Count != 0)
+                {
+                    return;
+                }
+                var physicalQuantities = Resource.Manager.Instance.GetAllPhysicalQuantity();
+                PhysicalQuantity physicalQuantity;
+                foreach (var plc in physicalQuantities)
+                {
+                    physicalQuantity = new PhysicalQuantity(plc);
+                    // Throws on a duplicate name, and also if GetPhysicalQuantity already cached that
+                    // name.
+                    _physicalQuantity.Add(physicalQuantity.Name, physicalQuantity);
+                }
             }
         }
 
         public IPhysicalQuantity GetPhysicalQuantity(string name)
         {
             IPhysicalQuantity physicalQuantity;
-            if (!_physicalQuantity.TryGetValue(name, out physicalQuantity))
+            lock (_physicalQuantity)
             {
-                // Cache miss goes to the database for this one name and caches the result.
-                var plc = Resource.Manager.Instance.GetPhysicalQuantity(name);
-                physicalQuantity = new PhysicalQuantity(plc);
-                _physicalQuantity.Add(name, physicalQuantity);
+                if (!_physicalQuantity.TryGetValue(name, out physicalQuantity))
+                {
+                    // Cache miss goes to the database for this one name and caches the result.
+                    var plc = Resource.Manager.Instance.GetPhysicalQuantity(name);
+                    physicalQuantity = new PhysicalQuantity(plc);
+                    _physicalQuantity.Add(name, physicalQuantity);
+                }
             }
             return physicalQuantity;
         }
