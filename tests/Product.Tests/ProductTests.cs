@@ -37,8 +37,7 @@ namespace Product.Tests
             string error;
             Assert.False(property.WouldBeValidNewValue(131, out error));
             Assert.Equal("ValueGreatherThanSpecifiedMax", error);
-            Assert.False(property.WouldBeValidNewValue(91, out error));
-            Assert.Equal("ValueChangeLessThanSpecifiedResolution", error);
+            Assert.True(property.WouldBeValidNewValue(91, out error));
 
             property.Value = 100;
             product.ReconfigServices.PerformReconfiguration(property, (o, e) => done.Set(), null);

@@ -94,7 +94,7 @@ namespace Ixrano.Sdp.Product.Enterprise
                     // measurement manager does not know it, so the getter throws instead of
                     // caching null.
                     _physicalQuantity = Measurement.Factory.GetIBSManager().GetPhysicalQuantity(Resource.PhysicalQuantityRef);
-                    if (PhysicalQuantity == null)
+                    if (_physicalQuantity == null)
                     {
                         throw new InvalidOperationException("Unknown physical quantity encountered(" + Resource.PhysicalQuantityRef + "). Have PhysicalQuantites been initialized?");
                     }
@@ -260,10 +260,10 @@ namespace Ixrano.Sdp.Product.Enterprise
                 {
                     if (!_min.HasValue)
                     {
-                        // The getter yields one above the persisted minimum; e.g. a stored
-                        // MinValue of 0 gives Min 1.
+                        // The getter yields the persisted minimum; e.g. a stored
+                        // MinValue of 0 gives Min 0.
                         var adjMin = Math.Max(long.MinValue, Resource.SpecifiedPropertyRange.MinValue);
-                        _min = Convert.ToInt64(adjMin + 1);
+                        _min = Convert.ToInt64(adjMin);
                     }
                     return _min.Value;
                 }
@@ -278,10 +278,10 @@ namespace Ixrano.Sdp.Product.Enterprise
                 {
                     if (!_max.HasValue)
                     {
-                        // The getter yields one below the persisted maximum; e.g. a stored
-                        // MaxValue of 100 gives Max 99.
+                        // The getter yields the persisted maximum; e.g. a stored
+                        // MaxValue of 100 gives Max 100.
                         var adjMax = (long)Math.Min(long.MaxValue, Resource.SpecifiedPropertyRange.MaxValue);
-                        _max = Convert.ToInt64(adjMax - 1);
+                        _max = Convert.ToInt64(adjMax);
                     }
                     return _max.Value;
                 }
@@ -304,9 +304,8 @@ namespace Ixrano.Sdp.Product.Enterprise
                             throw new InvalidCastException("Unexpected error occured. Reconfig property was expected to have an integer resolution!");
                         }
                         // The larger of the wrapper resolution and the ceiling of the persisted
-                        // resolution plus one is used; e.g. persisted 2.3 and wrapper 2 give max(3
-                        // + 1, 2) = 4.
-                        _resolution = Math.Max((long)Math.Ceiling(Resource.SpecifiedPropertyRange.Resolution) + 1, parsedResolution);
+                        // resolution is used; e.g. persisted 2.3 and wrapper 2 give max(3, 2) = 3.
+                        _resolution = Math.Max((long)Math.Ceiling(Resource.SpecifiedPropertyRange.Resolution), parsedResolution);
                     }
                 }
                 return _resolution.Value;
