@@ -116,7 +116,8 @@ namespace Ixrano.Sdp.Product.Enterprise
             {
                 using (GetPropertyTracker(() => CurrentValueAsString))
                 {
-                    return Value.Name;
+                    var current = Value;
+                    return current == null ? string.Empty : current.Name;
                 }
             }
         }
@@ -129,6 +130,10 @@ namespace Ixrano.Sdp.Product.Enterprise
                 {
                     // The original value is shown by its presentation name, while the current
                     // value above is shown by its raw Name.
+                    if (Value == null || _originalValue == null)
+                    {
+                        return string.Empty;
+                    }
                     return _originalValue.NamePresentation;
                 }
             }
