@@ -60,15 +60,20 @@ namespace Ixrano.Sdp.Product.Enterprise
             // null state and skip it.
             PropertiesListWorkDelegate del = result.AsyncState as PropertiesListWorkDelegate;
 
-            if (del != null)
+            try
             {
-                del.EndInvoke(result);
+                if (del != null)
+                {
+                    del.EndInvoke(result);
+                }
             }
-
-            // Every public entry point calls WaitOne before BeginInvoke, and this callback is the
-            // only place that releases. Each started operation must therefore end here exactly
-            // once, or the next operation blocks forever.
-            Manager.ProductGlobalMutex.Release();
+            finally
+            {
+                // Every public entry point calls WaitOne before BeginInvoke, and this callback is the
+                // only place that releases. Each started operation must therefore end here exactly
+                // once, or the next operation blocks forever.
+                Manager.ProductGlobalMutex.Release();
+            }
 
         }
 
@@ -106,15 +111,29 @@ namespace Ixrano.Sdp.Product.Enterprise
                 int progressPerPart = decimal.ToInt32(decimal.Round(parts));
 
                 int overallProgress = 0;
+                bool error = false;
                 foreach (Ecu.Facade.ISdpServer sdpServer in nonBootSdpServers)
                 {
                     Progress progress = new Progress(overallProgress, sdpServer, Facade.PropertyProgressSteps.ReadProperty, Facade.PropertyResult.Pending,
                                                             sdpServer.PropertiesHandling.SdpErrorInformation);
                     progressAsyncCallback.BeginInvoke(progress, null, null);
-                    // The error state is not checked here, so a server that fails to read still
-                    // counts as done, and the final report says Succeded.
+                    // A server that fails to read gets a Failed report, and the final Succeded
+                    // report is then skipped.
                     sdpServer.PropertiesHandling.ReadProperties();
+                    if (sdpServer.PropertiesHandling.SdpErrorInformation.HasError)
+                    {
+                        error = true;
+                        Progress progressFailed = new Progress(overallProgress, sdpServer, Facade.PropertyProgressSteps.ReadProperty, Facade.PropertyResult.Failed,
+                                                            sdpServer.PropertiesHandling.SdpErrorInformation);
+                        progressAsyncCallback.BeginInvoke(progressFailed, null, null);
+                    }
                     overallProgress += progressPerPart;
+                }
+
+                if (error)
+                {
+                    LogHandler.Log.WriteDeveloperLogEvent("Read Properties done for all servers. Reading failed for one or more servers.", FileName);
+                    return;
                 }
 
                 LogHandler.Log.WriteDeveloperLogEvent("Read Properties done for all servers with successful result.");
@@ -125,9 +144,10 @@ namespace Ixrano.Sdp.Product.Enterprise
             }
             catch (Exception)
             {
-                // An exception is logged and swallowed, and no Failed progress is sent. The caller
-                // then receives no final report.
-                LogHandler.Log.WriteDeveloperLogEvent("Read Properties done for all servers with successful result.", FileName);
+                // An exception is logged and reported to the caller as a Failed progress.
+                LogHandler.Log.WriteDeveloperLogEvent("Read Properties done for all servers. Reading failed with an exception.", FileName);
+                Progress progressFailed = new Progress(0, null, Facade.PropertyProgressSteps.ReadProperty, Facade.PropertyResult.Failed, Scomm.Enterprise.Error.SdpErrorInformation.FailedSdpErrorInformation);
+                progressAsyncCallback.BeginInvoke(progressFailed, null, null);
             }
             finally
             {
@@ -572,6 +592,26 @@ namespace Ixrano.Sdp.Product.Enterprise
 
             return temporarySdpServer.SopsHandling.SdpErrorInformation.HasError;
         }
+
+        /// <summary>
+        /// Runs the work, reporting a failure if it throws.
+        /// </summary>
+        /// <param name="work">The work.</param>
+        /// <param name="step">The step used in the failure report.</param>
+        /// <param name="progressAsyncCallback">The progress async callback.</param>
+        private void WorkGuarded(Action work, Facade.PropertyProgressSteps step, Facade.ProgressAsyncCallback progressAsyncCallback)
+        {
+            try
+            {
+                work();
+            }
+            catch (Exception)
+            {
+                LogHandler.Log.WriteDeveloperLogEvent("Properties operation failed with an exception.", FileName);
+                Progress progress = new Progress(0, null, step, Facade.PropertyResult.Failed, Scomm.Enterprise.Error.SdpErrorInformation.FailedSdpErrorInformation);
+                progressAsyncCallback.BeginInvoke(progress, null, null);
+            }
+        }
         #endregion
 
         #region IPropertiesServices Members
@@ -620,7 +660,7 @@ namespace Ixrano.Sdp.Product.Enterprise
         {
             Manager.ProductGlobalMutex.WaitOne();
 
-            PropertiesWorkDelegate del = AdjustPropertiesWork;
+            PropertiesWorkDelegate del = (server, callback) => WorkGuarded(() => AdjustPropertiesWork(server, callback), Facade.PropertyProgressSteps.AdjustProperty, callback);
             
             // start doing the adjust properties
             del.BeginInvoke(sdpServer, progressAsyncCallback, AsyncResult, null);
@@ -635,7 +675,7 @@ namespace Ixrano.Sdp.Product.Enterprise
         {
             Manager.ProductGlobalMutex.WaitOne();
 
-            PropertiesListWorkDelegate del = WritePropertiesWork;
+            PropertiesListWorkDelegate del = (servers, callback) => WorkGuarded(() => WritePropertiesWork(servers, callback), Facade.PropertyProgressSteps.WriteProperty, callback);
 
             // start doing the write properties
             del.BeginInvoke(sdpServers, progressAsyncCallback, AsyncResult, null);            
@@ -650,7 +690,7 @@ namespace Ixrano.Sdp.Product.Enterprise
         {
             Manager.ProductGlobalMutex.WaitOne();
 
-            PropertiesListWorkDelegate del = ComplementSopsWork;
+            PropertiesListWorkDelegate del = (servers, callback) => WorkGuarded(() => ComplementSopsWork(servers, callback), Facade.PropertyProgressSteps.WriteSops, callback);
 
             // start doing the complement sops
             del.BeginInvoke(sdpServers, progressAsyncCallback, AsyncResult, null);
@@ -669,7 +709,7 @@ namespace Ixrano.Sdp.Product.Enterprise
             // server, and it is restored if a write fails.
             Manager.ProductGlobalMutex.WaitOne();
 
-            RebuildWorkDelegate del = RebuildWork;
+            RebuildWorkDelegate del = (sops, readFrom, writeTo, callback) => WorkGuarded(() => RebuildWork(sops, readFrom, writeTo, callback), Facade.PropertyProgressSteps.WriteSops, callback);
 
             del.BeginInvoke(updatedSops, readFromSdpServers, writeToSdpServers, progressAsyncCallback, AsyncResult, null);
         }
