@@ -53,7 +53,8 @@ namespace Ixrano.Sdp.Product.Enterprise
                 {
                     return false;
                 }
-                _readAllLocalRebuildPropertiesWorker = new ReadAllLocalRebuildPropertiesWorker(EvaluatedSops);
+                var sops = EvaluatedSops;
+                _readAllLocalRebuildPropertiesWorker = new ReadAllLocalRebuildPropertiesWorker(sops);
                 if (progressHandler != null)
                 {
                     _readAllLocalRebuildPropertiesWorker.ProgressChanged += progressHandler;
@@ -63,7 +64,9 @@ namespace Ixrano.Sdp.Product.Enterprise
                         {
                             // A failed or cancelled read leaves no list in Result, so the
                             // previously loaded properties are kept.
-                            var localRebuildProperties = args.Result as List<ILocalRebuildProperty>;
+                            var localRebuildProperties = (args.Error == null && !args.Cancelled)
+                                                             ? args.Result as List<ILocalRebuildProperty>
+                                                             : null;
                             if (localRebuildProperties != null)
                             {
                                 var properties = new ObservableCollection<ILocalRebuildProperty>();
@@ -72,12 +75,15 @@ namespace Ixrano.Sdp.Product.Enterprise
                                     properties.Add(prop);
                                 }
 
-                                LocalRebuildProperties = properties;
+                                if (ReferenceEquals(sops, _evaluatedSops))
+                                {
+                                    LocalRebuildProperties = properties;
+                                }
                             }
                             // The SOPS is refreshed after every completion, including failures.
                             // The caller gets the current collection as its result, not the
                             // worker's error.
-                            EvaluatedSops.Refresh();
+                            sops.Refresh();
                             if (completedHandler != null)
                             {
                                 completedHandler(this,
