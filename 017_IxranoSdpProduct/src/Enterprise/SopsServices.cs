@@ -32,6 +32,7 @@ namespace Ixrano.Sdp.Product.Enterprise
             catch (Exception)
             {
                 Log.WriteDeveloperLogEvent("Could not save SOPS to file: " + fileName);
+                throw;
             }
             finally
             {
