@@ -71,13 +71,14 @@ namespace Ixrano.Sdp.Product.Resource
          if ( _sortedLocalRebuildProperties == null )
          {
             var rbldPropList = GetLocalRebuildProperties();
-            _sortedLocalRebuildProperties = new Dictionary<string, LocalRebuildProperty>();
+            var sorted = new Dictionary<string, LocalRebuildProperty>();
             foreach ( var rbldProp in rbldPropList )
             {
-               // Keyed by Reconfig. A duplicate or null Reconfig value makes Add throw and leaves
-               // the dictionary half filled for later calls.
-               _sortedLocalRebuildProperties.Add( rbldProp.Reconfig, rbldProp );
+               // Keyed by Reconfig. A duplicate or null Reconfig value makes Add throw, and nothing
+               // is cached, so later calls build the dictionary again.
+               sorted.Add( rbldProp.Reconfig, rbldProp );
             }
+            _sortedLocalRebuildProperties = sorted;
          }
 
          return _sortedLocalRebuildProperties;
