@@ -152,7 +152,7 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI
             // dialogs or end the application.
             VCIFirmwareUpdate.UpdateVciFirmwareOnConnectionStatusChanged(e.Value);
             _isVciConnected = !(e.Value.ConnectionType == VCIConnectionType.NotConnected);
-            if (_vciWizard != null)
+            if (_vciWizard != null && _isVciConnected)
             {
                 Log.WriteInfoLogEvent("VCI connection appeared when the wireless-vci-wizard window was open. Closing the window.", FILENAME);
                 // A new connection closes the wizard. VciWizardClosing may still cancel this while
