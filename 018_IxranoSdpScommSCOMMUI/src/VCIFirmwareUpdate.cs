@@ -27,8 +27,11 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI
                 if (_vciConnected)
                 {
                     var installer = Scomm.Hardware.Enterprise.HwManager.Instance.GetVCIFirmwareInstaller();
-                    installer.ReinstallVCIFirmwareAsync(VciFirmwareUpdateFinished);
-                    // The async reinstall is started before the modal dialog opens, because
+                    Application.Current.Dispatcher.BeginInvoke(new Action(delegate
+                        {
+                            installer.ReinstallVCIFirmwareAsync(VciFirmwareUpdateFinished);
+                        }));
+                    // The async reinstall is queued to start once the modal dialog is open, because
                     // ShowDialog blocks this thread until the completion callback closes it.
                     ShowVCIUpdateProgressDialog();
                 }
@@ -65,7 +68,7 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI
         /// </summary>
         private static void VciFirmwareUpdateFinished(object result)
         {
-            CloseVCIUpdateProgressDialog();
+            Application.Current.Dispatcher.Invoke(new Action(CloseVCIUpdateProgressDialog));
 
             var success = (bool)result;
             var title = Utils.GetTextAuthorizer("UpdateVCIDialogTitle");
