@@ -115,8 +115,17 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI.ViewModel
                 return;
             }
 
+            if (!force)
+            {
+                _cancelRefresh = false;
+            }
+
             IsRefreshing = true;
-            Mouse.OverrideCursor = Cursors.Wait;
+            Application.Current.Dispatcher.Invoke(new Action(
+                () =>
+                {
+                    Mouse.OverrideCursor = Cursors.Wait;
+                }));
 
             // RefreshCompleted receives the result as an object; anything other than a List of
             // INetworkVci becomes an empty list.
@@ -165,8 +174,8 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI.ViewModel
         private void CancelRefresh()
         {
             // Only checked when a search round finishes, so cancelling stops the loop after the
-            // current round rather than immediately. The flag is never cleared, so later empty
-            // results stop the looping as well.
+            // current round rather than immediately. The flag is cleared when a new search is
+            // started by the user.
             _cancelRefresh = true;
         }
 
