@@ -69,7 +69,10 @@ namespace Ixrano.Sdp.EnterpriseFramework.ThreadHandling
                     return;
                 }
 
-                this._threadList.Add(new SupervisionInfo(thread, supervision));
+                lock (((ICollection)this._threadList).SyncRoot)
+                {
+                    this._threadList.Add(new SupervisionInfo(thread, supervision));
+                }
                 Log.WriteDeveloperLogEvent("Added thread: " + thread.Name + " to supervision.", Filename);
             }
         }
@@ -84,7 +87,11 @@ namespace Ixrano.Sdp.EnterpriseFramework.ThreadHandling
                 {
                     if (supervisionInfo.Supervision == supervisible)
                     {
-                        this._threadList.Remove(supervisionInfo);
+                        lock (((ICollection)this._threadList).SyncRoot)
+                        {
+                            this._threadList.Remove(supervisionInfo);
+                        }
+
                         break;
                     }
                 }
@@ -146,19 +153,22 @@ namespace Ixrano.Sdp.EnterpriseFramework.ThreadHandling
             {
                 Thread.Sleep(1000);
 
-                // This lock differs from LockObject, so add and remove can change the list during
-                // this foreach.
+                // Add and remove change the list under SyncRoot, so a copy taken under it is
+                // enumerated here.
+                List<SupervisionInfo> snapshot;
                 lock (((ICollection)this._threadList).SyncRoot)
                 {
-                    foreach (var supervisionInfo in this._threadList)
+                    snapshot = this._threadList.ToList();
+                }
+
+                foreach (var supervisionInfo in snapshot)
+                {
+                    if ((supervisionInfo.Thread.ThreadState & (ThreadState.Unstarted | ThreadState.Stopped)) != 0)
                     {
-                        if ((supervisionInfo.Thread.ThreadState & (ThreadState.Unstarted | ThreadState.Stopped)) != 0)
-                        {
-                            supervisionInfo.Supervision.RestartThread();
-                            // At most one restart per pass; several dead threads are handled one
-                            // per second.
-                            break;
-                        }
+                        supervisionInfo.Supervision.RestartThread();
+                        // At most one restart per pass; several dead threads are handled one
+                        // per second.
+                        break;
                     }
                 }
             }
