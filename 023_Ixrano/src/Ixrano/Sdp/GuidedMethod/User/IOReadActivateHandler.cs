@@ -226,8 +226,8 @@ namespace Ixrano.Sdp.GuidedMethod.User
         /// Incoming items are matched to known ones by IO name and CAN address together, because
         /// the same IO name can occur at different addresses. A match is replaced only when its
         /// service is activatable, which also marks the collection as holding control IOs. A
-        /// non-activatable match is kept as it was. After the first match the method returns, so
-        /// later items in the same notification are neither compared nor added.
+        /// non-activatable match is kept as it was. Every item in the notification is processed;
+        /// items without a match are added.
         /// </summary>
         private void ActivatablesChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
@@ -237,6 +237,7 @@ namespace Ixrano.Sdp.GuidedMethod.User
             {
                 foreach (IActivatable activatable in e.NewItems)
                 {
+                    bool found = false;
                     for (int i = 0; i < _activatables.Count; i++)
                     {
                         //Find the same IO.
@@ -251,12 +252,16 @@ namespace Ixrano.Sdp.GuidedMethod.User
                                 _containsControlIO = true;
                             }
 
-                            return;
+                            found = true;
+                            break;
                         }
                     }
 
                     //Not found, so add it to the known IO's
-                    _activatables.Add(activatable);
+                    if (!found)
+                    {
+                        _activatables.Add(activatable);
+                    }
                 }
             }
 
