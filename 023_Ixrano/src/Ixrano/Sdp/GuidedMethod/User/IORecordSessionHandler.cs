@@ -117,6 +117,11 @@ namespace Ixrano.Sdp.GuidedMethod.User
                 // empty recording produces no diagram.
                 SaveToFile();
             }
+            else if ((null != _ioRecordMgr) && IsRecording)
+            {
+                Module1.stopRec(_ioRecordMgr);
+                IsRecording = false;
+            }
         }
 
         #region IDisposable Members
