@@ -15,9 +15,9 @@ internal unsafe partial class Module1
 
     internal static void StartWizardOnModel(GuidedMethods.usr.GuidedMethodModel* model, GuidedMethods.IGuidedMethodType* type)
     {
-        // This reads the handle at offset 4, not offset 8 as GetVariableFromModel does, so the two
-        // calls can reach different managed objects.
-        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)model + 4)));
+        // This reads the handle at offset 8, as GetVariableFromModel does, so both calls reach the
+        // same managed object.
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)model + 8)));
         ((Ixrano.Sdp.GuidedMethod.User.GuidedMethodModelWrapper)handle.Target).StartWizard(type);
     }
 
@@ -615,9 +615,7 @@ internal unsafe partial class Module1
 
     internal static std.NativeMap.iterator* AdvanceIterator(std.NativeMap.iterator* iterator)
     {
-        // AdvanceIterator calls DecrementConstIterator, and RetreatIterator calls
-        // IncrementConstIterator, the reverse of what the const versions call.
-        DecrementConstIterator((std.NativeMap.const_iterator*)iterator);
+        IncrementConstIterator((std.yr.const_iterator*)iterator);
         return iterator;
     }
 
