@@ -229,7 +229,7 @@ internal partial class Module1
         {
             return 0U;
         }
-        return (uint)((int)(*(byte**)((byte*)_This + 20) - first) / 104);
+        return (uint)((int)(*(byte**)((byte*)_This + 16) - first) / 104);
     }
 
     internal static unsafe std.ValueIterator* BeginValues(std.RecordValueStorage* _This, std.ValueIterator* result)
