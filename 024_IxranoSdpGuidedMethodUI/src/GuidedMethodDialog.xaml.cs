@@ -614,7 +614,8 @@ namespace Ixrano.Sdp.GuidedMethod.UI
 		/// </summary>
 		private void OnStepContentChanged()
 		{
-			// Adds the dynamic picture overlay controls for the new step to canvas1.
+			// Replaces the dynamic picture overlay controls on canvas1 with those of the new step.
+			this.canvas1.Children.Clear();
 			this.addDynamicPictureItems();
 			_mainScrollViewer.ScrollToTop();
 			
@@ -1708,12 +1709,12 @@ namespace Ixrano.Sdp.GuidedMethod.UI
 						{
 							this._wrapper.StepContent.IOReadActivateHandler.Deactivate(i);
 						}
-						catch (Exception)
+						catch (Exception ex)
 						{
-							// A failing read/activate deactivation aborts the restore with an
-							// ApplicationException. Failures for picture and dynamic picture items
+							// A failing read/activate deactivation is logged and the restore
+							// continues. Failures for picture and dynamic picture items
 							// are ignored.
-							throw new ApplicationException();
+							Log.WriteWarningLogEvent("Deactivation of IOService(" + i.IOService.Name + ") failed: " + ex.Message);
 						}
 					}
 					
@@ -1826,7 +1827,7 @@ namespace Ixrano.Sdp.GuidedMethod.UI
 			// Order: stop recording, switch off outputs, then unhook all chart and panel handlers.
 			PrepareToLeaveStep();
 			RestoreActivatables();
-			if (this._wrapper.StepContent.IOReadActivateHandler != null)
+			if (this._wrapper.StepContent != null && this._wrapper.StepContent.IOReadActivateHandler != null)
 			{
 				this._wrapper.StepContent.IOReadActivateHandler.ActivatableUpdated -= new EventHandler<Ixrano.Sdp.ECU.ReadActivateEventArgs>(ActivatableUpdated);
 			}
@@ -1840,6 +1841,10 @@ namespace Ixrano.Sdp.GuidedMethod.UI
 				}
 			}
 
+			if (this._wrapper.StepContent == null)
+			{
+				return;
+			}
 			if (this._wrapper.StepContent.IOReadActivateHandler != null)
 			{
 				this._wrapper.StepContent.IOReadActivateHandler.ActivatableUpdated -= new EventHandler<Ixrano.Sdp.ECU.ReadActivateEventArgs>(ActivatableUpdated);
