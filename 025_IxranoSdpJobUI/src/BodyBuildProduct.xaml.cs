@@ -583,6 +583,7 @@ namespace Ixrano.Sdp.Job.UI
         /// </summary>
         private void repair_Loaded(object sender, RoutedEventArgs e)
         {
+            EventManager.Event<GenericEventArgs<string>>("Job.JobType").Activated += new EventHandler<GenericEventArgs<string>>(JobTypeChanged);
             MenuEvents.MenuItems["MainMenuFileEndJob"].IsEnabled = true;
             MenuEvents.MenuItems["MainMenuFilePrint"].IsEnabled = true;
             MenuEvents.MenuItems["MainMenuFileSave"].IsEnabled = true;
