@@ -1444,9 +1444,8 @@ internal partial class Module1
 
 	internal unsafe static void SetExceptionLocation(mmt.ent.MeasurementEnterpriseException* m, sbyte* fileName, int lineNumber)
 	{
-		// The location is recorded on the BaseException whose pointer is held at offset 4, not on
-		// this object itself.
-		Module1.akr(*(eh.BaseException**)((ulong)((long)m + 4L)), fileName, lineNumber);
+		// The location is recorded on this object's own BaseException part.
+		Module1.akr((eh.BaseException*)m, fileName, lineNumber);
 	}
 
 	internal unsafe static void DestroyException(mmt.res.MeasurementResourceException* m)
