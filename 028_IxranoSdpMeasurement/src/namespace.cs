@@ -29,9 +29,9 @@ namespace Ixrano.Sdp.Measurement {
 					return result;
 				}
 				double exponent = System.Math.Log10(1.0 / resolution);
-				// Ceiling covers resolutions that are not powers of ten. For example, 0.01 gives 2
-				// places, and 0.25 gives log10(4) = 0.6, rounded up to 1.
-				result = (int) System.Math.Ceiling(exponent);
+				// The decimal scale of the resolution covers values that are not powers of ten. For
+				// example, 0.01 gives 2 places, and 0.25 gives 2 places.
+				result = System.Math.Max((int) System.Math.Ceiling(exponent), (System.Decimal.GetBits((decimal) resolution)[3] >> 16) & 0xFF);
 			}
 			catch (System.Exception) {
 			}
@@ -40,13 +40,13 @@ namespace Ixrano.Sdp.Measurement {
 		private static double CalculateRounding(double value, int increment) {
 			double rounded;
 			int remainder = 0;
-			// The value is truncated to an integer first, so its fraction is dropped. An increment
-			// of 0 throws DivideByZeroException.
+			// The value is truncated to an integer here; its fraction is added back to the
+			// remainder below. An increment of 0 throws DivideByZeroException.
 			int quotient = System.Math.DivRem((int) value, increment, out remainder);
 			// This adds one more step when the remainder is at least half the increment, so halves
 			// round away from zero. For example, with increment 5, a value of 7 gives 5 and a
 			// value of 8 gives 10.
-			int steps = System.Math.DivRem((quotient * increment) + (remainder * 2), increment, out remainder);
+			int steps = (int) (((quotient * increment) + ((remainder + (value - (int) value)) * 2)) / increment);
 			value = steps * increment;
 			rounded = value;
 			return rounded;
@@ -56,7 +56,7 @@ namespace Ixrano.Sdp.Measurement {
 		/// integer overload with increment 0 and throws.
 		/// </summary>
 		public static double CalculateRounding(double value, double resolution) {
-			if (resolution > 1.0) {
+			if (resolution > 1.0 && resolution == System.Math.Floor(resolution)) {
 				value = CalculateRounding(value, (int) resolution);
 			} else {
 				double scaledResolution;
