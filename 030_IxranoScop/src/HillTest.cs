@@ -171,8 +171,8 @@ namespace Ixrano.Scop
             }
             catch (Ixrano.Scop.Errors.ComponentNotFoundException e)
             {
-                // This catch leaves returnVec as the three-row array it was created as, with any
-                // unfilled row still null.
+                // This catch returns an empty outer array, like the other error paths.
+                returnVec = new double[0][];
                 error_message = e.Message;
                 errorCode = e.errorCode;
                 Ixrano.Scop.Errors.ErrorLoggHandler.WriteToLogg(e.Message + "\t" + e.StackTrace);
