@@ -144,7 +144,7 @@ namespace Ixrano.Sdp.PrintUI
             pNova.SetOptionEncString2("Save Net Password", "", p_strProfileName, p_bIsPublic);
             pNova.SetOptionString2("Save File", fi.Name, p_strProfileName, p_bIsPublic);
             pNova.SetOptionLong2("File Conflict Strategy", 1, p_strProfileName, p_bIsPublic);
-            pNova.SetOptionEncString2("Save File Password", "my password", p_strProfileName, p_bIsPublic);
+            pNova.SetOptionEncString2("Save File Password", "", p_strProfileName, p_bIsPublic);
         }
 
     }
