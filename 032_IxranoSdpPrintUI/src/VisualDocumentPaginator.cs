@@ -39,9 +39,12 @@ namespace Ixrano.Sdp.PrintUI
             _frameworkElement.Measure(desiredSize);
             _frameworkElement.Arrange(new Rect(new Point(margin.Width, margin.Height), desiredSize));
             _frameworkElement.UpdateLayout();
-            // Page count is the laid-out height divided by the printable content height, rounded
-            // up: 2500 high over 1000 per page gives 3 pages.
-            _pageCount = (int)Math.Ceiling(_frameworkElement.DesiredSize.Height / _mContentSize.Height);
+            // Page count is the laid-out height, after any width scale-down below, divided by the
+            // printable content height, rounded up: 2500 high over 1000 per page gives 3 pages.
+            var heightScale = _mContentSize.Width < _frameworkElement.DesiredSize.Width
+                ? _mContentSize.Width / _frameworkElement.DesiredSize.Width
+                : 1.0;
+            _pageCount = (int)Math.Ceiling(_frameworkElement.DesiredSize.Height * heightScale / _mContentSize.Height);
 
             _pageContent = new ContainerVisual();
             _smallerPage = new ContainerVisual();
