@@ -239,14 +239,22 @@ namespace Ixrano.Sdp.Product.User
             {
                 foreach (ItemData data in _rootItems)
                 {
-					// Parent lookup matches by substring, so a parentId that appears inside
-					// several ids picks the first match, searching each root breadth-first in root
-					// order.
-					parent = FindParentContains(data, parentId);
+					parent = FindParent(data, parentId);
 					if (parent != null)
 					{
 						break;
 					}
+                }
+                foreach (ItemData data in _rootItems)
+                {
+					if (parent != null)
+					{
+						break;
+					}
+					// When no id matches exactly, parent lookup matches by substring, so a parentId
+					// that appears inside several ids picks the first match, searching each root
+					// breadth-first in root order.
+					parent = FindParentContains(data, parentId);
                 }
             }
 
