@@ -83,7 +83,8 @@ namespace Product2.usr
 
         public void HandleAdjustCommandError(Diagnostics2.Requests requests, Diagnostics2.IDiagnosticCommandException exception)
         {
-
+            ((AdjustablePropertiesModelWrapper)modelWrapper).Progress = 0;
+            ((AdjustablePropertiesModelWrapper)modelWrapper).AdjustFinished();
         }
     }
 }
