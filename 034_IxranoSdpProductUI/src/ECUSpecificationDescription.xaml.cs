@@ -102,6 +102,10 @@ namespace Ixrano.Sdp.Product.UI
         /// </summary>
         private void UnsubscribeForExternalEvents()
         {
+            EventManager.Event<GenericEventArgs<string>>(@"Job.Print").Activated -= specificationNavigator__printEventHandler;
+            EventManager.Event<GenericEventArgs<string>>("Job.Save").Activated -= specificationNavigator__saveEventHandler;
+            UI.specificationNavigator._printEventHandler -= specificationNavigator__printEventHandler;
+            UI.specificationNavigator._saveEventHandler -= specificationNavigator__saveEventHandler;
         }
     }
 }
