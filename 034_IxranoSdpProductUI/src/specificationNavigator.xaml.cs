@@ -146,9 +146,9 @@ namespace Ixrano.Sdp.Product.UI
                 _wrapper.SelectedItemChanged(oldItem, newItem);
                 foreach (var item in SopsServers)
                 {
-                    // newItem is null when the new selection is not ItemData, and this dereference
-                    // would then throw.
-                    if (item.EcuName == newItem.Id)
+                    // newItem is null when the new selection is not ItemData, and no server
+                    // then matches.
+                    if (newItem != null && item.EcuName == newItem.Id)
                     {
                         CurrentSopsServer = item;
                         break;
