@@ -152,7 +152,7 @@ namespace Ixrano.Sdp.Scomm.Enterprise.Error
             // information, so the caller falls back to an empty ExternalErrorInformation.
             const uint E_NOTIMPL = 0x80004001;
             if((object)icsError != null && 
-                icsError.ErrorCode == E_NOTIMPL && 
+                icsError.ErrorCode == unchecked((int)E_NOTIMPL) && 
                 icsError.ErrorGroup == 3)
             {
                 // SYSTEM error in Scomm.
