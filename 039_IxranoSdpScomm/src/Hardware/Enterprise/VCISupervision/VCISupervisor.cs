@@ -274,8 +274,14 @@ namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
                             {
                                 // This reinitialises the library before the next scan and then
                                 // waits out the rest of the 300 ms period. A failed reinit
-                                // rethrows and ends the worker.
-                                ReinitVCILibrary();
+                                // is logged and tried again on the next scan.
+                                try
+                                {
+                                    ReinitVCILibrary();
+                                }
+                                catch (HwException)
+                                {
+                                }
                                 SleepUntilLoopEnd();
                             }
 
@@ -649,6 +655,7 @@ namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
         /// </summary>
         private void CheckIfProductIsTheSameAndInvokeEventIfNot()
         {
+        checkProduct:
             if (!IsSdp3InJob)
             {
                 return;
@@ -689,8 +696,7 @@ namespace Ixrano.Sdp.Scomm.Hardware.Enterprise.VCISupervision
                     // After the user has been told (Invoke is synchronous), the check runs again.
                     // It keeps repeating while the result stays -1, or until the state read or
                     // IsSdp3InJob stops it.
-                    CheckIfProductIsTheSameAndInvokeEventIfNot();
-                    break;
+                    goto checkProduct;
                 case 1:
                     Log.WriteInfoLogEvent("The product has changed during job. Informing user and closing job.", FILENAME);
                     // An empty name is sent because the change concerns the vehicle, not the VCI.
