@@ -78,9 +78,10 @@ namespace msclr.interop
         {
             if (_ptr != null)
             {
-                // The buffer is handed to Module1.alr for release; the pointer is not set to null
-                // afterwards, so calling Dispose twice releases the same address twice.
+                // The buffer is handed to Module1.alr for release; the pointer is then set to null
+                // so that a second call releases nothing.
                 Module1.alr((void*)_ptr);
+                _ptr = null;
             }
         }
 
@@ -97,6 +98,7 @@ namespace msclr.interop
                 if (_ptr != null)
                 {
                     Module1.alr((void*)_ptr);
+                    _ptr = null;
                 }
             }
             else
@@ -149,11 +151,12 @@ namespace msclr.interop
 
         private void cleanup()
         {
-            // The pointer is not reset after freeing, so a later Dispose would call FreeHGlobal
-            // again on an address already released.
+            // The pointer is reset after freeing, so a later call does not free the same
+            // address again.
             if (_ip != IntPtr.Zero)
             {
                 Marshal.FreeHGlobal(_ip);
+                _ip = IntPtr.Zero;
             }
         }
 
@@ -166,7 +169,10 @@ namespace msclr.interop
             if (disposing)
             {
                 if (_ip != IntPtr.Zero)
+                {
                     Marshal.FreeHGlobal(_ip);
+                    _ip = IntPtr.Zero;
+                }
             }
             else
             {
