@@ -523,7 +523,8 @@ namespace Ixrano.Scop.Component
 			double resistanceForce = Enviroment.CalculateDrivingResistance(velocity, slope, vehicle).Total;	
 			double engineTorque = CalculateEngineTorque(resistanceForce, engineSpeed, gear,
 			                                            vehicle);
-			double engineMaxTorque = CalculateMaxEngineTorque(vehicle, engineSpeed, gear);
+			double engineMaxTorque = CalculateMaxEngineTorque(vehicle, engineSpeed, gear)
+				+ CalculateTorqueFromPower(engineSpeed, vehicle.powerTakeOff);
 
 			engineTorque += CalculateTorqueFromPower(engineSpeed, vehicle.powerTakeOff);
 			double ignitions = CalculateIgnitions(distance, gear, vehicle);
