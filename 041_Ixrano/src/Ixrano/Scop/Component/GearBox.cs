@@ -266,7 +266,7 @@ namespace Ixrano.Scop.Component
 					
 					//	while we have not found a valid max row, continue to try to apply lower and lower gears.
 					// until a max row is found, or the idle engine rows is reached (when there are no acceptable gear  recommendation)
-					while(foundValidMaxRow) 
+					while(foundValidMaxRow && validGears.Count > 0) 
 					{
 						int validGearIndex = (int)validGears[validGears.Count - 1];
 						double row         = Engine.CalculateEngineSpeed(velocity, validGearIndex, vehicle);
