@@ -1069,9 +1069,9 @@ namespace Ixrano.Scop.IO
             String lastRow;
             while (null != (lastRow = sr.ReadLine()))
             {
-                // This is a prefix match on "*;" + roadId, so id "12" also matches a record
-                // "*;123". Each match overwrites the fields, so the last matching record wins.
-                if (lastRow.StartsWith("*;" + roadId))
+                // Only a header whose id field equals roadId exactly is read, so id "12" does
+                // not match a record "*;123". Each match overwrites the fields, so the last matching record wins.
+                if (lastRow.StartsWith("*;") && lastRow.Split(';')[1] == roadId)
                 {
                     try
                     {
@@ -1119,6 +1119,7 @@ namespace Ixrano.Scop.IO
                     // When neither table knows the name, the "R780" axle from the ordinary table
                     // is used, so callers always get some ratio list.
                     tmpInvar.RearAxle = RearAxleToFPC("R780", false);
+                    hasFrontWheelDrive = false;
                 }
             }
             tmpInvar.FrontWheelDrive = hasFrontWheelDrive;
