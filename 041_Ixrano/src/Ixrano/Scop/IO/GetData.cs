@@ -1155,13 +1155,13 @@ namespace Ixrano.Scop.IO
 			string line;
 			string[] words;
 			List<Warning> warningList = new List<Warning>();
-			// This file is read as plain text, not decrypted. The while loop checks EndOfStream
-			// after reading ahead, so the last line is never parsed. Lines with fewer than four
+			// This file is read as plain text, not decrypted. The while loop runs until ReadLine
+			// returns null, so every line is parsed. Lines with fewer than four
 			// fields are skipped.
 			System.IO.FileStream stream = new System.IO.FileStream(ParameterValue.PATH_TO_DATABASE + "Varnings.dat", System.IO.FileMode.Open, System.IO.FileAccess.Read);
 			System.IO.StreamReader reader = new System.IO.StreamReader(stream);
 			line = reader.ReadLine();
-			while (!reader.EndOfStream)
+			while (line != null)
 			{
 				words = line.Split(';');
 				if (words.Length > 3)
