@@ -29,8 +29,8 @@ namespace Ixrano.Scop.IO
 			List<string> list = roadTopography;
 			if (list != null)
 			{
-				// If this list is non-null but the other side's is null, reading Count throws.
-				if (list.Count == mission_str.roadTopography.Count)
+				// If this list is non-null but the other side's is null, the lists are unequal.
+				if (mission_str.roadTopography != null && list.Count == mission_str.roadTopography.Count)
 				{
 					for (int i = 0; i < roadTopography.Count; i++)
 					{
@@ -59,7 +59,7 @@ namespace Ixrano.Scop.IO
 			List<string> list2 = roadSurface;
 			if (list2 != null)
 			{
-				if (list2.Count == mission_str.roadSurface.Count)
+				if (mission_str.roadSurface != null && list2.Count == mission_str.roadSurface.Count)
 				{
 					for (int j = 0; j < roadSurface.Count; j++)
 					{
@@ -87,7 +87,7 @@ namespace Ixrano.Scop.IO
 			List<double> list3 = PTO;
 			if (list3 != null)
 			{
-				if (list3.Count == mission_str.PTO.Count)
+				if (mission_str.PTO != null && list3.Count == mission_str.PTO.Count)
 				{
 					for (int k = 0; k < PTO.Count; k++)
 					{
@@ -115,7 +115,7 @@ namespace Ixrano.Scop.IO
 			List<double> list4 = cruisingSpeed;
 			if (list4 != null)
 			{
-				if (list4.Count == mission_str.cruisingSpeed.Count)
+				if (mission_str.cruisingSpeed != null && list4.Count == mission_str.cruisingSpeed.Count)
 				{
 					for (int l = 0; l < cruisingSpeed.Count; l++)
 					{
@@ -143,7 +143,7 @@ namespace Ixrano.Scop.IO
 			List<double> list5 = GTW;
 			if (list5 != null)
 			{
-				if (list5.Count == mission_str.GTW.Count)
+				if (mission_str.GTW != null && list5.Count == mission_str.GTW.Count)
 				{
 					for (int m = 0; m < GTW.Count; m++)
 					{
@@ -171,7 +171,7 @@ namespace Ixrano.Scop.IO
 			List<double> list6 = driveAxleWeight;
 			if (list6 != null)
 			{
-				if (list6.Count == mission_str.driveAxleWeight.Count)
+				if (mission_str.driveAxleWeight != null && list6.Count == mission_str.driveAxleWeight.Count)
 				{
 					for (int n = 0; n < driveAxleWeight.Count; n++)
 					{
@@ -199,7 +199,7 @@ namespace Ixrano.Scop.IO
 			List<PTOoperation> list7 = ptoOperations;
 			if (list7 != null)
 			{
-				if (list7.Count == mission_str.ptoOperations.Count)
+				if (mission_str.ptoOperations != null && list7.Count == mission_str.ptoOperations.Count)
 				{
 					for (int num = 0; num < ptoOperations.Count; num++)
 					{
