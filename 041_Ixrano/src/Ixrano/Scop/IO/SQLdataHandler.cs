@@ -174,7 +174,7 @@ namespace Ixrano.Scop.IO
 
             SqlCommand getActualGTW = new SqlCommand("db_datareader.getActualGTW", conn);
             getActualGTW.CommandType = System.Data.CommandType.StoredProcedure;
-            getActualGTW.Parameters.Add("GetActualGTW", SqlDbType.NVarChar, 10).Value = actualGTWFPC;
+            getActualGTW.Parameters.Add("@ActualGTWFPC", SqlDbType.NVarChar, 10).Value = actualGTWFPC;
             double actualGTW = Convert.ToDouble(getActualGTW.ExecuteScalar());
 
             return actualGTW;
@@ -908,11 +908,15 @@ namespace Ixrano.Scop.IO
                 else
                 {
                     rdr.Close();
-                    // This exception is swallowed by the empty catch below, so an unknown
-                    // axle/ratio combination returns empty data with a final gear ratio of 0.
+                    // This exception is passed on to the caller, so an unknown axle/ratio
+                    // combination is reported instead of returning empty data.
                     throw new ComponentNotFoundException(errorCodes.NoRearAxleFound, "RearAxle and RearAxleRatio combination");
                 }
                 rdr.Close();
+            }
+            catch (ComponentNotFoundException)
+            {
+                throw;
             }
             catch { }
             finally
@@ -951,8 +955,8 @@ namespace Ixrano.Scop.IO
                 SqlCommand cmd = new SqlCommand("db_datareader.GetRoadSurfaceData", conn);
                 cmd.CommandType = CommandType.StoredProcedure;
                 // The string id is converted to an int by the parameter when the command runs. A
-                // non-numeric id, or a missing surface, ends up in the empty catch, which returns
-                // default road data.
+                // non-numeric id ends up in the empty catch, which returns default road data. A
+                // missing surface is passed on to the caller.
                 cmd.Parameters.Add("@roadSurfaceId", SqlDbType.Int).Value = roadSurface;
                 SqlDataReader rdr = cmd.ExecuteReader();
                 if (rdr.Read())
@@ -971,6 +975,10 @@ namespace Ixrano.Scop.IO
                     throw new ComponentNotFoundException(errorCodes.NoRoadSurfaceFound, "Unabable to found: " + roadSurface);
                 }
 
+            }
+            catch (ComponentNotFoundException)
+            {
+                throw;
             }
             catch { }
             finally
