@@ -51,13 +51,13 @@ namespace Ixrano.Scop.IO
 	        {
 	            if (ss.warnings.Length == 0)
 	            {
-	                temp4 = this.warnings.Length == 0;
+	                temp4 = this.warnings != null && this.warnings.Length == 0;
 	            }
 	            else
 	            {
 	                // temp4 ends true only when every warning matches at the same position, so
 	                // order matters.
-	                if (ss.warnings.Length == this.warnings.Length)
+	                if (this.warnings != null && ss.warnings.Length == this.warnings.Length)
 	                {
                         temp4 = false;
 	                    for (int i = 0; i < ss.warnings.Length; i++)
@@ -89,11 +89,11 @@ namespace Ixrano.Scop.IO
 	    }
 
 	    /// <summary>
-	    /// Derived from simulationNumber alone.
+	    /// Derived from the success flag alone.
 	    /// </summary>
 	    public override int GetHashCode()
 	    {
-            return this.simulationNumber;
+            return this.simulationCompleatedSuccessfully.GetHashCode();
 	    }
     }
 
