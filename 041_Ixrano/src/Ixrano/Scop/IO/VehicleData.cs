@@ -525,9 +525,8 @@ namespace Ixrano.Scop.IO
 
         /// <summary>
         /// This copies sub-structs through their own Clone methods. Fuel, AdBlue and Driver are
-        /// assigned as they are, and sulphurContent and airDensity are not copied, so the copy has
-        /// them at 0. Clone on structs whose arrays are null may throw. This applies to engine,
-        /// topography, and the axle's driveAxleMaxLoads.
+        /// assigned as they are. Clone on structs whose arrays are null may throw. This applies
+        /// to engine and the axle's driveAxleMaxLoads.
         /// </summary>
         public VehicleData Clone()
         {
@@ -535,6 +534,8 @@ namespace Ixrano.Scop.IO
             {
                 accelerationLimiter = this.accelerationLimiter,
                 airResistanceCoeff = this.airResistanceCoeff,
+                airDensity = this.airDensity,
+                sulphurContent = this.sulphurContent,
                 allowedSwung=this.allowedSwung,
                 converterData_str =this.converterData_str.Clone(),
                 AdBlue = this.AdBlue,
@@ -831,13 +832,29 @@ namespace Ixrano.Scop.IO
             // These Clone calls throw if the arrays are null. Jagged arrays are copied shallowly,
             // so the inner rows are shared with the source.
             retval.recomendedEngineSpeed = (double[])this.recomendedEngineSpeed.Clone();
-            // Several fields are not copied: rpmBrake and rpmTorque are copied only as outer
-            // arrays, and the idle values, emissions, sulphur values, the two NOx temperature
-            // lists, availability and KatTempForChoosingEngineMode are left out.
+            // rpmBrake and rpmTorque are copied only as outer arrays, and availability is left
+            // out.
             retval.rpmBrake = (double[][])this.rpmBrake.Clone();
             retval.rpmTorque = (double[][])this.rpmTorque.Clone();
             retval.strokeVolume = this.strokeVolume;
             retval.TypeOfFuel = this.TypeOfFuel;
+            retval.idleFuelConsumption = this.idleFuelConsumption;
+            retval.idleEngineSpeed = this.idleEngineSpeed;
+            retval.MaxSulphurEmission = this.MaxSulphurEmission;
+            retval.MaxSulphurDamage = this.MaxSulphurDamage;
+            retval.KatTempForChoosingEngineMode = this.KatTempForChoosingEngineMode;
+            retval.gramNoxEmission = this.gramNoxEmission;
+            retval.gramPmEmission = this.gramPmEmission;
+            retval.gramHcEmission = this.gramHcEmission;
+            retval.gramCoEmission = this.gramCoEmission;
+            if (this.musslaTempLowNox != null)
+            {
+                retval.musslaTempLowNox = (ArrayList)this.musslaTempLowNox.Clone();
+            }
+            if (this.musslaTempHighNox != null)
+            {
+                retval.musslaTempHighNox = (ArrayList)this.musslaTempHighNox.Clone();
+            }
             return retval;
         }
     }
@@ -944,15 +961,15 @@ namespace Ixrano.Scop.IO
         
         public Topography_str Clone()
         {
-            // direction is not copied. All three arrays must be non-null or Clone throws.
+            // direction is not copied. Null arrays stay null in the copy.
             return new Topography_str() 
             { 
                 name = this.name,
                 numberOfStop=this.numberOfStop,
                 roadLength = this.roadLength,
-                startStopHight = (double[])this.startStopHight.Clone(),
-                topography = (double[,])this.topography.Clone(),
-                TractionClass = (double[])this.TractionClass.Clone()
+                startStopHight = this.startStopHight == null ? null : (double[])this.startStopHight.Clone(),
+                topography = this.topography == null ? null : (double[,])this.topography.Clone(),
+                TractionClass = this.TractionClass == null ? null : (double[])this.TractionClass.Clone()
             };
         }
     }
