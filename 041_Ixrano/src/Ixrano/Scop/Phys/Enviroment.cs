@@ -371,9 +371,9 @@ namespace Ixrano.Scop.Phys
 
                 if (calculateFuelConsumption)
                 {
-                    // Integer division: for an odd cylinder count the number of injections is
-                    // rounded down (e.g. 5 becomes 2).
-                    fuelConsumptionPerTime = deltaT * (vehicle.engineData_str.numberOfCyliders / 2) *
+                    // Floating-point division: for an odd cylinder count the number of injections
+                    // keeps its half (e.g. 5 becomes 2.5).
+                    fuelConsumptionPerTime = deltaT * (vehicle.engineData_str.numberOfCyliders / 2.0) *
                                              engineSpeed0Driving / 60;
                     fuel = Engine.fuelConsumptionCalcSub(engineSpeed0Driving, engineTorque, fuelConsumptionPerTime,
                                                          vehicle);
@@ -596,7 +596,7 @@ namespace Ixrano.Scop.Phys
 
                 if (calculateFuelConsumption)
                 {                    
-                    fuelConsumptionPerTime = deltaT * (vehicle.engineData_str.numberOfCyliders / 2) *
+                    fuelConsumptionPerTime = deltaT * (vehicle.engineData_str.numberOfCyliders / 2.0) *
                                              engineSpeed0Driving / 60;
                     fuel = Engine.fuelConsumptionCalcSub(engineSpeed0Driving, engineTorque, fuelConsumptionPerTime,
                                                          vehicle);
