@@ -117,9 +117,9 @@ namespace ScopCommon
 
             if (attribList.Count == 1)
             {
-                // The element must already have a text child. An element that is empty, like
-                // <Engine/>, has a null FirstChild, so this line throws.
-                attribList[0].FirstChild.Value = valueToSave;
+                // The element's content is replaced by the text, so an empty element such as
+                // <Engine/> is filled as well.
+                attribList[0].InnerText = valueToSave;
             }
             else if (attribList.Count > 1)
             {
@@ -158,7 +158,7 @@ namespace ScopCommon
                 // Commas become dots so a value saved under a comma-decimal culture still parses
                 // as an invariant number, for example "3,42" is returned as "3.42". Only the
                 // returned string changes; the document keeps the original text.
-                returnValue = attribList[0].FirstChild.Value.Replace(",", ".");
+                returnValue = attribList[0].InnerText.Replace(",", ".");
             }
             else if (attribList.Count > 1)
             {
