@@ -65,7 +65,7 @@ namespace Se.Ixrano.Buc.Data
                 _cl.PowerCurve.Add((PowerCurveData)this.PowerCurve[i].Clone());
             }
 
-            _cl.EfficiencyMaps = new List<EfficiencyMap>(EfficiencyMaps.ConvertAll(itm => new EfficiencyMap()));
+            _cl.EfficiencyMaps = new List<EfficiencyMap>(EfficiencyMaps.ConvertAll(itm => new EfficiencyMap { Type = itm.Type, Data = itm.Data == null ? null : itm.Data.ConvertAll(d => (EfficiencyData)d.Clone()) }));
 
             return _cl;
         }
