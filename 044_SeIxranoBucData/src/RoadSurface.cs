@@ -79,8 +79,9 @@ namespace Se.Ixrano.Buc.Data
                 // Decodes Icon into a new Bitmap on every read; the caller owns each one and
                 // should dispose it. A null Icon makes the MemoryStream constructor throw.
                 using (var ms = new System.IO.MemoryStream(Icon))
+                using (var img = Image.FromStream(ms))
                 {
-                    return (Bitmap)Image.FromStream(ms);
+                    return new Bitmap(img);
 				}
 			}
 		}
