@@ -26,7 +26,7 @@ namespace Smapi.Batch
                 if (0 != unchecked((byte)((int)ecuSystem >> 8)))
                 {
                     string txt = string.Format("Can only create requests for real CAN addresses. 0x{0:X4} is not a real address.",
-                        ecuSystem);
+                        (int)ecuSystem);
 
                     seth.Message = txt;
                     seth.ErrorGroup = ErrorGroup.Application;
@@ -66,7 +66,7 @@ namespace Smapi.Batch
                 if (0 != unchecked((byte)((int)ecuSystem >> 8)))
                 {
                     string txt = string.Format("Can only create responses for real CAN addresses. 0x{0:X4} is not a real address.",
-                        ecuSystem);
+                        (int)ecuSystem);
 
                     seth.Message = txt;
                     seth.ErrorGroup = ErrorGroup.Application;
