@@ -490,9 +490,9 @@ namespace Smapi.Utils
 					//FINALIZE
 					Trace.Flush();
 					_consoleListener.Flush();
-					// Closing this listener may also close the writer it wraps, which here is
-					// Console.Out.
-					_consoleListener.Close();		
+					// The listener is removed rather than closed, because closing it would also
+					// close the writer it wraps, which here is Console.Out.
+					Trace.Listeners.Remove(_consoleListener);
 					_consoleListener = null;
 				}			
 			}
