@@ -1106,7 +1106,7 @@ namespace Smapi.Libraries.Kwp2000
 					tmpStruct.StatusOfDtc = arrData_0[index];
 					index+=1;
 
-					if(index >= arrData_0.Length)
+					if(pieceSize > 0 && index >= arrData_0.Length)
 						break;
 
 					// The supplier array has exactly pieceSize bytes. The index only moves forward
@@ -1114,7 +1114,7 @@ namespace Smapi.Libraries.Kwp2000
 					tmpStruct.SupplierData = new byte[pieceSize];
 					System.Array.Copy(arrData_0, index, tmpStruct.SupplierData, 0, pieceSize);
 
-					if(index >= arrData_0.Length)
+					if(pieceSize > 0 && index >= arrData_0.Length)
 						break;
 
 					// This copies the same bytes as the Array.Copy above into the same array, so
@@ -2434,7 +2434,7 @@ namespace Smapi.Libraries.Kwp2000
 					tmpStruct.StatusOfDec = arrData_0[index];
 					index+=1;
 
-					if(index >= arrData_0.Length)
+					if(pieceSize > 0 && index >= arrData_0.Length)
 						break;
 
 					tmpStruct.SupplierData = new byte[pieceSize];
