@@ -55,9 +55,14 @@ namespace Ixrano.Sdp.UserFramework.UI
 
             set
             {
+                if (_values != null)
+                {
+                    _values.CollectionChanged -= new NotifyCollectionChangedEventHandler(_values_CollectionChanged);
+                }
+
                 _values = value;
-                // A handler is added on every assignment, and ReleaseSerie removes only one.
-                // Assigning the same collection twice makes each change be reported twice.
+                // The handler is moved from the previous collection to the new one, so each
+                // change is reported once.
                 _values.CollectionChanged += new NotifyCollectionChangedEventHandler(_values_CollectionChanged);
 
                 // Notifies only when the first element already holds a value. An empty collection
@@ -367,10 +372,9 @@ namespace Ixrano.Sdp.UserFramework.UI
                                         Ellipse el = new Ellipse();
                                         el.Width = scaledLine.StrokeThickness * valueSize;
                                         el.Height = el.Width;
-                                        // Reads the field directly, so brushList must already
-                                        // exist through SerieFirstColor or BrushList before a Line
-                                        // draw.
-                                        el.Fill = brushList[0];
+                                        // Reads through BrushList, which creates the default list
+                                        // when none exists yet.
+                                        el.Fill = BrushList[0];
                                         // For an (x, y) pair this tooltip shows the x value, since
                                         // curr[0] is x.
                                         el.ToolTip = curr[0].ToString();
@@ -685,9 +689,9 @@ namespace Ixrano.Sdp.UserFramework.UI
                     previousConfig.PixelsInStepY = conf.PixelsInStepY;
 
                     // IsVisible is also false while the line is hidden by the checkbox or the
-                    // parent is not shown, and the line is then added to parent again.
+                    // parent is not shown, so the line is added only when parent lacks it.
                     var isVisible = scaledLine.IsVisible;
-                    if (!isVisible)
+                    if (!isVisible && !parent.Children.Contains(scaledLine))
                     {
                         parent.Children.Add(scaledLine);
                     }
