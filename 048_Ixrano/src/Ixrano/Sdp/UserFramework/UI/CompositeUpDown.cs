@@ -117,7 +117,7 @@ namespace Ixrano.Sdp.UserFramework.UI
             // ItemsSource, shows item 0.
             double returnValue = Math.Min(Maximum, value);
 
-            if (returnValue < Minimum && ItemsSource != null)
+            if (returnValue < Minimum && ItemsSource != null && ItemsSource.Count > 0)
             {
                 if (!discreteMode)
                 {
@@ -254,7 +254,7 @@ namespace Ixrano.Sdp.UserFramework.UI
                 {
                     if (ItemsSource != null && ItemsSource.Count > 0)
                     {
-                        // The loop leaves index on the matching item. The 0 returned is not the
+                        // The loop leaves index on the matching item. The value returned is not the
                         // item's position.
                         index = 0;
                         foreach (var element in ItemsSource)
@@ -267,7 +267,7 @@ namespace Ixrano.Sdp.UserFramework.UI
                             if (selectedValue != null && selectedValue == value)
                             {
                                 discreteMode = true;
-                                return 0;
+                                return double.NegativeInfinity;
                             }
                             else
                             {
