@@ -96,7 +96,7 @@ namespace Ixrano.Sdp.UserFramework.UI.Helpers
                     Type resourceObjectType = resourceObject.GetType();
                     if (IsUnaryGenericCollection(resourceObjectType))
                     {
-                        ICollection resourceObjectCollection = resourceObject as ICollection;
+                        IEnumerable resourceObjectCollection = resourceObject as IEnumerable;
                         // Items are added one at a time through the content property type's own
                         // Add method, in the order the source enumerates them.
                         foreach (object resourceObjectItem in resourceObjectCollection)
