@@ -79,10 +79,16 @@ namespace Ixrano.Sdp.UserFramework.UI
 		/// </summary>
 		private void Initialize()
 		{
-			XAxisBreakpoints = AxisBreakpoints[0];
-			YAxisBreakpoints = AxisBreakpoints[1];
-			_xAxisUnitTextBlock.Text = AxisUnits[0];
-			_yAxisUnitTextBlock.Text = AxisUnits[1];
+			if (AxisBreakpoints != null)
+			{
+				XAxisBreakpoints = AxisBreakpoints[0];
+				YAxisBreakpoints = AxisBreakpoints[1];
+			}
+			if (AxisUnits != null)
+			{
+				_xAxisUnitTextBlock.Text = AxisUnits[0];
+				_yAxisUnitTextBlock.Text = AxisUnits[1];
+			}
 			_radioButtonsUnitTextBlock.Text = UIResources.Get<string>("UserFramework", "ChartSampleUnitsText");
 			_chartSamplePercentageText = UIResources.Get<string>("UserFramework", "ChartSamplePercentageText");
 			_showInPercentageRadioButton.Content = _chartSamplePercentageText;
