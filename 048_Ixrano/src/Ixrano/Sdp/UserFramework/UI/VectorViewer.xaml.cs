@@ -259,7 +259,7 @@ namespace Ixrano.Sdp.UserFramework.UI
             Resolution = CalculateResolution();
             double runner = 0;
             // Example: a range of 0 to 80 gives Resolution 5 and 17 labels, from 0 to 80.
-            for (runner = MinValue; runner <= MaxValue; runner += Resolution)
+            for (runner = MinValue; runner <= MaxValue; runner = Math.Round(runner + Resolution, 10))
             {
                 yAxisBreackpoints.Add(Convert.ToString(runner));
             }
@@ -376,7 +376,7 @@ namespace Ixrano.Sdp.UserFramework.UI
                     {
                         if (sampleEnumerator.Current < 0)
                         {
-                            barHeight = sampleEnumerator.Current * -1;
+                            barHeight = sampleEnumerator.Current - MinValue;
                             
                         }
                         else
