@@ -476,7 +476,7 @@ namespace Ixrano.Sdp.UserFramework.UI
             // Example with a step of 5 and 123: quotient 24 and remainder 3, then 24*5+6 = 126,
             // and 126 divided by 5 gives 25, so 125 is returned.
             int intValue = Math.DivRem((int)value, inc, out remainder);
-            int inted = (int)(intValue * increment + remainder * 2);
+            int inted = (int)(intValue * inc + remainder * 2);
             int intRetVal = Math.DivRem(inted, inc, out remainder);
             value = intRetVal * inc;
             return value;
@@ -755,9 +755,8 @@ namespace Ixrano.Sdp.UserFramework.UI
             }
             else
             {
-                // Leaving hex mode resets the format to "F0" but leaves DecimalPlaces unchanged,
-                // so the two can disagree until DecimalPlaces is set again.
-                this.OnDecimalPlacesChanged(0, 0);
+                // Leaving hex mode rebuilds the format from the current DecimalPlaces.
+                this.OnDecimalPlacesChanged(this.DecimalPlaces, this.DecimalPlaces);
             }
         }
         #endregion
