@@ -408,7 +408,7 @@ namespace System.Windows.Controls.SDP3Extensions
         }
 
         /// <summary>
-        /// Appends HTML to an existing flow document (else calls TryParseHTML()) with a font and fontsize.
+        /// Appends HTML to an existing flow document (else builds a new one as TryParseHTML() does) with a font and fontsize.
         /// XAML do not support that directly as it is one of the properties that are not inherited for controls.
         /// </summary>
         /// <param name="html">Valid HTML do be displayed. Partial or full HTML body tag. Must be valid html.</param>
@@ -437,7 +437,10 @@ namespace System.Windows.Controls.SDP3Extensions
                 {
                     // Without an existing FlowDocument the HTML is treated as a fragment and
                     // builds a new document.
-                    return TryParseHTML(reader, html, false);
+                    string content = BuildCompleteHTMLDocument(html, reader);
+                    content = ResolveMediaPaths(content, uiassemblyname);
+                    ReflectionHelpers.SetContent(reader, ConvertHTMLToFlowDocument(content));
+                    return true;
                 }
                 else
                 {
