@@ -111,7 +111,7 @@ namespace Ixrano.Sdp.User.UserFunctionUI
             {
                 AlternativeData altData = _agd.Alternatives[i] as AlternativeData;
                 int y = GetStartTimePos(i); 
-                _msc.DrawNote(x1 - 30, y + 10, altData.Note); 
+                if (altData != null) _msc.DrawNote(x1 - 30, y + 10, altData.Note); 
                 // The last alternative gets its note but no separator, since separators sit only
                 // between alternatives.
                 if (i == _agd.Alternatives.Count - 1) return;
