@@ -63,9 +63,9 @@ namespace Ixrano.Sdp.User.UserFunctionUI
             l2.X1 = center + 5;
             l2.X2 = l2.X1;
             l2.Y1 = yPos + 10;
-            // The end is measured from zero rather than from yPos, so it is a row count times 60,
-            // minus 10. Example: start id 2, stop id 5 gives 3 * 60 - 10 = 170.
-            int endY = (_td.StopTimeId - _td.StartTimeId) * 60 - 10;
+            // The end is measured from yPos, so it is yPos plus a row count times 60,
+            // minus 10. Example: start id 2, stop id 5 gives yPos + 3 * 60 - 10 = yPos + 170.
+            int endY = yPos + (_td.StopTimeId - _td.StartTimeId) * 60 - 10;
             l2.Y2 = endY;
             c.Children.Add(l2);
 
