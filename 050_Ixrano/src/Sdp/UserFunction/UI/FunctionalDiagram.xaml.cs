@@ -150,7 +150,7 @@ namespace Ixrano.Sdp.UserFunction.UI {
 
                 // Reselects the tab recorded in the TabControl's Tag once all scenarios are
                 // printed.
-                if (tabItemParent != null)
+                if (tabControlParent != null && tabItemParent != null)
                 {
                     tabControlParent.SelectedItem = tabItemParent;
                 }
