@@ -67,24 +67,21 @@ namespace Ixrano.Sdp.UserFunction.User
             // right-to-left label too far right.
             double a = parameter.ActualWidth;
             Canvas.SetTop(parameter, yPos - 20);
-            // The swap is kept in the fields, so after the first Draw _x1 <= _x2 always holds.
-            // Later Draw calls take the else branch and draw a right-pointing arrow even for a
-            // right-to-left event.
+            // The swap is made in locals, so the fields keep their order for every Draw call.
             if (_x1 > _x2)
             {
-                int temp = _x1;
-                _x1 = _x2;
-                _x2 = temp;
-                // After the swap _x2 is the source, and the label ends 3 left of it.
-                Canvas.SetLeft(parameter, _x2 - a - 3);
+                int left = _x2;
+                int right = _x1;
+                // After the swap right is the source, and the label ends 3 left of it.
+                Canvas.SetLeft(parameter, right - a - 3);
                 // An empty note is skipped. A null Note would throw here.
                 if(_seq.Note.Length > 0)
-                    _msc.DrawNote(_x2 + 5, yPos - 7, _seq.Note);
+                    _msc.DrawNote(right + 5, yPos - 7, _seq.Note);
                 // Only type 2 passes false to DrawArrow. The other types pass true.
                 if(_seq.EventType == 2)
-                    _msc.DrawArrow(_x1 + 2, yPos, "left", false);
+                    _msc.DrawArrow(left + 2, yPos, "left", false);
                 else
-                    _msc.DrawArrow(_x1 + 2, yPos, "left", true);
+                    _msc.DrawArrow(left + 2, yPos, "left", true);
             }
             else
             {
