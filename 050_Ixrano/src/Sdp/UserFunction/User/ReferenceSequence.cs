@@ -29,9 +29,10 @@ namespace Ixrano.Sdp.UserFunction.User
             // Keeps the box above lines and labels drawn on the same canvas.
             Panel.SetZIndex(rect, 100); 
 
-            // Starts at 500 so any instance position below it becomes the left edge. If every
-            // position is 500 or more, or InstNames is empty, the edge stays at 500.
+            // The first instance position sets the left edge and any lower one replaces it. If
+            // InstNames is empty, the edge stays at 500.
             int x = _x1 = 500; 
+            bool firstInst = true;
             foreach(string ss in _srd.InstNames) 
             { 
                 // "all" spans from the first to the last instance, whatever other names are
@@ -42,8 +43,9 @@ namespace Ixrano.Sdp.UserFunction.User
                     break; 
                 } 
                 x = m.GetInstanceItemSource(ss); 
-                if (x < _x1) 
+                if (firstInst || x < _x1) 
                     _x1 = x; 
+                firstInst = false;
             }
             // Starts at 0 so any instance position becomes the right edge. With an empty list the
             // width is 0 - 500 + 40.
