@@ -37,9 +37,9 @@ namespace Ixrano.Sdp.User.UserFunctionUI
       // The note is drawn through the chart; only the line goes directly onto this canvas.
       _msc.DrawNote(_x1, yPos, _ad.Note);
 
-      dottedLine.X1 = 10;
-      dottedLine.X2 = 150;
-      dottedLine.Y1 = 100;
+      dottedLine.X1 = _x1;
+      dottedLine.X2 = _x1 + 140;
+      dottedLine.Y1 = yPos;
       // Equal Y values keep the line horizontal.
       dottedLine.Y2 = dottedLine.Y1;
       c.Children.Add(dottedLine);
