@@ -228,7 +228,11 @@ namespace Ixrano.VCIConfigurator.Application.ViewModel
 
         private bool TryCreateSDP3SyncMutex()
         {
-            _sdp3SyncMutex = new Mutex(true, "GlobalSDP3ToolSDP3ConfiguratorMutex", out _mutexInstantiated);
+            var mutex = new Mutex(true, "GlobalSDP3ToolSDP3ConfiguratorMutex", out _mutexInstantiated);
+            if (_mutexInstantiated)
+                _sdp3SyncMutex = mutex;
+            else
+                mutex.Dispose();
             return _mutexInstantiated;
         }
 
