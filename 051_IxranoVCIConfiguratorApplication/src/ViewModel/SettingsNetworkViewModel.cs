@@ -28,6 +28,7 @@ namespace Ixrano.VCIConfigurator.Application.ViewModel
         public void Init(VCIConfigurationData data)
         {
             Data = data;
+            UpdateAvailableChannels();
         }
 
         public int VCINetworkType
