@@ -290,8 +290,15 @@ namespace Ixrano.VCIConfigurator.Application.ViewModel
 
 		private void ReadVCIConfigDataWorkerRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			// e.Result is read without checking e.Error. If DoWork threw, this line rethrows that
-			// exception.
+			// e.Result is only read when DoWork finished without an exception; otherwise the
+			// failure is shown as an unknown error and loading stops.
+			if (e.Error != null)
+			{
+				UnknownError = true;
+				IsReadingConfiguration = false;
+				return;
+			}
+
 			var result = (VCIConfigurationResult)e.Result;
 
 			if (result.Success == true)
