@@ -11,9 +11,9 @@ namespace Ixrano.VCIConfigurator.Enterprise.Validation
 
         public bool Validate(string str)
         {          
-            // Throws if str is null; the comparison is ordinal and case sensitive against the
+            // Returns false if str is null; the comparison is ordinal and case sensitive against the
             // comparer's current string.
-            return str.Equals(_passwordComparer.GetString());
+            return str != null && str.Equals(_passwordComparer.GetString());
         }
 
     }
