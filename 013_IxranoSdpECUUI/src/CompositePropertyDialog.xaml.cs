@@ -151,6 +151,17 @@ namespace Ixrano.Sdp.ECU.UI
 
                 modelCollection.Add(valuelist);
             }
+
+            // With no item the extremes are still inverted; the axes are then laid around 0.
+            if (maxXValue < minXValue)
+            {
+                maxXValue = minXValue = 0;
+            }
+
+            if (maxYValue < minYValue)
+            {
+                maxYValue = minYValue = 0;
+            }
         
 
             // Example: Y limits 0..100 give grid 10, so the Y axis runs from -2 (2% of the range
@@ -176,12 +187,15 @@ namespace Ixrano.Sdp.ECU.UI
            //NewValue
             chartViewer.ChartData.Data = CreateNewValueSerie();
 
-            // Axis titles come from the first item only, so at least one item is required and all
-            // items are taken to share its units.
-            chartViewer.XAxisTitleText = CompositeProperties[0].X.Enterprise.Unit.NamePresentation;
-            chartViewer.YAxisTitleText = CompositeProperties[0].Y.Enterprise.Unit.NamePresentation;
+            // Axis titles come from the first item only, so all items are taken to share its
+            // units; with no item they stay unset.
+            if (CompositeProperties.Count != 0)
+            {
+                chartViewer.XAxisTitleText = CompositeProperties[0].X.Enterprise.Unit.NamePresentation;
+                chartViewer.YAxisTitleText = CompositeProperties[0].Y.Enterprise.Unit.NamePresentation;
 
-            chartViewer.YAxisTitleRotation = 270;
+                chartViewer.YAxisTitleRotation = 270;
+            }
         }
 
         /// <summary>
