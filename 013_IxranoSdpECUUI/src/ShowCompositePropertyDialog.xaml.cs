@@ -188,8 +188,8 @@ namespace Ixrano.Sdp.ECU.UI
             int ySpan = GetYGridSize(yMax, yMin);
             int xSpan = GetXGridSize(xMax, xMin);
 
-            this.chartViewer.YGridSize = (double)ySpan;
-            this.chartViewer.XGridSize = (double)xSpan;
+            this.chartViewer.YGridSize = ySpan;
+            this.chartViewer.XGridSize = xSpan;
 
             // The bottom of the y-axis sits 2% of the range below yMin. For 0..200 it becomes
             // floor(-4) = -4, and the top becomes 200 + 20 = 220.

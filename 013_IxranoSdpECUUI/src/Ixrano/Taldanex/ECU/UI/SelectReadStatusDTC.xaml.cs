@@ -48,7 +48,7 @@ namespace Ixrano.Taldanex.ECU.UI
             // Raised only after Close(), so listeners handling "ECU.DTCName" see this dialog
             // already closed. The payload is the selected fault code string, never null or empty
             // here.
-            EventManager.Invoke("ECU.DTCName", this, new GenericEventArgs<string>((string)selectedItem));
+            EventManager.Invoke("ECU.DTCName", this, new GenericEventArgs<string>(selectedItem));
         }
 
         #region Properties
