@@ -344,7 +344,7 @@ namespace Ixrano.Sdp.ECU.UI
 
         private ChartSerie CreateChartSerie(string serieId, ObservableCollection<List<double>> primSecValues, string legendText,  Brush serieColor, DoubleCollection lineStyle)
         {
-            ChartSerie chartSerie1 = new ChartSerie()
+            ChartSerie chartSerie = new ChartSerie()
             {
                 SerieId = serieId,
                 LineThickness = 2.0,
@@ -356,7 +356,7 @@ namespace Ixrano.Sdp.ECU.UI
                 ValueSize = 2                
             };
 
-            return chartSerie1;
+            return chartSerie;
         }
         /// <summary>
         /// Update webrowser in the dialog
