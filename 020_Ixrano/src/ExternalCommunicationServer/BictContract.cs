@@ -82,8 +82,7 @@ namespace ExternalCommunicationServer
             }
             // The result and the error code are read after ReadMode, so both describe this read.
             bweServerEcu.SpecificFunctionHandling.ReadMode("BWE-ReadBICProgram", string.Empty);
-            String result = bweServerEcu.SpecificFunctionHandling.ReadModeResult.Result;
-            logicProgram = result;
+            logicProgram = bweServerEcu.SpecificFunctionHandling.ReadModeResult.Result;
             return new ServerErrorInfo(bweServerEcu.SpecificFunctionHandling.SdpErrorInformation.ScommErrorInformation.ErrorCode); 
         }
 
@@ -96,8 +95,7 @@ namespace ExternalCommunicationServer
                 return new ServerErrorInfo(-1);
             }
             bweServerEcu.SpecificFunctionHandling.ReadMode("BWE-ReadECULanguageVersion", string.Empty);
-            String result = bweServerEcu.SpecificFunctionHandling.ReadModeResult.Result;
-            programVersion = result;
+            programVersion = bweServerEcu.SpecificFunctionHandling.ReadModeResult.Result;
             return new ServerErrorInfo(bweServerEcu.SpecificFunctionHandling.SdpErrorInformation.ScommErrorInformation.ErrorCode); 
         }
 
@@ -110,8 +108,7 @@ namespace ExternalCommunicationServer
                 return new ServerErrorInfo(-1);
             }
             bweServerEcu.SpecificFunctionHandling.ReadMode("BWE-ReadExistingIDs", string.Empty);
-            String result = bweServerEcu.SpecificFunctionHandling.ReadModeResult.Result;
-            ids = result;
+            ids = bweServerEcu.SpecificFunctionHandling.ReadModeResult.Result;
             return new ServerErrorInfo(bweServerEcu.SpecificFunctionHandling.SdpErrorInformation.ScommErrorInformation.ErrorCode); 
         }
         
