@@ -61,6 +61,19 @@ namespace ScommNative
                         answer.Add((byte)(code.Active ? 0xE0 : 0x20));
                     }
                     break;
+                case 0x17: // ReadStatusOfDiagnosticTroubleCodes: group 0xFF00 all codes, else the one code
+                    if (request.Length != 3)
+                        return Negative(ecu, sid, 0x13, out response);
+                    int group = request[1] << 8 | request[2];
+                    List<FaultCode> status = unit.FaultCodes.Where(f => group == 0xFF00 || f.Code == group).ToList();
+                    answer.Add((byte)status.Count);
+                    foreach (FaultCode code in status)
+                    {
+                        answer.Add((byte)(code.Code >> 8));
+                        answer.Add((byte)code.Code);
+                        answer.Add((byte)(code.Active ? 0xE0 : 0x20));
+                    }
+                    break;
                 case 0x14: // ClearDiagnosticInformation
                     if (request.Length != 3)
                         return Negative(ecu, sid, 0x13, out response);

@@ -45,6 +45,19 @@ namespace Smapi.Tests
         }
 
         [Fact]
+        public void ReadsTheStatusOfTheLastTroubleCode()
+        {
+            byte numberOfDtc;
+            DtcInfo[] dtcs;
+            Assert.Equal(ScommHResult.SN_OK, EngineUnit().ReadStatusOfDiagnosticTroubleCodes(0xFF00, out numberOfDtc, out dtcs));
+
+            Assert.Equal(1, numberOfDtc);
+            Assert.Single(dtcs);
+            Assert.Equal(0x100, dtcs[0].DtcNumber);
+            Assert.Equal(0x20, dtcs[0].StatusOfDtc);
+        }
+
+        [Fact]
         public void AServiceTheUnitRefusesGivesItsNegativeResponse()
         {
             NegativeResponseException e = Assert.Throws<NegativeResponseException>(() => EngineUnit().StartDiagnosticSession(0x81));
