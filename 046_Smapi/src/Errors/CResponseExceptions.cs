@@ -224,7 +224,7 @@ namespace Smapi.Errors
 				// The description is looked up again on every set, so ResponseCode and
 				// ResponseCodeDescription always describe the same code.
 				_negativeDescription =
-					Utils.CScommUtilities.GetNegativeResponseDefinition( value ); ;
+					Utils.CScommUtilities.GetNegativeResponseDefinition( value );
 			}
 		}
 

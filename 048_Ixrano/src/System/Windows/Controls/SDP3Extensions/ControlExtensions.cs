@@ -360,7 +360,7 @@ namespace System.Windows.Controls.SDP3Extensions
                     return false;
                 }
 
-                var appassembly = Assembly.GetCallingAssembly(); ;
+                var appassembly = Assembly.GetCallingAssembly();
 
                 if (appassembly == null)
                 {
@@ -422,7 +422,7 @@ namespace System.Windows.Controls.SDP3Extensions
                     return false;
                 }
 
-                var appassembly = Assembly.GetCallingAssembly(); ;
+                var appassembly = Assembly.GetCallingAssembly();
 
                 if (appassembly == null)
                 {
