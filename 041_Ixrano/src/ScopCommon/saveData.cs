@@ -195,7 +195,7 @@ namespace ScopCommon
 
             if (attribList.Count == 1)
             {
-                returnValue = attribList[0].FirstChild.Value;
+                returnValue = attribList[0].InnerText;
             }
             else if (attribList.Count > 1)
             {
