@@ -92,6 +92,15 @@ namespace MIROTO.Tests.Scop
         }
 
         [Fact]
+        public void WarningsFileIsReadToItsLastLine()
+        {
+            string dir = MakeDatabase(true);
+            File.WriteAllText(dir + "Varnings.dat", "W1;Too heavy;mass;101\nW2;Too slow;speed;102\n");
+
+            Assert.Equal(new[] { "W1", "W2" }, GetData.GetAllWarnings().Select(w => w.warningCode));
+        }
+
+        [Fact]
         public void OneDimensionInterpolatesAndClampsExtrapolation()
         {
             double[] f = { 100, 200 }, x = { 0, 10 };
