@@ -151,7 +151,7 @@ namespace Ixrano.Sdp.Scomm.Enterprise.Error
             // E_NOTIMPL in error group 3 is treated as a Scomm system error and gets no group
             // information, so the caller falls back to an empty ExternalErrorInformation.
             const uint E_NOTIMPL = 0x80004001;
-            if((object)icsError != null && 
+            if(icsError != null && 
                 icsError.ErrorCode == unchecked((int)E_NOTIMPL) && 
                 icsError.ErrorGroup == 3)
             {
