@@ -26,11 +26,10 @@ namespace Ixrano.Scop.IO
 		{
 			bool flag = true;
 			Mission_str mission_str = (Mission_str)obj;
-			List<string> list = roadTopography;
-			if (list != null)
+			if (roadTopography != null)
 			{
 				// If this list is non-null but the other side's is null, the lists are unequal.
-				if (mission_str.roadTopography != null && list.Count == mission_str.roadTopography.Count)
+				if (mission_str.roadTopography != null && roadTopography.Count == mission_str.roadTopography.Count)
 				{
 					for (int i = 0; i < roadTopography.Count; i++)
 					{
@@ -56,10 +55,9 @@ namespace Ixrano.Scop.IO
 			{
 				return false;
 			}
-			List<string> list2 = roadSurface;
-			if (list2 != null)
+			if (roadSurface != null)
 			{
-				if (mission_str.roadSurface != null && list2.Count == mission_str.roadSurface.Count)
+				if (mission_str.roadSurface != null && roadSurface.Count == mission_str.roadSurface.Count)
 				{
 					for (int j = 0; j < roadSurface.Count; j++)
 					{
@@ -84,10 +82,9 @@ namespace Ixrano.Scop.IO
 			{
 				return false;
 			}
-			List<double> list3 = PTO;
-			if (list3 != null)
+			if (PTO != null)
 			{
-				if (mission_str.PTO != null && list3.Count == mission_str.PTO.Count)
+				if (mission_str.PTO != null && PTO.Count == mission_str.PTO.Count)
 				{
 					for (int k = 0; k < PTO.Count; k++)
 					{
@@ -112,10 +109,9 @@ namespace Ixrano.Scop.IO
 			{
 				return false;
 			}
-			List<double> list4 = cruisingSpeed;
-			if (list4 != null)
+			if (cruisingSpeed != null)
 			{
-				if (mission_str.cruisingSpeed != null && list4.Count == mission_str.cruisingSpeed.Count)
+				if (mission_str.cruisingSpeed != null && cruisingSpeed.Count == mission_str.cruisingSpeed.Count)
 				{
 					for (int l = 0; l < cruisingSpeed.Count; l++)
 					{
@@ -140,10 +136,9 @@ namespace Ixrano.Scop.IO
 			{
 				return false;
 			}
-			List<double> list5 = GTW;
-			if (list5 != null)
+			if (GTW != null)
 			{
-				if (mission_str.GTW != null && list5.Count == mission_str.GTW.Count)
+				if (mission_str.GTW != null && GTW.Count == mission_str.GTW.Count)
 				{
 					for (int m = 0; m < GTW.Count; m++)
 					{
@@ -168,10 +163,9 @@ namespace Ixrano.Scop.IO
 			{
 				return false;
 			}
-			List<double> list6 = driveAxleWeight;
-			if (list6 != null)
+			if (driveAxleWeight != null)
 			{
-				if (mission_str.driveAxleWeight != null && list6.Count == mission_str.driveAxleWeight.Count)
+				if (mission_str.driveAxleWeight != null && driveAxleWeight.Count == mission_str.driveAxleWeight.Count)
 				{
 					for (int n = 0; n < driveAxleWeight.Count; n++)
 					{
@@ -196,10 +190,9 @@ namespace Ixrano.Scop.IO
 			{
 				return false;
 			}
-			List<PTOoperation> list7 = ptoOperations;
-			if (list7 != null)
+			if (ptoOperations != null)
 			{
-				if (mission_str.ptoOperations != null && list7.Count == mission_str.ptoOperations.Count)
+				if (mission_str.ptoOperations != null && ptoOperations.Count == mission_str.ptoOperations.Count)
 				{
 					for (int num = 0; num < ptoOperations.Count; num++)
 					{
