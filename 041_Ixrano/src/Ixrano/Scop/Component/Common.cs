@@ -9,56 +9,56 @@ namespace Ixrano.Scop.Component
     {
         public static double CalculateLowestVelcoity(VehicleData vehicle, double resistanceForce, int gear)
         {
-            double num;
+            double lowestVelocity;
             // Engine torque needed at 1000 rpm to overcome resistanceForce in this gear.
-            double num2 = Engine.CalculateEngineTorque(resistanceForce, 1000.0, gear, vehicle);
-            double num3 = Ipol.OneDimension(vehicle.engineData_str.rpmTorque[0], vehicle.engineData_str.rpmTorque[1], num2, true);
+            double neededTorque = Engine.CalculateEngineTorque(resistanceForce, 1000.0, gear, vehicle);
+            double engineSpeed = Ipol.OneDimension(vehicle.engineData_str.rpmTorque[0], vehicle.engineData_str.rpmTorque[1], neededTorque, true);
             // The result is never below idle speed.
-            num3 = Math.Max(num3, vehicle.engineData_str.idleEngineSpeed);
-            num = Enviroment.CalculateVelocity(num3, gear, vehicle);
-            return num;
+            engineSpeed = Math.Max(engineSpeed, vehicle.engineData_str.idleEngineSpeed);
+            lowestVelocity = Enviroment.CalculateVelocity(engineSpeed, gear, vehicle);
+            return lowestVelocity;
         }
 
         public static double[] CalculateVelocity(double velocity, double slope, VehicleData vehicle)
         {
-            double num = 0.0;
-            double num2 = 0.0;
-            double num3;
-            double num4;
-            int num6;
+            double resistanceForce = 0.0;
+            double brakeTorque = 0.0;
+            double engineSpeed;
+            double tractionForce;
+            int recommendedGear;
             // Returns velocity in element 0 and gear in element 1; only velocity is adjusted
             // below.
-            double[] numArray = GearBox.gearRecommendation(velocity, slope, vehicle);
-            velocity = numArray[0];
-            num6 = (int) numArray[1];
+            double[] recommendation = GearBox.gearRecommendation(velocity, slope, vehicle);
+            velocity = recommendation[0];
+            recommendedGear = (int) recommendation[1];
             // Searches at most allowedSwung km/h above the start, in steps of one tenth of that
             // swing expressed in m/s.
-            double num7 = velocity + (vehicle.allowedSwung / 3.6);
-            double num8 = vehicle.allowedSwung / 36.0;
+            double maxVelocity = velocity + (vehicle.allowedSwung / 3.6);
+            double velocityStep = vehicle.allowedSwung / 36.0;
             // A minimum step of 0.01 keeps the loop finite when allowedSwung is zero.
-            num8 = Math.Max(num8, 0.01);
-            double num9 = -1.0;
-            while ((num9 <= 0.0) && (velocity <= num7))
+            velocityStep = Math.Max(velocityStep, 0.01);
+            double netForce = -1.0;
+            while ((netForce <= 0.0) && (velocity <= maxVelocity))
             {
-                velocity += num8;
-                num = Enviroment.CalculateDrivingResistance(velocity, slope, vehicle).Total;
-                num3 = Engine.CalculateEngineSpeed(velocity, num6, vehicle);
-                num2 = Ipol.OneDimension(vehicle.engineData_str.rpmBrake[2], vehicle.engineData_str.rpmBrake[0], num3, true);
-                num4 = CalculateTractionForce(num2, num3, num6, vehicle);
+                velocity += velocityStep;
+                resistanceForce = Enviroment.CalculateDrivingResistance(velocity, slope, vehicle).Total;
+                engineSpeed = Engine.CalculateEngineSpeed(velocity, recommendedGear, vehicle);
+                brakeTorque = Ipol.OneDimension(vehicle.engineData_str.rpmBrake[2], vehicle.engineData_str.rpmBrake[0], engineSpeed, true);
+                tractionForce = CalculateTractionForce(brakeTorque, engineSpeed, recommendedGear, vehicle);
                 // The search stops once engine braking traction force no longer outweighs driving
                 // resistance.
-                num9 = num + num4;
+                netForce = resistanceForce + tractionForce;
             }
             // Steps back to the last speed before the stop condition.
-            velocity -= num8;
-            numArray[0] = velocity;
-            return numArray;
+            velocity -= velocityStep;
+            recommendation[0] = velocity;
+            return recommendation;
         }
 
         public static double CalculateMaxSpeedAtMaxPower(VehicleData vehicle)
         {
-            double num = Enviroment.CalculateVelocity(vehicle.engineData_str.maxPowerRpm, vehicle.gearboxData_str.numberOfGears, vehicle);
-            return num;
+            double maxSpeed = Enviroment.CalculateVelocity(vehicle.engineData_str.maxPowerRpm, vehicle.gearboxData_str.numberOfGears, vehicle);
+            return maxSpeed;
         }
 
         public static double CalculateTractionForce(double torque, double rpm, int gear, VehicleData vehicle)
@@ -85,32 +85,32 @@ namespace Ixrano.Scop.Component
             // The axle sees propeller speed, which is engine rpm divided by the gear ratio.
             torque -= Rearaxel.calcRearAxleLosses(rpm / vehicle.gearboxData_str.gearBoxRatios[gear], torque, vehicle);
             torque *= vehicle.rearAxleData_str.ratioFinalGear;
-            double num = torque / vehicle.tireRadius;
-            return num;
+            double tractionForce = torque / vehicle.tireRadius;
+            return tractionForce;
         }
 
         private static void ChangeInTorqueAfterRetarder(double rpm, int gear, VehicleData vehicle, ref double torque)
         {
-            double num = 0.0;
-            num = Retarder.RetarderIdleTorque(rpm, gear, vehicle);
-            torque = torque - num;
+            double idleTorque = 0.0;
+            idleTorque = Retarder.RetarderIdleTorque(rpm, gear, vehicle);
+            torque = torque - idleTorque;
         }
 
         private static void ChangeInTorqueAfterGearbox(double rpm, int gear, VehicleData vehicle, ref double torque)
         {
-            double num = 0.0;
-            num = GearBox.CalculateGearBoxLosses(gear, rpm, torque, vehicle);
-            torque = (torque - num) * vehicle.gearboxData_str.gearBoxRatios[gear];
+            double losses = 0.0;
+            losses = GearBox.CalculateGearBoxLosses(gear, rpm, torque, vehicle);
+            torque = (torque - losses) * vehicle.gearboxData_str.gearBoxRatios[gear];
         }
 
         public static double CalculateMaxAllowedAcceleration(double velocity, double maxAccAtZero, double maxAccAt90)
         {
-            double num = 0.0;
+            double maxAcceleration = 0.0;
             // Linear from maxAccAtZero at 0 to maxAccAt90 at 25 m/s (90 km/h); e.g. 2 and 1 at
             // 12.5 m/s give 1.5, then divided by 3.6.
-            double num2 = maxAccAtZero + ((velocity * (maxAccAt90 - maxAccAtZero)) / 25.0);
-            num = num2 / 3.6;
-            return num;
+            double accelerationKmh = maxAccAtZero + ((velocity * (maxAccAt90 - maxAccAtZero)) / 25.0);
+            maxAcceleration = accelerationKmh / 3.6;
+            return maxAcceleration;
         }
     }
 }
