@@ -13,8 +13,8 @@ namespace Ixrano.Scop.Component
         /// </summary>
         public static double OptimizedRearAxelRatio(VehicleData vehicle, double velocity, double targetEngineSpeed)
         {
-            double num = RecomendedEndGearRatio(vehicle, velocity, targetEngineSpeed);
-            return num;
+            double ratio = RecomendedEndGearRatio(vehicle, velocity, targetEngineSpeed);
+            return ratio;
         }
 
         /// <summary>
@@ -22,36 +22,36 @@ namespace Ixrano.Scop.Component
         /// </summary>
         public static double OptimizedRearAxelRatio(VehicleData vehicle, double velocity)
         {
-            double num = (vehicle.engineData_str.recomendedEngineSpeed[0] + vehicle.engineData_str.recomendedEngineSpeed[1]) / 2.0;
-            double num2 = RecomendedEndGearRatio(vehicle, velocity, num);
-            return num2;
+            double targetEngineSpeed = (vehicle.engineData_str.recomendedEngineSpeed[0] + vehicle.engineData_str.recomendedEngineSpeed[1]) / 2.0;
+            double ratio = RecomendedEndGearRatio(vehicle, velocity, targetEngineSpeed);
+            return ratio;
         }
 
         private static double RecomendedEndGearRatio(VehicleData vehicle, double velocity, double targetEngineSpeed)
         {
             // The top gear is used, so the chosen ratio matches cruising in the highest gear.
-            int length = vehicle.gearboxData_str.numberOfGears;
+            int topGear = vehicle.gearboxData_str.numberOfGears;
             // Stays -1 when driveAxleRatios is empty, and that -1 is then written back to
             // ratioFinalGear.
-            double num2 = -1.0;
-            double num3 = 99999.0;
+            double bestRatio = -1.0;
+            double smallestDifference = 99999.0;
             for (int i = 0; i < vehicle.rearAxleData_str.driveAxleRatios.Length; i++)
             {
                 // CalculateEngineSpeed reads ratioFinalGear from the vehicle, so each candidate is
                 // stored before the call.
                 vehicle.rearAxleData_str.ratioFinalGear = vehicle.rearAxleData_str.driveAxleRatios[i];
-                double num5 = Engine.CalculateEngineSpeed(velocity, length, vehicle);
-                double num6 = Math.Abs((double) (targetEngineSpeed - num5));
+                double engineSpeed = Engine.CalculateEngineSpeed(velocity, topGear, vehicle);
+                double difference = Math.Abs((double) (targetEngineSpeed - engineSpeed));
                 // Strict comparison keeps the first ratio on a tie.
-                if (num3 > num6)
+                if (smallestDifference > difference)
                 {
-                    num2 = vehicle.rearAxleData_str.ratioFinalGear;
-                    num3 = num6;
+                    bestRatio = vehicle.rearAxleData_str.ratioFinalGear;
+                    smallestDifference = difference;
                 }
             }
             // Leaves the vehicle set to the best ratio rather than the last one tried.
-            vehicle.rearAxleData_str.ratioFinalGear = num2;
-            return num2;
+            vehicle.rearAxleData_str.ratioFinalGear = bestRatio;
+            return bestRatio;
         }
 
         public static double CalcPropSpeed(VehicleData vehicle, double speed)
@@ -61,12 +61,12 @@ namespace Ixrano.Scop.Component
 
         public static double calcRearAxleLosses(double rpm, double torque, VehicleData vehicle)
         {
-            double num = Ipol.TwoDimension(RearAxleData_str.lossMatrix, RearAxleData_str.LossMatrixRpm, RearAxleData_str.LossMatrixtorque, rpm, torque);
+            double matrixValue = Ipol.TwoDimension(RearAxleData_str.lossMatrix, RearAxleData_str.LossMatrixRpm, RearAxleData_str.LossMatrixtorque, rpm, torque);
             // Shifts the interpolated loss by the configured axle efficiency plus 0.02.
-            double num2 = num - (1.0 - (vehicle.rearAxleData_str.driveAxleEfficiency + 0.02));
+            double adjustedEfficiency = matrixValue - (1.0 - (vehicle.rearAxleData_str.driveAxleEfficiency + 0.02));
             // Returns the lost torque, not the torque passed on.
-            double num3 = torque * (1.0 - num2);
-            return num3;
+            double lostTorque = torque * (1.0 - adjustedEfficiency);
+            return lostTorque;
         }
     }
 }
