@@ -41,7 +41,7 @@ namespace Ixrano.Scop.Component
                 // stored before the call.
                 vehicle.rearAxleData_str.ratioFinalGear = vehicle.rearAxleData_str.driveAxleRatios[i];
                 double engineSpeed = Engine.CalculateEngineSpeed(velocity, topGear, vehicle);
-                double difference = Math.Abs((double) (targetEngineSpeed - engineSpeed));
+                double difference = Math.Abs(targetEngineSpeed - engineSpeed);
                 // Strict comparison keeps the first ratio on a tie.
                 if (smallestDifference > difference)
                 {
