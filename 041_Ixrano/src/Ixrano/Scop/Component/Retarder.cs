@@ -9,21 +9,21 @@ namespace Ixrano.Scop.Component
     {
         public static double RetarderIdleTorque(double rpm, int gear, VehicleData vehicle)
         {
-            double num2;
-            double num4;
+            double idleTorque;
+            double retarderRpm;
             // A secondary retarder sits after the gearbox, so its speed is engine rpm divided by
             // the gear ratio.
             if (!vehicle.gearboxData_str.retarderData_str.primaryRetarder)
             {
-                num4 = rpm / vehicle.gearboxData_str.gearBoxRatios[gear];
+                retarderRpm = rpm / vehicle.gearboxData_str.gearBoxRatios[gear];
             }
             else
             {
-                num4 = rpm;
+                retarderRpm = rpm;
             }
             // Row 0 holds rpm and row 1 holds torque; the lookup is clamped at the table ends.
-            num2 = Ipol.OneDimension(vehicle.gearboxData_str.retarderData_str.retarderIdleRpmTorque[1], vehicle.gearboxData_str.retarderData_str.retarderIdleRpmTorque[0], num4, true);
-            return num2;
+            idleTorque = Ipol.OneDimension(vehicle.gearboxData_str.retarderData_str.retarderIdleRpmTorque[1], vehicle.gearboxData_str.retarderData_str.retarderIdleRpmTorque[0], retarderRpm, true);
+            return idleTorque;
         }
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace Ixrano.Scop.Component
         /// </summary>
         public static double TorqueFromRetarder(double rpm, int gear, VehicleData vehicle, double exhaustOrEngineBrake)
         {
-            double num = 0.0;
+            double brakeTorque = 0.0;
             if (vehicle.gearboxData_str.retarder)
             {
                 double[] xArray = vehicle.gearboxData_str.retarderData_str.retarderBrakeTorque[0];
@@ -41,16 +41,16 @@ namespace Ixrano.Scop.Component
                 {
                     rpm /= vehicle.gearboxData_str.gearBoxRatios[gear];
                 }
-                num = Ipol.OneDimension(yArray, xArray, rpm, true);
+                brakeTorque = Ipol.OneDimension(yArray, xArray, rpm, true);
                 // Power limit as torque: kW times 1000 divided by rad/s.
-                double num2 = ((vehicle.gearboxData_str.retarderData_str.maxRetarderPower * 1000.0) / ConvertUnit.RpmToRadSec(rpm));
-                num = Math.Min(num2, num);
+                double powerLimitTorque = ((vehicle.gearboxData_str.retarderData_str.maxRetarderPower * 1000.0) / ConvertUnit.RpmToRadSec(rpm));
+                brakeTorque = Math.Min(powerLimitTorque, brakeTorque);
                 // Half of the exhaust or engine brake torque is subtracted from the
                 // radiator-limited torque.
-                double num3 = (((vehicle.maxRadiatorPower * 1000.0) / ConvertUnit.RpmToRadSec(rpm)) - (exhaustOrEngineBrake * 0.5));
-                num = Math.Min(num3, num);
+                double coolingLimitTorque = (((vehicle.maxRadiatorPower * 1000.0) / ConvertUnit.RpmToRadSec(rpm)) - (exhaustOrEngineBrake * 0.5));
+                brakeTorque = Math.Min(coolingLimitTorque, brakeTorque);
             }
-            return num;
+            return brakeTorque;
         }
     }
 }
