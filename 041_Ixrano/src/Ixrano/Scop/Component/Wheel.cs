@@ -7,12 +7,12 @@ namespace Ixrano.Scop.Component
     {
         public static double wheelMomentOfMomentum(VehicleData vehicle, double acc)
         {
-            double num;
+            double angularAcceleration;
             // Fixed inertia per wheel of 20, multiplied by wheel count and angular acceleration.
-            double num2 = 20.0;
-            num = acc / vehicle.tireRadius;
-            double num3 = (num2 * vehicle.numberOfWheels) * num;
-            return num3;
+            double wheelInertia = 20.0;
+            angularAcceleration = acc / vehicle.tireRadius;
+            double momentOfMomentum = (wheelInertia * vehicle.numberOfWheels) * angularAcceleration;
+            return momentOfMomentum;
         }
 
         public static double CalculateRollingResistance(double velocity, VehicleData vehicle)
