@@ -65,6 +65,16 @@ namespace EcuComponent.Tests
         }
 
         [Fact]
+        public void IOReaderWithoutServerThatNeverReadDisposes()
+        {
+            var reader = new IOReader();
+            reader.Add(Fan("readValue"), "");
+
+            reader.Dispose();
+            Assert.False(reader.IsReading);
+        }
+
+        [Fact]
         public void IOReaderActivatorActivatesAnIOAndResetsItsPin()
         {
             var activator = new ManagedFactory().CreateIOReaderActivator(GmsServer);
