@@ -192,7 +192,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IteratorEquals(Standard.qv.qw* iterator, Standard.qv.qw* _Right)
+	internal static unsafe bool IteratorNotEquals(Standard.qv.qw* iterator, Standard.qv.qw* _Right)
 	{
 		uint container = (uint)(*(int*)iterator);
 		int hasContainer;
@@ -664,7 +664,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool AreIteratorsEqualVp(Standard.vo.vp* iterator, Standard.vo.vp* _Right)
+	internal static unsafe bool AreIteratorsNotEqualVp(Standard.vo.vp* iterator, Standard.vo.vp* _Right)
 	{
 		uint container = (uint)(*(int*)iterator);
 		int hasContainer;
@@ -1087,7 +1087,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool AreIteratorsEqualWl(Standard.NativeVector.NativeVectorIterator* iterator, Standard.NativeVector.NativeVectorIterator* _Right)
+	internal static unsafe bool AreIteratorsNotEqualWl(Standard.NativeVector.NativeVectorIterator* iterator, Standard.NativeVector.NativeVectorIterator* _Right)
 	{
 		uint container = (uint)(*(int*)iterator);
 		int hasContainer;
@@ -1114,7 +1114,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool AreReverseIteratorsEqual(Standard.NativeSet.NativeSetHeader* iterator, Standard.NativeSet.NativeSetHeader* _Right)
+	internal static unsafe bool AreReverseIteratorsNotEqual(Standard.NativeSet.NativeSetHeader* iterator, Standard.NativeSet.NativeSetHeader* _Right)
 	{
 		uint container = (uint)(*(int*)iterator);
 		int hasContainer;
@@ -1134,7 +1134,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool AreConstIteratorsEqual2(Standard.NativeMap.const_iterator* iterator, Standard.NativeMap.const_iterator* _Right)
+	internal static unsafe bool AreConstIteratorsNotEqual2(Standard.NativeMap.const_iterator* iterator, Standard.NativeMap.const_iterator* _Right)
 	{
 		uint container = (uint)(*(int*)iterator);
 		int hasContainer;

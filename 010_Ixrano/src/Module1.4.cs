@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 internal partial class Module1
 {
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ProxyIteratorsEqual(std.qk.ProxyIterator* left, std.qk.ProxyIterator* right)
+    internal static unsafe bool ProxyIteratorsNotEqual(std.qk.ProxyIterator* left, std.qk.ProxyIterator* right)
     {
         // The first word of each iterator is its owning container. A zero or a mismatched
         // container goes to the invalid-parameter handler before the second words are read.
@@ -27,7 +27,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool VectorIteratorsEqual(std.VectorBase.VectorIterator* left, std.VectorBase.VectorIterator* right)
+    internal static unsafe bool VectorIteratorsNotEqual(std.VectorBase.VectorIterator* left, std.VectorBase.VectorIterator* right)
     {
         int container = *(int*)left;
         if (container == 0 || container != *(int*)right)
@@ -38,7 +38,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool BitsetIteratorsEqual(std.bv.const_iterator* left, std.bv.const_iterator* right)
+    internal static unsafe bool BitsetIteratorsNotEqual(std.bv.const_iterator* left, std.bv.const_iterator* right)
     {
         int container = *(int*)left;
         if (container == 0 || container != *(int*)right)
@@ -56,8 +56,6 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        // This compares with == while the sibling comparisons here use !=. Callers depend on
-        // whichever sense each method has, so keep it when editing.
         return *((int*)left + 1) == *((int*)right + 1);
     }
 
@@ -69,7 +67,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool MapBaseConstIteratorsEqual(std.MapBase.const_iterator* left, std.MapBase.const_iterator* right)
+    internal static unsafe bool MapBaseConstIteratorsNotEqual(std.MapBase.const_iterator* left, std.MapBase.const_iterator* right)
     {
         int container = *(int*)left;
         if (container == 0 || container != *(int*)right)
@@ -312,7 +310,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        // This is the == form of the MapBase comparison. MapBaseConstIteratorsEqual above returns
+        // This is the == form of the MapBase comparison. MapBaseConstIteratorsNotEqual above returns
         // the opposite result for the same inputs.
         return *((int*)left + 1) == *((int*)right + 1);
     }
@@ -700,7 +698,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool SequenceConstIteratorsEqual(std.SequenceBase.const_iterator* left, std.SequenceBase.const_iterator* right)
+    internal static unsafe bool SequenceConstIteratorsNotEqual(std.SequenceBase.const_iterator* left, std.SequenceBase.const_iterator* right)
     {
         int container = *(int*)left;
         if (container == 0 || container != *(int*)right)
@@ -711,7 +709,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool SequenceAltIteratorsEqual(std.SequenceAltBase.SequenceAltConstIterator* left, std.SequenceAltBase.SequenceAltConstIterator* right)
+    internal static unsafe bool SequenceAltIteratorsNotEqual(std.SequenceAltBase.SequenceAltConstIterator* left, std.SequenceAltBase.SequenceAltConstIterator* right)
     {
         int container = *(int*)left;
         if (container == 0 || container != *(int*)right)
@@ -733,7 +731,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool SequenceSlotIteratorsEqual(std.sf.SequenceSlotConstIterator* left, std.sf.SequenceSlotConstIterator* right)
+    internal static unsafe bool SequenceSlotIteratorsNotEqual(std.sf.SequenceSlotConstIterator* left, std.sf.SequenceSlotConstIterator* right)
     {
         int container = *(int*)left;
         if (container == 0 || container != *(int*)right)
@@ -744,7 +742,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool SetStoreKeysEqual(std.SetStore.SetStoreKey* left, std.SetStore.SetStoreKey* right)
+    internal static unsafe bool SetStoreKeysNotEqual(std.SetStore.SetStoreKey* left, std.SetStore.SetStoreKey* right)
     {
         int container = *(int*)left;
         if (container == 0 || container != *(int*)right)

@@ -563,7 +563,7 @@ internal partial class Module1
 	/// Both iterators must refer to the same nonzero container, otherwise _invalid_parameter_noinfo
 	/// is called. The result is true when the node words at +4 differ.
 	/// </summary>
-	internal static unsafe bool IsSameNode(std.uq.ur* self, std.uq.ur* _Right)
+	internal static unsafe bool IsDifferentNode(std.uq.ur* self, std.uq.ur* _Right)
 	{
 		int container = *(int*)self;
 		if (container == 0 || container != *(int*)_Right)

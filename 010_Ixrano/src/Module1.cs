@@ -122,14 +122,14 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IteratorEquals(std.ct.cu* left, std.ct.cu* right)
+    internal static unsafe bool IteratorNotEquals(std.ct.cu* left, std.ct.cu* right)
     {
         int container = *(int*)left;
         if (container == 0 || container != *(int*)right)
         {
             _invalid_parameter_noinfo();
         }
-        // Despite the name, this returns true when the two positions differ. The owner check above
+        // This returns true when the two positions differ. The owner check above
         // runs first, for iterators with no container or from different containers.
         return *(int*)((byte*)left + 4) != *(int*)((byte*)right + 4);
     }
@@ -237,7 +237,6 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        // Unlike most comparers here, this one returns true when the positions are equal.
         return *(int*)((byte*)left + 4) == *(int*)((byte*)right + 4);
     }
 
@@ -360,7 +359,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool VectorIteratorEquals(std.ee.ef* left, std.ee.ef* right)
+    internal static unsafe bool VectorIteratorNotEquals(std.ee.ef* left, std.ee.ef* right)
     {
         int container = *(int*)left;
         if (container == 0 || container != *(int*)right)
@@ -371,7 +370,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool SetIteratorEquals(ProxyPair* left, ProxyPair* right)
+    internal static unsafe bool SetIteratorNotEquals(ProxyPair* left, ProxyPair* right)
     {
         int container = *(int*)left;
         if (container == 0 || container != *(int*)right)
@@ -389,7 +388,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool MapIteratorEquals(std.el.em* left, std.el.em* right)
+    internal static unsafe bool MapIteratorNotEquals(std.el.em* left, std.el.em* right)
     {
         int container = *(int*)left;
         if (container == 0 || container != *(int*)right)
@@ -551,7 +550,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ConstIteratorEqualsFw(std.fw.const_iterator* left, std.fw.const_iterator* right)
+    internal static unsafe bool ConstIteratorNotEqualsFw(std.fw.const_iterator* left, std.fw.const_iterator* right)
     {
         int container = *(int*)left;
         if (container == 0 || container != *(int*)right)
@@ -607,15 +606,13 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ConstIteratorNotEqualsFw(std.fw.const_iterator* left, std.fw.const_iterator* right)
+    internal static unsafe bool ConstIteratorEqualsFw(std.fw.const_iterator* left, std.fw.const_iterator* right)
     {
         int container = *(int*)left;
         if (container == 0 || container != *(int*)right)
         {
             _invalid_parameter_noinfo();
         }
-        // Despite the name, this returns true when the positions are equal. ConstIteratorEqualsFw
-        // is the one that returns true when they differ.
         return *(int*)((byte*)left + 4) == *(int*)((byte*)right + 4);
     }
 
@@ -814,7 +811,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool BsIteratorEquals(BagKey* left, BagKey* right)
+    internal static unsafe bool BsIteratorNotEquals(BagKey* left, BagKey* right)
     {
         int container = *(int*)left;
         if (container == 0 || container != *(int*)right)
@@ -825,7 +822,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool GpIteratorEquals(std.gp.gq* left, std.gp.gq* right)
+    internal static unsafe bool GpIteratorNotEquals(std.gp.gq* left, std.gp.gq* right)
     {
         int container = *(int*)left;
         if (container == 0 || container != *(int*)right)
