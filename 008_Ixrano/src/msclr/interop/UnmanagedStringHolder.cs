@@ -18,10 +18,11 @@ namespace msclr.interop
 
         private void ReleaseString()
         {
-            // _ip is not reset after freeing, so disposing twice frees the same block twice.
+            // _ip is reset after freeing, so disposing twice frees the block once.
             if (_ip != IntPtr.Zero)
             {
                 Marshal.FreeHGlobal(_ip);
+                _ip = IntPtr.Zero;
             }
         }
 
@@ -32,6 +33,7 @@ namespace msclr.interop
                 if (_ip != IntPtr.Zero)
                 {
                     Marshal.FreeHGlobal(_ip);
+                    _ip = IntPtr.Zero;
                 }
             }
             else
