@@ -110,7 +110,8 @@ namespace Ixrano.Sdp.Product.Enterprise
                 {
                     return;
                 }
-                _performReconfigurationWorker = new PerformReconfigurationWorker(prop, EvaluatedSops);
+                var sops = EvaluatedSops;
+                _performReconfigurationWorker = new PerformReconfigurationWorker(prop, sops);
                 if (progressHandler != null)
                 {
                     _performReconfigurationWorker.ProgressChanged += progressHandler;
@@ -118,7 +119,7 @@ namespace Ixrano.Sdp.Product.Enterprise
                 _performReconfigurationWorker.RunWorkerCompleted +=
                     (e, o) =>
                         {
-                            EvaluatedSops.Refresh();
+                            sops.Refresh();
 
                             if (completedHandler != null)
                             {
