@@ -835,7 +835,7 @@ internal unsafe partial class Module1
 
     internal static std.NativeMap.iterator* RetreatIterator(std.NativeMap.iterator* iterator)
     {
-        IncrementConstIterator((std.yr.const_iterator*)iterator);
+        DecrementConstIterator((std.NativeMap.const_iterator*)iterator);
         return iterator;
     }
 
