@@ -33,6 +33,8 @@ namespace Product.Tests
             var property = (ILocalRebuildPropertyLong)product.ReconfigServices.LocalRebuildProperties.Single(p => p.Id == "EMS.MaxSpeed");
             Assert.Equal(LocalRebuildPropertyStatus.Ok, property.Status);
             Assert.Equal(90, property.Value);
+            Assert.Equal(30, property.Min);
+            Assert.Equal(130, property.Max);
 
             string error;
             Assert.False(property.WouldBeValidNewValue(131, out error));
