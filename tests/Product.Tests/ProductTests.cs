@@ -49,5 +49,34 @@ namespace Product.Tests
             sops.GetReconfigurations(out reconfigs, out info);
             Assert.Equal("100", reconfigs["EMS.MaxSpeed"].Value);
         }
+
+        /// <summary>A control unit that does not answer makes reading all servers end as Failed, not Succeded.</summary>
+        [Fact]
+        public void ReadingAllServersFromAnUnansweringUnitEndsAsFailed()
+        {
+            SynchronizationContext.SetSynchronizationContext(null);
+            var session = ScommNative.Product.CreateDefault();
+            LogicProgramTests.Connect(session, session.Vehicle.Unit(0x00));
+            session.Vehicle.IgnitionOn = false;
+            var done = new ManualResetEvent(false);
+            PropertyResult result = PropertyResult.Pending;
+            try
+            {
+                Ixrano.Sdp.Product.Enterprise.Manager.Instance.GetProduct().PropertiesServices.ReadPropertiesFromAllServers(progress =>
+                {
+                    if (progress.Result != PropertyResult.Pending && !done.WaitOne(0))
+                    {
+                        result = progress.Result;
+                        done.Set();
+                    }
+                });
+                Assert.True(done.WaitOne(10000));
+            }
+            finally
+            {
+                Ixrano.Sdp.Product.Enterprise.Manager.Instance.Release();
+            }
+            Assert.Equal(PropertyResult.Failed, result);
+        }
     }
 }
