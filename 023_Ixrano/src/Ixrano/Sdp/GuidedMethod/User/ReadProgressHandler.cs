@@ -256,9 +256,8 @@ namespace Ixrano.Sdp.GuidedMethod.User
         {
             // Only continuous commands get a maximum for the progress bar; all others switch to
             // pending mode, where no maximum is known.
-            byte num = command.IsContinuous ? (byte)1 : (byte)0;
-            _continuousMode = (num != 0);
-            if (num != 0)
+            _continuousMode = command.IsContinuous;
+            if (_continuousMode)
             {
                 // The backing fields are set directly and each change is announced by hand, so
                 // views bound to MaxValue and IsPendingMode still update.
