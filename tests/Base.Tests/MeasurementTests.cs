@@ -27,5 +27,14 @@ namespace Base.Tests
             Assert.Equal(37L, Factory.Convert(99L, temperature.Units["C"], temperature.Units["F"]));
             Assert.Equal("°C", MeasurementHelper.GetDefaultUnitNamePresentation("Temperature"));
         }
+
+        [Fact]
+        public void RoundingGoesToTheNearestMultipleOfTheResolution()
+        {
+            Assert.Equal(1.24, MeasurementHelper.CalculateRounding(1.2351, 0.01), 9);
+            Assert.Equal(1.25, MeasurementHelper.CalculateRounding(1.3, 0.25), 9);
+            Assert.Equal(0.0, MeasurementHelper.CalculateRounding(0.06, 0.2), 9);
+            Assert.Equal(5.0, MeasurementHelper.CalculateRounding(4.9, 2.5), 9);
+        }
     }
 }
