@@ -64,6 +64,18 @@ namespace ProductComponent.Tests
         }
 
         [Fact]
+        public void NavigatorChildGoesUnderTheItemWithItsParentId()
+        {
+            var wrapper = new FunctionalNavigatorModelWrapper();
+            wrapper.AddItem("P10", null, "Bus", "Truck", "Truck");
+            wrapper.AddItem("P1", null, "Truck", "Truck", "Truck");
+            wrapper.AddItem("P1.UF1", "P1", "Lighting", "UserFunction", "Default");
+
+            Assert.Empty(wrapper.Items[0].Items);
+            Assert.Equal("P1.UF1", Assert.Single(wrapper.Items[1].Items).Id);
+        }
+
+        [Fact]
         public void NavigationPathIsShownJoinedFromTheRoot()
         {
             string shown = null;
