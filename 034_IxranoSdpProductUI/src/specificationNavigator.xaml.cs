@@ -138,7 +138,7 @@ namespace Ixrano.Sdp.Product.UI
             var newItem = e.NewValue as ItemData;
             // Saved so the cursor the caller had set is restored in the finally block, even when
             // selection handling throws.
-            var orgCusrsor = Mouse.OverrideCursor;
+            var originalCursor = Mouse.OverrideCursor;
 
             try
             {
@@ -157,7 +157,7 @@ namespace Ixrano.Sdp.Product.UI
             }
             finally
             {
-                Mouse.OverrideCursor = orgCusrsor;
+                Mouse.OverrideCursor = originalCursor;
             }
         }
 

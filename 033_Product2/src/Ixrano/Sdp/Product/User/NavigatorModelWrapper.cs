@@ -155,43 +155,43 @@ namespace Ixrano.Sdp.Product.User
             get { return _rootItems; }
         }
 
-        public ItemData FindParent(ItemData currentItem, string parentidManagedString)
+        public ItemData FindParent(ItemData currentItem, string parentId)
         {
             // Breadth-first, so among equal ids the shallowest one is found first.
-            Queue<ItemData> squeue = new Queue<ItemData>();
-            squeue.Enqueue(currentItem);
-            while (squeue.Count > 0)
+            Queue<ItemData> queue = new Queue<ItemData>();
+            queue.Enqueue(currentItem);
+            while (queue.Count > 0)
             {
-                ItemData rightside = squeue.Dequeue();
+                ItemData candidate = queue.Dequeue();
                 // The search starts at currentItem itself, so it can be returned; ids must match
                 // exactly here.
-                if (rightside.Id == parentidManagedString)
+                if (candidate.Id == parentId)
                 {
-                    return rightside;
+                    return candidate;
                 }
-                foreach (ItemData item in rightside.Items)
+                foreach (ItemData item in candidate.Items)
                 {
-                    squeue.Enqueue(item);
+                    queue.Enqueue(item);
                 }
             }
             return null;
         }
 
-		public ItemData FindParentContains(ItemData currentItem, string parentidManagedString)
+		public ItemData FindParentContains(ItemData currentItem, string parentId)
 		{
-            Queue<ItemData> squeue = new Queue<ItemData>();
-            squeue.Enqueue(currentItem);
-            while (squeue.Count > 0)
+            Queue<ItemData> queue = new Queue<ItemData>();
+            queue.Enqueue(currentItem);
+            while (queue.Count > 0)
             {
-                ItemData rightside = squeue.Dequeue();
+                ItemData candidate = queue.Dequeue();
 				// Substring match: searching for "A1" also matches an item whose id is "XA12".
-				if (rightside.Id.Contains(parentidManagedString) == true)
+				if (candidate.Id.Contains(parentId) == true)
                 {
-                    return rightside;
+                    return candidate;
                 }
-                foreach (ItemData item in rightside.Items)
+                foreach (ItemData item in candidate.Items)
                 {
-                    squeue.Enqueue(item);
+                    queue.Enqueue(item);
                 }
             }
             return null;
