@@ -38,7 +38,6 @@ namespace Ixrano.Sdp.Measurement {
 			return result;
 		}
 		private static double CalculateRounding(double value, int increment) {
-			double rounded;
 			int remainder = 0;
 			// The value is truncated to an integer here; its fraction is added back to the
 			// remainder below. An increment of 0 throws DivideByZeroException.
@@ -48,8 +47,7 @@ namespace Ixrano.Sdp.Measurement {
 			// value of 8 gives 10.
 			int steps = (int) (((quotient * increment) + ((remainder + (value - (int) value)) * 2)) / increment);
 			value = steps * increment;
-			rounded = value;
-			return rounded;
+			return value;
 		}
 		/// <summary>
 		/// Rounds a value to the nearest multiple of the resolution. A resolution of 0 reaches the
@@ -65,7 +63,7 @@ namespace Ixrano.Sdp.Measurement {
 				// Values are scaled so that the resolution becomes a whole number. For example,
 				// with a resolution of 0.05 the factor is 100: 1.234 becomes 123, which rounds to
 				// 125 and then back to 1.25.
-				double factor = System.Math.Pow(10.0, (double) decimalPlaces);
+				double factor = System.Math.Pow(10.0, decimalPlaces);
 				scaledValue = value * factor;
 				scaledResolution = resolution * factor;
 				// The scaled resolution is rounded to even, so a scaled value such as 2.5 becomes
@@ -98,7 +96,7 @@ namespace Ixrano.Sdp.Measurement {
 			if (d1 == d2) {
 				result = true;
 			} else {
-				double difference = System.Math.Abs((double) (d1 - d2));
+				double difference = System.Math.Abs(d1 - d2);
 				// The tolerance is absolute (0.00001) and does not scale with the size of the
 				// values.
 				result = difference < Epsilon;
