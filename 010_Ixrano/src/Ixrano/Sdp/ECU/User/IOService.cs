@@ -595,13 +595,14 @@ namespace Ixrano.Sdp.ECU.User
                 }
               
                 // Zero, NaN and a whole resolution give 0 places. Otherwise the result is
-                // ceil(log10(1/r)): 0.01 gives 2, 0.25 gives 1, and 1 gives 0.
+                // the larger of ceil(log10(1/r)) and r's decimal scale: 0.01 gives 2, 0.25 gives 2,
+                // and 1 gives 0.
                 if (resolution >= double.Epsilon && !(double.IsNaN(resolution)))
                 {
                     if (resolution >= double.Epsilon && !(double.IsNaN(resolution)))
                     {
                         double exp = Math.Log10(1 / resolution);
-                        DecimalPlaces = (int)Math.Ceiling(exp);
+                        DecimalPlaces = Math.Max((int)Math.Ceiling(exp), (decimal.GetBits((decimal)resolution)[3] >> 16) & 0xFF);
                     }
                 }
             }

@@ -229,8 +229,8 @@ namespace Ixrano.Sdp.GuidedMethod.User
                 {
                     // Compute the number of decimal places required
                     // to represent the resolution, and round it up.
-                    this.DecimalPlaces = (int)System.Math.Ceiling(
-                        System.Math.Log10(1.0 / resolution));
+                    this.DecimalPlaces = System.Math.Max((int)System.Math.Ceiling(
+                        System.Math.Log10(1.0 / resolution)), (System.Decimal.GetBits((decimal)resolution)[3] >> 16) & 0xFF);
                 }
             }
             catch (System.Exception)
