@@ -460,7 +460,8 @@ namespace Ixrano.Sdp.UserFramework.UI
         }
 
         /// <summary>
-        /// Works in int, so the value and the step are truncated and must fit in Int32; a step
+        /// Works in int, so the step is truncated and the value must fit in Int32 (its fraction
+        /// counts in the half-step check); a step
         /// below 1 is treated as 1 so DivRem never divides by zero.
         /// </summary>
         private double CalculateRounding(double value, double increment)
@@ -476,7 +477,7 @@ namespace Ixrano.Sdp.UserFramework.UI
             // Example with a step of 5 and 123: quotient 24 and remainder 3, then 24*5+6 = 126,
             // and 126 divided by 5 gives 25, so 125 is returned.
             int intValue = Math.DivRem((int)value, inc, out remainder);
-            int inted = (int)(intValue * inc + remainder * 2);
+            int inted = (int)(intValue * inc + (remainder + (value - (int)value)) * 2);
             int intRetVal = Math.DivRem(inted, inc, out remainder);
             value = intRetVal * inc;
             return value;
