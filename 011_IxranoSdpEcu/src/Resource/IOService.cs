@@ -81,7 +81,7 @@ namespace Ixrano.Sdp.Ecu.Resource
         private int ResolutionToDecimalPlaces(double resolution)
         {
             // The sign is ignored and the integer part dropped; zero or NaN gives 0. Examples:
-            // 0.01 gives ceil(log10 100) = 2; 0.25 gives ceil(0.602) = 1; 3 gives 0.
+            // 0.01 gives 2; 0.25 gives 2; 0.5 gives 1; 3 gives 0.
             try
             {
                 int decimals = 0;
@@ -96,8 +96,12 @@ namespace Ixrano.Sdp.Ecu.Resource
                 {
                     return 0;
                 }
-                double a = System.Math.Log10(1 / resolution);   // resolution = 0.5 gives a = 0.301
-                decimals = (int)System.Math.Ceiling(a);         // returns 1 when resolution = 0.5
+                decimal frac = (decimal)resolution;
+                while (frac != System.Math.Truncate(frac))
+                {
+                    frac *= 10;
+                    decimals++;
+                }
                 return decimals;
             }
             catch (System.Exception)
