@@ -67,7 +67,8 @@ namespace Ixrano.Sdp.Ecu.Resource
 
         protected bool GetAttributeAsBool(string name)
         {
-            bool? value = Plc.GetAttribute(name).ToBool();
+            IGDT attribute = Plc.GetAttribute(name);
+            bool? value = attribute != null ? attribute.ToBool() : null;
             if (!value.HasValue) { value = false; }
             return value.Value;
         }
