@@ -104,6 +104,16 @@ namespace Ecu.Tests
             Assert.Equal(130L, maxSpeed.MaxValue);
         }
 
+        [Fact]
+        public unsafe void DecimalPlacesFollowTheResolution()
+        {
+            var parameter = new Parameter { Name = "Ratios", Value = "1.25,2.5", Resolution = "0.25", Type = (ushort)FpType.FloatVector };
+
+            var ratios = new Ixrano.Sdp.Ecu.Enterprise.SdpFpDecimalVector(new IcsFp(Objects.New<sops.IEcu.IFp>(parameter), null, 0));
+
+            Assert.Equal(2L, ratios.DecimalPlaces);
+        }
+
         private static unsafe IntPtr ProductHandle()
         {
             return (IntPtr)Objects.New<ICS_Product>(Session);
