@@ -320,7 +320,7 @@ namespace Ixrano.Sdp.Ecu.Enterprise
 		                if (_dutyCycleVariable.Samples[element.VectorIndex] >= ((IVectorElement)element).MinValue
                                 && _dutyCycleVariable.Samples[element.VectorIndex] <= ((IVectorElement)element).MaxValue)
                         {
-                            double sample = (double)_dutyCycleVariable.Samples[element.VectorIndex];
+                            double sample = _dutyCycleVariable.Samples[element.VectorIndex];
 
                             // Convert sample values to the standard unit in the specification if needed (mapped with physical quantity) and store for later comparison.
                             if (unitConversionNeeded)
@@ -497,9 +497,8 @@ namespace Ixrano.Sdp.Ecu.Enterprise
                     if (unitConversionNeeded)
                     {
                         var convertedBreakpoints = new ObservableCollection<double>();
-                        foreach (double sample in breakpoints)
+                        foreach (double value in breakpoints)
                         {
-                            double value = sample;
                             // Each breakpoint is converted through decimal as for samples; a NaN
                             // breakpoint is kept as NaN, since NaN values stand for string entries.
                             if (double.IsNaN(value))
@@ -572,9 +571,8 @@ namespace Ixrano.Sdp.Ecu.Enterprise
 
             if (breakpoint != null)
             {
-                foreach (double bp in breakpoint)
+                foreach (double breakpointAxis in breakpoint)
                 {
-                    double breakpointAxis = (double)bp;
                     if (!double.IsNaN(breakpointAxis))
                     {
                         // ToString uses the current culture, so the decimal separator in labels

@@ -266,7 +266,7 @@ namespace Ixrano.Sdp.Ecu.Enterprise
 
             foreach(var prop in resourceServer.PropertGroups)
             {
-                PropertyGroup propertyGroupValue = new PropertyGroup(info) {Resource = prop} as PropertyGroup;
+                PropertyGroup propertyGroupValue = new PropertyGroup(info) {Resource = prop};
                 dictionary[propertyGroupValue.Resource.Name] = propertyGroupValue;
             }
             return dictionary;
@@ -304,7 +304,7 @@ namespace Ixrano.Sdp.Ecu.Enterprise
                         ISdpFp sdpFp;
                         if (tempDict.TryGetValue(simpeProp.FunctionParameter, out sdpFp))
                         {
-                            SimpleProperty simpelPropValue = new SimpleProperty() {SdpFp = sdpFp, Resource = mainProp} as SimpleProperty;
+                            SimpleProperty simpelPropValue = new SimpleProperty() {SdpFp = sdpFp, Resource = mainProp};
                             prop = simpelPropValue;
                             (sdpFp as SdpFp).Property = prop;
                             (sdpFp as SdpFp).PhysicalQuantity = Ixrano.Sdp.Measurement.Factory.GetIBSManager().GetPhysicalQuantity(((Res.SimpleProperty) prop.Resource).PhysicalQuantity);
@@ -319,7 +319,7 @@ namespace Ixrano.Sdp.Ecu.Enterprise
                         Res.CombinedProperty combProp = (Res.CombinedProperty)mainProp;
                         if (tempDict.TryGetValue(combProp.FunctionParameter, out sdpFp))
                         {
-                            SimpleProperty simpelPropValue = new SimpleProperty() { SdpFp = sdpFp, Resource = mainProp } as SimpleProperty;
+                            SimpleProperty simpelPropValue = new SimpleProperty() { SdpFp = sdpFp, Resource = mainProp };
                             prop = simpelPropValue;
                             (sdpFp as SdpFp).Property = prop;
                             (sdpFp as SdpFp).PhysicalQuantity = Ixrano.Sdp.Measurement.Factory.GetIBSManager().GetPhysicalQuantity(((Res.CombinedProperty)prop.Resource).PhysicalQuantity);
