@@ -343,7 +343,7 @@ namespace Ixrano.VCIConfigurator.Application.ViewModel
 
 		private void ResetVCIWorkerRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			var success = (bool)e.Result;
+			var success = e.Error == null && (bool)e.Result;
 			IsResettingVCI = false;
 			// Exactly one of the two outcome flags ends up true.
 			ResetVCIFinished = success;
