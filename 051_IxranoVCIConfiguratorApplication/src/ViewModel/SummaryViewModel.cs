@@ -212,7 +212,7 @@ namespace Ixrano.VCIConfigurator.Application.ViewModel
         private void WriteConfigurationCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Successful write
-            bool success = e.Result != null && (bool)e.Result;
+            bool success = e.Error == null && e.Result != null && (bool)e.Result;
             if (success)
             {
                 // Success is set only on a successful write. A failure leaves it unchanged and
