@@ -41,6 +41,15 @@ namespace VCIConfigurator.Tests
         }
 
         [Fact]
+        public void AConfigurationPasswordRepeatNotYetEnteredIsAnError()
+        {
+            VCIConfigurationData data;
+            VCIConfigurationData.ReadVCIConfigurationData("", out data);
+
+            Assert.NotEmpty(data["ConfigurationPasswordRepeat"]);
+        }
+
+        [Fact]
         public void ChangingTheSsidMakesTheWpaKeyForTheNewSsid()
         {
             VCIConfigurationData data;
