@@ -146,17 +146,17 @@ internal partial class Module1
         return dest + count;
     }
 
-    internal static unsafe sbyte* GetNodeValueFlagAt21(TreeNodeAllocator._Node* node)
+    internal static unsafe sbyte* GetNodeIsNilFlag(TreeNodeAllocator._Node* node)
     {
         return (sbyte*)((byte*)node + 21);
     }
 
-    internal static unsafe TreeNodeAllocator._Node** GetNodeParentSlot(TreeNodeAllocator._Node* node)
+    internal static unsafe TreeNodeAllocator._Node** GetNodeLeftSlot(TreeNodeAllocator._Node* node)
     {
         return (TreeNodeAllocator._Node**)node;
     }
 
-    internal static unsafe TreeNodeAllocator._Node** GetNodeLeftSlot(TreeNodeAllocator._Node* node)
+    internal static unsafe TreeNodeAllocator._Node** GetNodeParentSlot(TreeNodeAllocator._Node* node)
     {
         return (TreeNodeAllocator._Node**)((byte*)node + 4);
     }
@@ -169,7 +169,7 @@ internal partial class Module1
     internal static unsafe TreeNodeAllocator._Node** GetTreeHeadSlot(TreeBase* tree)
     {
         // The header pointer is stored at offset 24 of the tree, and the root slot lies 4 bytes
-        // into it, where the header's left link would sit.
+        // into it, in the header's parent link.
         return (TreeNodeAllocator._Node**)(*(byte**)((byte*)tree + 24) + 4);
     }
 
@@ -188,7 +188,7 @@ internal partial class Module1
         delete(buffer);
     }
 
-    internal static unsafe sbyte* GetNodeIsNilFlag(TreeNodeAllocator._Node* node)
+    internal static unsafe sbyte* GetNodeColorFlag(TreeNodeAllocator._Node* node)
     {
         return (sbyte*)((byte*)node + 20);
     }
@@ -823,12 +823,12 @@ internal partial class Module1
         return holder;
     }
 
-    internal static unsafe MapTreeNode._Node** GetMapNodeParentSlot(MapTreeNode._Node* node)
+    internal static unsafe MapTreeNode._Node** GetMapNodeLeftSlot(MapTreeNode._Node* node)
     {
         return (MapTreeNode._Node**)node;
     }
 
-    internal static unsafe MapTreeNode._Node** GetMapNodeLeftSlot(MapTreeNode._Node* node)
+    internal static unsafe MapTreeNode._Node** GetMapNodeParentSlot(MapTreeNode._Node* node)
     {
         return (MapTreeNode._Node**)((byte*)node + 4);
     }
@@ -843,12 +843,12 @@ internal partial class Module1
         delete(nodes);
     }
 
-    internal static unsafe SetTreeNode._Node** GetSetNodeParentSlot(SetTreeNode._Node* node)
+    internal static unsafe SetTreeNode._Node** GetSetNodeLeftSlot(SetTreeNode._Node* node)
     {
         return (SetTreeNode._Node**)node;
     }
 
-    internal static unsafe SetTreeNode._Node** GetSetNodeLeftSlot(SetTreeNode._Node* node)
+    internal static unsafe SetTreeNode._Node** GetSetNodeParentSlot(SetTreeNode._Node* node)
     {
         return (SetTreeNode._Node**)((byte*)node + 4);
     }
@@ -888,7 +888,7 @@ internal partial class Module1
         return (SetTreeNode._Node**)(*(byte**)((byte*)tree + 24) + 4);
     }
 
-    internal static unsafe sbyte* GetMapNodeValueFlag(MapTreeNode._Node* node)
+    internal static unsafe sbyte* GetMapNodeColorFlag(MapTreeNode._Node* node)
     {
         return (sbyte*)((byte*)node + 68);
     }
@@ -915,7 +915,7 @@ internal partial class Module1
         DestroyMapValueHolder((MapValueHolder*)((byte*)node + 12));
     }
 
-    internal static unsafe sbyte* GetSetNodeValueFlag(SetTreeNode._Node* node)
+    internal static unsafe sbyte* GetSetNodeColorFlag(SetTreeNode._Node* node)
     {
         return (sbyte*)((byte*)node + 44);
     }

@@ -377,7 +377,7 @@ internal unsafe partial class Module1
     {
         return (sbyte*)((byte*)_Pnode + 15);
     }
-    internal static unsafe std.el._Node** ElNodeHeadLink(std.el._Node* _Pnode)
+    internal static unsafe std.el._Node** ElNodeLeftLink(std.el._Node* _Pnode)
     {
         return (std.el._Node**)_Pnode;
     }
@@ -449,7 +449,7 @@ internal unsafe partial class Module1
     {
         return (StdBaseView*)((byte*)_Pnode + 12);
     }
-    internal static unsafe std.tf._Node** TfNodeHeadLink(std.tf._Node* _Pnode)
+    internal static unsafe std.tf._Node** TfNodeLeftLink(std.tf._Node* _Pnode)
     {
         return (std.tf._Node**)_Pnode;
     }
@@ -662,7 +662,7 @@ internal unsafe partial class Module1
     {
         return (sbyte*)((byte*)_Pnode + 14);
     }
-    internal static unsafe std.el._Node** ElNodeLeftLink(std.el._Node* _Pnode)
+    internal static unsafe std.el._Node** ElNodeParentLink(std.el._Node* _Pnode)
     {
         return (std.el._Node**)((byte*)_Pnode + 4);
     }
@@ -674,11 +674,11 @@ internal unsafe partial class Module1
     {
         return (sbyte*)((byte*)_Pnode + 21);
     }
-    internal static unsafe std.em._Node** EmNodeHeadLink(std.em._Node* _Pnode)
+    internal static unsafe std.em._Node** EmNodeLeftLink(std.em._Node* _Pnode)
     {
         return (std.em._Node**)_Pnode;
     }
-    internal static unsafe std.em._Node** EmNodeLeftLink(std.em._Node* _Pnode)
+    internal static unsafe std.em._Node** EmNodeParentLink(std.em._Node* _Pnode)
     {
         return (std.em._Node**)((byte*)_Pnode + 4);
     }
@@ -705,11 +705,11 @@ internal unsafe partial class Module1
     {
         return (sbyte*)((byte*)_Pnode + 21);
     }
-    internal static unsafe std.td._Node** TdNodeHeadLink(std.td._Node* _Pnode)
+    internal static unsafe std.td._Node** TdNodeLeftLink(std.td._Node* _Pnode)
     {
         return (std.td._Node**)_Pnode;
     }
-    internal static unsafe std.td._Node** TdNodeLeftLink(std.td._Node* _Pnode)
+    internal static unsafe std.td._Node** TdNodeParentLink(std.td._Node* _Pnode)
     {
         return (std.td._Node**)((byte*)_Pnode + 4);
     }
@@ -733,11 +733,11 @@ internal unsafe partial class Module1
     {
         return (sbyte*)((byte*)_Pnode + 21);
     }
-    internal static unsafe std.te._Node** TeNodeHeadLink(std.te._Node* _Pnode)
+    internal static unsafe std.te._Node** TeNodeLeftLink(std.te._Node* _Pnode)
     {
         return (std.te._Node**)_Pnode;
     }
-    internal static unsafe std.te._Node** TeNodeLeftLink(std.te._Node* _Pnode)
+    internal static unsafe std.te._Node** TeNodeParentLink(std.te._Node* _Pnode)
     {
         return (std.te._Node**)((byte*)_Pnode + 4);
     }
@@ -761,7 +761,7 @@ internal unsafe partial class Module1
     {
         return (sbyte*)((byte*)_Pnode + 44);
     }
-    internal static unsafe std.tf._Node** TfNodeLeftLink(std.tf._Node* _Pnode)
+    internal static unsafe std.tf._Node** TfNodeParentLink(std.tf._Node* _Pnode)
     {
         return (std.tf._Node**)((byte*)_Pnode + 4);
     }
@@ -777,11 +777,11 @@ internal unsafe partial class Module1
     {
         return (sbyte*)((byte*)_Pnode + 45);
     }
-    internal static unsafe std.tg._Node** TgNodeHeadLink(std.tg._Node* _Pnode)
+    internal static unsafe std.tg._Node** TgNodeLeftLink(std.tg._Node* _Pnode)
     {
         return (std.tg._Node**)_Pnode;
     }
-    internal static unsafe std.tg._Node** TgNodeLeftLink(std.tg._Node* _Pnode)
+    internal static unsafe std.tg._Node** TgNodeParentLink(std.tg._Node* _Pnode)
     {
         return (std.tg._Node**)((byte*)_Pnode + 4);
     }
@@ -805,11 +805,11 @@ internal unsafe partial class Module1
     {
         return (sbyte*)((byte*)_Pnode + 45);
     }
-    internal static unsafe std.th._Node** ThNodeHeadLink(std.th._Node* _Pnode)
+    internal static unsafe std.th._Node** ThNodeLeftLink(std.th._Node* _Pnode)
     {
         return (std.th._Node**)_Pnode;
     }
-    internal static unsafe std.th._Node** ThNodeLeftLink(std.th._Node* _Pnode)
+    internal static unsafe std.th._Node** ThNodeParentLink(std.th._Node* _Pnode)
     {
         return (std.th._Node**)((byte*)_Pnode + 4);
     }

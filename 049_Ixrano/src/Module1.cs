@@ -135,17 +135,17 @@ internal partial class Module1
     /// </summary>
     internal unsafe static sbyte* GetKhNodeIsNilFlag(std.kh._Node* _Pnode) => (sbyte*)((nint)_Pnode + 45);
 
-    internal unsafe static std.kh._Node** GetKhNodeParentLink(std.kh._Node* _Pnode) => (std.kh._Node**)_Pnode;
+    internal unsafe static std.kh._Node** GetKhNodeLeftLink(std.kh._Node* _Pnode) => (std.kh._Node**)_Pnode;
 
-    internal unsafe static std.kh._Node** GetKhNodeLeftLink(std.kh._Node* _Pnode) => (std.kh._Node**)((nint)_Pnode + 4);
+    internal unsafe static std.kh._Node** GetKhNodeParentLink(std.kh._Node* _Pnode) => (std.kh._Node**)((nint)_Pnode + 4);
 
     internal unsafe static std.kh._Node** GetKhNodeRightLink(std.kh._Node* _Pnode) => (std.kh._Node**)((nint)_Pnode + 8);
 
     internal unsafe static sbyte* GetKiNodeIsNilFlag(std.ki._Node* _Pnode) => (sbyte*)((nint)_Pnode + 45);
 
-    internal unsafe static std.ki._Node** GetKiNodeParentLink(std.ki._Node* _Pnode) => (std.ki._Node**)_Pnode;
+    internal unsafe static std.ki._Node** GetKiNodeLeftLink(std.ki._Node* _Pnode) => (std.ki._Node**)_Pnode;
 
-    internal unsafe static std.ki._Node** GetKiNodeLeftLink(std.ki._Node* _Pnode) => (std.ki._Node**)((nint)_Pnode + 4);
+    internal unsafe static std.ki._Node** GetKiNodeParentLink(std.ki._Node* _Pnode) => (std.ki._Node**)((nint)_Pnode + 4);
 
     internal unsafe static std.ki._Node** GetKiNodeRightLink(std.ki._Node* _Pnode) => (std.ki._Node**)((nint)_Pnode + 8);
 
@@ -345,16 +345,16 @@ internal partial class Module1
     }
     /// <summary>
     /// In these nodes the colour byte is at offset 68 and the nil flag at 69, after a 64-byte
-    /// region that starts at offset 4 and includes the left and right links.
+    /// region that starts at offset 4 and includes the parent and right links.
     /// </summary>
     internal unsafe static sbyte* GetMeNodeIsNilFlag(std.me._Node* _Pnode) => (sbyte*)((nint)_Pnode + 69);
 
-    internal unsafe static std.me._Node** GetMeNodeParentLink(std.me._Node* _Pnode) => (std.me._Node**)_Pnode;
+    internal unsafe static std.me._Node** GetMeNodeLeftLink(std.me._Node* _Pnode) => (std.me._Node**)_Pnode;
 
     internal unsafe static std.me._Node** GetMeNodeRightLink(std.me._Node* _Pnode) => (std.me._Node**)((nint)_Pnode + 8);
 
     /// <summary>
-    /// The head node pointer lives at offset 24; offset 4 of the head is its left link.
+    /// The head node pointer lives at offset 24; offset 4 of the head is its parent link, the root.
     /// </summary>
     internal unsafe static std.me._Node** GetLaHeadNode(std.la* e) => (std.me._Node**)(*(nint*)((nint)e + 24) + 4);
 
@@ -373,7 +373,7 @@ internal partial class Module1
 
     internal unsafe static sbyte* GetMfNodeIsNilFlag(std.mf._Node* _Pnode) => (sbyte*)((nint)_Pnode + 69);
 
-    internal unsafe static std.mf._Node** GetMfNodeParentLink(std.mf._Node* _Pnode) => (std.mf._Node**)_Pnode;
+    internal unsafe static std.mf._Node** GetMfNodeLeftLink(std.mf._Node* _Pnode) => (std.mf._Node**)_Pnode;
 
     internal unsafe static std.mf._Node** GetMfNodeRightLink(std.mf._Node* _Pnode) => (std.mf._Node**)((nint)_Pnode + 8);
 
@@ -443,7 +443,7 @@ internal partial class Module1
 
     internal unsafe static sbyte* GetMeNodeColorFlag(std.me._Node* _Pnode) => (sbyte*)((nint)_Pnode + 68);
 
-    internal unsafe static std.me._Node** GetMeNodeLeftLink(std.me._Node* _Pnode) => (std.me._Node**)((nint)_Pnode + 4);
+    internal unsafe static std.me._Node** GetMeNodeParentLink(std.me._Node* _Pnode) => (std.me._Node**)((nint)_Pnode + 4);
 
     internal unsafe static void ReleaseMeNode(
         std.mj* e,
@@ -456,7 +456,7 @@ internal partial class Module1
 
     internal unsafe static sbyte* GetMfNodeColorFlag(std.mf._Node* _Pnode) => (sbyte*)((nint)_Pnode + 68);
 
-    internal unsafe static std.mf._Node** GetMfNodeLeftLink(std.mf._Node* _Pnode) => (std.mf._Node**)((nint)_Pnode + 4);
+    internal unsafe static std.mf._Node** GetMfNodeParentLink(std.mf._Node* _Pnode) => (std.mf._Node**)((nint)_Pnode + 4);
 
     internal unsafe static void ReleaseMfNode(
         std.mk* e,
@@ -543,8 +543,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Frees a subtree whose nodes hold their parent at offset 0, left at 4, right at 8 and the nil
-    /// flag at 69. It recurses into each right child and walks the left chain in a loop, so
+    /// Frees a subtree whose nodes hold their left link at offset 0, parent at 4, right at 8 and the
+    /// nil flag at 69. It recurses into each right child and walks the left chain in a loop, so
     /// recursion depth follows only right links. Nothing happens when the root passed in is the nil
     /// head.
     /// </summary>
