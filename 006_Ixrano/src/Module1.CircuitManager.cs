@@ -118,7 +118,7 @@ internal partial class Module1
 			Module1.ClearMapTree(map, (Standard.xc._Node*)(*(int*)((byte*)node + 8)));
 			node = (Standard.xc._Node*)(*(int*)node);
 			Standard.NativeStringBuffer* value = (Standard.NativeStringBuffer*)((byte*)_Rootnode + 12);
-			Module1.eqb(value);
+			Module1.DestroyStringBuffer(value);
 			Module1.delete((void*)_Rootnode);
 			_Rootnode = node;
 		}
@@ -127,7 +127,7 @@ internal partial class Module1
 	internal unsafe static void DestroyMapNodeValue(Standard.NativeMapAllocator* allocator, Standard.xc._Node* _Ptr)
 	{
 		Standard.NativeStringBuffer* value = (Standard.NativeStringBuffer*)((byte*)_Ptr + 12);
-		Module1.eqb(value);
+		Module1.DestroyStringBuffer(value);
 	}
 
 	internal unsafe static void MoveVectorRange(Standard.NativeVector* vector, Standard.NativeVector.NativeVectorIterator _Where, Standard.NativeVector.NativeVectorIterator _First, Standard.NativeVector.NativeVectorIterator _Last)
@@ -149,7 +149,7 @@ internal partial class Module1
 			}
 			else
 			{
-				Module1.gia(_Ptr, _Val);
+				Module1.CopyConstructGenericData(_Ptr, _Val);
 				constructed = true;
 			}
 		}
@@ -173,7 +173,7 @@ internal partial class Module1
 			{
 				if (memory != null)
 				{
-					manager = Module1.eto(memory);
+					manager = Module1.ConstructCircuitMgr(memory);
 					constructed = true;
 				}
 				else
@@ -208,27 +208,27 @@ internal partial class Module1
 
 	internal unsafe static void DestroyListNodeA(Standard.NativeListNodeA* node)
 	{
-		Module1.gfh((Standard.ListId*)node);
+		Module1.DestroyListId((Standard.ListId*)node);
 	}
 
 	internal unsafe static void DestroyListNodeB(Standard.NativeListNodeB* node)
 	{
-		Module1.gfh((Standard.ListId*)node);
+		Module1.DestroyListId((Standard.ListId*)node);
 	}
 
 	internal unsafe static void DestroyListNodeC(Standard.NativeListNodeC* node)
 	{
-		Module1.gfh((Standard.ListId*)node);
+		Module1.DestroyListId((Standard.ListId*)node);
 	}
 
 	internal unsafe static void DestroyListNodeD(Standard.NativeListNodeD* node)
 	{
-		Module1.gfh((Standard.ListId*)node);
+		Module1.DestroyListId((Standard.ListId*)node);
 	}
 
 	internal unsafe static void DestroyListNodeE(Standard.NativeListNodeE* node)
 	{
-		Module1.gfh((Standard.ListId*)node);
+		Module1.DestroyListId((Standard.ListId*)node);
 	}
 
 	internal unsafe static Standard.NativeRegistry* GetCircuitRegistry(Circuit2.CircuitEntities.CircuitMgr* manager)
@@ -475,7 +475,7 @@ internal partial class Module1
 			Module1.ClearMultiMapTree(multiMap, (Standard.zd._Node*)(*(int*)((byte*)node + 8)));
 			node = (Standard.zd._Node*)(*(int*)node);
 			Standard.NativeListNodeA* value = (Standard.NativeListNodeA*)((byte*)_Rootnode + 12);
-			Module1.gfh((Standard.ListId*)value);
+			Module1.DestroyListId((Standard.ListId*)value);
 			Module1.delete((void*)_Rootnode);
 			_Rootnode = node;
 		}
@@ -509,7 +509,7 @@ internal partial class Module1
 			Module1.ClearMultiSetTree(multiSet, (Standard.ze._Node*)(*(int*)((byte*)node + 8)));
 			node = (Standard.ze._Node*)(*(int*)node);
 			Standard.NativeListNodeE* value = (Standard.NativeListNodeE*)((byte*)_Rootnode + 12);
-			Module1.gfh((Standard.ListId*)value);
+			Module1.DestroyListId((Standard.ListId*)value);
 			Module1.delete((void*)_Rootnode);
 			_Rootnode = node;
 		}
@@ -589,7 +589,7 @@ internal partial class Module1
 			Module1.ClearHashTree(hashTable, (Standard.zf._Node*)(*(int*)((byte*)node + 8)));
 			node = (Standard.zf._Node*)(*(int*)node);
 			Standard.ym* value = (Standard.ym*)((byte*)_Rootnode + 12);
-			Module1.gfh((Standard.ListId*)value);
+			Module1.DestroyListId((Standard.ListId*)value);
 			Module1.delete((void*)_Rootnode);
 			_Rootnode = node;
 		}
@@ -608,7 +608,7 @@ internal partial class Module1
 	internal unsafe static void DestroyNodeFValue(Standard.NativeDisposerJ* disposer, Standard.zf._Node* _Ptr)
 	{
 		Standard.ym* value = (Standard.ym*)((byte*)_Ptr + 12);
-		Module1.gfh((Standard.ListId*)value);
+		Module1.DestroyListId((Standard.ListId*)value);
 	}
 
 	internal unsafe static sbyte* NodeGValueAddress(Standard.zg._Node* _Pnode)
@@ -634,7 +634,7 @@ internal partial class Module1
 			Module1.ClearListTree(list, (Standard.zg._Node*)(*(int*)((byte*)node + 8)));
 			node = (Standard.zg._Node*)(*(int*)node);
 			Standard.NativeListNodeB* value = (Standard.NativeListNodeB*)((byte*)_Rootnode + 12);
-			Module1.gfh((Standard.ListId*)value);
+			Module1.DestroyListId((Standard.ListId*)value);
 			Module1.delete((void*)_Rootnode);
 			_Rootnode = node;
 		}
@@ -668,7 +668,7 @@ internal partial class Module1
 			Module1.ClearDequeTree(deque, (Standard.zh._Node*)(*(int*)((byte*)node + 8)));
 			node = (Standard.zh._Node*)(*(int*)node);
 			Standard.NativeListNodeD* value = (Standard.NativeListNodeD*)((byte*)_Rootnode + 12);
-			Module1.gfh((Standard.ListId*)value);
+			Module1.DestroyListId((Standard.ListId*)value);
 			Module1.delete((void*)_Rootnode);
 			_Rootnode = node;
 		}
@@ -757,7 +757,7 @@ internal partial class Module1
 	internal unsafe static void DestroyNodeDValue(Standard.NativeDisposerL* disposer, Standard.zd._Node* _Ptr)
 	{
 		Standard.NativeListNodeA* value = (Standard.NativeListNodeA*)((byte*)_Ptr + 12);
-		Module1.gfh((Standard.ListId*)value);
+		Module1.DestroyListId((Standard.ListId*)value);
 	}
 
 	internal unsafe static sbyte* NodeEParentAddress(Standard.ze._Node* _Pnode)
@@ -778,7 +778,7 @@ internal partial class Module1
 	internal unsafe static void DestroyNodeEValue(Standard.NativeDisposerM* disposer, Standard.ze._Node* _Ptr)
 	{
 		Standard.NativeListNodeE* value = (Standard.NativeListNodeE*)((byte*)_Ptr + 12);
-		Module1.gfh((Standard.ListId*)value);
+		Module1.DestroyListId((Standard.ListId*)value);
 	}
 
 	internal unsafe static sbyte* NodeGParentAddress(Standard.zg._Node* _Pnode)
@@ -799,7 +799,7 @@ internal partial class Module1
 	internal unsafe static void DestroyNodeGValue(Standard.NativeDisposerN* disposer, Standard.zg._Node* _Ptr)
 	{
 		Standard.NativeListNodeB* value = (Standard.NativeListNodeB*)((byte*)_Ptr + 12);
-		Module1.gfh((Standard.ListId*)value);
+		Module1.DestroyListId((Standard.ListId*)value);
 	}
 
 	internal unsafe static sbyte* NodeHParentAddress(Standard.zh._Node* _Pnode)
@@ -820,7 +820,7 @@ internal partial class Module1
 	internal unsafe static void DestroyNodeHValue(Standard.NativeDisposerO* disposer, Standard.zh._Node* _Ptr)
 	{
 		Standard.NativeListNodeD* value = (Standard.NativeListNodeD*)((byte*)_Ptr + 12);
-		Module1.gfh((Standard.ListId*)value);
+		Module1.DestroyListId((Standard.ListId*)value);
 	}
 
 	internal unsafe static Standard.zk._Node** NodeKLeftLink(Standard.zk._Node* _Pnode)
@@ -854,12 +854,12 @@ internal partial class Module1
 
 	internal unsafe static void DestroyOwnerY(Standard.NativeOwnerY* owner)
 	{
-		Module1.gfh((Standard.ListId*)owner);
+		Module1.DestroyListId((Standard.ListId*)owner);
 	}
 
 	internal unsafe static void DestroyOwnerZZ(Standard.NativeOwnerZZ* owner)
 	{
-		Module1.gfh((Standard.ListId*)owner);
+		Module1.DestroyListId((Standard.ListId*)owner);
 	}
 
 	internal unsafe static Standard.ListId* GetComponentName(Circuit2.CircuitEntities.Component* component)
@@ -920,12 +920,12 @@ internal partial class Module1
 
 	internal unsafe static void DestroyOwnerAAA(Standard.NativeOwnerAAA* owner)
 	{
-		Module1.gfh((Standard.ListId*)owner);
+		Module1.DestroyListId((Standard.ListId*)owner);
 	}
 
 	internal unsafe static void DestroyOwnerN(Standard.NativeOwnerN* owner)
 	{
-		Module1.gfh((Standard.ListId*)owner);
+		Module1.DestroyListId((Standard.ListId*)owner);
 	}
 
 	internal unsafe static Standard.NativeRecord* GetComponentRecord(Circuit2.CircuitEntities.Component* component)
@@ -1025,7 +1025,7 @@ internal partial class Module1
 			Module1.ClearTreeSetNodes(treeSet, (Standard.zk._Node*)(*(int*)((byte*)node + 8)));
 			node = (Standard.zk._Node*)(*(int*)node);
 			Standard.NativeOwnerN* value = (Standard.NativeOwnerN*)((byte*)_Rootnode + 12);
-			Module1.gfh((Standard.ListId*)value);
+			Module1.DestroyListId((Standard.ListId*)value);
 			Module1.delete((void*)_Rootnode);
 			_Rootnode = node;
 		}
@@ -1044,7 +1044,7 @@ internal partial class Module1
 	internal unsafe static void DestroyNodeKValue(Standard.NativeDisposerAG* disposer, Standard.zk._Node* _Ptr)
 	{
 		Standard.NativeOwnerN* value = (Standard.NativeOwnerN*)((byte*)_Ptr + 12);
-		Module1.gfh((Standard.ListId*)value);
+		Module1.DestroyListId((Standard.ListId*)value);
 	}
 
 	internal unsafe static sbyte* NodeAFParentAddress(Standard.aaf._Node* _Pnode)
@@ -1070,7 +1070,7 @@ internal partial class Module1
 			Module1.ClearTreeOwnerNodes(treeOwner, (Standard.aaf._Node*)(*(int*)((byte*)node + 8)));
 			node = (Standard.aaf._Node*)(*(int*)node);
 			Standard.NativeOwnerZZ* value = (Standard.NativeOwnerZZ*)((byte*)_Rootnode + 12);
-			Module1.gfh((Standard.ListId*)value);
+			Module1.DestroyListId((Standard.ListId*)value);
 			Module1.delete((void*)_Rootnode);
 			_Rootnode = node;
 		}
@@ -1079,7 +1079,7 @@ internal partial class Module1
 	internal unsafe static void DestroyNodeAFValue(Standard.NativeDisposerAH* disposer, Standard.aaf._Node* _Ptr)
 	{
 		Standard.NativeOwnerZZ* value = (Standard.NativeOwnerZZ*)((byte*)_Ptr + 12);
-		Module1.gfh((Standard.ListId*)value);
+		Module1.DestroyListId((Standard.ListId*)value);
 	}
 
 	internal unsafe static Circuit2.CircuitEntities.Part** MovePartsForward(Standard.NativePartList* partList, Circuit2.CircuitEntities.Part** _First, Circuit2.CircuitEntities.Part** _Last, Circuit2.CircuitEntities.Part** _Ptr)

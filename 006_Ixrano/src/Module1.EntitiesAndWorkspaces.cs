@@ -170,7 +170,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void DisposeCircuitException(CircuitException* exception) {
-        ggi((eh.BaseException*)exception);
+        DestroyEhBaseException((eh.BaseException*)exception);
     }
 
     internal static unsafe void ResetComponentGroup(ComponentGroup* group) {
@@ -196,15 +196,15 @@ internal partial class Module1 {
     }
 
     internal static unsafe void DisposeConnectionFailure(FailedToCreateConnectionException* exception) {
-        ggi((eh.BaseException*)exception);
+        DestroyEhBaseException((eh.BaseException*)exception);
     }
 
     internal static unsafe void DisposeCircuitFailure(FailedToCreateCircuitException* exception) {
-        ggi((eh.BaseException*)exception);
+        DestroyEhBaseException((eh.BaseException*)exception);
     }
 
     internal static unsafe void DisposeResolveFailure(ResolveCircuitsException* exception) {
-        ggi((eh.BaseException*)exception);
+        DestroyEhBaseException((eh.BaseException*)exception);
     }
 
     [SpecialName]
@@ -354,15 +354,15 @@ internal partial class Module1 {
     }
 
     internal static unsafe void DisposeConnectorFailure(FailedToCreateConnectorException* exception) {
-        ggi((eh.BaseException*)exception);
+        DestroyEhBaseException((eh.BaseException*)exception);
     }
 
     internal static unsafe void DisposeGroupFailure(ComponentGroupException* exception) {
-        ggi((eh.BaseException*)exception);
+        DestroyEhBaseException((eh.BaseException*)exception);
     }
 
     internal static unsafe void DisposeComponentFailure(FailedToCreateComponentException* exception) {
-        ggi((eh.BaseException*)exception);
+        DestroyEhBaseException((eh.BaseException*)exception);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -371,11 +371,11 @@ internal partial class Module1 {
     }
 
     internal static unsafe void DisposeEntityManagerFailure(CreateEntMgrFailedException* exception) {
-        ggi((eh.BaseException*)exception);
+        DestroyEhBaseException((eh.BaseException*)exception);
     }
 
     internal static unsafe void ReleaseStringStorage(StringStorage* storage) {
-        gfh((ListId*)storage);
+        DestroyListId((ListId*)storage);
     }
 
     internal static unsafe void ReleaseBufferStorage(BufferStorage* storage) {
@@ -408,7 +408,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void DisposePartFailure(FailedToCreatePartException* exception) {
-        ggi((eh.BaseException*)exception);
+        DestroyEhBaseException((eh.BaseException*)exception);
     }
 
     /// <summary>
@@ -435,7 +435,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void ReleaseBufferHolder(BufferHolder* holder) {
-        gfh((ListId*)holder);
+        DestroyListId((ListId*)holder);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -527,7 +527,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void ReleaseValueNodeContent(ValueTreeAllocator* allocator, acv._Node* _Ptr) {
         BufferHolder* holder = (BufferHolder*)((byte*)_Ptr + 12);
-        gfh((ListId*)holder);
+        DestroyListId((ListId*)holder);
     }
 
     internal static unsafe BufferAllocatorA* AllocateBufferAllocatorA(BufferAllocatorA* allocator, BufferAllocatorArg* _Al) {
@@ -576,7 +576,7 @@ internal partial class Module1 {
         while (*(sbyte*)((byte*)node + 129) == 0) {
             DestroyListTree(list, *(acu._Node**)((byte*)node + 8));
             node = *(acu._Node**)node;
-            fvc((ValueHolder*)((byte*)_Rootnode + 12));
+            DestroyValueHolder((ValueHolder*)((byte*)_Rootnode + 12));
             delete(_Rootnode);
             _Rootnode = node;
         }
@@ -586,7 +586,7 @@ internal partial class Module1 {
     /// Releases the held value at offset 12 without freeing the node.
     /// </summary>
     internal static unsafe void ReleaseSmallTreeNodeContent(SmallTreeAllocator* allocator, acu._Node* _Ptr) {
-        fvc((ValueHolder*)((byte*)_Ptr + 12));
+        DestroyValueHolder((ValueHolder*)((byte*)_Ptr + 12));
     }
 
     /// <summary>
@@ -599,7 +599,7 @@ internal partial class Module1 {
             DestroyMapValueTree(map, *(acv._Node**)((byte*)node + 8));
             node = *(acv._Node**)node;
             BufferHolder* holder = (BufferHolder*)((byte*)_Rootnode + 12);
-            gfh((ListId*)holder);
+            DestroyListId((ListId*)holder);
             delete(_Rootnode);
             _Rootnode = node;
         }
@@ -948,7 +948,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void ReleaseWorkspaceName(WorkspaceNameIs* name) {
-        gfh((ListId*)name);
+        DestroyListId((ListId*)name);
     }
 
     internal static unsafe IPresenter* GetServicePresenter(Service* service) {

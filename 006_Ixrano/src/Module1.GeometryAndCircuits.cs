@@ -188,7 +188,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseLinePoint(Standard.uk* node)
 	{
-		eem((Circuit2.User2.LineList.LinePP*)node);
+		DestroyLinePoint((Circuit2.User2.LineList.LinePP*)node);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -275,7 +275,7 @@ internal partial class Module1
 			// freed.
 			if (_Ptr != null)
 			{
-				eez(_Ptr, _Val);
+				CopyConstructLinePoint(_Ptr, _Val);
 			}
 			constructed = true;
 		}
@@ -608,7 +608,7 @@ internal partial class Module1
 
 	internal static unsafe void ResetComponentBase(Standard.vc* iterator)
 	{
-		gfh((Standard.ListId*)iterator);
+		DestroyListId((Standard.ListId*)iterator);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -798,7 +798,7 @@ internal partial class Module1
 		{
 			if (_Ptr != null)
 			{
-				cpw(_Ptr, _Val);
+				CopyConstructNativeLink(_Ptr, _Val);
 			}
 			constructed = true;
 		}
@@ -930,7 +930,7 @@ internal partial class Module1
 		{
 			if (memory != null)
 			{
-				model = emj(memory, (UserFramework2.IPresenter*)presenter, modelWrapper);
+				model = ConstructPinListDiagramViewerModel(memory, (UserFramework2.IPresenter*)presenter, modelWrapper);
 			}
 			else
 			{

@@ -24,7 +24,7 @@ internal partial class Module1
 		bool constructed = false;
 		try
 		{
-			model = dpz(memory, (UserFramework2.IPresenter*)presenter, modelWrapper);
+			model = ConstructCircuitDiagramViewerModel(memory, (UserFramework2.IPresenter*)presenter, modelWrapper);
 			constructed = true;
 		}
 		finally
@@ -226,7 +226,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseKtHandle(Standard.kt* handle)
 	{
-		gfh((Standard.ListId*)handle);
+		DestroyListId((Standard.ListId*)handle);
 	}
 
 	[SpecialName]
@@ -346,9 +346,9 @@ internal partial class Module1
 			// is freed in this same pass.
 			DestroyTreeSubtree(tree, *(Standard.lx._Node**)((byte*)node + 8));
 			Standard.lx._Node* next = *(Standard.lx._Node**)node;
-			// The payload at byte 12 is released through gfh before the node memory goes, so the
+			// The payload at byte 12 is released through DestroyListId before the node memory goes, so the
 			// value never outlives the node and is never released twice.
-			gfh((Standard.ListId*)((byte*)node + 12));
+			DestroyListId((Standard.ListId*)((byte*)node + 12));
 			delete(node);
 			node = next;
 		}
@@ -356,7 +356,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseNodeValue(Standard.qk* allocator, Standard.lx._Node* node)
 	{
-		gfh((Standard.ListId*)((byte*)node + 12));
+		DestroyListId((Standard.ListId*)((byte*)node + 12));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -869,12 +869,12 @@ internal partial class Module1
 		bool constructed = false;
 		try
 		{
-			dzz(target, source);
+			CopyConstructWire(target, source);
 			constructed = true;
 		}
 		finally
 		{
-			// When dzz throws, the partly built target is deleted instead of being left half
+			// When CopyConstructWire throws, the partly built target is deleted instead of being left half
 			// constructed; a null target is skipped entirely.
 			if (!constructed)
 			{

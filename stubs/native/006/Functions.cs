@@ -169,13 +169,13 @@ internal unsafe partial class Module1
     internal static extern UserFramework2.IBCUserService* coa(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "cpw")]
-    internal static extern void* cpw(void* a1, void* a2);
+    internal static extern void* CopyConstructNativeLink(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "dos")]
     internal static extern int* dos(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "dpz")]
-    internal static extern Circuit2.User2.CircuitDiagramViewerModel* dpz(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern Circuit2.User2.CircuitDiagramViewerModel* ConstructCircuitDiagramViewerModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "drk")]
     internal static extern void* drk(void* a1, Standard.nr.ns a2, Standard.nr.ns a3, Standard.nr.ns a4, Standard.forward_iterator_tag a5);
@@ -202,7 +202,7 @@ internal unsafe partial class Module1
     internal static extern void* dzu(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "dzz")]
-    internal static extern void* dzz(void* a1, void* a2);
+    internal static extern void* CopyConstructWire(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "ech")]
     internal static extern void* ech(void* a1);
@@ -214,22 +214,22 @@ internal unsafe partial class Module1
     internal static extern void* ecy(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "eem")]
-    internal static extern void* eem(void* a1);
+    internal static extern void* DestroyLinePoint(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "eez")]
-    internal static extern void* eez(void* a1, void* a2);
+    internal static extern void* CopyConstructLinePoint(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "egb")]
     internal static extern void* egb(void* a1, Standard.qv.qw a2, Standard.qv.qw a3, Standard.qv.qw a4, Standard.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "emj")]
-    internal static extern Circuit2.User2.PinListDiagramViewerModel* emj(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern Circuit2.User2.PinListDiagramViewerModel* ConstructPinListDiagramViewerModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "enl")]
     internal static extern Circuit2.CircuitFactory* enl();
 
     [DllImport(NativeLibrary, EntryPoint = "eqb")]
-    internal static extern void* eqb(void* a1);
+    internal static extern void* DestroyStringBuffer(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "esc")]
     internal static extern void* esc(void* a1);
@@ -244,7 +244,7 @@ internal unsafe partial class Module1
     internal static extern void* esq(void* a1, Standard.NativeVector.NativeVectorIterator a2, Standard.NativeVector.NativeVectorIterator a3, Standard.NativeVector.NativeVectorIterator a4, Standard.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "eto")]
-    internal static extern Circuit2.CircuitEntities.CircuitMgr* eto(void* a1);
+    internal static extern Circuit2.CircuitEntities.CircuitMgr* ConstructCircuitMgr(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "etx")]
     internal static extern void* etx(void* a1);
@@ -271,10 +271,10 @@ internal unsafe partial class Module1
     internal static extern void* fqs(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "fvc")]
-    internal static extern void* fvc(void* a1);
+    internal static extern void* DestroyValueHolder(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "gfh")]
-    internal static extern void* gfh(void* a1);
+    internal static extern void* DestroyListId(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "gfi")]
     internal static extern char* gfi(void* a1);
@@ -284,7 +284,7 @@ internal unsafe partial class Module1
     internal static extern bool ggh(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "ggi")]
-    internal static extern void* ggi(void* a1);
+    internal static extern void* DestroyEhBaseException(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ggj")]
     internal static extern void* ggj(void* a1, void* a2);
@@ -294,7 +294,7 @@ internal unsafe partial class Module1
     internal static extern bool ghw(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "gia")]
-    internal static extern void* gia(void* a1, void* a2);
+    internal static extern void* CopyConstructGenericData(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "giu")]
     internal static extern void* giu(void* a1, void* a2);
