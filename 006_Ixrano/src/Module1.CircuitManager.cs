@@ -100,13 +100,13 @@ internal partial class Module1
 
 	internal unsafe static Standard.NativeMap.const_iterator* MapIteratorAdvanceNext(Standard.NativeMap.const_iterator* iterator)
 	{
-		Module1.esh(iterator);
+		Module1.MapIteratorAdvanceNextCore(iterator);
 		return iterator;
 	}
 
 	internal unsafe static Standard.NativeMap.const_iterator* MapIteratorAdvancePrev(Standard.NativeMap.const_iterator* iterator)
 	{
-		Module1.esg(iterator);
+		Module1.MapIteratorAdvancePrevCore(iterator);
 		return iterator;
 	}
 
@@ -133,7 +133,7 @@ internal partial class Module1
 	internal unsafe static void MoveVectorRange(Standard.NativeVector* vector, Standard.NativeVector.NativeVectorIterator _Where, Standard.NativeVector.NativeVectorIterator _First, Standard.NativeVector.NativeVectorIterator _Last)
 	{
 		Standard.forward_iterator_tag tag = default(Standard.forward_iterator_tag);
-		Module1.esq(vector, _Where, _First, _Last, tag);
+		Module1.MoveVectorRangeCore(vector, _Where, _First, _Last, tag);
 	}
 
 	internal unsafe static void ConstructGenericData(Standard.NativeAllocator* allocator, Controls2.GenericDataType* _Ptr, Controls2.GenericDataType* _Val)
@@ -286,7 +286,7 @@ internal partial class Module1
 
 	internal unsafe static Standard.NativeHashResult* InsertHashEntry(Standard.NativeHashTable* hashTable, Standard.NativeHashResult* result, Standard.ListId* _Keyval)
 	{
-		Module1.ext(hashTable, result, _Keyval);
+		Module1.InsertHashEntryCore(hashTable, result, _Keyval);
 		return result;
 	}
 

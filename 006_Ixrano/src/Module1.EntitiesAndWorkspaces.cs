@@ -209,13 +209,13 @@ internal partial class Module1 {
 
     [SpecialName]
     internal static unsafe RangeBegin* AssignRangeBegin(RangeBegin* target, RangeBegin* source) {
-        fqr((RangeIteratorBase*)target, (RangeIteratorBase*)source);
+        AssignRangeBeginCore((RangeIteratorBase*)target, (RangeIteratorBase*)source);
         return target;
     }
 
     [SpecialName]
     internal static unsafe RangeAssigner* AssignRangeChecked(RangeAssigner* target, RangeAssigner* source) {
-        fqs((SetContainer*)target, (SetContainer*)source);
+        AssignRangeCheckedCore((SetContainer*)target, (SetContainer*)source);
         return target;
     }
 

@@ -153,7 +153,7 @@ internal partial class Module1
 	internal static unsafe void AssignRangeForward(Standard.qv* vector, Standard.qv.qw _Where, Standard.qv.qw _First, Standard.qv.qw _Last)
 	{
 		Standard.forward_iterator_tag forward_iterator_tag = default(Standard.forward_iterator_tag);
-		egb(vector, _Where, _First, _Last, forward_iterator_tag);
+		AssignRangeForwardCore(vector, _Where, _First, _Last, forward_iterator_tag);
 	}
 
 	internal static unsafe short* MoveShortRangeForward(Standard.tc* vector, short* _First, short* _Last, short* _Ptr)

@@ -8,7 +8,7 @@ internal partial class Module1
 	internal static unsafe void InsertRangeWithTag(Standard.nr* list, Standard.nr.ns where, Standard.nr.ns first, Standard.nr.ns last)
 	{
 		Standard.forward_iterator_tag tag = default(Standard.forward_iterator_tag);
-		drk(list, where, first, last, tag);
+		InsertRangeWithTagCore(list, where, first, last, tag);
 	}
 
 	internal static unsafe UserFramework2.IReceiver* CreateViewerModel(Circuit2.User2.CircuitDiagramViewerPresenter* presenter, Ixrano.Sdp.UserFramework.IModelWrapper modelWrapper)
@@ -110,7 +110,7 @@ internal partial class Module1
 	internal static unsafe void AssignRangeWithTag(Standard.io* list, Standard.io.ip where, Standard.io.ip first, Standard.io.ip last)
 	{
 		Standard.forward_iterator_tag tag = default(Standard.forward_iterator_tag);
-		dta(list, where, first, last, tag);
+		AssignRangeWithTagCore(list, where, first, last, tag);
 	}
 
 	internal static unsafe Standard.ListId* GetEndpointA(Circuit2.User2.ConnectionInfo* info)
@@ -835,13 +835,13 @@ internal partial class Module1
 
 	internal static unsafe Standard.qu.const_iterator* IncrementQuConstIterator(Standard.qu.const_iterator* iterator)
 	{
-		ecy(iterator);
+		IncrementQuConstIteratorCore(iterator);
 		return iterator;
 	}
 
 	internal static unsafe Standard.qu.const_iterator* DecrementQuConstIterator(Standard.qu.const_iterator* iterator)
 	{
-		ecx(iterator);
+		DecrementQuConstIteratorCore(iterator);
 		return iterator;
 	}
 

@@ -178,10 +178,10 @@ internal unsafe partial class Module1
     internal static extern Circuit2.User2.CircuitDiagramViewerModel* ConstructCircuitDiagramViewerModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "drk")]
-    internal static extern void* drk(void* a1, Standard.nr.ns a2, Standard.nr.ns a3, Standard.nr.ns a4, Standard.forward_iterator_tag a5);
+    internal static extern void* InsertRangeWithTagCore(void* a1, Standard.nr.ns a2, Standard.nr.ns a3, Standard.nr.ns a4, Standard.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "dta")]
-    internal static extern void* dta(void* a1, Standard.io.ip a2, Standard.io.ip a3, Standard.io.ip a4, Standard.forward_iterator_tag a5);
+    internal static extern void* AssignRangeWithTagCore(void* a1, Standard.io.ip a2, Standard.io.ip a3, Standard.io.ip a4, Standard.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "dvf")]
     internal static extern void* dvf(void* a1, void* a2);
@@ -208,10 +208,10 @@ internal unsafe partial class Module1
     internal static extern void* ech(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ecx")]
-    internal static extern void* ecx(void* a1);
+    internal static extern void* DecrementQuConstIteratorCore(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ecy")]
-    internal static extern void* ecy(void* a1);
+    internal static extern void* IncrementQuConstIteratorCore(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "eem")]
     internal static extern void* DestroyLinePoint(void* a1);
@@ -220,7 +220,7 @@ internal unsafe partial class Module1
     internal static extern void* CopyConstructLinePoint(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "egb")]
-    internal static extern void* egb(void* a1, Standard.qv.qw a2, Standard.qv.qw a3, Standard.qv.qw a4, Standard.forward_iterator_tag a5);
+    internal static extern void* AssignRangeForwardCore(void* a1, Standard.qv.qw a2, Standard.qv.qw a3, Standard.qv.qw a4, Standard.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "emj")]
     internal static extern Circuit2.User2.PinListDiagramViewerModel* ConstructPinListDiagramViewerModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
@@ -235,13 +235,13 @@ internal unsafe partial class Module1
     internal static extern void* esc(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "esg")]
-    internal static extern void* esg(void* a1);
+    internal static extern void* MapIteratorAdvancePrevCore(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "esh")]
-    internal static extern void* esh(void* a1);
+    internal static extern void* MapIteratorAdvanceNextCore(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "esq")]
-    internal static extern void* esq(void* a1, Standard.NativeVector.NativeVectorIterator a2, Standard.NativeVector.NativeVectorIterator a3, Standard.NativeVector.NativeVectorIterator a4, Standard.forward_iterator_tag a5);
+    internal static extern void* MoveVectorRangeCore(void* a1, Standard.NativeVector.NativeVectorIterator a2, Standard.NativeVector.NativeVectorIterator a3, Standard.NativeVector.NativeVectorIterator a4, Standard.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "eto")]
     internal static extern Circuit2.CircuitEntities.CircuitMgr* ConstructCircuitMgr(void* a1);
@@ -262,13 +262,13 @@ internal unsafe partial class Module1
     internal static extern void* eug(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "ext")]
-    internal static extern void* ext(void* a1, void* a2, void* a3);
+    internal static extern void* InsertHashEntryCore(void* a1, void* a2, void* a3);
 
     [DllImport(NativeLibrary, EntryPoint = "fqr")]
-    internal static extern void* fqr(void* a1, void* a2);
+    internal static extern void* AssignRangeBeginCore(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "fqs")]
-    internal static extern void* fqs(void* a1, void* a2);
+    internal static extern void* AssignRangeCheckedCore(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "fvc")]
     internal static extern void* DestroyValueHolder(void* a1);
