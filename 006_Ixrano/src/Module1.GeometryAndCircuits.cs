@@ -374,19 +374,19 @@ internal partial class Module1
 		}
 		else if (*(int*)s0 == *(int*)((nint)s0 + (IntPtr)12))
 		{
-			int* secondEndX = dos((Circuit2.User2.Extent*)((nint)s1 + (IntPtr)12));
-			int* secondStartX = dos((Circuit2.User2.Extent*)s1);
+			int* secondEndX = GetPointX((Circuit2.User2.Extent*)((nint)s1 + (IntPtr)12));
+			int* secondStartX = GetPointX((Circuit2.User2.Extent*)s1);
 			int secondX = *secondStartX;
 			// Two vertical segments on the same x report the start of the first segment when
 			// either end of the second lies in its y range.
 			if (secondX == *secondEndX)
 			{
-				int* firstX = dos((Circuit2.User2.Extent*)s0);
+				int* firstX = GetPointX((Circuit2.User2.Extent*)s0);
 				if (*firstX == secondX)
 				{
-					int* firstEndY = gma((Circuit2.User2.Extent*)((nint)s0 + (IntPtr)12));
-					int* firstStartY = gma((Circuit2.User2.Extent*)s0);
-					if (IsValueInRange(gma((Circuit2.User2.Extent*)s1), firstStartY, firstEndY) || IsValueInRange(gma((Circuit2.User2.Extent*)((nint)s1 + (IntPtr)12)), firstStartY, firstEndY))
+					int* firstEndY = GetPointY((Circuit2.User2.Extent*)((nint)s0 + (IntPtr)12));
+					int* firstStartY = GetPointY((Circuit2.User2.Extent*)s0);
+					if (IsValueInRange(GetPointY((Circuit2.User2.Extent*)s1), firstStartY, firstEndY) || IsValueInRange(GetPointY((Circuit2.User2.Extent*)((nint)s1 + (IntPtr)12)), firstStartY, firstEndY))
 					{
 						result = true;
 						SetPointX(p0, firstX);
@@ -396,11 +396,11 @@ internal partial class Module1
 			}
 			else
 			{
-				int* crossX = dos((Circuit2.User2.Extent*)s0);
+				int* crossX = GetPointX((Circuit2.User2.Extent*)s0);
 				if (IsValueInRange(crossX, secondStartX, secondEndX))
 				{
-					int* crossY = gma((Circuit2.User2.Extent*)s1);
-					if (IsValueInRange(crossY, gma((Circuit2.User2.Extent*)s0), gma((Circuit2.User2.Extent*)((nint)s0 + (IntPtr)12))))
+					int* crossY = GetPointY((Circuit2.User2.Extent*)s1);
+					if (IsValueInRange(crossY, GetPointY((Circuit2.User2.Extent*)s0), GetPointY((Circuit2.User2.Extent*)((nint)s0 + (IntPtr)12))))
 					{
 						result = true;
 						SetPointX(p0, crossX);
@@ -481,7 +481,7 @@ internal partial class Module1
 					{
 						_invalid_parameter_noinfo();
 					}
-					dyc(targetLine, offset + *(int*)((nint)sourceLine + (IntPtr)12));
+					AppendWirePoint(targetLine, offset + *(int*)((nint)sourceLine + (IntPtr)12));
 					index--;
 					offset -= 12;
 				}
@@ -501,7 +501,7 @@ internal partial class Module1
 					{
 						_invalid_parameter_noinfo();
 					}
-					dyc(targetLine, offset + *(int*)((nint)sourceLine + (IntPtr)12));
+					AppendWirePoint(targetLine, offset + *(int*)((nint)sourceLine + (IntPtr)12));
 					index++;
 					offset += 12;
 				}
@@ -530,7 +530,7 @@ internal partial class Module1
 				{
 					_invalid_parameter_noinfo();
 				}
-				dyc(targetLine, (int)leftOffset + *(int*)((nint)sourceLine + (IntPtr)12));
+				AppendWirePoint(targetLine, (int)leftOffset + *(int*)((nint)sourceLine + (IntPtr)12));
 			}
 			if (rightNumber <= count)
 			{
@@ -538,7 +538,7 @@ internal partial class Module1
 				{
 					_invalid_parameter_noinfo();
 				}
-				dyc(targetLine, (int)rightOffset + *(int*)((nint)sourceLine + (IntPtr)12));
+				AppendWirePoint(targetLine, (int)rightOffset + *(int*)((nint)sourceLine + (IntPtr)12));
 			}
 			leftCount--;
 			leftOffset -= 12;

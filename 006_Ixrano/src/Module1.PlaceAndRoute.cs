@@ -448,8 +448,8 @@ internal partial class Module1
 	{
 		// Appends the start point and then the end point at byte 12 of the segment, so the wire
 		// always gains exactly two points in that order; the result is always true.
-		dyc(wire, (Circuit2.User2.Extent*)connection);
-		dyc(wire, (Circuit2.User2.Extent*)((byte*)connection + 12));
+		AppendWirePoint(wire, (Circuit2.User2.Extent*)connection);
+		AppendWirePoint(wire, (Circuit2.User2.Extent*)((byte*)connection + 12));
 		return true;
 	}
 
@@ -648,14 +648,14 @@ internal partial class Module1
 			return false;
 		}
 		// The limit is 4294967295 / 12 rounded down, so capacity * 12 cannot wrap a 32-bit size;
-		// anything larger is handed to dyr before allocation.
+		// anything larger is handed to ReportWireLengthError before allocation.
 		if (capacity > 357913941u)
 		{
-			dyr();
+			ReportWireLengthError();
 		}
 		// The first and last pointers both start at the new block, so the wire holds no points
 		// until something appends to it.
-		Circuit2.User2.Extent* points = dyt((Standard.so*)((byte*)wire + 8), capacity);
+		Circuit2.User2.Extent* points = AllocateWirePoints((Standard.so*)((byte*)wire + 8), capacity);
 		*(int*)((byte*)wire + 12) = (int)points;
 		*(int*)((byte*)wire + 16) = (int)points;
 		*(int*)((byte*)wire + 20) = (int)capacity * 12 + (int)points;

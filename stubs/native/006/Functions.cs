@@ -172,7 +172,7 @@ internal unsafe partial class Module1
     internal static extern void* CopyConstructNativeLink(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "dos")]
-    internal static extern int* dos(void* a1);
+    internal static extern int* GetPointX(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "dpz")]
     internal static extern Circuit2.User2.CircuitDiagramViewerModel* ConstructCircuitDiagramViewerModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
@@ -187,13 +187,13 @@ internal unsafe partial class Module1
     internal static extern void* dvf(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "dyc")]
-    internal static extern void* dyc(void* a1, void* a2);
+    internal static extern void* AppendWirePoint(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "dyr")]
-    internal static extern void* dyr();
+    internal static extern void* ReportWireLengthError();
 
     [DllImport(NativeLibrary, EntryPoint = "dyt")]
-    internal static extern Circuit2.User2.Extent* dyt(void* a1, uint a2);
+    internal static extern Circuit2.User2.Extent* AllocateWirePoints(void* a1, uint a2);
 
     [DllImport(NativeLibrary, EntryPoint = "dzs")]
     internal static extern void* dzs(void* a1);
@@ -300,5 +300,5 @@ internal unsafe partial class Module1
     internal static extern void* giu(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "gma")]
-    internal static extern int* gma(void* a1);
+    internal static extern int* GetPointY(void* a1);
 }

@@ -15,9 +15,9 @@ internal unsafe partial class Module1
     /// <summary>The direction flag SetCfcFromDirection sets (a native global).</summary>
     internal static bool cfc;
 
-    /// <summary>The form of dyc that takes a point by its 32-bit address.</summary>
+    /// <summary>The form of AppendWirePoint that takes a point by its 32-bit address.</summary>
     [DllImport(NativeLibrary, EntryPoint = "dyc")]
-    internal static extern void* dyc(void* a1, int a2);
+    internal static extern void* AppendWirePoint(void* a1, int a2);
 
     /// <summary>operator new.</summary>
     internal static void* @new(uint size)
