@@ -23,10 +23,10 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// Assigns through ggj into the list at offset 40 rather than replacing the pointer.
+    /// Assigns through AssignListId into the list at offset 40 rather than replacing the pointer.
     /// </summary>
     internal static unsafe void SetCableListId(Connection* connection, ListId* cableListId) {
-        ggj((ListId*)((byte*)connection + 40), cableListId);
+        AssignListId((ListId*)((byte*)connection + 40), cableListId);
     }
 
     internal static unsafe ListId* GetCableListId(Connection* connection) {
@@ -34,7 +34,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void SetOrderType(Connection* connection, ListId* orderType) {
-        ggj((ListId*)((byte*)connection + 84), orderType);
+        AssignListId((ListId*)((byte*)connection + 84), orderType);
     }
 
     internal static unsafe ListId* GetOrderType(Connection* connection) {
@@ -697,7 +697,7 @@ internal partial class Module1 {
                     string id = parts[3];
                     // The wanted text is rebuilt on every visited control that passes the format
                     // check.
-                    string wanted = new string(gfi(name));
+                    string wanted = new string(GetListIdCharacters(name));
                     if (id == wanted) {
                         return contentControl;
                     }
@@ -735,7 +735,7 @@ internal partial class Module1 {
     internal static unsafe ContentControl FindContentControlByName(Workspace* workspace, ListId* name, object current) {
         ContentControl contentControl = current as ContentControl;
         if (contentControl != null && contentControl.Name != null) {
-            string wanted = new string(gfi(name));
+            string wanted = new string(GetListIdCharacters(name));
             if (contentControl.Name == wanted) {
                 return contentControl;
             }
@@ -888,8 +888,8 @@ internal partial class Module1 {
         byte* current = (byte*)_First;
         ListId* secondValue = (ListId*)((byte*)_Val + 28);
         while (current != (byte*)_Last) {
-            ggj((ListId*)current, (ListId*)_Val);
-            ggj((ListId*)(current + 28), secondValue);
+            AssignListId((ListId*)current, (ListId*)_Val);
+            AssignListId((ListId*)(current + 28), secondValue);
             current += 56;
         }
     }
@@ -910,8 +910,8 @@ internal partial class Module1 {
                 byte* target = current + offset;
                 // Skips the exchange when the element already sits at its destination.
                 if (target != current) {
-                    giu((ListId*)target, (ListId*)current);
-                    giu((ListId*)(target + 28), (ListId*)(current + 28));
+                    SwapListId((ListId*)target, (ListId*)current);
+                    SwapListId((ListId*)(target + 28), (ListId*)(current + 28));
                 }
             } while (current != (byte*)_First);
         }
@@ -923,8 +923,8 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void SwapElements(ElementNode* _Left, ElementNode* _Right) {
         if (_Left != _Right) {
-            giu((ListId*)_Left, (ListId*)_Right);
-            giu((ListId*)((byte*)_Left + 28), (ListId*)((byte*)_Right + 28));
+            SwapListId((ListId*)_Left, (ListId*)_Right);
+            SwapListId((ListId*)((byte*)_Left + 28), (ListId*)((byte*)_Right + 28));
         }
     }
 

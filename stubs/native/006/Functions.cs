@@ -277,7 +277,7 @@ internal unsafe partial class Module1
     internal static extern void* DestroyListId(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "gfi")]
-    internal static extern char* gfi(void* a1);
+    internal static extern char* GetListIdCharacters(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ggh")]
     [return: MarshalAs(UnmanagedType.U1)]
@@ -287,7 +287,7 @@ internal unsafe partial class Module1
     internal static extern void* DestroyEhBaseException(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ggj")]
-    internal static extern void* ggj(void* a1, void* a2);
+    internal static extern void* AssignListId(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "ghw")]
     [return: MarshalAs(UnmanagedType.U1)]
@@ -297,7 +297,7 @@ internal unsafe partial class Module1
     internal static extern void* CopyConstructGenericData(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "giu")]
-    internal static extern void* giu(void* a1, void* a2);
+    internal static extern void* SwapListId(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "gma")]
     internal static extern int* GetPointY(void* a1);
