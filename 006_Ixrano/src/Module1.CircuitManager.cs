@@ -238,7 +238,7 @@ internal partial class Module1
 
 	internal unsafe static Circuit2.IComponent* FindCircuitComponent(Circuit2.CircuitEntities.CircuitMgr* manager, Standard.ListId* componentName)
 	{
-		return (Circuit2.IComponent*)Module1.eug(manager, componentName);
+		return (Circuit2.IComponent*)Module1.FindComponentByName(manager, componentName);
 	}
 
 	internal unsafe static Standard.NativeTreeHeader* GetCircuitTreeHeader(Circuit2.CircuitEntities.CircuitMgr* manager)

@@ -966,12 +966,12 @@ internal partial class Module1
 
 	internal static unsafe Circuit2.CircuitFactory* getCircuitFactory()
 	{
-		return enl();
+		return GetCircuitFactoryInstance();
 	}
 
 	internal static unsafe UserFramework2.IUSFactory* getIUSFactory()
 	{
-		return (UserFramework2.IUSFactory*)enl();
+		return (UserFramework2.IUSFactory*)GetCircuitFactoryInstance();
 	}
 
 	internal static unsafe void DoNothingOnCircuit(Circuit2.CircuitEntities.Circuit* circuit)

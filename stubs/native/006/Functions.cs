@@ -226,7 +226,7 @@ internal unsafe partial class Module1
     internal static extern Circuit2.User2.PinListDiagramViewerModel* ConstructPinListDiagramViewerModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "enl")]
-    internal static extern Circuit2.CircuitFactory* enl();
+    internal static extern Circuit2.CircuitFactory* GetCircuitFactoryInstance();
 
     [DllImport(NativeLibrary, EntryPoint = "eqb")]
     internal static extern void* DestroyStringBuffer(void* a1);
@@ -259,7 +259,7 @@ internal unsafe partial class Module1
     internal static extern void* eub(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "eug")]
-    internal static extern void* eug(void* a1, void* a2);
+    internal static extern void* FindComponentByName(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "ext")]
     internal static extern void* InsertHashEntryCore(void* a1, void* a2, void* a3);
