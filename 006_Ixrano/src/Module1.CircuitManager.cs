@@ -164,7 +164,7 @@ internal partial class Module1
 
 	internal unsafe static Circuit2.CircuitEntities.CircuitMgr* GetCircuitManager()
 	{
-		if (Module1.bmk == null)
+		if (Module1.circuitManager == null)
 		{
 			Circuit2.CircuitEntities.CircuitMgr* memory = (Circuit2.CircuitEntities.CircuitMgr*)Module1.@new(248U);
 			bool constructed = false;
@@ -189,9 +189,9 @@ internal partial class Module1
 					Module1.delete((void*)memory);
 				}
 			}
-			Module1.bmk = manager;
+			Module1.circuitManager = manager;
 		}
-		return Module1.bmk;
+		return Module1.circuitManager;
 	}
 
 	internal unsafe static void InitializeCircuitManager(Circuit2.CircuitEntities.CircuitMgr* manager)

@@ -10,7 +10,7 @@ internal unsafe partial class Module1
     private const string NativeLibrary = "Circuit.Native.dll";
 
     /// <summary>The lazily made native circuit entity manager (a native global).</summary>
-    internal static Circuit2.CircuitEntities.CircuitMgr* bmk;
+    internal static Circuit2.CircuitEntities.CircuitMgr* circuitManager;
 
     /// <summary>The direction flag SetCfcFromDirection sets (a native global).</summary>
     internal static bool cfc;
