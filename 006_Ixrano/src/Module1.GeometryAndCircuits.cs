@@ -31,9 +31,9 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe Standard.tu* InitContainerHead(Standard.tu* container, Standard.qz* _Parg, Standard.ma* _Al)
+	internal static unsafe Standard.tu* InitContainerHead(Standard.tu* container, Standard.IntLess* _Parg, Standard.ma* _Al)
 	{
-		Standard.qz argument = *_Parg;
+		Standard.IntLess argument = *_Parg;
 		void* memory = @new(4u);
 		Standard._Aux_cont* block = (Standard._Aux_cont*)memory;
 		bool constructed = false;
@@ -460,7 +460,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe void CollectLinePoints(Circuit2.User2.LineList* lineList, int endType, Standard.ru* sourceLine, Standard.ru* targetLine)
+	internal static unsafe void CollectLinePoints(Circuit2.User2.LineList* lineList, int endType, Standard.ExtentVector* sourceLine, Standard.ExtentVector* targetLine)
 	{
 		// Each point entry is 12 bytes, so the count is the byte span between the end and begin
 		// pointers divided by 12; a span of 60 bytes gives 5 points.

@@ -165,7 +165,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsPointLessThan(Standard.pt* comparer, Circuit2.User2.Extent* left, Circuit2.User2.Extent* right)
+	internal static unsafe bool IsPointLessThan(Standard.ExtentLess* comparer, Circuit2.User2.Extent* left, Circuit2.User2.Extent* right)
 	{
 		int leftX = *(int*)left;
 		int rightX = *(int*)right;
@@ -381,7 +381,7 @@ internal partial class Module1
 		return controller;
 	}
 
-	internal static unsafe Standard.qp* GetFrontIterator(Standard.ru* wire, Standard.qp* iterator)
+	internal static unsafe Standard.qp* GetFrontIterator(Standard.ExtentVector* wire, Standard.qp* iterator)
 	{
 		// Fails when the first pointer lies past the last one; the iterator is bound to the wire's
 		// container and placed at its first element.
@@ -396,7 +396,7 @@ internal partial class Module1
 		return iterator;
 	}
 
-	internal static unsafe Standard.qp* GetBackIterator(Standard.ru* wire, Standard.qp* iterator)
+	internal static unsafe Standard.qp* GetBackIterator(Standard.ExtentVector* wire, Standard.qp* iterator)
 	{
 		// Same range check as GetFrontIterator, but the iterator is placed at the last pointer.
 		uint last = *(uint*)((byte*)wire + 16);
@@ -444,7 +444,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool ConnectWireSegments(Circuit2.User2.rp* router, Circuit2.User2.rv* controller, Circuit2.User2.RectPair* area, Standard.Segment* connection, Standard.ru* wire)
+	internal static unsafe bool ConnectWireSegments(Circuit2.User2.rp* router, Circuit2.User2.rv* controller, Circuit2.User2.RectPair* area, Standard.Segment* connection, Standard.ExtentVector* wire)
 	{
 		// Appends the start point and then the end point at byte 12 of the segment, so the wire
 		// always gains exactly two points in that order; the result is always true.
@@ -511,7 +511,7 @@ internal partial class Module1
 		delete(node);
 	}
 
-	internal static unsafe Standard.rg* GetBackIteratorRg(Standard.ru* wire, Standard.rg* iterator)
+	internal static unsafe Standard.rg* GetBackIteratorRg(Standard.ExtentVector* wire, Standard.rg* iterator)
 	{
 		uint last = *(uint*)((byte*)wire + 16);
 		*(int*)iterator = 0;
@@ -524,7 +524,7 @@ internal partial class Module1
 		return iterator;
 	}
 
-	internal static unsafe Standard.rg* GetFrontIteratorRg(Standard.ru* wire, Standard.rg* iterator)
+	internal static unsafe Standard.rg* GetFrontIteratorRg(Standard.ExtentVector* wire, Standard.rg* iterator)
 	{
 		uint first = *(uint*)((byte*)wire + 12);
 		*(int*)iterator = 0;
@@ -537,7 +537,7 @@ internal partial class Module1
 		return iterator;
 	}
 
-	internal static unsafe void DeallocateSoPoint(Standard.so* allocator, Circuit2.User2.Extent* point, uint count)
+	internal static unsafe void DeallocateExtents(Standard.ExtentAllocator* allocator, Circuit2.User2.Extent* point, uint count)
 	{
 		delete(point);
 	}
@@ -638,7 +638,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool ReserveWireCapacity(Standard.ru* wire, uint capacity)
+	internal static unsafe bool ReserveWireCapacity(Standard.ExtentVector* wire, uint capacity)
 	{
 		*(int*)((byte*)wire + 12) = 0;
 		*(int*)((byte*)wire + 16) = 0;
@@ -655,14 +655,14 @@ internal partial class Module1
 		}
 		// The first and last pointers both start at the new block, so the wire holds no points
 		// until something appends to it.
-		Circuit2.User2.Extent* points = AllocateWirePoints((Standard.so*)((byte*)wire + 8), capacity);
+		Circuit2.User2.Extent* points = AllocateWirePoints((Standard.ExtentAllocator*)((byte*)wire + 8), capacity);
 		*(int*)((byte*)wire + 12) = (int)points;
 		*(int*)((byte*)wire + 16) = (int)points;
 		*(int*)((byte*)wire + 20) = (int)capacity * 12 + (int)points;
 		return true;
 	}
 
-	internal static unsafe void ReleaseWireBuffer(Standard.ru* wire)
+	internal static unsafe void ReleaseWireBuffer(Standard.ExtentVector* wire)
 	{
 		// The point buffer is freed only when it exists, and all three pointers are then cleared
 		// so the wire reads as empty.
@@ -727,7 +727,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsIntLessThan(Standard.qz* comparer, int* left, int* right)
+	internal static unsafe bool IsIntLessThan(Standard.IntLess* comparer, int* left, int* right)
 	{
 		return *left < *right;
 	}
@@ -859,7 +859,7 @@ internal partial class Module1
 		return iterator;
 	}
 
-	internal static unsafe void ConstructWireInPlace(Standard.sc* allocator, Standard.ru* target, Standard.ru* source)
+	internal static unsafe void ConstructWireInPlace(Standard.sc* allocator, Standard.ExtentVector* target, Standard.ExtentVector* source)
 	{
 		if (target == null)
 		{
@@ -899,7 +899,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe Standard.ts* InitTsFromValue(Standard.ts* tree, Standard.qz* comparer, Standard.tw* allocator)
+	internal static unsafe Standard.ts* InitTsFromValue(Standard.ts* tree, Standard.IntLess* comparer, Standard.tw* allocator)
 	{
 		Standard._Aux_cont* proxy = (Standard._Aux_cont*)@new(4u);
 		if (proxy != null)

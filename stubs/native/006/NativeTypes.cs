@@ -553,7 +553,7 @@ namespace Standard
     {
         internal struct _Node { }
     }
-    internal struct pt { }
+    internal struct ExtentLess { }
     internal struct pu { }
     internal struct pv { }
     internal struct qa { }
@@ -586,10 +586,10 @@ namespace Standard
     {
         internal struct const_iterator { }
     }
-    internal struct qz { }
+    internal struct IntLess { }
     internal struct random_access_iterator_tag { }
     internal struct rg { }
-    internal struct ru { }
+    internal struct ExtentVector { }
     internal struct rw { }
     internal struct sb { }
     internal struct sc { }
@@ -609,7 +609,7 @@ namespace Standard
     }
     internal struct sm { }
     internal struct sn { }
-    internal struct so { }
+    internal struct ExtentAllocator { }
     internal struct sv { }
     internal struct sx { }
     internal struct sy { }
