@@ -11,8 +11,8 @@ internal partial class Module1
 {
 	internal static unsafe void ClearNodeValue(Standard.ug* allocator, Standard.ts._Node* node)
 	{
-		Standard.sy* value = (Standard.sy*)((nint)node + (IntPtr)12);
-		dzs((Standard.sv*)((nint)value + (IntPtr)4));
+		Standard.sy* value = (Standard.sy*)((nint)node + 12);
+		dzs((Standard.sv*)((nint)value + 4));
 	}
 
 	internal static unsafe void DestroyTree(Standard.qy* tree, Standard.tu._Node* rootNode)
@@ -21,7 +21,7 @@ internal partial class Module1
 		// The loop tests the nil flag at offset 17 of the current node; each pass frees the right
 		// subtree recursively, then moves to the left child stored at offset 0 before freeing the
 		// node.
-		while (*(sbyte*)((nint)rootNode + (IntPtr)17) == 0)
+		while (*(sbyte*)((nint)rootNode + 17) == 0)
 		{
 			Standard.tu._Node* right = (Standard.tu._Node*)(*(int*)((nint)node + 8));
 			DestroyTree(tree, right);
@@ -66,17 +66,17 @@ internal partial class Module1
 
 	internal static unsafe Circuit2.User2.Extent* GetFirstExtent(Circuit2.User2.RectPairLayout* layout)
 	{
-		return (Circuit2.User2.Extent*)((nint)layout + (IntPtr)4);
+		return (Circuit2.User2.Extent*)((nint)layout + 4);
 	}
 
 	internal static unsafe Circuit2.User2.Extent* GetSecondExtent(Circuit2.User2.RectPairLayout* layout)
 	{
-		return (Circuit2.User2.Extent*)((nint)layout + (IntPtr)28);
+		return (Circuit2.User2.Extent*)((nint)layout + 28);
 	}
 
 	internal static unsafe int* GetSecondaryCoord(Circuit2.User2.RectPair* rect)
 	{
-		return (int*)((nint)rect + (IntPtr)4);
+		return (int*)((nint)rect + 4);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -84,13 +84,13 @@ internal partial class Module1
 	{
 		// Returns true as soon as any of the three extents at offsets 4, 16 and 28 of the other
 		// pair passes the area test; later extents are not checked once one matches.
-		if (!IsPointInArea(rect, (Circuit2.User2.Extent*)((nint)other + (IntPtr)4)))
+		if (!IsPointInArea(rect, (Circuit2.User2.Extent*)((nint)other + 4)))
 		{
-			bool inSecond = IsPointInArea(rect, (Circuit2.User2.Extent*)((nint)other + (IntPtr)16));
+			bool inSecond = IsPointInArea(rect, (Circuit2.User2.Extent*)((nint)other + 16));
 			int result;
 			if (!inSecond)
 			{
-				bool inThird = IsPointInArea(rect, (Circuit2.User2.Extent*)((nint)other + (IntPtr)28));
+				bool inThird = IsPointInArea(rect, (Circuit2.User2.Extent*)((nint)other + 28));
 				if (inThird)
 				{
 					result = 1;
@@ -115,30 +115,30 @@ internal partial class Module1
 		// high edge, so a width of 7 moves the low side by 3 and the high side by 4, keeping the
 		// total growth equal to the size.
 		int halfWidth = *(int*)size / 2;
-		int halfHeight = *(int*)((nint)size + (IntPtr)4) / 2;
+		int halfHeight = *(int*)((nint)size + 4) / 2;
 		// Whichever horizontal coordinate is smaller is treated as the low edge, so the rectangle
 		// grows outward whether its corners are stored in increasing or decreasing order.
-		if (*(int*)((nint)rect + (IntPtr)4) <= *(int*)((nint)rect + (IntPtr)16))
+		if (*(int*)((nint)rect + 4) <= *(int*)((nint)rect + 16))
 		{
-			*(int*)((nint)rect + (IntPtr)4) = *(int*)((nint)rect + (IntPtr)4) - halfWidth;
-			*(int*)((nint)rect + (IntPtr)16) = *(int*)((nint)rect + (IntPtr)16) + (*(int*)size - halfWidth);
+			*(int*)((nint)rect + 4) = *(int*)((nint)rect + 4) - halfWidth;
+			*(int*)((nint)rect + 16) = *(int*)((nint)rect + 16) + (*(int*)size - halfWidth);
 		}
 		else
 		{
-			*(int*)((nint)rect + (IntPtr)16) = *(int*)((nint)rect + (IntPtr)16) - halfWidth;
-			*(int*)((nint)rect + (IntPtr)4) = *(int*)((nint)rect + (IntPtr)4) + (*(int*)size - halfWidth);
+			*(int*)((nint)rect + 16) = *(int*)((nint)rect + 16) - halfWidth;
+			*(int*)((nint)rect + 4) = *(int*)((nint)rect + 4) + (*(int*)size - halfWidth);
 		}
 		// The vertical pass compares the coordinate at offset 20 but adjusts the one at offset 32;
 		// both branches follow that same pairing.
-		if (*(int*)((nint)rect + (IntPtr)8) <= *(int*)((nint)rect + (IntPtr)20))
+		if (*(int*)((nint)rect + 8) <= *(int*)((nint)rect + 20))
 		{
-			*(int*)((nint)rect + (IntPtr)8) = *(int*)((nint)rect + (IntPtr)8) - halfHeight;
-			*(int*)((nint)rect + (IntPtr)32) = *(int*)((nint)rect + (IntPtr)32) + (*(int*)((nint)size + (IntPtr)4) - halfHeight);
+			*(int*)((nint)rect + 8) = *(int*)((nint)rect + 8) - halfHeight;
+			*(int*)((nint)rect + 32) = *(int*)((nint)rect + 32) + (*(int*)((nint)size + 4) - halfHeight);
 		}
 		else
 		{
-			*(int*)((nint)rect + (IntPtr)32) = *(int*)((nint)rect + (IntPtr)32) - halfHeight;
-			*(int*)((nint)rect + (IntPtr)8) = *(int*)((nint)rect + (IntPtr)8) + (*(int*)((nint)size + (IntPtr)4) - halfHeight);
+			*(int*)((nint)rect + 32) = *(int*)((nint)rect + 32) - halfHeight;
+			*(int*)((nint)rect + 8) = *(int*)((nint)rect + 8) + (*(int*)((nint)size + 4) - halfHeight);
 		}
 		return rect;
 	}
@@ -146,7 +146,7 @@ internal partial class Module1
 	internal static unsafe Standard.sy* CopyNodeValue(Standard.sy* target, Standard.sx* _Right)
 	{
 		*(int*)target = *(int*)_Right;
-		dzu((Standard.sv*)((nint)target + (IntPtr)4), (Standard.sv*)((nint)_Right + (IntPtr)4));
+		dzu((Standard.sv*)((nint)target + 4), (Standard.sv*)((nint)_Right + 4));
 		return target;
 	}
 
@@ -211,7 +211,7 @@ internal partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		return *(int*)((nint)iterator + (IntPtr)4) != *(int*)((nint)_Right + (IntPtr)4);
+		return *(int*)((nint)iterator + 4) != *(int*)((nint)_Right + 4);
 	}
 
 	internal static unsafe void FreeHandleUq(Standard.uq* handle)
@@ -292,7 +292,7 @@ internal partial class Module1
 	internal static unsafe bool AreAllFlagsClear(Circuit2.User2.RectPair* rect)
 	{
 		int result;
-		if ((*(sbyte*)((nint)rect + (IntPtr)12) == 0) && (*(sbyte*)((nint)rect + (IntPtr)24) == 0) && (*(sbyte*)((nint)rect + (IntPtr)36) == 0))
+		if ((*(sbyte*)((nint)rect + 12) == 0) && (*(sbyte*)((nint)rect + 24) == 0) && (*(sbyte*)((nint)rect + 36) == 0))
 		{
 			result = 1;
 		}
@@ -310,14 +310,14 @@ internal partial class Module1
 		// intersection is found, so callers can rely on the flag even when false is returned.
 		bool result = false;
 		*(int*)p0 = 0;
-		*(int*)((nint)p0 + (IntPtr)4) = 0;
-		*(sbyte*)((nint)p0 + (IntPtr)8) = 0;
-		int firstY = *(int*)((nint)s0 + (IntPtr)4);
+		*(int*)((nint)p0 + 4) = 0;
+		*(sbyte*)((nint)p0 + 8) = 0;
+		int firstY = *(int*)((nint)s0 + 4);
 		// First segment horizontal: same y at both ends.
-		if (firstY == *(int*)((nint)s0 + (IntPtr)16))
+		if (firstY == *(int*)((nint)s0 + 16))
 		{
-			int secondY = *(int*)((nint)s1 + (IntPtr)4);
-			if (secondY == *(int*)((nint)s1 + (IntPtr)16))
+			int secondY = *(int*)((nint)s1 + 4);
+			if (secondY == *(int*)((nint)s1 + 16))
 			{
 				// Two horizontal segments intersect only on the same line and when an end of the
 				// second lies within the first; the reported point is the start of the first
@@ -329,7 +329,7 @@ internal partial class Module1
 					int startInside;
 					// Range tests assume each segment's start coordinate is not greater than its
 					// end; a reversed segment fails these checks.
-					if (secondX >= firstX && secondX <= *(int*)((nint)s0 + (IntPtr)12))
+					if (secondX >= firstX && secondX <= *(int*)((nint)s0 + 12))
 					{
 						startInside = 1;
 					}
@@ -337,13 +337,13 @@ internal partial class Module1
 					{
 						startInside = 0;
 					}
-					if (((byte)startInside != 0) || IsValueInRange((int*)((nint)s1 + (IntPtr)12), (int*)s0, (int*)((nint)s0 + (IntPtr)12)))
+					if (((byte)startInside != 0) || IsValueInRange((int*)((nint)s1 + 12), (int*)s0, (int*)((nint)s0 + 12)))
 					{
 						result = true;
 						*(int*)p0 = firstX;
-						*(sbyte*)((nint)p0 + (IntPtr)8) = 1;
-						*(int*)((nint)p0 + (IntPtr)4) = *(int*)((nint)s0 + (IntPtr)4);
-						*(sbyte*)((nint)p0 + (IntPtr)8) = 1;
+						*(sbyte*)((nint)p0 + 8) = 1;
+						*(int*)((nint)p0 + 4) = *(int*)((nint)s0 + 4);
+						*(sbyte*)((nint)p0 + 8) = 1;
 					}
 				}
 			}
@@ -354,7 +354,7 @@ internal partial class Module1
 				// other's span.
 				int crossX = *(int*)s1;
 				int crossInside;
-				if (crossX >= *(int*)s0 && crossX <= *(int*)((nint)s0 + (IntPtr)12))
+				if (crossX >= *(int*)s0 && crossX <= *(int*)((nint)s0 + 12))
 				{
 					crossInside = 1;
 				}
@@ -362,19 +362,19 @@ internal partial class Module1
 				{
 					crossInside = 0;
 				}
-				if (((byte)crossInside != 0) && IsValueInRange((int*)((nint)s0 + (IntPtr)4), (int*)((nint)s1 + (IntPtr)4), (int*)((nint)s1 + (IntPtr)16)))
+				if (((byte)crossInside != 0) && IsValueInRange((int*)((nint)s0 + 4), (int*)((nint)s1 + 4), (int*)((nint)s1 + 16)))
 				{
 					result = true;
 					*(int*)p0 = crossX;
-					*(sbyte*)((nint)p0 + (IntPtr)8) = 1;
-					*(int*)((nint)p0 + (IntPtr)4) = *(int*)((nint)s0 + (IntPtr)4);
-					*(sbyte*)((nint)p0 + (IntPtr)8) = 1;
+					*(sbyte*)((nint)p0 + 8) = 1;
+					*(int*)((nint)p0 + 4) = *(int*)((nint)s0 + 4);
+					*(sbyte*)((nint)p0 + 8) = 1;
 				}
 			}
 		}
-		else if (*(int*)s0 == *(int*)((nint)s0 + (IntPtr)12))
+		else if (*(int*)s0 == *(int*)((nint)s0 + 12))
 		{
-			int* secondEndX = GetPointX((Circuit2.User2.Extent*)((nint)s1 + (IntPtr)12));
+			int* secondEndX = GetPointX((Circuit2.User2.Extent*)((nint)s1 + 12));
 			int* secondStartX = GetPointX((Circuit2.User2.Extent*)s1);
 			int secondX = *secondStartX;
 			// Two vertical segments on the same x report the start of the first segment when
@@ -384,9 +384,9 @@ internal partial class Module1
 				int* firstX = GetPointX((Circuit2.User2.Extent*)s0);
 				if (*firstX == secondX)
 				{
-					int* firstEndY = GetPointY((Circuit2.User2.Extent*)((nint)s0 + (IntPtr)12));
+					int* firstEndY = GetPointY((Circuit2.User2.Extent*)((nint)s0 + 12));
 					int* firstStartY = GetPointY((Circuit2.User2.Extent*)s0);
-					if (IsValueInRange(GetPointY((Circuit2.User2.Extent*)s1), firstStartY, firstEndY) || IsValueInRange(GetPointY((Circuit2.User2.Extent*)((nint)s1 + (IntPtr)12)), firstStartY, firstEndY))
+					if (IsValueInRange(GetPointY((Circuit2.User2.Extent*)s1), firstStartY, firstEndY) || IsValueInRange(GetPointY((Circuit2.User2.Extent*)((nint)s1 + 12)), firstStartY, firstEndY))
 					{
 						result = true;
 						SetPointX(p0, firstX);
@@ -400,7 +400,7 @@ internal partial class Module1
 				if (IsValueInRange(crossX, secondStartX, secondEndX))
 				{
 					int* crossY = GetPointY((Circuit2.User2.Extent*)s1);
-					if (IsValueInRange(crossY, GetPointY((Circuit2.User2.Extent*)s0), GetPointY((Circuit2.User2.Extent*)((nint)s0 + (IntPtr)12))))
+					if (IsValueInRange(crossY, GetPointY((Circuit2.User2.Extent*)s0), GetPointY((Circuit2.User2.Extent*)((nint)s0 + 12))))
 					{
 						result = true;
 						SetPointX(p0, crossX);
@@ -419,7 +419,7 @@ internal partial class Module1
 		// points give none and any other pair counts as diagonal.
 		if (*(int*)lhs == *(int*)rhs)
 		{
-			if (*(int*)((nint)lhs + (IntPtr)4) != *(int*)((nint)rhs + (IntPtr)4))
+			if (*(int*)((nint)lhs + 4) != *(int*)((nint)rhs + 4))
 			{
 				result = Circuit2.User2.Hvd_dir.Hvd_Vertical;
 			}
@@ -430,7 +430,7 @@ internal partial class Module1
 		}
 		else
 		{
-			if (*(int*)((nint)lhs + (IntPtr)4) != *(int*)((nint)rhs + (IntPtr)4))
+			if (*(int*)((nint)lhs + 4) != *(int*)((nint)rhs + 4))
 			{
 				result = Circuit2.User2.Hvd_dir.Hvd_Diagonal;
 			}
@@ -454,9 +454,9 @@ internal partial class Module1
 
 	internal static unsafe Circuit2.User2.Extent* GetCornerExtent(Circuit2.User2.RectPair* rect, Circuit2.User2.Extent* result)
 	{
-		*(int*)result = *(int*)((nint)rect + (IntPtr)16);
-		*(int*)((nint)result + (IntPtr)4) = *(int*)((nint)rect + (IntPtr)32);
-		*(sbyte*)((nint)result + (IntPtr)8) = 1;
+		*(int*)result = *(int*)((nint)rect + 16);
+		*(int*)((nint)result + 4) = *(int*)((nint)rect + 32);
+		*(sbyte*)((nint)result + 8) = 1;
 		return result;
 	}
 
@@ -464,7 +464,7 @@ internal partial class Module1
 	{
 		// Each point entry is 12 bytes, so the count is the byte span between the end and begin
 		// pointers divided by 12; a span of 60 bytes gives 5 points.
-		int count = (*(int*)((nint)sourceLine + (IntPtr)16) - *(int*)((nint)sourceLine + (IntPtr)12)) / 12;
+		int count = (*(int*)((nint)sourceLine + 16) - *(int*)((nint)sourceLine + 12)) / 12;
 		// End type -4 walks the points from last to first; -3 and -2 use the centre-out order
 		// below; every other value walks first to last.
 		if (endType == -4)
@@ -477,11 +477,11 @@ internal partial class Module1
 				{
 					// The bound is recomputed from the source on every pass, so an index outside
 					// the current size reports an invalid parameter before the element is read.
-					if ((uint)index >= (uint)((*(int*)((nint)sourceLine + (IntPtr)16) - *(int*)((nint)sourceLine + (IntPtr)12)) / 12))
+					if ((uint)index >= (uint)((*(int*)((nint)sourceLine + 16) - *(int*)((nint)sourceLine + 12)) / 12))
 					{
 						_invalid_parameter_noinfo();
 					}
-					AppendWirePoint(targetLine, offset + *(int*)((nint)sourceLine + (IntPtr)12));
+					AppendWirePoint(targetLine, offset + *(int*)((nint)sourceLine + 12));
 					index--;
 					offset -= 12;
 				}
@@ -497,11 +497,11 @@ internal partial class Module1
 				int offset = 0;
 				do
 				{
-					if ((uint)index >= (uint)((*(int*)((nint)sourceLine + (IntPtr)16) - *(int*)((nint)sourceLine + (IntPtr)12)) / 12))
+					if ((uint)index >= (uint)((*(int*)((nint)sourceLine + 16) - *(int*)((nint)sourceLine + 12)) / 12))
 					{
 						_invalid_parameter_noinfo();
 					}
-					AppendWirePoint(targetLine, offset + *(int*)((nint)sourceLine + (IntPtr)12));
+					AppendWirePoint(targetLine, offset + *(int*)((nint)sourceLine + 12));
 					index++;
 					offset += 12;
 				}
@@ -526,19 +526,19 @@ internal partial class Module1
 		{
 			if (leftCount >= 1)
 			{
-				if ((uint)leftIndex >= (uint)((*(int*)((nint)sourceLine + (IntPtr)16) - *(int*)((nint)sourceLine + (IntPtr)12)) / 12))
+				if ((uint)leftIndex >= (uint)((*(int*)((nint)sourceLine + 16) - *(int*)((nint)sourceLine + 12)) / 12))
 				{
 					_invalid_parameter_noinfo();
 				}
-				AppendWirePoint(targetLine, (int)leftOffset + *(int*)((nint)sourceLine + (IntPtr)12));
+				AppendWirePoint(targetLine, (int)leftOffset + *(int*)((nint)sourceLine + 12));
 			}
 			if (rightNumber <= count)
 			{
-				if ((uint)rightIndex >= (uint)((*(int*)((nint)sourceLine + (IntPtr)16) - *(int*)((nint)sourceLine + (IntPtr)12)) / 12))
+				if ((uint)rightIndex >= (uint)((*(int*)((nint)sourceLine + 16) - *(int*)((nint)sourceLine + 12)) / 12))
 				{
 					_invalid_parameter_noinfo();
 				}
-				AppendWirePoint(targetLine, (int)rightOffset + *(int*)((nint)sourceLine + (IntPtr)12));
+				AppendWirePoint(targetLine, (int)rightOffset + *(int*)((nint)sourceLine + 12));
 			}
 			leftCount--;
 			leftOffset -= 12;
@@ -576,21 +576,21 @@ internal partial class Module1
 		// its fixed coordinate; the span check accepts the ends in either order, inclusive.
 		if (startX == endX && *(int*)p == startX)
 		{
-			int startY = *(int*)((nint)p0 + (IntPtr)4);
-			int pointY = *(int*)((nint)p + (IntPtr)4);
-			if (startY <= pointY && pointY <= *(int*)((nint)p1 + (IntPtr)4))
+			int startY = *(int*)((nint)p0 + 4);
+			int pointY = *(int*)((nint)p + 4);
+			if (startY <= pointY && pointY <= *(int*)((nint)p1 + 4))
 			{
 				result = true;
 			}
-			else if (*(int*)((nint)p1 + (IntPtr)4) <= pointY && pointY <= startY)
+			else if (*(int*)((nint)p1 + 4) <= pointY && pointY <= startY)
 			{
 				result = true;
 			}
 		}
 		else
 		{
-			int startY = *(int*)((nint)p0 + (IntPtr)4);
-			if (startY == *(int*)((nint)p1 + (IntPtr)4) && *(int*)((nint)p + (IntPtr)4) == startY)
+			int startY = *(int*)((nint)p0 + 4);
+			if (startY == *(int*)((nint)p1 + 4) && *(int*)((nint)p + 4) == startY)
 			{
 				int pointX = *(int*)p;
 				if (startX <= pointX && pointX <= endX)
@@ -616,12 +616,12 @@ internal partial class Module1
 	{
 		// Priorities at offset 24 are compared unsigned, so a negative stored value ranks above
 		// every positive one.
-		return (byte)((uint)(*(int*)((nint)p1 + (IntPtr)24)) > (uint)(*(int*)((nint)p2 + (IntPtr)24)) ? 1 : 0) != 0;
+		return (byte)((uint)(*(int*)((nint)p1 + 24)) > (uint)(*(int*)((nint)p2 + 24)) ? 1 : 0) != 0;
 	}
 
 	internal static unsafe Standard.kc* GetPinConnectionList(Circuit2.User2.PinlistDiagramPlaceStrategy* strategy)
 	{
-		return (Standard.kc*)((nint)strategy + (IntPtr)4);
+		return (Standard.kc*)((nint)strategy + 4);
 	}
 
 	internal static unsafe Standard.ListLink* GetConnectionEndForPin(Circuit2.User2.PinlistDiagramPlaceStrategy* strategy, Circuit2.CircuitEntities.Connection* connection)
@@ -639,19 +639,19 @@ internal partial class Module1
 
 	internal static unsafe uint GetIndexValue(Standard.qd* tree)
 	{
-		return (uint)(*(int*)((nint)tree + (IntPtr)28));
+		return (uint)(*(int*)((nint)tree + 28));
 	}
 
 	internal static unsafe Standard.iu.jx* ResetPairToZero(Standard.iu.jx* pair)
 	{
 		*(int*)pair = 0;
-		*(int*)((nint)pair + (IntPtr)4) = 0;
+		*(int*)((nint)pair + 4) = 0;
 		return pair;
 	}
 
 	internal static unsafe Standard.vo.vq* CopyOffsetPair(Standard.vo* source, Standard.vo.vq* _Result)
 	{
-		*(int*)((nint)_Result + (IntPtr)4) = *(int*)((nint)source + (IntPtr)20);
+		*(int*)((nint)_Result + 4) = *(int*)((nint)source + 20);
 		*(int*)_Result = *(int*)source;
 		return _Result;
 	}
@@ -659,7 +659,7 @@ internal partial class Module1
 	internal static unsafe Standard.vo.vq* ResetPairVq(Standard.vo.vq* pair)
 	{
 		*(int*)pair = 0;
-		*(int*)((nint)pair + (IntPtr)4) = 0;
+		*(int*)((nint)pair + 4) = 0;
 		return pair;
 	}
 
@@ -680,7 +680,7 @@ internal partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		return *(int*)((nint)iterator + (IntPtr)4) != *(int*)((nint)_Right + (IntPtr)4);
+		return *(int*)((nint)iterator + 4) != *(int*)((nint)_Right + 4);
 	}
 
 	internal static unsafe void FreeHandleQg(Standard.qg* handle)
@@ -743,7 +743,7 @@ internal partial class Module1
 			{
 				*current = *_Val;
 				remaining--;
-				current = (int*)((nint)current + (IntPtr)4);
+				current = (int*)((nint)current + 4);
 			}
 			while (remaining > 0u);
 		}
@@ -754,7 +754,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* GetNodeNilFlag2(Standard.qi._Node* _Pnode)
 	{
-		return (sbyte*)((nint)_Pnode + (IntPtr)21);
+		return (sbyte*)((nint)_Pnode + 21);
 	}
 
 	internal static unsafe Standard.qi._Node** GetNodePrevLink(Standard.qi._Node* _Pnode)
@@ -764,19 +764,19 @@ internal partial class Module1
 
 	internal static unsafe Standard.qi._Node** GetNodeParentLink2(Standard.qi._Node* _Pnode)
 	{
-		return (Standard.qi._Node**)((nint)_Pnode + (IntPtr)4);
+		return (Standard.qi._Node**)((nint)_Pnode + 4);
 	}
 
 	internal static unsafe Standard.qi._Node** GetNodeNextLink(Standard.qi._Node* _Pnode)
 	{
-		return (Standard.qi._Node**)((nint)_Pnode + (IntPtr)8);
+		return (Standard.qi._Node**)((nint)_Pnode + 8);
 	}
 
 	internal static unsafe Standard.qi._Node** GetTreeHeadLink(Standard.qd* tree)
 	{
 		// The tree keeps a head pointer at offset 24; the link returned lives 4 bytes into that
 		// head node.
-		return (Standard.qi._Node**)(*(int*)((nint)tree + (IntPtr)24) + 4);
+		return (Standard.qi._Node**)(*(int*)((nint)tree + 24) + 4);
 	}
 
 	internal static unsafe void FreeNodeQi(Standard.qj* allocator, Standard.qi._Node* _Ptr, uint count)
@@ -786,7 +786,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* GetNodeColorFlag2(Standard.qi._Node* _Pnode)
 	{
-		return (sbyte*)((nint)_Pnode + (IntPtr)20);
+		return (sbyte*)((nint)_Pnode + 20);
 	}
 
 	internal static unsafe void ConstructBvElement(Standard.vv* allocator, Standard.NativeLink* _Ptr, Standard.NativeLink* _Val)
@@ -816,9 +816,9 @@ internal partial class Module1
 		Standard.qi._Node* node = rootNode;
 		// Same right-recursive, left-iterative teardown, with the nil flag at offset 21 for this
 		// node type.
-		while (*(sbyte*)((nint)rootNode + (IntPtr)21) == 0)
+		while (*(sbyte*)((nint)rootNode + 21) == 0)
 		{
-			Standard.qi._Node* right = (Standard.qi._Node*)(*(int*)((nint)node + (IntPtr)8));
+			Standard.qi._Node* right = (Standard.qi._Node*)(*(int*)((nint)node + 8));
 			DestroyQdTree(tree, right);
 			node = (Standard.qi._Node*)(*(int*)node);
 			delete((void*)rootNode);
@@ -829,14 +829,14 @@ internal partial class Module1
 	internal static unsafe Standard.wf* MakeCircuitPair(Standard.wf* pair, int _Val1, Circuit2.CircuitEntities.Circuit* _Val2)
 	{
 		*(int*)pair = _Val1;
-		*(int*)((nint)pair + (IntPtr)4) = (int)_Val2;
+		*(int*)((nint)pair + 4) = (int)_Val2;
 		return pair;
 	}
 
 	internal static unsafe Standard.vs* CopyCircuitPair(Standard.vs* pair, Standard.wf* _Right)
 	{
 		*(int*)pair = *(int*)_Right;
-		*(int*)((nint)pair + (IntPtr)4) = *(int*)((nint)_Right + (IntPtr)4);
+		*(int*)((nint)pair + 4) = *(int*)((nint)_Right + 4);
 		return pair;
 	}
 
@@ -893,7 +893,7 @@ internal partial class Module1
 	{
 		// The model holds a GCHandle at offset 44 whose target is the circuit diagram; its primary
 		// ECU server names are compared by string value.
-		IntPtr intPtr = new IntPtr(*(int*)((nint)model + (IntPtr)44));
+		IntPtr intPtr = new IntPtr(*(int*)((nint)model + 44));
 		System.Collections.Generic.List<string>.Enumerator enumerator = ((CircuitDiagram)((GCHandle)intPtr).Target).PrimaryECUServers.GetEnumerator();
 		if (enumerator.MoveNext())
 		{
@@ -980,73 +980,73 @@ internal partial class Module1
 
 	internal static unsafe Standard.RangeBegin* GetComponentSet(Circuit2.CircuitEntities.Circuit* circuit)
 	{
-		return (Standard.RangeBegin*)((nint)circuit + (IntPtr)268);
+		return (Standard.RangeBegin*)((nint)circuit + 268);
 	}
 
 	internal static unsafe Standard.ListId* GetPrimaryComponent(Circuit2.CircuitEntities.Circuit* circuit)
 	{
-		return (Standard.ListId*)((nint)circuit + (IntPtr)152);
+		return (Standard.ListId*)((nint)circuit + 152);
 	}
 
 	internal static unsafe Standard.ListId* GetSecondaryComponent(Circuit2.CircuitEntities.Circuit* circuit)
 	{
-		return (Standard.ListId*)((nint)circuit + (IntPtr)12);
+		return (Standard.ListId*)((nint)circuit + 12);
 	}
 
 	internal static unsafe Standard.ListLink* GetPinListFirst(Circuit2.CircuitEntities.Circuit* circuit)
 	{
-		return (Standard.ListLink*)((nint)circuit + (IntPtr)40);
+		return (Standard.ListLink*)((nint)circuit + 40);
 	}
 
 	internal static unsafe Standard.ListLink* GetPinListSecond(Circuit2.CircuitEntities.Circuit* circuit)
 	{
-		return (Standard.ListLink*)((nint)circuit + (IntPtr)68);
+		return (Standard.ListLink*)((nint)circuit + 68);
 	}
 
 	internal static unsafe Standard.ListLink* GetPinListThird(Circuit2.CircuitEntities.Circuit* circuit)
 	{
-		return (Standard.ListLink*)((nint)circuit + (IntPtr)96);
+		return (Standard.ListLink*)((nint)circuit + 96);
 	}
 
 	internal static unsafe Standard.ListLink* GetPinListFourth(Circuit2.CircuitEntities.Circuit* circuit)
 	{
-		return (Standard.ListLink*)((nint)circuit + (IntPtr)124);
+		return (Standard.ListLink*)((nint)circuit + 124);
 	}
 
 	internal static unsafe Server.IServer* GetServer(Circuit2.CircuitEntities.Circuit* circuit)
 	{
-		return (Server.IServer*)(*(int*)((nint)circuit + (IntPtr)8));
+		return (Server.IServer*)(*(int*)((nint)circuit + 8));
 	}
 
 	internal static unsafe void SetServer(Circuit2.CircuitEntities.Circuit* circuit, Server.IServer* server)
 	{
-		*(int*)((nint)circuit + (IntPtr)8) = (int)server;
+		*(int*)((nint)circuit + 8) = (int)server;
 	}
 
 	internal static unsafe Standard.NativeLink* GetWireList(Circuit2.CircuitEntities.Circuit* circuit)
 	{
-		return (Standard.NativeLink*)((nint)circuit + (IntPtr)180);
+		return (Standard.NativeLink*)((nint)circuit + 180);
 	}
 
 	internal static unsafe Standard.iu* GetBusList(Circuit2.CircuitEntities.Circuit* circuit)
 	{
-		return (Standard.iu*)((nint)circuit + (IntPtr)208);
+		return (Standard.iu*)((nint)circuit + 208);
 	}
 
 	internal static unsafe Standard.iu* GetSecondaryBusList(Circuit2.CircuitEntities.Circuit* circuit)
 	{
-		return (Standard.iu*)((nint)circuit + (IntPtr)332);
+		return (Standard.iu*)((nint)circuit + 332);
 	}
 
 	internal static unsafe Standard.ListId* GetTertiaryComponent(Circuit2.CircuitEntities.Circuit* circuit)
 	{
-		return (Standard.ListId*)((nint)circuit + (IntPtr)360);
+		return (Standard.ListId*)((nint)circuit + 360);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool IsDirty(Circuit2.CircuitEntities.Circuit* circuit)
 	{
-		return *(byte*)((nint)circuit + (IntPtr)388) != 0;
+		return *(byte*)((nint)circuit + 388) != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1054,7 +1054,7 @@ internal partial class Module1
 	{
 		int result;
 		// The name is tested against the component collection stored at offset 448 of the circuit.
-		if (!ggh(componentName, (Standard.ListId*)((nint)circuit + (IntPtr)448)))
+		if (!ggh(componentName, (Standard.ListId*)((nint)circuit + 448)))
 		{
 			result = 0;
 		}
@@ -1067,14 +1067,14 @@ internal partial class Module1
 
 	internal static unsafe Standard.NativeMap.iterator* CreateIterator(Standard.NativeMap* map, Standard.NativeMap.iterator* iter)
 	{
-		*(int*)((nint)iter + (IntPtr)4) = *(int*)((nint)map + (IntPtr)24);
+		*(int*)((nint)iter + 4) = *(int*)((nint)map + 24);
 		*(int*)iter = *(int*)map;
 		return iter;
 	}
 
 	internal static unsafe Standard.NativeVector.wm* CreateConstIteratorFrom(Standard.NativeVector* vector, Standard.NativeVector.wm* _Result)
 	{
-		*(int*)((nint)_Result + (IntPtr)4) = *(int*)((nint)vector + (IntPtr)20);
+		*(int*)((nint)_Result + 4) = *(int*)((nint)vector + 20);
 		*(int*)_Result = *(int*)vector;
 		return _Result;
 	}
@@ -1082,7 +1082,7 @@ internal partial class Module1
 	internal static unsafe Standard.NativeVector.wm* ResetWmIterator(Standard.NativeVector.wm* iterator)
 	{
 		*(int*)iterator = 0;
-		*(int*)((nint)iterator + (IntPtr)4) = 0;
+		*(int*)((nint)iterator + 4) = 0;
 		return iterator;
 	}
 
@@ -1103,12 +1103,12 @@ internal partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		return *(int*)((nint)iterator + (IntPtr)4) != *(int*)((nint)_Right + (IntPtr)4);
+		return *(int*)((nint)iterator + 4) != *(int*)((nint)_Right + 4);
 	}
 
 	internal static unsafe Standard.NativeSet.NativeSetHeader* CreateReverseIterator(Standard.NativeSet* set, Standard.NativeSet.NativeSetHeader* _Temp)
 	{
-		*(int*)((nint)_Temp + (IntPtr)4) = *(int*)((nint)set + (IntPtr)20);
+		*(int*)((nint)_Temp + 4) = *(int*)((nint)set + 20);
 		*(int*)_Temp = *(int*)set;
 		return _Temp;
 	}
@@ -1130,7 +1130,7 @@ internal partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		return *(int*)((nint)iterator + (IntPtr)4) != *(int*)((nint)_Right + (IntPtr)4);
+		return *(int*)((nint)iterator + 4) != *(int*)((nint)_Right + 4);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1150,7 +1150,7 @@ internal partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		return *(int*)((nint)iterator + (IntPtr)4) != *(int*)((nint)_Right + (IntPtr)4);
+		return *(int*)((nint)iterator + 4) != *(int*)((nint)_Right + 4);
 	}
 
 	internal static unsafe void FreeHandleWv(Standard.wv* handle)
@@ -1165,12 +1165,12 @@ internal partial class Module1
 
 	internal static unsafe sbyte* GetNodeFlag(Standard.xc._Node* _Pnode)
 	{
-		return (sbyte*)((nint)_Pnode + (IntPtr)69);
+		return (sbyte*)((nint)_Pnode + 69);
 	}
 
 	internal static unsafe Standard.ListId* GetNodeComponent(Standard.xc._Node* _Pnode)
 	{
-		return (Standard.ListId*)((nint)_Pnode + (IntPtr)12);
+		return (Standard.ListId*)((nint)_Pnode + 12);
 	}
 
 	internal static unsafe Standard.xc._Node** GetNodeLeftPtr(Standard.xc._Node* _Pnode)
@@ -1180,11 +1180,11 @@ internal partial class Module1
 
 	internal static unsafe Standard.xc._Node** GetNodeRightPtr(Standard.xc._Node* _Pnode)
 	{
-		return (Standard.xc._Node**)((nint)_Pnode + (IntPtr)8);
+		return (Standard.xc._Node**)((nint)_Pnode + 8);
 	}
 
 	internal static unsafe Standard.xc._Node** GetTreeRootLink(Standard.NativeMap* map)
 	{
-		return (Standard.xc._Node**)(*(int*)((nint)map + (IntPtr)24) + 4);
+		return (Standard.xc._Node**)(*(int*)((nint)map + 24) + 4);
 	}
 }
