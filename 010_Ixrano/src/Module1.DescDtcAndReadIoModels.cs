@@ -245,16 +245,16 @@ internal unsafe partial class Module1 {
   internal static unsafe global::ufw.IReceiver* CreateEcuDescReceiver(
     global::ecu.usr.ECUDescPresenter* self,
     global::Ixrano.Sdp.UserFramework.IModelWrapper modelWrapper) {
-    // The 68-byte request has to match the size gno initializes as ECUDescModel. A smaller request
-    // would let gno write past the block.
+    // The 68-byte request has to match the size ConstructEcuDescModel initializes as ECUDescModel. A smaller request
+    // would let ConstructEcuDescModel write past the block.
     global::ecu.usr.ECUDescModel* _Ptr = (global::ecu.usr.ECUDescModel*)@new(68);
     global::ecu.usr.ECUDescModel* _Result = null;
-    // _Constructed stays false only if gno throws, and then the raw block is freed. A null _Ptr
+    // _Constructed stays false only if ConstructEcuDescModel throws, and then the raw block is freed. A null _Ptr
     // skips construction and returns a null receiver.
     bool _Constructed = false;
     try {
       if (_Ptr != null) {
-        _Result = Module1.gno(
+        _Result = Module1.ConstructEcuDescModel(
             _Ptr, 
             ((global::ufw.IPresenter*)self), 
             modelWrapper);
@@ -282,13 +282,13 @@ internal unsafe partial class Module1 {
   internal static unsafe global::ufw.IReceiver* CreateEcuFamilyDescReceiver(
     global::ecu.usr.ECUFamilyDescPresenter* self,
     global::Ixrano.Sdp.UserFramework.IModelWrapper modelWrapper) {
-    // The 56-byte request has to match the size gsn initializes.
+    // The 56-byte request has to match the size ConstructEcuFamilyDescModel initializes.
     global::ecu.usr.ECUFamilyDescModel* _Ptr = (global::ecu.usr.ECUFamilyDescModel*)@new(56);
     global::ecu.usr.ECUFamilyDescModel* _Result = null;
     bool _Constructed = false;
     try {
       if (_Ptr != null) {
-        _Result = Module1.gsn(
+        _Result = Module1.ConstructEcuFamilyDescModel(
             _Ptr, 
             ((global::ufw.IPresenter*)self), 
             modelWrapper);
@@ -315,13 +315,13 @@ internal unsafe partial class Module1 {
   internal static unsafe global::ufw.IReceiver* CreateServerDescReceiver(
     global::ecu.usr.ServerDescPresenter* self,
     global::Ixrano.Sdp.UserFramework.IModelWrapper modelWrapper) {
-    // The 48-byte request has to match the size gsx initializes.
+    // The 48-byte request has to match the size ConstructServerDescModel initializes.
     global::ecu.usr.ServerDescModel* _Ptr = (global::ecu.usr.ServerDescModel*)@new(48);
     global::ecu.usr.ServerDescModel* _Result = null;
     bool _Constructed = false;
     try {
       if (_Ptr != null) {
-        _Result = Module1.gsx(
+        _Result = Module1.ConstructServerDescModel(
             _Ptr, 
             ((global::ufw.IPresenter*)self), 
             modelWrapper);
@@ -419,15 +419,15 @@ internal unsafe partial class Module1 {
   internal static unsafe global::ufw.IReceiver* CreateSearchDtcReceiver(
     global::ecu.usr.ECUSearchDTCPresenter* self,
     global::Ixrano.Sdp.UserFramework.IModelWrapper wrapper) {
-    // The 48-byte request has to match the size gtw initializes.
+    // The 48-byte request has to match the size ConstructEcuSearchDtcModel initializes.
     global::ecu.usr.ECUSearchDTCModel* _Ptr = (global::ecu.usr.ECUSearchDTCModel*)@new(48);
     global::ecu.usr.ECUSearchDTCModel* _Result = null;
     bool _Constructed = false;
     try {
       if (_Ptr != null) {
         // The "as" cast passes null when the wrapper is not an ECUSearchDTCModelWrapper, so a
-        // mismatched wrapper reaches gtw as null instead of throwing here.
-        _Result = Module1.gtw(
+        // mismatched wrapper reaches ConstructEcuSearchDtcModel as null instead of throwing here.
+        _Result = Module1.ConstructEcuSearchDtcModel(
             _Ptr, 
             ((global::ufw.IPresenter*)self), 
             wrapper as global::Ixrano.Sdp.ECU.User.ECUSearchDTCModelWrapper);
@@ -538,7 +538,7 @@ internal unsafe partial class Module1 {
     // The alterator is built only on the first call, and later calls do nothing at all. The ECU
     // argument passed on a later call is ignored once _StatusServer is set.
     if (self->_StatusServer == null) {
-      // The 112-byte request has to match the size ixk initializes as DTCSetAlterator.
+      // The 112-byte request has to match the size ConstructDtcSetAlterator initializes as DTCSetAlterator.
       global::ecu.ent.DTCSetAlterator* _Ptr = (global::ecu.ent.DTCSetAlterator*)@new(112);
       global::ecu.ent.DTCSetAlterator* _Pret = null;
       bool _Constructed = false;
@@ -547,7 +547,7 @@ internal unsafe partial class Module1 {
           // This passes the model's address plus 44 bytes as the listener, not the model's own
           // address. The offset has to match where the listener part sits inside ElDTCModel.
           global::ecu.usr.ElDTCModel* _Ptr0 = (global::ecu.usr.ElDTCModel*)((byte*)self + 44);
-          _Pret = Module1.ixk(
+          _Pret = Module1.ConstructDtcSetAlterator(
               _Ptr, 
               (global::ecu.ent.IServerRequestListener*)_Ptr0);
         }
@@ -586,7 +586,7 @@ internal unsafe partial class Module1 {
       try {
         if (_Ptr != null) {
           global::ecu.usr.ElDTCModel* _Ptr0 = (global::ecu.usr.ElDTCModel*)((byte*)self + 44);
-          _Pret = Module1.ixk(
+          _Pret = Module1.ConstructDtcSetAlterator(
               _Ptr, 
               (global::ecu.ent.IServerRequestListener*)_Ptr0);
         }
@@ -621,7 +621,7 @@ internal unsafe partial class Module1 {
       try {
         if (_Ptr != null) {
           global::ecu.usr.ElDTCModel* _Ptr0 = (global::ecu.usr.ElDTCModel*)((byte*)self + 44);
-          _Pret = Module1.ixk(
+          _Pret = Module1.ConstructDtcSetAlterator(
               _Ptr, 
               (global::ecu.ent.IServerRequestListener*)_Ptr0);
         }
@@ -656,7 +656,7 @@ internal unsafe partial class Module1 {
       try {
         if (_Ptr != null) {
           global::ecu.usr.ElDTCModel* _Ptr0 = (global::ecu.usr.ElDTCModel*)((byte*)self + 44);
-          _Pret = Module1.ixk(
+          _Pret = Module1.ConstructDtcSetAlterator(
               _Ptr, 
               (global::ecu.ent.IServerRequestListener*)_Ptr0);
         }
@@ -691,7 +691,7 @@ internal unsafe partial class Module1 {
       try {
         if (_Ptr != null) {
           global::ecu.usr.ElDTCModel* _Ptr0 = (global::ecu.usr.ElDTCModel*)((byte*)self + 44);
-          _Pret = Module1.ixk(
+          _Pret = Module1.ConstructDtcSetAlterator(
               _Ptr, 
               (global::ecu.ent.IServerRequestListener*)_Ptr0);
         }
@@ -726,7 +726,7 @@ internal unsafe partial class Module1 {
       try {
         if (_Ptr != null) {
           global::ecu.usr.ElDTCModel* _Ptr0 = (global::ecu.usr.ElDTCModel*)((byte*)self + 44);
-          _Pret = Module1.ixk(
+          _Pret = Module1.ConstructDtcSetAlterator(
               _Ptr, 
               (global::ecu.ent.IServerRequestListener*)_Ptr0);
         }
@@ -771,13 +771,13 @@ internal unsafe partial class Module1 {
   internal static unsafe global::ufw.IReceiver* CreateElDtcReceiver(
     global::ecu.usr.ElViewDTCPresenter* self,
     global::Ixrano.Sdp.UserFramework.IModelWrapper wrapper) {
-    // The 64-byte request has to match the size gwu initializes.
+    // The 64-byte request has to match the size ConstructElDtcModel initializes.
     global::ecu.usr.ElDTCModel* _Ptr = (global::ecu.usr.ElDTCModel*)@new(64);
     global::ecu.usr.ElDTCModel* _Result = null;
     bool _Constructed = false;
     try {
       if (_Ptr != null) {
-        _Result = Module1.gwu(
+        _Result = Module1.ConstructElDtcModel(
             _Ptr, 
             ((global::ufw.IPresenter*)self), 
             wrapper as global::Ixrano.Sdp.ECU.User.ElDTCModelWrapper);
@@ -1141,13 +1141,13 @@ internal unsafe partial class Module1 {
   internal static unsafe global::ufw.IReceiver* CreateReadIoReceiver(
     global::ecu.usr.ReadIOPresenter* self,
     global::Ixrano.Sdp.UserFramework.IModelWrapper modelWrapper) {
-    // The 52-byte request has to match the size gzr initializes.
+    // The 52-byte request has to match the size ConstructReadIoModel initializes.
     global::ecu.usr.ReadIOModel* _Ptr = (global::ecu.usr.ReadIOModel*)@new(52);
     global::ecu.usr.ReadIOModel* _Result = null;
     bool _Constructed = false;
     try {
       if (_Ptr != null) {
-        _Result = Module1.gzr(
+        _Result = Module1.ConstructReadIoModel(
             _Ptr, 
             ((global::ufw.IPresenter*)self), 
             modelWrapper);

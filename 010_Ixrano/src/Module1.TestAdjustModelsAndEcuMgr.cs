@@ -34,7 +34,7 @@ internal partial class Module1 {
     {
       if ((IntPtr) ecuSpecDescModelPtr1 != IntPtr.Zero)
       {
-        ecuSpecDescModelPtr2 = hdi(ecuSpecDescModelPtr1, (ufw.IPresenter*) presenter, modelWrapper);
+        ecuSpecDescModelPtr2 = ConstructEcuSpecDescModel(ecuSpecDescModelPtr1, (ufw.IPresenter*) presenter, modelWrapper);
         flag = true;
       }
       else
@@ -45,7 +45,7 @@ internal partial class Module1 {
     }
     finally
     {
-      // flag becomes true on both branches, so memory is freed here only when hdi throws. Once
+      // flag becomes true on both branches, so memory is freed here only when ConstructEcuSpecDescModel throws. Once
       // construction succeeds, the caller owns the object.
       if (!flag)
         delete((void*) ecuSpecDescModelPtr1);
@@ -181,7 +181,7 @@ internal partial class Module1 {
 
   /// <summary>
   /// Same ownership pattern as CreateEcuSpecDescModel, with a 52-byte model. The constructor's
-  /// memory is freed only if hen throws.
+  /// memory is freed only if ConstructServerTestModel throws.
   /// </summary>
   internal static unsafe ufw.IReceiver* CreateServerTestModel(
     ecu.usr.ServerTestPresenter* presenter,
@@ -194,7 +194,7 @@ internal partial class Module1 {
     {
       if ((IntPtr) serverTestModelPtr1 != IntPtr.Zero)
       {
-        serverTestModelPtr2 = hen(serverTestModelPtr1, (ufw.IPresenter*) presenter, modelWrapper);
+        serverTestModelPtr2 = ConstructServerTestModel(serverTestModelPtr1, (ufw.IPresenter*) presenter, modelWrapper);
         flag = true;
       }
       else
@@ -250,7 +250,7 @@ internal partial class Module1 {
   }
 
   /// <summary>
-  /// Allocates an 80-byte model. Memory is freed only if hfr throws, and a null allocation returns
+  /// Allocates an 80-byte model. Memory is freed only if ConstructAdjustEcuModel throws, and a null allocation returns
   /// null.
   /// </summary>
   internal static unsafe ufw.IReceiver* CreateAdjustEcuModel(ecu.usr.AdjustECUPresenter* presenter, IModelWrapper modelWrapper)
@@ -262,7 +262,7 @@ internal partial class Module1 {
     {
       if ((IntPtr) model != IntPtr.Zero)
       {
-        adjustEcuModelPtr = hfr(model, (ufw.IPresenter*) presenter, modelWrapper);
+        adjustEcuModelPtr = ConstructAdjustEcuModel(model, (ufw.IPresenter*) presenter, modelWrapper);
         flag = true;
       }
       else
@@ -285,7 +285,7 @@ internal partial class Module1 {
   }
 
   /// <summary>
-  /// Allocates a 44-byte model. Memory is freed only if hgg throws.
+  /// Allocates a 44-byte model. Memory is freed only if ConstructFingerPrintModel throws.
   /// </summary>
   internal static unsafe ufw.IReceiver* CreateFingerPrintModel(ecu.usr.FingerPrintPresenter* presenter, IModelWrapper modelWrapper)
   {
@@ -296,7 +296,7 @@ internal partial class Module1 {
     {
       if ((IntPtr) model != IntPtr.Zero)
       {
-        fingerPrintModelPtr = hgg(model, (ufw.IPresenter*) presenter, modelWrapper);
+        fingerPrintModelPtr = ConstructFingerPrintModel(model, (ufw.IPresenter*) presenter, modelWrapper);
         flag = true;
       }
       else
@@ -522,7 +522,7 @@ internal partial class Module1 {
     ecu.usr.ReadStatusDTCPresenter* presenter,
     IModelWrapper wrapper)
   {
-    // Allocates a 172-byte model. Memory is freed only if hkm throws.
+    // Allocates a 172-byte model. Memory is freed only if ConstructReadStatusDtcModel throws.
     ecu.usr.ReadStatusDTCModel* model = (ecu.usr.ReadStatusDTCModel*) @new(172U);
     bool flag = false;
     ecu.usr.ReadStatusDTCModel* readStatusDtcModelPtr;
@@ -530,7 +530,7 @@ internal partial class Module1 {
     {
       if ((IntPtr) model != IntPtr.Zero)
       {
-        readStatusDtcModelPtr = hkm(model, (ufw.IPresenter*) presenter, wrapper);
+        readStatusDtcModelPtr = ConstructReadStatusDtcModel(model, (ufw.IPresenter*) presenter, wrapper);
         flag = true;
       }
       else
@@ -568,7 +568,7 @@ internal partial class Module1 {
     ecu.usr.SearchCompleteCodePresenter* presenter,
     IModelWrapper modelWrapper)
   {
-    // Allocates a 48-byte model. Memory is freed only if hlk throws.
+    // Allocates a 48-byte model. Memory is freed only if ConstructSearchCompleteCodeModel throws.
     ecu.usr.SearchCompleteCodeModel* model = (ecu.usr.SearchCompleteCodeModel*) @new(48U);
     bool flag = false;
     ecu.usr.SearchCompleteCodeModel* codeModelPtr;
@@ -576,7 +576,7 @@ internal partial class Module1 {
     {
       if ((IntPtr) model != IntPtr.Zero)
       {
-        codeModelPtr = hlk(model, (ufw.IPresenter*) presenter, modelWrapper);
+        codeModelPtr = ConstructSearchCompleteCodeModel(model, (ufw.IPresenter*) presenter, modelWrapper);
         flag = true;
       }
       else
@@ -647,7 +647,7 @@ internal partial class Module1 {
       {
         if ((IntPtr) eCuFactoryPtr != IntPtr.Zero)
         {
-          eCuFactoryPtr2 = hmf(eCuFactoryPtr);
+          eCuFactoryPtr2 = ConstructEcuFactory(eCuFactoryPtr);
           flag = true;
         }
         else
@@ -658,7 +658,7 @@ internal partial class Module1 {
       }
       finally
       {
-        // flag is set on both branches, so memory is freed here only if hmf throws.
+        // flag is set on both branches, so memory is freed here only if ConstructEcuFactory throws.
         if (!flag)
           delete((void*) eCuFactoryPtr);
       }
@@ -1000,7 +1000,7 @@ internal partial class Module1 {
       {
         if ((IntPtr) ecuMgrPtr != IntPtr.Zero)
         {
-          ecuMgrPtr2 = hsv(ecuMgrPtr);
+          ecuMgrPtr2 = ConstructEcuMgr(ecuMgrPtr);
           flag = true;
         }
         else
@@ -1052,11 +1052,11 @@ internal partial class Module1 {
 
   internal static unsafe void DestroyEcuMgr(ecu.ent.ECUMgr* mgr)
   {
-    huj(mgr);
+    DestructEcuMgr(mgr);
   }
 
   /// <summary>
-  /// Allocates a 64-byte reader. Memory is freed only if jso throws.
+  /// Allocates a 64-byte reader. Memory is freed only if ConstructIoReader throws.
   /// </summary>
   internal static unsafe ecu.IIOReader* CreateIoReader(
     ecu.ent.ECUMgr* mgr,
@@ -1070,7 +1070,7 @@ internal partial class Module1 {
     {
       if ((IntPtr) ioReaderPtr1 != IntPtr.Zero)
       {
-        ioReaderPtr2 = jso(ioReaderPtr1, ioService, server);
+        ioReaderPtr2 = ConstructIoReader(ioReaderPtr1, ioService, server);
         flag = true;
       }
       else

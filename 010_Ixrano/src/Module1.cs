@@ -73,7 +73,7 @@ internal partial class Module1
     {
         if (akr == null)
         {
-            // The 16 bytes must match the native size of ecu.usr.ECUMgr, because gef constructs
+            // The 16 bytes must match the native size of ecu.usr.ECUMgr, because ConstructUserEcuMgr constructs
             // the object in place in this block.
             ecu.usr.ECUMgr* memory = (ecu.usr.ECUMgr*)@new(16u);
             bool constructed = false;
@@ -82,7 +82,7 @@ internal partial class Module1
             {
                 // If allocation yields null, manager stays null and akr is left null, so the next
                 // call tries again.
-                manager = memory != null ? gef(memory) : null;
+                manager = memory != null ? ConstructUserEcuMgr(memory) : null;
                 constructed = true;
             }
             finally
@@ -317,14 +317,14 @@ internal partial class Module1
 
     internal static unsafe ufw.IReceiver* CreateMenuSearchDtcReceiver(ecu.usr.MenuSearchDTCPresenter* presenter, Ixrano.Sdp.UserFramework.IModelWrapper wrapper)
     {
-        // The 48 bytes must cover the native MenuSearchDTCModel, which ggj constructs in place.
+        // The 48 bytes must cover the native MenuSearchDTCModel, which ConstructMenuSearchDtcModel constructs in place.
         // The block is freed only if that construction throws.
         ecu.usr.MenuSearchDTCModel* memory = (ecu.usr.MenuSearchDTCModel*)@new(48u);
         bool constructed = false;
         ecu.usr.MenuSearchDTCModel* model;
         try
         {
-            model = memory != null ? ggj(memory, (ufw.IPresenter*)presenter, wrapper) : null;
+            model = memory != null ? ConstructMenuSearchDtcModel(memory, (ufw.IPresenter*)presenter, wrapper) : null;
             constructed = true;
         }
         finally
@@ -508,8 +508,8 @@ internal partial class Module1
         try
         {
             // This follows the same allocation pattern as the menu model. The block is freed only
-            // if gil throws, and null is returned when allocation fails.
-            model = memory != null ? gil(memory, (ufw.IPresenter*)presenter, wrapper) : null;
+            // if ConstructEcuSearchDtcVehicleModel throws, and null is returned when allocation fails.
+            model = memory != null ? ConstructEcuSearchDtcVehicleModel(memory, (ufw.IPresenter*)presenter, wrapper) : null;
             constructed = true;
         }
         finally
@@ -881,7 +881,7 @@ internal partial class Module1
         ecu.usr.FaultCodeModel* model;
         try
         {
-            model = memory != null ? glg(memory, (ufw.IPresenter*)presenter, wrapper) : null;
+            model = memory != null ? ConstructFaultCodeModel(memory, (ufw.IPresenter*)presenter, wrapper) : null;
             constructed = true;
         }
         finally
@@ -908,7 +908,7 @@ internal partial class Module1
         ecu.usr.FaultCodeModel* model;
         try
         {
-            model = memory != null ? glg(memory, (ufw.IPresenter*)presenter, wrapper) : null;
+            model = memory != null ? ConstructFaultCodeModel(memory, (ufw.IPresenter*)presenter, wrapper) : null;
             constructed = true;
         }
         finally

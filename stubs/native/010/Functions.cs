@@ -237,7 +237,7 @@ internal unsafe partial class Module1
     internal static extern string ged(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "gef")]
-    internal static extern ecu.usr.ECUMgr* gef(void* a1);
+    internal static extern ecu.usr.ECUMgr* ConstructUserEcuMgr(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "geo")]
     internal static extern void* geo(void* a1);
@@ -252,25 +252,25 @@ internal unsafe partial class Module1
     internal static extern void* gge(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ggj")]
-    internal static extern ecu.usr.MenuSearchDTCModel* ggj(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern ecu.usr.MenuSearchDTCModel* ConstructMenuSearchDtcModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "gig")]
     internal static extern void* gig(void* a1, ProxyPair a2, ProxyPair a3, ProxyPair a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "gil")]
-    internal static extern ecu.usr.ECUSearchDTCVehicleModel* gil(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern ecu.usr.ECUSearchDTCVehicleModel* ConstructEcuSearchDtcVehicleModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "gkq")]
     internal static extern void* gkq(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "glg")]
-    internal static extern ecu.usr.FaultCodeModel* glg(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern ecu.usr.FaultCodeModel* ConstructFaultCodeModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "gmg")]
     internal static extern void* gmg(void* a1, std.gp.gq a2, std.gp.gq a3, std.gp.gq a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "gno")]
-    internal static extern ecu.usr.ECUDescModel* gno(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern ecu.usr.ECUDescModel* ConstructEcuDescModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "gny")]
     internal static extern void* gny(void* a1);
@@ -294,55 +294,55 @@ internal unsafe partial class Module1
     internal static extern void* grm(void* a1, std.NativeRecord.hn a2, std.NativeRecord.hn a3, std.NativeRecord.hn a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "gsn")]
-    internal static extern ecu.usr.ECUFamilyDescModel* gsn(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern ecu.usr.ECUFamilyDescModel* ConstructEcuFamilyDescModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "gsx")]
-    internal static extern ecu.usr.ServerDescModel* gsx(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern ecu.usr.ServerDescModel* ConstructServerDescModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "gtm")]
     internal static extern void* gtm(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "gtw")]
-    internal static extern ecu.usr.ECUSearchDTCModel* gtw(void* a1, void* a2, Ixrano.Sdp.ECU.User.ECUSearchDTCModelWrapper a3);
+    internal static extern ecu.usr.ECUSearchDTCModel* ConstructEcuSearchDtcModel(void* a1, void* a2, Ixrano.Sdp.ECU.User.ECUSearchDTCModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "gwu")]
-    internal static extern ecu.usr.ElDTCModel* gwu(void* a1, void* a2, Ixrano.Sdp.ECU.User.ElDTCModelWrapper a3);
+    internal static extern ecu.usr.ElDTCModel* ConstructElDtcModel(void* a1, void* a2, Ixrano.Sdp.ECU.User.ElDTCModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "gza")]
     internal static extern void* gza(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "gzr")]
-    internal static extern ecu.usr.ReadIOModel* gzr(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern ecu.usr.ReadIOModel* ConstructReadIoModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "hak")]
     internal static extern void* hak(void* a1, std.NativeBuffer.lx a2, std.NativeBuffer.lx a3, std.NativeBuffer.lx a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "hdi")]
-    internal static extern ecu.usr.ECUSpecDescModel* hdi(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern ecu.usr.ECUSpecDescModel* ConstructEcuSpecDescModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "hen")]
-    internal static extern ecu.usr.ServerTestModel* hen(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern ecu.usr.ServerTestModel* ConstructServerTestModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "hfc")]
     internal static extern void* hfc(void* a1, std.mp.mq a2, std.mp.mq a3, std.mp.mq a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "hfr")]
-    internal static extern ecu.usr.AdjustECUModel* hfr(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern ecu.usr.AdjustECUModel* ConstructAdjustEcuModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "hgg")]
-    internal static extern ecu.usr.FingerPrintModel* hgg(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern ecu.usr.FingerPrintModel* ConstructFingerPrintModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "hkm")]
-    internal static extern ecu.usr.ReadStatusDTCModel* hkm(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern ecu.usr.ReadStatusDTCModel* ConstructReadStatusDtcModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "hlk")]
-    internal static extern ecu.usr.SearchCompleteCodeModel* hlk(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern ecu.usr.SearchCompleteCodeModel* ConstructSearchCompleteCodeModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "hmc")]
     internal static extern void* hmc(void* a1, std.ct.cu a2, std.ct.cu a3, std.ct.cu a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "hmf")]
-    internal static extern ecu.ECUFactory* hmf(void* a1);
+    internal static extern ecu.ECUFactory* ConstructEcuFactory(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "hrz")]
     internal static extern void* hrz(void* a1);
@@ -351,10 +351,10 @@ internal unsafe partial class Module1
     internal static extern void* hsa(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "hsv")]
-    internal static extern ecu.ent.ECUMgr* hsv(void* a1);
+    internal static extern ecu.ent.ECUMgr* ConstructEcuMgr(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "huj")]
-    internal static extern void* huj(void* a1);
+    internal static extern void* DestructEcuMgr(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "hvk")]
     internal static extern void* hvk(void* a1, void* a2);
@@ -437,7 +437,7 @@ internal unsafe partial class Module1
     internal static extern void* its(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ixk")]
-    internal static extern ecu.ent.DTCSetAlterator* ixk(void* a1, void* a2);
+    internal static extern ecu.ent.DTCSetAlterator* ConstructDtcSetAlterator(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "ixq")]
     internal static extern void* ixq(void* a1, void* a2);
@@ -464,7 +464,7 @@ internal unsafe partial class Module1
     internal static extern void* jau(void* a1, std.nh.nm a2, std.nh.nm a3, std.nh.nm a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "jso")]
-    internal static extern ecu.ent.IOReader* jso(void* a1, void* a2, void* a3);
+    internal static extern ecu.ent.IOReader* ConstructIoReader(void* a1, void* a2, void* a3);
 
     [DllImport(NativeLibrary, EntryPoint = "kjz")]
     internal static extern void* kjz(void* a1, void* a2);
