@@ -481,55 +481,55 @@ internal partial class Module1
     internal static unsafe std.MapTree.const_iterator* IncrementMapTreeIterator(std.MapTree.const_iterator* iterator)
     {
         // Advances the iterator in place and returns the same pointer, so calls can be chained.
-        ick(iterator);
+        MapTreeIteratorInc(iterator);
         return iterator;
     }
 
     internal static unsafe std.MapTree.const_iterator* DecrementMapTreeIterator(std.MapTree.const_iterator* iterator)
     {
-        icj(iterator);
+        MapTreeIteratorDec(iterator);
         return iterator;
     }
 
     internal static unsafe std.SetTree.const_iterator* IncrementSetTreeIterator(std.SetTree.const_iterator* iterator)
     {
-        icm(iterator);
+        SetTreeIteratorInc(iterator);
         return iterator;
     }
 
     internal static unsafe std.SetTree.const_iterator* DecrementSetTreeIterator(std.SetTree.const_iterator* iterator)
     {
-        icl(iterator);
+        SetTreeIteratorDec(iterator);
         return iterator;
     }
 
     internal static unsafe std.TreeBase.const_iterator* IncrementTreeIterator(std.TreeBase.const_iterator* iterator)
     {
-        ico(iterator);
+        TreeIteratorInc(iterator);
         return iterator;
     }
 
     internal static unsafe std.SetBase.const_iterator* IncrementSetBaseIterator(std.SetBase.const_iterator* iterator)
     {
-        icq(iterator);
+        SetBaseIteratorInc(iterator);
         return iterator;
     }
 
     internal static unsafe std.SetBase.const_iterator* DecrementSetBaseIterator(std.SetBase.const_iterator* iterator)
     {
-        icp(iterator);
+        SetBaseIteratorDec(iterator);
         return iterator;
     }
 
     internal static unsafe std.cl.const_iterator* IncrementListIterator(std.cl.const_iterator* iterator)
     {
-        ict(iterator);
+        ListIteratorInc(iterator);
         return iterator;
     }
 
     internal static unsafe std.fq.const_iterator* IncrementQueueIterator(std.fq.const_iterator* iterator)
     {
-        icu(iterator);
+        QueueIteratorInc(iterator);
         return iterator;
     }
 
@@ -960,13 +960,13 @@ internal partial class Module1
 
     internal static unsafe std.SequenceBase.const_iterator* IncrementSequenceIterator(std.SequenceBase.const_iterator* iterator)
     {
-        ijv(iterator);
+        SequenceIteratorInc(iterator);
         return iterator;
     }
 
     internal static unsafe std.SequenceBase.const_iterator* DecrementSequenceIterator(std.SequenceBase.const_iterator* iterator)
     {
-        iju(iterator);
+        SequenceIteratorDec(iterator);
         return iterator;
     }
 

@@ -347,7 +347,7 @@ internal unsafe partial class Module1 {
 
   internal static unsafe global::std.TreeBase.const_iterator* IncrementConstIterator(
     global::std.TreeBase.const_iterator* self) {
-    gtm(
+    TreeConstIteratorInc(
         self);
     // The iterator is advanced in place and the same pointer is returned, so calls can be chained.
     return self;

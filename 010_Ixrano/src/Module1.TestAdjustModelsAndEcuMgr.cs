@@ -944,14 +944,14 @@ internal partial class Module1 {
   internal static unsafe std.pi.const_iterator* IncrementIterator(
     std.pi.const_iterator* instancePtr)
   {
-    hsa(instancePtr);
+    IteratorInc(instancePtr);
     return instancePtr;
   }
 
   internal static unsafe std.pi.const_iterator* DecrementIterator(
     std.pi.const_iterator* instancePtr)
   {
-    hrz(instancePtr);
+    IteratorDec(instancePtr);
     return instancePtr;
   }
 

@@ -259,7 +259,7 @@ internal partial class Module1
 
     internal static unsafe std.cl.const_iterator* AdvanceConstIterator(std.cl.const_iterator* iterator)
     {
-        gge(iterator);
+        ConstIteratorInc(iterator);
         return iterator;
     }
 
@@ -663,7 +663,7 @@ internal partial class Module1
 
     internal static unsafe std.fq.const_iterator* AdvanceListConstIterator(std.fq.const_iterator* iterator)
     {
-        gkq(iterator);
+        ListConstIteratorInc(iterator);
         return iterator;
     }
 

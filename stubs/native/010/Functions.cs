@@ -249,7 +249,7 @@ internal unsafe partial class Module1
     internal static extern void* gfq(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "gge")]
-    internal static extern void* gge(void* a1);
+    internal static extern void* ConstIteratorInc(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ggj")]
     internal static extern ecu.usr.MenuSearchDTCModel* ConstructMenuSearchDtcModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
@@ -261,7 +261,7 @@ internal unsafe partial class Module1
     internal static extern ecu.usr.ECUSearchDTCVehicleModel* ConstructEcuSearchDtcVehicleModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "gkq")]
-    internal static extern void* gkq(void* a1);
+    internal static extern void* ListConstIteratorInc(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "glg")]
     internal static extern ecu.usr.FaultCodeModel* ConstructFaultCodeModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
@@ -300,7 +300,7 @@ internal unsafe partial class Module1
     internal static extern ecu.usr.ServerDescModel* ConstructServerDescModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "gtm")]
-    internal static extern void* gtm(void* a1);
+    internal static extern void* TreeConstIteratorInc(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "gtw")]
     internal static extern ecu.usr.ECUSearchDTCModel* ConstructEcuSearchDtcModel(void* a1, void* a2, Ixrano.Sdp.ECU.User.ECUSearchDTCModelWrapper a3);
@@ -345,10 +345,10 @@ internal unsafe partial class Module1
     internal static extern ecu.ECUFactory* ConstructEcuFactory(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "hrz")]
-    internal static extern void* hrz(void* a1);
+    internal static extern void* IteratorDec(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "hsa")]
-    internal static extern void* hsa(void* a1);
+    internal static extern void* IteratorInc(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "hsv")]
     internal static extern ecu.ent.ECUMgr* ConstructEcuMgr(void* a1);
@@ -360,40 +360,40 @@ internal unsafe partial class Module1
     internal static extern void* hvk(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "icj")]
-    internal static extern void* icj(void* a1);
+    internal static extern void* MapTreeIteratorDec(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ick")]
-    internal static extern void* ick(void* a1);
+    internal static extern void* MapTreeIteratorInc(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "icl")]
-    internal static extern void* icl(void* a1);
+    internal static extern void* SetTreeIteratorDec(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "icm")]
-    internal static extern void* icm(void* a1);
+    internal static extern void* SetTreeIteratorInc(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ico")]
-    internal static extern void* ico(void* a1);
+    internal static extern void* TreeIteratorInc(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "icp")]
-    internal static extern void* icp(void* a1);
+    internal static extern void* SetBaseIteratorDec(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "icq")]
-    internal static extern void* icq(void* a1);
+    internal static extern void* SetBaseIteratorInc(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ict")]
-    internal static extern void* ict(void* a1);
+    internal static extern void* ListIteratorInc(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "icu")]
-    internal static extern void* icu(void* a1);
+    internal static extern void* QueueIteratorInc(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "idr")]
     internal static extern void* idr(void* a1, std.VectorBase.VectorIterator a2, std.VectorBase.VectorIterator a3, std.VectorBase.VectorIterator a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "iju")]
-    internal static extern void* iju(void* a1);
+    internal static extern void* SequenceIteratorDec(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ijv")]
-    internal static extern void* ijv(void* a1);
+    internal static extern void* SequenceIteratorInc(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ikg")]
     internal static extern void* ikg(void* a1, std.BagBase.BagKey a2, std.BagBase.BagKey a3, std.BagBase.BagKey a4, std.forward_iterator_tag a5);
