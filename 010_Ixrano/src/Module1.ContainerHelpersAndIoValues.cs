@@ -590,7 +590,7 @@ internal partial class Module1
         // The tag is an empty marker value. It only selects the forward-iterator form of the range
         // insert.
         std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-        idr(vector, where, first, last, tag);
+        InsertVectorRangeForward(vector, where, first, last, tag);
     }
 
     internal static unsafe ecu.ent.GuidedMethodType* GetGuidedMethodType(ecu.ent.GuidedMethod* method)
@@ -1005,19 +1005,19 @@ internal partial class Module1
     internal static unsafe void InsertBagRange(std.BagBase* bag, std.BagBase.BagKey where, std.BagBase.BagKey first, std.BagBase.BagKey last)
     {
         std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-        ikg(bag, where, first, last, tag);
+        InsertBagRangeForward(bag, where, first, last, tag);
     }
 
     internal static unsafe void InsertSetStoreRange(std.SetStore* store, std.SetStore.SetStoreKey where, std.SetStore.SetStoreKey first, std.SetStore.SetStoreKey last)
     {
         std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-        ikh(store, where, first, last, tag);
+        InsertSetStoreRangeForward(store, where, first, last, tag);
     }
 
     internal static unsafe void InsertOrderedRange(std.OrderedBase* ordered, std.OrderedBase.OrderedKey where, std.OrderedBase.OrderedKey first, std.OrderedBase.OrderedKey last)
     {
         std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-        ikq(ordered, where, first, last, tag);
+        InsertOrderedRangeForward(ordered, where, first, last, tag);
     }
 
     internal static unsafe std.ArrayBuffer* GetDtcFirstField(ecu.ent.StaticDTC* dtc)

@@ -199,9 +199,9 @@ internal unsafe partial class Module1 {
     global::std.hj.hk _Where,
     global::std.hj.hk _First,
     global::std.hj.hk _Last) {
-    // The tag is an empty marker, and it routes the call to the forward-iterator overload of grl.
+    // The tag is an empty marker, and it routes the call to the forward-iterator overload of InsertHjRangeForward.
     global::std.forward_iterator_tag _Cat = default(global::std.forward_iterator_tag);
-    grl(
+    InsertHjRangeForward(
         self, 
         _Where, 
         _First, 
@@ -216,7 +216,7 @@ internal unsafe partial class Module1 {
     global::std.NativeRecord.hn _First,
     global::std.NativeRecord.hn _Last) {
     global::std.forward_iterator_tag _Cat = default(global::std.forward_iterator_tag);
-    grm(
+    InsertRecordRangeForward(
         self, 
         _Where, 
         _First, 
@@ -1129,7 +1129,7 @@ internal unsafe partial class Module1 {
     global::std.NativeBuffer.lx _First,
     global::std.NativeBuffer.lx _Last) {
     global::std.forward_iterator_tag _Cat = default(global::std.forward_iterator_tag);
-    hak(
+    InsertBufferRangeForward(
         self, 
         _Where, 
         _First, 

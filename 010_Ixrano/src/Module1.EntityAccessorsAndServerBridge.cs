@@ -792,11 +792,11 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe void ReplaceRangeForward(std.nh* self, std.nh.nm _Where, std.nh.nm _First, std.nh.nm _Last)
+	internal static unsafe void InsertNhRange(std.nh* self, std.nh.nm _Where, std.nh.nm _First, std.nh.nm _Last)
 	{
-		// The empty tag is passed only to select the forward-iterator overload of jau.
+		// The empty tag is passed only to select the forward-iterator overload of InsertNhRangeForward.
 		std.forward_iterator_tag tag = new std.forward_iterator_tag();
-		jau(self, _Where, _First, _Last, tag);
+		InsertNhRangeForward(self, _Where, _First, _Last, tag);
 	}
 
 	internal static unsafe void SetDefaultServer(ecu.ent.ServerCommand* self, ICS_DefaultECU* defaultServer)

@@ -167,7 +167,7 @@ internal partial class Module1 {
   }
 
   /// <summary>
-  /// Tags the range as forward iterators so hfc can walk it more than once, for example to count
+  /// Tags the range as forward iterators so InsertMpRangeForward can walk it more than once, for example to count
   /// elements before inserting them.
   /// </summary>
   internal static unsafe void InsertRange(
@@ -176,7 +176,7 @@ internal partial class Module1 {
     std.mp.mq _First,
     std.mp.mq _Last)
   {
-    hfc(container, _Where, _First, _Last, new std.forward_iterator_tag());
+    InsertMpRangeForward(container, _Where, _First, _Last, new std.forward_iterator_tag());
   }
 
   /// <summary>
@@ -629,7 +629,7 @@ internal partial class Module1 {
 
   internal static unsafe void InsertRange(std.ct* container, std.ct.cu _Where, std.ct.cu _First, std.ct.cu _Last)
   {
-    hmc(container, _Where, _First, _Last, new std.forward_iterator_tag());
+    InsertCtRangeForward(container, _Where, _First, _Last, new std.forward_iterator_tag());
   }
 
   /// <summary>

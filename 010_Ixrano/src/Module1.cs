@@ -477,10 +477,10 @@ internal partial class Module1
         delete((void*)node);
     }
 
-    internal static unsafe void EraseSetRange(std.ei* container, ProxyPair position, ProxyPair first, ProxyPair last)
+    internal static unsafe void InsertSetRange(std.ei* container, ProxyPair position, ProxyPair first, ProxyPair last)
     {
         std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-        gig(container, position, first, last, tag);
+        InsertSetRangeForward(container, position, first, last, tag);
     }
 
     internal static unsafe void InitializeVehicleModelWrapper(ecu.usr.ECUSearchDTCVehicleModel* model, MemoryBlock* serviceName, MemoryBlock* uiName)
@@ -866,10 +866,10 @@ internal partial class Module1
         delete((void*)node);
     }
 
-    internal static unsafe void EraseGpRange(std.gp* container, std.gp.gq position, std.gp.gq first, std.gp.gq last)
+    internal static unsafe void InsertGpRange(std.gp* container, std.gp.gq position, std.gp.gq first, std.gp.gq last)
     {
         std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-        gmg(container, position, first, last, tag);
+        InsertGpRangeForward(container, position, first, last, tag);
     }
 
     internal static unsafe ufw.IReceiver* CreateFaultCodeReceiver(ecu.usr.FaultCodePresenter* presenter, Ixrano.Sdp.UserFramework.IModelWrapper wrapper)

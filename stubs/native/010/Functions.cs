@@ -255,7 +255,7 @@ internal unsafe partial class Module1
     internal static extern ecu.usr.MenuSearchDTCModel* ConstructMenuSearchDtcModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "gig")]
-    internal static extern void* gig(void* a1, ProxyPair a2, ProxyPair a3, ProxyPair a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertSetRangeForward(void* a1, ProxyPair a2, ProxyPair a3, ProxyPair a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "gil")]
     internal static extern ecu.usr.ECUSearchDTCVehicleModel* ConstructEcuSearchDtcVehicleModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
@@ -267,7 +267,7 @@ internal unsafe partial class Module1
     internal static extern ecu.usr.FaultCodeModel* ConstructFaultCodeModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "gmg")]
-    internal static extern void* gmg(void* a1, std.gp.gq a2, std.gp.gq a3, std.gp.gq a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertGpRangeForward(void* a1, std.gp.gq a2, std.gp.gq a3, std.gp.gq a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "gno")]
     internal static extern ecu.usr.ECUDescModel* ConstructEcuDescModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
@@ -288,10 +288,10 @@ internal unsafe partial class Module1
     internal static extern void* gri(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "grl")]
-    internal static extern void* grl(void* a1, std.hj.hk a2, std.hj.hk a3, std.hj.hk a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertHjRangeForward(void* a1, std.hj.hk a2, std.hj.hk a3, std.hj.hk a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "grm")]
-    internal static extern void* grm(void* a1, std.NativeRecord.hn a2, std.NativeRecord.hn a3, std.NativeRecord.hn a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertRecordRangeForward(void* a1, std.NativeRecord.hn a2, std.NativeRecord.hn a3, std.NativeRecord.hn a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "gsn")]
     internal static extern ecu.usr.ECUFamilyDescModel* ConstructEcuFamilyDescModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
@@ -315,7 +315,7 @@ internal unsafe partial class Module1
     internal static extern ecu.usr.ReadIOModel* ConstructReadIoModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "hak")]
-    internal static extern void* hak(void* a1, std.NativeBuffer.lx a2, std.NativeBuffer.lx a3, std.NativeBuffer.lx a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertBufferRangeForward(void* a1, std.NativeBuffer.lx a2, std.NativeBuffer.lx a3, std.NativeBuffer.lx a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "hdi")]
     internal static extern ecu.usr.ECUSpecDescModel* ConstructEcuSpecDescModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
@@ -324,7 +324,7 @@ internal unsafe partial class Module1
     internal static extern ecu.usr.ServerTestModel* ConstructServerTestModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "hfc")]
-    internal static extern void* hfc(void* a1, std.mp.mq a2, std.mp.mq a3, std.mp.mq a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertMpRangeForward(void* a1, std.mp.mq a2, std.mp.mq a3, std.mp.mq a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "hfr")]
     internal static extern ecu.usr.AdjustECUModel* ConstructAdjustEcuModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
@@ -339,7 +339,7 @@ internal unsafe partial class Module1
     internal static extern ecu.usr.SearchCompleteCodeModel* ConstructSearchCompleteCodeModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "hmc")]
-    internal static extern void* hmc(void* a1, std.ct.cu a2, std.ct.cu a3, std.ct.cu a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertCtRangeForward(void* a1, std.ct.cu a2, std.ct.cu a3, std.ct.cu a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "hmf")]
     internal static extern ecu.ECUFactory* ConstructEcuFactory(void* a1);
@@ -387,7 +387,7 @@ internal unsafe partial class Module1
     internal static extern void* QueueIteratorInc(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "idr")]
-    internal static extern void* idr(void* a1, std.VectorBase.VectorIterator a2, std.VectorBase.VectorIterator a3, std.VectorBase.VectorIterator a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertVectorRangeForward(void* a1, std.VectorBase.VectorIterator a2, std.VectorBase.VectorIterator a3, std.VectorBase.VectorIterator a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "iju")]
     internal static extern void* SequenceIteratorDec(void* a1);
@@ -396,13 +396,13 @@ internal unsafe partial class Module1
     internal static extern void* SequenceIteratorInc(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ikg")]
-    internal static extern void* ikg(void* a1, std.BagBase.BagKey a2, std.BagBase.BagKey a3, std.BagBase.BagKey a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertBagRangeForward(void* a1, std.BagBase.BagKey a2, std.BagBase.BagKey a3, std.BagBase.BagKey a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "ikh")]
-    internal static extern void* ikh(void* a1, std.SetStore.SetStoreKey a2, std.SetStore.SetStoreKey a3, std.SetStore.SetStoreKey a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertSetStoreRangeForward(void* a1, std.SetStore.SetStoreKey a2, std.SetStore.SetStoreKey a3, std.SetStore.SetStoreKey a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "ikq")]
-    internal static extern void* ikq(void* a1, std.OrderedBase.OrderedKey a2, std.OrderedBase.OrderedKey a3, std.OrderedBase.OrderedKey a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertOrderedRangeForward(void* a1, std.OrderedBase.OrderedKey a2, std.OrderedBase.OrderedKey a3, std.OrderedBase.OrderedKey a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "inm")]
     internal static extern std.ArrayBuffer* inm(void* a1);
@@ -461,7 +461,7 @@ internal unsafe partial class Module1
     internal static extern void* izn(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "jau")]
-    internal static extern void* jau(void* a1, std.nh.nm a2, std.nh.nm a3, std.nh.nm a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertNhRangeForward(void* a1, std.nh.nm a2, std.nh.nm a3, std.nh.nm a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "jso")]
     internal static extern ecu.ent.IOReader* ConstructIoReader(void* a1, void* a2, void* a3);
