@@ -84,7 +84,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyNodeValue(std.NodeValueBox* value)
     {
-        lze((std.MemoryBlock*)value);
+        DestructString((std.MemoryBlock*)value);
     }
 
     internal static unsafe void FreeListBuffer(std.ListBufferHolder* holder)
@@ -94,7 +94,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyMapValue(std.MapValueBox* value)
     {
-        lze((std.MemoryBlock*)value);
+        DestructString((std.MemoryBlock*)value);
     }
 
     internal static unsafe void FreeVectorBuffer(std.VectorBufferHolder* holder)
@@ -104,7 +104,7 @@ internal partial class Module1
 
     internal static unsafe void DestroySetValue(std.SetValueBox* value)
     {
-        lze((std.MemoryBlock*)value);
+        DestructString((std.MemoryBlock*)value);
     }
 
     internal static unsafe void FreeDequeBuffer(std.DequeBufferHolder* holder)
@@ -139,7 +139,7 @@ internal partial class Module1
             // after the delete.
             node = *(std.ji._Node**)node;
             // The value stored at offset 12 is destroyed before its node memory is released.
-            lze((std.MemoryBlock*)((byte*)rootNode + 12));
+            DestructString((std.MemoryBlock*)((byte*)rootNode + 12));
             delete((void*)rootNode);
             rootNode = node;
         }
@@ -168,7 +168,7 @@ internal partial class Module1
         {
             DestroyMapSubtree(tree, *(std.ra._Node**)((byte*)node + 8));
             node = *(std.ra._Node**)node;
-            lze((std.MemoryBlock*)((byte*)rootNode + 12));
+            DestructString((std.MemoryBlock*)((byte*)rootNode + 12));
             delete((void*)rootNode);
             rootNode = node;
         }
@@ -202,7 +202,7 @@ internal partial class Module1
         {
             DestroySetSubtree(tree, *(std.rc._Node**)((byte*)node + 8));
             node = *(std.rc._Node**)node;
-            lze((std.MemoryBlock*)((byte*)rootNode + 12));
+            DestructString((std.MemoryBlock*)((byte*)rootNode + 12));
             delete((void*)rootNode);
             rootNode = node;
         }
@@ -249,7 +249,7 @@ internal partial class Module1
         {
             DestroyHashSubtree(tree, *(std.rf._Node**)((byte*)node + 8));
             node = *(std.rf._Node**)node;
-            lze((std.MemoryBlock*)((byte*)rootNode + 12));
+            DestructString((std.MemoryBlock*)((byte*)rootNode + 12));
             delete((void*)rootNode);
             rootNode = node;
         }
@@ -330,7 +330,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyTreeNodeValue(std.TreeAllocator* allocator, std.ji._Node* node)
     {
-        lze((std.MemoryBlock*)((byte*)node + 12));
+        DestructString((std.MemoryBlock*)((byte*)node + 12));
     }
 
     internal static unsafe sbyte* GetMapNodeFlag(std.ra._Node* node)
@@ -365,7 +365,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyMapNodeValue(std.MapAllocator* allocator, std.ra._Node* node)
     {
-        lze((std.MemoryBlock*)((byte*)node + 12));
+        DestructString((std.MemoryBlock*)((byte*)node + 12));
     }
 
     internal static unsafe sbyte* GetSetNodeFlag(std.rc._Node* node)
@@ -400,7 +400,7 @@ internal partial class Module1
 
     internal static unsafe void DestroySetNodeValue(std.SetAllocator* allocator, std.rc._Node* node)
     {
-        lze((std.MemoryBlock*)((byte*)node + 12));
+        DestructString((std.MemoryBlock*)((byte*)node + 12));
     }
 
     internal static unsafe sbyte* GetListNodeFlag(std.re._Node* node)
@@ -455,7 +455,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyHashNodeValue(std.HashAllocator* allocator, std.rf._Node* node)
     {
-        lze((std.MemoryBlock*)((byte*)node + 12));
+        DestructString((std.MemoryBlock*)((byte*)node + 12));
     }
 
     internal static unsafe std.MemoryBlock* ToRawObjectFromSortedBase(std.SortedBase* value)
@@ -563,7 +563,7 @@ internal partial class Module1
         {
             DestroySetBaseSubtree(set, *(std.re._Node**)((byte*)node + 8));
             node = *(std.re._Node**)node;
-            lze((std.MemoryBlock*)((byte*)rootNode + 12));
+            DestructString((std.MemoryBlock*)((byte*)rootNode + 12));
             delete((void*)rootNode);
             rootNode = node;
         }
@@ -571,7 +571,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyListNodeValue(std.ListAllocator* allocator, std.re._Node* node)
     {
-        lze((std.MemoryBlock*)((byte*)node + 12));
+        DestructString((std.MemoryBlock*)((byte*)node + 12));
     }
 
     /// <summary>
@@ -605,8 +605,8 @@ internal partial class Module1
     internal static unsafe void SetIOValue(ecu.ent.Server* server, std.MemoryBlock* ioName, std.MemoryBlock* value)
     {
         Ixrano.Sdp.EcuWrapper.Enterprise.Server enterpriseServer = GetEnterpriseServer((ecu.ent.ServerBase*)server);
-        string text = ged(lzf(value), lzm(value));
-        enterpriseServer.UpdateIO(ged(lzf(ioName), lzm(ioName)), text);
+        string text = MarshalStringChars(GetStringChars(value), GetStringLength(value));
+        enterpriseServer.UpdateIO(MarshalStringChars(GetStringChars(ioName), GetStringLength(ioName)), text);
     }
 
     /// <summary>
@@ -615,15 +615,15 @@ internal partial class Module1
     internal static unsafe void SetIOValueRaw(ecu.ent.Server* server, std.MemoryBlock* ioName, std.MemoryBlock* value)
     {
         Ixrano.Sdp.EcuWrapper.Enterprise.Server enterpriseServer = GetEnterpriseServer((ecu.ent.ServerBase*)server);
-        string text = ged(lzf(value), lzm(value));
-        enterpriseServer.UpdateIO(ged(lzf(ioName), lzm(ioName)), text);
+        string text = MarshalStringChars(GetStringChars(value), GetStringLength(value));
+        enterpriseServer.UpdateIO(MarshalStringChars(GetStringChars(ioName), GetStringLength(ioName)), text);
     }
 
     internal static unsafe void SetIOValueChecked(ecu.ent.Server* server, std.MemoryBlock* ioName, std.MemoryBlock* value)
     {
         Ixrano.Sdp.EcuWrapper.Enterprise.Server enterpriseServer = GetEnterpriseServer((ecu.ent.ServerBase*)server);
-        string text = ged(lzf(value), lzm(value));
-        enterpriseServer.UpdateIO(ged(lzf(ioName), lzm(ioName)), text);
+        string text = MarshalStringChars(GetStringChars(value), GetStringLength(value));
+        enterpriseServer.UpdateIO(MarshalStringChars(GetStringChars(ioName), GetStringLength(ioName)), text);
     }
 
     /// <summary>
@@ -631,7 +631,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ResetIOValue(ecu.ent.Server* server, std.MemoryBlock* ioName)
     {
-        GetEnterpriseServer((ecu.ent.ServerBase*)server).ResetIO(ged(lzf(ioName), lzm(ioName)));
+        GetEnterpriseServer((ecu.ent.ServerBase*)server).ResetIO(MarshalStringChars(GetStringChars(ioName), GetStringLength(ioName)));
     }
 
     /// <summary>
@@ -644,7 +644,7 @@ internal partial class Module1
 
     internal static unsafe void ResetIOSingle(ecu.ent.Server* server, std.MemoryBlock* ioName)
     {
-        GetEnterpriseServer((ecu.ent.ServerBase*)server).ResetIO(ged(lzf(ioName), lzm(ioName)));
+        GetEnterpriseServer((ecu.ent.ServerBase*)server).ResetIO(MarshalStringChars(GetStringChars(ioName), GetStringLength(ioName)));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -754,7 +754,7 @@ internal partial class Module1
 
     internal static unsafe void DestroySequenceValue(std.SequenceValueBox* value)
     {
-        lze((std.MemoryBlock*)value);
+        DestructString((std.MemoryBlock*)value);
     }
 
     internal static unsafe void FreeSequenceBuffer(std.SequenceBufferHolder* holder)
@@ -991,7 +991,7 @@ internal partial class Module1
         {
             DestroySequenceSubtree(sequence, *(std.tj._Node**)((byte*)node + 8));
             node = *(std.tj._Node**)node;
-            lze((std.MemoryBlock*)((byte*)rootNode + 12));
+            DestructString((std.MemoryBlock*)((byte*)rootNode + 12));
             delete((void*)rootNode);
             rootNode = node;
         }
@@ -999,7 +999,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyTableNodeValue(std.TableValueBox* allocator, std.tj._Node* node)
     {
-        lze((std.MemoryBlock*)((byte*)node + 12));
+        DestructString((std.MemoryBlock*)((byte*)node + 12));
     }
 
     internal static unsafe void InsertBagRange(std.BagBase* bag, std.BagBase.BagKey where, std.BagBase.BagKey first, std.BagBase.BagKey last)

@@ -527,7 +527,7 @@ internal unsafe partial class Module1 {
   }
 
   internal static unsafe void DestroyStringKd(global::std.kd* self) {
-    Module1.lze(
+    Module1.DestructString(
         ((global::std.MemoryBlock*)self));
     return;
   }
@@ -989,11 +989,11 @@ internal unsafe partial class Module1 {
     void* _Scoped_rawptr;
     _Scoped_rawptr = _Ptr;
     _Scoped_ptr = _Ptr;
-    // _Ptr is freed only when the copy in lzd throws. On success the string belongs to the caller.
+    // _Ptr is freed only when the copy in ConstructStringCopy throws. On success the string belongs to the caller.
     bool _Scoped005 = false;
     try {
       if (_Ptr != null) {
-        Module1.lzd(_Ptr, _Val);
+        Module1.ConstructStringCopy(_Ptr, _Val);
       }
       _Scoped005 = true;
     }

@@ -28,12 +28,12 @@ internal partial class Module1
 
 	internal static unsafe void SetComplNo(ecu.ent.ECU* self, std.MemoryBlock* complNo)
 	{
-		maz((std.MemoryBlock*)((byte*)self + 464), complNo);
+		AssignString((std.MemoryBlock*)((byte*)self + 464), complNo);
 	}
 
 	/// <summary>
 	/// Returns the address of the field embedded in the ECU, not a copy, so writes through it
-	/// change the ECU. The setters pass this same field to maz or mam.
+	/// change the ECU. The setters pass this same field to AssignString or AssignWideString.
 	/// </summary>
 	internal static unsafe std.MemoryBlock* GetComplNo(ecu.ent.ECU* self)
 	{
@@ -42,7 +42,7 @@ internal partial class Module1
 
 	internal static unsafe void SetName(ecu.ent.ECU* self, std.ArrayBuffer* Name)
 	{
-		mam((std.ArrayBuffer*)((byte*)self + 492), Name);
+		AssignWideString((std.ArrayBuffer*)((byte*)self + 492), Name);
 	}
 
 	internal static unsafe std.ArrayBuffer* GetName(ecu.ent.ECU* self)
@@ -52,7 +52,7 @@ internal partial class Module1
 
 	internal static unsafe void SetVin(ecu.ent.ECU* self, std.MemoryBlock* VIN)
 	{
-		maz((std.MemoryBlock*)((byte*)self + 520), VIN);
+		AssignString((std.MemoryBlock*)((byte*)self + 520), VIN);
 	}
 
 	internal static unsafe std.MemoryBlock* GetVin(ecu.ent.ECU* self)
@@ -86,7 +86,7 @@ internal partial class Module1
 
 	internal static unsafe void SetCompId(ecu.ent.ECU* self, std.MemoryBlock* compId)
 	{
-		maz((std.MemoryBlock*)((byte*)self + 548), compId);
+		AssignString((std.MemoryBlock*)((byte*)self + 548), compId);
 	}
 
 	internal static unsafe std.MemoryBlock* GetCompId(ecu.ent.ECU* self)
@@ -228,7 +228,7 @@ internal partial class Module1
 				_Pnode = *(std.gi._Node**)_Pnode;
 				std.fy* _Alnod = (std.fy*)((byte*)_Rootnode + 12);
 				// The entry embedded at +12 is released before its node's memory is deleted.
-				mae((std.ArrayBuffer*)_Alnod);
+				DestructWideString((std.ArrayBuffer*)_Alnod);
 				delete((void*)_Rootnode);
 				_Rootnode = _Pnode;
 			}
@@ -239,12 +239,12 @@ internal partial class Module1
 	internal static unsafe void ReleaseNodeEntry(std.uf* al, std.gi._Node* _Ptr)
 	{
 		std.fy* _Alnod = (std.fy*)((byte*)_Ptr + 12);
-		mae((std.ArrayBuffer*)_Alnod);
+		DestructWideString((std.ArrayBuffer*)_Alnod);
 	}
 
 	internal static unsafe void ReleaseEntry(std.fy* self)
 	{
-		mae((std.ArrayBuffer*)self);
+		DestructWideString((std.ArrayBuffer*)self);
 	}
 
 	/// <summary>
@@ -453,7 +453,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe mmt.IMeasurement* ReadIoNormal(ecu.ent.ServerBase* self, std.MemoryBlock* ioName)
 	{
-		string result = ged(lzf(ioName), lzm(ioName));
+		string result = MarshalStringChars(GetStringChars(ioName), GetStringLength(ioName));
 		GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 8)));
 		EnterpriseServer server = (EnterpriseServer)gchandle.Target;
 		return server.ReadIO(result, Ixrano.Sdp.EcuWrapper.Enterprise.ReadModes.READ);
@@ -464,7 +464,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe mmt.IMeasurement* ReadIoCached(ecu.ent.ServerBase* self, std.MemoryBlock* ioName)
 	{
-		string result = ged(lzf(ioName), lzm(ioName));
+		string result = MarshalStringChars(GetStringChars(ioName), GetStringLength(ioName));
 		GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 8)));
 		EnterpriseServer server = (EnterpriseServer)gchandle.Target;
 		return server.ReadIO(result, Ixrano.Sdp.EcuWrapper.Enterprise.ReadModes.LIMITS);
@@ -475,7 +475,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe mmt.IMeasurement* ReadIoDirect(ecu.ent.ServerBase* self, std.MemoryBlock* ioName)
 	{
-		string result = ged(lzf(ioName), lzm(ioName));
+		string result = MarshalStringChars(GetStringChars(ioName), GetStringLength(ioName));
 		GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 8)));
 		EnterpriseServer server = (EnterpriseServer)gchandle.Target;
 		return server.ReadIO(result, Ixrano.Sdp.EcuWrapper.Enterprise.ReadModes.EXPECTED);
@@ -917,7 +917,7 @@ internal partial class Module1
 			{
 				do
 				{
-					lze(current);
+					DestructString(current);
 					current = (std.MemoryBlock*)((byte*)current + 28);
 				}
 				while (current != last);

@@ -506,7 +506,7 @@ internal partial class Module1 {
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool CompareLess(std.fu* _Pred, std.ArrayBuffer* _Left, std.ArrayBuffer* _Right)
   {
-    return may(_Left, _Right);
+    return IsWideStringLess(_Left, _Right);
   }
 
   /// <summary>
@@ -699,12 +699,12 @@ internal partial class Module1 {
 
   internal static unsafe void DestroyString(std.pa* value)
   {
-    lze((std.MemoryBlock*) value);
+    DestructString((std.MemoryBlock*) value);
   }
 
   internal static unsafe void DestroyString(std.pb* value)
   {
-    lze((std.MemoryBlock*) value);
+    DestructString((std.MemoryBlock*) value);
   }
 
   /// <summary>
@@ -780,7 +780,7 @@ internal partial class Module1 {
       // memory can no longer be read.
       _Node = (std.pe._Node*) *(int*) _Node;
       std.pb* _Bx = (std.pb*) ((IntPtr) _Rootnode + 12);
-      lze((std.MemoryBlock*) _Bx);
+      DestructString((std.MemoryBlock*) _Bx);
       delete((void*) _Rootnode);
       _Rootnode = _Node;
     }
@@ -830,7 +830,7 @@ internal partial class Module1 {
   internal static unsafe void DestroyNodeValue(std.ph* allocator, std.pe._Node* _Ptr)
   {
     std.pb* _Bx = (std.pb*) ((IntPtr) _Ptr + 12);
-    lze((std.MemoryBlock*) _Bx);
+    DestructString((std.MemoryBlock*) _Bx);
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
@@ -1028,17 +1028,17 @@ internal partial class Module1 {
 
   internal static unsafe void DestroyString(std.qi* value)
   {
-    lze((std.MemoryBlock*) value);
+    DestructString((std.MemoryBlock*) value);
   }
 
   internal static unsafe void DestroyString(std.HashValueBox* value)
   {
-    lze((std.MemoryBlock*) value);
+    DestructString((std.MemoryBlock*) value);
   }
 
   internal static unsafe void DestroyString(std.TreeValueBox* value)
   {
-    lze((std.MemoryBlock*) value);
+    DestructString((std.MemoryBlock*) value);
   }
 
   /// <summary>

@@ -58,7 +58,7 @@ internal partial class Module1
 
     internal static unsafe string ToManagedString(MemoryBlock* source)
     {
-        return ged(lzf(source), lzm(source));
+        return MarshalStringChars(GetStringChars(source), GetStringLength(source));
     }
 
     internal static unsafe void ReleaseEcuManager(ecu.usr.ECUMgr* manager)
@@ -222,7 +222,7 @@ internal partial class Module1
                 // The value starts at offset 12, after the three link words. It is destroyed
                 // before the node block is released.
                 SortedBase* value = (SortedBase*)((byte*)root + 12);
-                lze((MemoryBlock*)value);
+                DestructString((MemoryBlock*)value);
                 delete((void*)root);
                 root = next;
             } while (*(sbyte*)((byte*)next + 49) == 0);
@@ -254,7 +254,7 @@ internal partial class Module1
     internal static unsafe void DestroyTreeNodeValue(std.dl* allocator, std.dg._Node* node)
     {
         SortedBase* value = (SortedBase*)((byte*)node + 12);
-        lze((MemoryBlock*)value);
+        DestructString((MemoryBlock*)value);
     }
 
     internal static unsafe std.cl.const_iterator* AdvanceConstIterator(std.cl.const_iterator* iterator)
@@ -270,7 +270,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyNodeValue(SortedBase* value)
     {
-        lze((MemoryBlock*)value);
+        DestructString((MemoryBlock*)value);
     }
 
     /// <summary>
@@ -674,7 +674,7 @@ internal partial class Module1
 
     /// <summary>
     /// This works like FreeTreeSubtree for the node layout whose sentinel flag is at offset 45.
-    /// Each node's value at offset 12 is destroyed through mae before the node is deleted.
+    /// Each node's value at offset 12 is destroyed through DestructWideString before the node is deleted.
     /// </summary>
     internal static unsafe void FreeGgSubtree(std.fq* container, std.gg._Node* root)
     {
@@ -686,7 +686,7 @@ internal partial class Module1
                 FreeGgSubtree(container, (std.gg._Node*)*(int*)((byte*)next + 8));
                 next = (std.gg._Node*)*(int*)next;
                 std.fx* value = (std.fx*)((byte*)root + 12);
-                mae((ArrayBuffer*)value);
+                DestructWideString((ArrayBuffer*)value);
                 delete((void*)root);
                 root = next;
             } while (*(sbyte*)((byte*)next + 45) == 0);
@@ -696,7 +696,7 @@ internal partial class Module1
     internal static unsafe void DestroyGgNodeValue(std.gj* allocator, std.gg._Node* node)
     {
         std.fx* value = (std.fx*)((byte*)node + 12);
-        mae((ArrayBuffer*)value);
+        DestructWideString((ArrayBuffer*)value);
     }
 
     internal static unsafe void AssignSdp3String(std.ga* allocator, ufw.SDP3String* target, ufw.SDP3String* value)
@@ -708,7 +708,7 @@ internal partial class Module1
             // When target is null, nothing is assigned and the call does nothing.
             if (target != null)
             {
-                lry(target, value);
+                ConstructSdp3StringCopy(target, value);
             }
             assigned = true;
         }
@@ -743,7 +743,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyFxValue(std.fx* value)
     {
-        mae((ArrayBuffer*)value);
+        DestructWideString((ArrayBuffer*)value);
     }
 
     internal static unsafe string ConvertCharPointerToString(char* source)
@@ -772,8 +772,8 @@ internal partial class Module1
 
     internal static unsafe string ToManagedStringAe(ArrayBuffer* source)
     {
-        uint length = mag(source);
-        char* text = lzn(source);
+        uint length = GetWideStringLength(source);
+        char* text = GetWideStringChars(source);
         // The length is checked before narrowing to int, so a huge count cannot become negative
         // when building the string.
         if (length > 2147483647u)
@@ -964,7 +964,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool StringsEqual(std.cm* comparer, MemoryBlock* left, MemoryBlock* right)
     {
-        return mah(left, right);
+        return AreStringsEqual(left, right);
     }
 
     internal static unsafe void ClearHjContents(std.hj* list)

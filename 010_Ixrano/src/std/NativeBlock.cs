@@ -19,7 +19,7 @@ namespace std
         [SpecialName]
         public static unsafe void Assign(NativeBlock* _this, NativeBlock* _that)
         {
-            Module1.kjz(_this, _that);
+            Module1.AssignNativeBlock(_this, _that);
         }
     }
 }

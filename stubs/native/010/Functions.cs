@@ -234,7 +234,7 @@ internal unsafe partial class Module1
     internal static extern void* _invalid_parameter_noinfo();
 
     [DllImport(NativeLibrary, EntryPoint = "ged")]
-    internal static extern string ged(void* a1, void* a2);
+    internal static extern string MarshalStringChars(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "gef")]
     internal static extern ecu.usr.ECUMgr* ConstructUserEcuMgr(void* a1);
@@ -467,50 +467,50 @@ internal unsafe partial class Module1
     internal static extern ecu.ent.IOReader* ConstructIoReader(void* a1, void* a2, void* a3);
 
     [DllImport(NativeLibrary, EntryPoint = "kjz")]
-    internal static extern void* kjz(void* a1, void* a2);
+    internal static extern void* AssignNativeBlock(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "lry")]
-    internal static extern void* lry(void* a1, void* a2);
+    internal static extern void* ConstructSdp3StringCopy(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "lyq")]
     internal static extern void* lyq(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "lzd")]
-    internal static extern void* lzd(void* a1, void* a2);
+    internal static extern void* ConstructStringCopy(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "lze")]
-    internal static extern void* lze(void* a1);
+    internal static extern void* DestructString(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "lzf")]
-    internal static extern void* lzf(void* a1);
+    internal static extern void* GetStringChars(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "lzi")]
     internal static extern void* lzi(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "lzm")]
-    internal static extern void* lzm(void* a1);
+    internal static extern void* GetStringLength(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "lzn")]
-    internal static extern char* lzn(void* a1);
+    internal static extern char* GetWideStringChars(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "mae")]
-    internal static extern void* mae(void* a1);
+    internal static extern void* DestructWideString(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "mag")]
-    internal static extern uint mag(void* a1);
+    internal static extern uint GetWideStringLength(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "mah")]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static extern bool mah(void* a1, void* a2);
+    internal static extern bool AreStringsEqual(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "mam")]
-    internal static extern void* mam(void* a1, void* a2);
+    internal static extern void* AssignWideString(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "may")]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static extern bool may(void* a1, void* a2);
+    internal static extern bool IsWideStringLess(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "maz")]
-    internal static extern void* maz(void* a1, void* a2);
+    internal static extern void* AssignString(void* a1, void* a2);
 
 }
