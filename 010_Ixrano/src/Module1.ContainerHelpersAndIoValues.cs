@@ -666,7 +666,7 @@ internal partial class Module1
     /// and only swaps the object it references.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe sn* SetGCHandleTarget(sn* handleHolder, Ixrano.Sdp.EcuWrapper.Enterprise.Server target)
+    internal static unsafe EnterpriseServerRoot* SetGCHandleTarget(EnterpriseServerRoot* handleHolder, Ixrano.Sdp.EcuWrapper.Enterprise.Server target)
     {
         // The int is widened through IntPtr. On a 64-bit process this would not round-trip a full
         // handle value.

@@ -751,7 +751,7 @@ internal unsafe partial class Module1 {
   }
 
   [DebuggerStepThrough]
-  internal static unsafe void ReleaseGcHandleKe(ke* self) {
+  internal static unsafe void ReleaseElDtcModelWrapperRoot(ElDtcModelWrapperRoot* self) {
     global::System.IntPtr ptr = new global::System.IntPtr(self->_THandle);
     global::System.Runtime.InteropServices.GCHandle th = (global::System.Runtime.InteropServices.GCHandle)ptr;
     th.Free();
@@ -762,7 +762,7 @@ internal unsafe partial class Module1 {
   /// <summary>
   /// This reads the target without freeing the handle, so the managed wrapper stays reachable.
   /// </summary>
-  internal static unsafe global::Ixrano.Sdp.ECU.User.ElDTCModelWrapper GetElDtcModelWrapper(ke* self) {
+  internal static unsafe global::Ixrano.Sdp.ECU.User.ElDTCModelWrapper GetElDtcModelWrapper(ElDtcModelWrapperRoot* self) {
     global::System.IntPtr ptr = new global::System.IntPtr(self->_THandle);
     global::System.Runtime.InteropServices.GCHandle th = (global::System.Runtime.InteropServices.GCHandle)ptr;
     return (global::Ixrano.Sdp.ECU.User.ElDTCModelWrapper)th.Target;
@@ -1172,7 +1172,7 @@ internal unsafe partial class Module1 {
   }
 
   [DebuggerStepThrough]
-  internal static unsafe void ReleaseGcHandleMn(mn* self) {
+  internal static unsafe void ReleaseEcuSpecDescModelWrapperRoot(EcuSpecDescModelWrapperRoot* self) {
     global::System.IntPtr ptr = new global::System.IntPtr(self->_THandle);
     global::System.Runtime.InteropServices.GCHandle th = (global::System.Runtime.InteropServices.GCHandle)ptr;
     th.Free();

@@ -523,7 +523,7 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe void FreeGcHandle(sn* self)
+	internal static unsafe void FreeGcHandle(EnterpriseServerRoot* self)
 	{
 		// The slot is zeroed after Free. A later lookup through it then throws in
 		// GCHandle.FromIntPtr instead of resolving a freed handle, and a second call to this
@@ -533,7 +533,7 @@ internal partial class Module1
 		*(int*)self = 0;
 	}
 
-	internal static unsafe EnterpriseServer GetServerFromHandle(sn* self)
+	internal static unsafe EnterpriseServer GetServerFromHandle(EnterpriseServerRoot* self)
 	{
 		GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)self));
 		return (EnterpriseServer)gchandle.Target;
@@ -542,7 +542,7 @@ internal partial class Module1
 	/// <summary>
 	/// Identical to GetServerFromHandle.
 	/// </summary>
-	internal static unsafe EnterpriseServer GetServerFromHandleCopy(sn* self)
+	internal static unsafe EnterpriseServer GetServerFromHandleCopy(EnterpriseServerRoot* self)
 	{
 		GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)self));
 		return (EnterpriseServer)gchandle.Target;

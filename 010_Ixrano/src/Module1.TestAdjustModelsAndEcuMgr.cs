@@ -11,7 +11,7 @@ internal partial class Module1 {
   /// alive. The slot must still hold a live handle. After FreeHandle it is zero, and converting
   /// zero to a GCHandle does not give a usable target.
   /// </summary>
-  internal static unsafe ECUSpecDescModelWrapper GetEcuSpecDescModelWrapper(mn* handlePtr) {
+  internal static unsafe ECUSpecDescModelWrapper GetEcuSpecDescModelWrapper(EcuSpecDescModelWrapperRoot* handlePtr) {
     nint new_object = new IntPtr(*(int*) handlePtr);
     GCHandle gcHandle = (GCHandle) new_object;
 
@@ -365,7 +365,7 @@ internal partial class Module1 {
   }
 
   [DebuggerStepThrough]
-  internal static unsafe void FreeHandle(np* instancePtr)
+  internal static unsafe void FreeHandle(MutexRoot* instancePtr)
   {
     nint new_object = new IntPtr(*(int*) instancePtr);
     GCHandle gcHandle = (GCHandle) new_object;
@@ -478,7 +478,7 @@ internal partial class Module1 {
   }
 
   [DebuggerStepThrough]
-  internal static unsafe void FreeHandle(oh* instancePtr)
+  internal static unsafe void FreeHandle(ReadStatusDtcModelWrapperRoot* instancePtr)
   {
     nint new_object = new IntPtr(*(int*) instancePtr);
     GCHandle gcHandle = (GCHandle) new_object;
@@ -490,7 +490,7 @@ internal partial class Module1 {
   /// <summary>
   /// The slot must hold a live handle, not one already freed by FreeHandle.
   /// </summary>
-  internal static unsafe ReadStatusDTCModelWrapper GetReadStatusDtcModelWrapper(oh* handlePtr)
+  internal static unsafe ReadStatusDTCModelWrapper GetReadStatusDtcModelWrapper(ReadStatusDtcModelWrapperRoot* handlePtr)
   {
     nint new_object = new IntPtr(*(int*) handlePtr);
     GCHandle gcHandle = (GCHandle) new_object;
@@ -710,7 +710,7 @@ internal partial class Module1 {
   /// <summary>
   /// The handle in the slot must target a Mutex, or the cast throws InvalidCastException.
   /// </summary>
-  internal static unsafe Mutex GetMutex(np* handlePtr)
+  internal static unsafe Mutex GetMutex(MutexRoot* handlePtr)
   {
     nint new_object = new IntPtr(*(int*) handlePtr);
     GCHandle gcHandle = (GCHandle) new_object;

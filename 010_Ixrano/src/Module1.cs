@@ -927,14 +927,14 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void ReleaseWrapperHandle(hx* holder)
+    internal static unsafe void ReleaseWrapperHandle(EcuDescModelWrapperRoot* holder)
     {
         GCHandle handle = (GCHandle)new IntPtr(*(int*)holder);
         handle.Free();
         *(int*)holder = 0;
     }
 
-    internal static unsafe Ixrano.Sdp.ECU.User.ECUDescModelWrapper GetEcuDescModelWrapper(hx* holder)
+    internal static unsafe Ixrano.Sdp.ECU.User.ECUDescModelWrapper GetEcuDescModelWrapper(EcuDescModelWrapperRoot* holder)
     {
         // The cast throws when the handle's target is not an ECUDescModelWrapper.
         GCHandle handle = (GCHandle)new IntPtr(*(int*)holder);

@@ -23,8 +23,8 @@ internal struct da { }
 internal struct ea { }
 internal struct fj { }
 internal struct gs { }
-internal struct hx { }
-internal struct ke
+internal struct EcuDescModelWrapperRoot { }
+internal struct ElDtcModelWrapperRoot
 {
     internal int _THandle;
 }
@@ -36,15 +36,15 @@ internal struct mc
 {
     internal int _THandle;
 }
-internal struct mn
+internal struct EcuSpecDescModelWrapperRoot
 {
     internal int _THandle;
 }
 internal struct mw { }
 internal struct ne { }
-internal struct np { }
-internal struct oh { }
-internal struct sn { }
+internal struct MutexRoot { }
+internal struct ReadStatusDtcModelWrapperRoot { }
+internal struct EnterpriseServerRoot { }
 
 namespace Ixrano.Sdp.ECU.User.Native
 {
