@@ -12,14 +12,14 @@ internal partial class Module1 {
   /// zero to a GCHandle does not give a usable target.
   /// </summary>
   internal static unsafe ECUSpecDescModelWrapper GetEcuSpecDescModelWrapper(EcuSpecDescModelWrapperRoot* handlePtr) {
-    nint new_object = new IntPtr(*(int*) handlePtr);
-    GCHandle gcHandle = (GCHandle) new_object;
+    nint handleValue = new IntPtr(*(int*) handlePtr);
+    GCHandle gcHandle = (GCHandle) handleValue;
 
     return (ECUSpecDescModelWrapper) gcHandle.Target;
   }
 
   /// <summary>
-  /// Allocates the 108-byte native model and runs its constructor. If the constructor throws, flag
+  /// Allocates the 108-byte native model and runs its constructor. If the constructor throws, constructed
   /// is still false, so the finally block frees the raw memory and the exception moves on. If
   /// allocation returns null, null is returned without constructing.
   /// </summary>
@@ -27,30 +27,30 @@ internal partial class Module1 {
     ecu.usr.ECUSpecDescPresenter* presenter,
     IModelWrapper modelWrapper)
   {
-    ecu.usr.ECUSpecDescModel* ecuSpecDescModelPtr1 = (ecu.usr.ECUSpecDescModel*) @new(108U);
-    bool flag = false;
-    ecu.usr.ECUSpecDescModel* ecuSpecDescModelPtr2;
+    ecu.usr.ECUSpecDescModel* memory = (ecu.usr.ECUSpecDescModel*) @new(108U);
+    bool constructed = false;
+    ecu.usr.ECUSpecDescModel* model;
     try
     {
-      if ((IntPtr) ecuSpecDescModelPtr1 != IntPtr.Zero)
+      if ((IntPtr) memory != IntPtr.Zero)
       {
-        ecuSpecDescModelPtr2 = ConstructEcuSpecDescModel(ecuSpecDescModelPtr1, (ufw.IPresenter*) presenter, modelWrapper);
-        flag = true;
+        model = ConstructEcuSpecDescModel(memory, (ufw.IPresenter*) presenter, modelWrapper);
+        constructed = true;
       }
       else
       {
-        ecuSpecDescModelPtr2 = (ecu.usr.ECUSpecDescModel*) 0;
-        flag = true;
+        model = (ecu.usr.ECUSpecDescModel*) 0;
+        constructed = true;
       }
     }
     finally
     {
-      // flag becomes true on both branches, so memory is freed here only when ConstructEcuSpecDescModel throws. Once
+      // constructed becomes true on both branches, so memory is freed here only when ConstructEcuSpecDescModel throws. Once
       // construction succeeds, the caller owns the object.
-      if (!flag)
-        delete((void*) ecuSpecDescModelPtr1);
+      if (!constructed)
+        delete((void*) memory);
     }
-    return (ufw.IReceiver*) ecuSpecDescModelPtr2;
+    return (ufw.IReceiver*) model;
   }
 
   /// <summary>
@@ -70,9 +70,9 @@ internal partial class Module1 {
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool IteratorNotEqual(std.mp.mq* piter1, std.mp.mq* piter2)
   {
-    uint num = (uint) *(int*) piter1;
-    int condition = num != 0U ? 1 : 0;
-    if (condition == 0 || (uint) *(int*) piter2 != num)
+    uint container = (uint) *(int*) piter1;
+    int condition = container != 0U ? 1 : 0;
+    if (condition == 0 || (uint) *(int*) piter2 != container)
       _invalid_parameter_noinfo();
     return *(int*) ((IntPtr) piter1 + 4) != *(int*) ((IntPtr) piter2 + 4);
   }
@@ -99,18 +99,18 @@ internal partial class Module1 {
   /// has finished initializing. The service and UI name arguments are not used.
   /// </summary>
   internal static unsafe void OnServerTestModelInitialized(
-    ecu.usr.ServerTestModel* caselessPath,
+    ecu.usr.ServerTestModel* model,
     std.MemoryBlock* serviceName,
     std.MemoryBlock* uiName)
   {
-    nint new_object = new IntPtr(*(int*) ((IntPtr) caselessPath + 48));
-    GCHandle gcHandle = (GCHandle) new_object;
+    nint handleValue = new IntPtr(*(int*) ((IntPtr) model + 48));
+    GCHandle gcHandle = (GCHandle) handleValue;
 
     ((ServerTestModelWrapper) gcHandle.Target).Initialized();
   }
 
   internal static unsafe void HandleServerTestGuidedMethod(
-    ecu.usr.ServerTestModel* caselessPath,
+    ecu.usr.ServerTestModel* model,
     ecu.ent.GuidedMethod* gm)
   {
     geo(GetGuidedMethodType(gm));
@@ -123,8 +123,8 @@ internal partial class Module1 {
   [DebuggerStepThrough]
   internal static unsafe void FreeHandle(mw* instancePtr)
   {
-    nint new_object = new IntPtr(*(int*) instancePtr);
-    GCHandle gcHandle = (GCHandle) new_object;
+    nint handleValue = new IntPtr(*(int*) instancePtr);
+    GCHandle gcHandle = (GCHandle) handleValue;
 
     gcHandle.Free();
     *(int*) instancePtr = 0;
@@ -140,26 +140,26 @@ internal partial class Module1 {
     void* p = @new(4U);
     std._Aux_cont* _Right;
     std._Aux_cont* _Left = (std._Aux_cont*) p;
-    bool flag = false;
+    bool constructed = false;
     try
     {
       if ((IntPtr) p != IntPtr.Zero)
       {
         *(int*) p = (int) container;
         _Right = (std._Aux_cont*) p;
-        flag = true;
+        constructed = true;
       }
       else
       {
         _Right = (std._Aux_cont*) 0;
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      // flag is set on both branches, so this delete runs only if an exception escapes the try
+      // constructed is set on both branches, so this delete runs only if an exception escapes the try
       // block.
-      if (!flag)
+      if (!constructed)
         delete((void*) _Left, p);
     }
     *(int*) container = (int) _Right;
@@ -187,28 +187,28 @@ internal partial class Module1 {
     ecu.usr.ServerTestPresenter* presenter,
     IModelWrapper modelWrapper)
   {
-    ecu.usr.ServerTestModel* serverTestModelPtr1 = (ecu.usr.ServerTestModel*) @new(52U);
-    bool flag = false;
-    ecu.usr.ServerTestModel* serverTestModelPtr2;
+    ecu.usr.ServerTestModel* memory = (ecu.usr.ServerTestModel*) @new(52U);
+    bool constructed = false;
+    ecu.usr.ServerTestModel* model;
     try
     {
-      if ((IntPtr) serverTestModelPtr1 != IntPtr.Zero)
+      if ((IntPtr) memory != IntPtr.Zero)
       {
-        serverTestModelPtr2 = ConstructServerTestModel(serverTestModelPtr1, (ufw.IPresenter*) presenter, modelWrapper);
-        flag = true;
+        model = ConstructServerTestModel(memory, (ufw.IPresenter*) presenter, modelWrapper);
+        constructed = true;
       }
       else
       {
-        serverTestModelPtr2 = (ecu.usr.ServerTestModel*) 0;
-        flag = true;
+        model = (ecu.usr.ServerTestModel*) 0;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
-        delete((void*) serverTestModelPtr1);
+      if (!constructed)
+        delete((void*) memory);
     }
-    return (ufw.IReceiver*) serverTestModelPtr2;
+    return (ufw.IReceiver*) model;
   }
 
   internal static unsafe IModelWrapper CreateServerTestModelWrapper(ecu.usr.ServerTestPresenter* presenter)
@@ -220,12 +220,12 @@ internal partial class Module1 {
   /// For this model the wrapper's GCHandle is at offset 72.
   /// </summary>
   internal static unsafe void OnAdjustEcuModelInitialized(
-    ecu.usr.AdjustECUModel* caselessPath,
+    ecu.usr.AdjustECUModel* model,
     std.MemoryBlock* serviceName,
     std.MemoryBlock* uiName)
   {
-    nint new_object = new IntPtr(*(int*) ((IntPtr) caselessPath + 72));
-    GCHandle gcHandle = (GCHandle) new_object;
+    nint handleValue = new IntPtr(*(int*) ((IntPtr) model + 72));
+    GCHandle gcHandle = (GCHandle) handleValue;
 
     ((AdjustECUModelWrapper) gcHandle.Target).Initialized();
   }
@@ -242,8 +242,8 @@ internal partial class Module1 {
   [DebuggerStepThrough]
   internal static unsafe void FreeHandle(ne* instancePtr)
   {
-    nint new_object = new IntPtr(*(int*) instancePtr);
-    GCHandle gcHandle = (GCHandle) new_object;
+    nint handleValue = new IntPtr(*(int*) instancePtr);
+    GCHandle gcHandle = (GCHandle) handleValue;
 
     gcHandle.Free();
     *(int*) instancePtr = 0;
@@ -256,24 +256,24 @@ internal partial class Module1 {
   internal static unsafe ufw.IReceiver* CreateAdjustEcuModel(ecu.usr.AdjustECUPresenter* presenter, IModelWrapper modelWrapper)
   {
     ecu.usr.AdjustECUModel* model = (ecu.usr.AdjustECUModel*) @new(80U);
-    bool flag = false;
+    bool constructed = false;
     ecu.usr.AdjustECUModel* adjustEcuModelPtr;
     try
     {
       if ((IntPtr) model != IntPtr.Zero)
       {
         adjustEcuModelPtr = ConstructAdjustEcuModel(model, (ufw.IPresenter*) presenter, modelWrapper);
-        flag = true;
+        constructed = true;
       }
       else
       {
         adjustEcuModelPtr = (ecu.usr.AdjustECUModel*) 0;
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         delete((void*) model);
     }
     return (ufw.IReceiver*) adjustEcuModelPtr;
@@ -290,24 +290,24 @@ internal partial class Module1 {
   internal static unsafe ufw.IReceiver* CreateFingerPrintModel(ecu.usr.FingerPrintPresenter* presenter, IModelWrapper modelWrapper)
   {
     ecu.usr.FingerPrintModel* model = (ecu.usr.FingerPrintModel*) @new(44U);
-    bool flag = false;
+    bool constructed = false;
     ecu.usr.FingerPrintModel* fingerPrintModelPtr;
     try
     {
       if ((IntPtr) model != IntPtr.Zero)
       {
         fingerPrintModelPtr = ConstructFingerPrintModel(model, (ufw.IPresenter*) presenter, modelWrapper);
-        flag = true;
+        constructed = true;
       }
       else
       {
         fingerPrintModelPtr = (ecu.usr.FingerPrintModel*) 0;
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         delete((void*) model);
     }
     return (ufw.IReceiver*) fingerPrintModelPtr;
@@ -321,9 +321,9 @@ internal partial class Module1 {
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool IteratorNotEqual(std.NativeBlock.ng* piter1, std.NativeBlock.ng* piter2)
   {
-    uint num = (uint) *(int*) piter1;
-    int condition = num != 0U ? 1 : 0;
-    if (condition == 0 || (uint) *(int*) piter2 != num)
+    uint container = (uint) *(int*) piter1;
+    int condition = container != 0U ? 1 : 0;
+    if (condition == 0 || (uint) *(int*) piter2 != container)
       _invalid_parameter_noinfo();
     return *(int*) ((IntPtr) piter1 + 4) != *(int*) ((IntPtr) piter2 + 4);
   }
@@ -357,9 +357,9 @@ internal partial class Module1 {
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool IteratorNotEqual(std.nh.nm* piter1, std.nh.nm* piter2)
   {
-    uint num = (uint) *(int*) piter1;
-    int condition = num != 0U ? 1 : 0;
-    if (condition == 0 || (uint) *(int*) piter2 != num)
+    uint container = (uint) *(int*) piter1;
+    int condition = container != 0U ? 1 : 0;
+    if (condition == 0 || (uint) *(int*) piter2 != container)
       _invalid_parameter_noinfo();
     return *(int*) ((IntPtr) piter1 + 4) != *(int*) ((IntPtr) piter2 + 4);
   }
@@ -367,8 +367,8 @@ internal partial class Module1 {
   [DebuggerStepThrough]
   internal static unsafe void FreeHandle(MutexRoot* instancePtr)
   {
-    nint new_object = new IntPtr(*(int*) instancePtr);
-    GCHandle gcHandle = (GCHandle) new_object;
+    nint handleValue = new IntPtr(*(int*) instancePtr);
+    GCHandle gcHandle = (GCHandle) handleValue;
 
     gcHandle.Free();
     *(int*) instancePtr = 0;
@@ -383,9 +383,9 @@ internal partial class Module1 {
     std.nq.const_iterator* piter1,
     std.nq.const_iterator* piter2)
   {
-    uint num = (uint) *(int*) piter1;
-    int condition = num != 0U ? 1 : 0;
-    if (condition == 0 || (uint) *(int*) piter2 != num)
+    uint container = (uint) *(int*) piter1;
+    int condition = container != 0U ? 1 : 0;
+    if (condition == 0 || (uint) *(int*) piter2 != container)
       _invalid_parameter_noinfo();
     return *(int*) ((IntPtr) piter1 + 4) == *(int*) ((IntPtr) piter2 + 4);
   }
@@ -461,9 +461,9 @@ internal partial class Module1 {
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool IteratorNotEqual(std.OrderedBase.OrderedKey* piter1, std.OrderedBase.OrderedKey* piter2)
   {
-    uint num = (uint) *(int*) piter1;
-    int condition = num != 0U ? 1 : 0;
-    if (condition == 0 || (uint) *(int*) piter2 != num)
+    uint container = (uint) *(int*) piter1;
+    int condition = container != 0U ? 1 : 0;
+    if (condition == 0 || (uint) *(int*) piter2 != container)
       _invalid_parameter_noinfo();
     return *(int*) ((IntPtr) piter1 + 4) != *(int*) ((IntPtr) piter2 + 4);
   }
@@ -480,8 +480,8 @@ internal partial class Module1 {
   [DebuggerStepThrough]
   internal static unsafe void FreeHandle(ReadStatusDtcModelWrapperRoot* instancePtr)
   {
-    nint new_object = new IntPtr(*(int*) instancePtr);
-    GCHandle gcHandle = (GCHandle) new_object;
+    nint handleValue = new IntPtr(*(int*) instancePtr);
+    GCHandle gcHandle = (GCHandle) handleValue;
 
     gcHandle.Free();
     *(int*) instancePtr = 0;
@@ -492,8 +492,8 @@ internal partial class Module1 {
   /// </summary>
   internal static unsafe ReadStatusDTCModelWrapper GetReadStatusDtcModelWrapper(ReadStatusDtcModelWrapperRoot* handlePtr)
   {
-    nint new_object = new IntPtr(*(int*) handlePtr);
-    GCHandle gcHandle = (GCHandle) new_object;
+    nint handleValue = new IntPtr(*(int*) handlePtr);
+    GCHandle gcHandle = (GCHandle) handleValue;
 
     return (ReadStatusDTCModelWrapper) gcHandle.Target;
   }
@@ -524,24 +524,24 @@ internal partial class Module1 {
   {
     // Allocates a 172-byte model. Memory is freed only if ConstructReadStatusDtcModel throws.
     ecu.usr.ReadStatusDTCModel* model = (ecu.usr.ReadStatusDTCModel*) @new(172U);
-    bool flag = false;
+    bool constructed = false;
     ecu.usr.ReadStatusDTCModel* readStatusDtcModelPtr;
     try
     {
       if ((IntPtr) model != IntPtr.Zero)
       {
         readStatusDtcModelPtr = ConstructReadStatusDtcModel(model, (ufw.IPresenter*) presenter, wrapper);
-        flag = true;
+        constructed = true;
       }
       else
       {
         readStatusDtcModelPtr = (ecu.usr.ReadStatusDTCModel*) 0;
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         delete((void*) model);
     }
     return (ufw.IReceiver*) readStatusDtcModelPtr;
@@ -553,13 +553,13 @@ internal partial class Module1 {
   }
 
   internal static unsafe void OnSearchCompleteCodeModelInitialized(
-    ecu.usr.SearchCompleteCodeModel* caselessPath,
+    ecu.usr.SearchCompleteCodeModel* model,
     std.MemoryBlock* serviceName,
     std.MemoryBlock* uiName)
   {
     // For this model the wrapper's GCHandle is at offset 44.
-    nint new_object = new IntPtr(*(int*) ((IntPtr) caselessPath + 44));
-    GCHandle gcHandle = (GCHandle) new_object;
+    nint handleValue = new IntPtr(*(int*) ((IntPtr) model + 44));
+    GCHandle gcHandle = (GCHandle) handleValue;
 
     ((Ixrano.Sdp.ECU.User.SearchCompleteCodeModelWrapper) gcHandle.Target).Initialized();
   }
@@ -570,24 +570,24 @@ internal partial class Module1 {
   {
     // Allocates a 48-byte model. Memory is freed only if ConstructSearchCompleteCodeModel throws.
     ecu.usr.SearchCompleteCodeModel* model = (ecu.usr.SearchCompleteCodeModel*) @new(48U);
-    bool flag = false;
+    bool constructed = false;
     ecu.usr.SearchCompleteCodeModel* codeModelPtr;
     try
     {
       if ((IntPtr) model != IntPtr.Zero)
       {
         codeModelPtr = ConstructSearchCompleteCodeModel(model, (ufw.IPresenter*) presenter, modelWrapper);
-        flag = true;
+        constructed = true;
       }
       else
       {
         codeModelPtr = (ecu.usr.SearchCompleteCodeModel*) 0;
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         delete((void*) model);
     }
     return (ufw.IReceiver*) codeModelPtr;
@@ -603,24 +603,24 @@ internal partial class Module1 {
     void* p = @new(4U);
     std._Aux_cont* _Right;
     std._Aux_cont* _Left = (std._Aux_cont*) p;
-    bool flag = false;
+    bool constructed = false;
     try
     {
       if ((IntPtr) p != IntPtr.Zero)
       {
         *(int*) p = (int) container;
         _Right = (std._Aux_cont*) p;
-        flag = true;
+        constructed = true;
       }
       else
       {
         _Right = (std._Aux_cont*) 0;
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         delete((void*) _Left, p);
     }
     *(int*) container = (int) _Right;
@@ -640,29 +640,29 @@ internal partial class Module1 {
   {
     if ((IntPtr) cbd == IntPtr.Zero)
     {
-      ecu.ECUFactory* eCuFactoryPtr = (ecu.ECUFactory*) @new(4U);
-      bool flag = false;
-      ecu.ECUFactory* eCuFactoryPtr2;
+      ecu.ECUFactory* memory = (ecu.ECUFactory*) @new(4U);
+      bool constructed = false;
+      ecu.ECUFactory* factory;
       try
       {
-        if ((IntPtr) eCuFactoryPtr != IntPtr.Zero)
+        if ((IntPtr) memory != IntPtr.Zero)
         {
-          eCuFactoryPtr2 = ConstructEcuFactory(eCuFactoryPtr);
-          flag = true;
+          factory = ConstructEcuFactory(memory);
+          constructed = true;
         }
         else
         {
-          eCuFactoryPtr2 = (ecu.ECUFactory*) 0;
-          flag = true;
+          factory = (ecu.ECUFactory*) 0;
+          constructed = true;
         }
       }
       finally
       {
-        // flag is set on both branches, so memory is freed here only if ConstructEcuFactory throws.
-        if (!flag)
-          delete((void*) eCuFactoryPtr);
+        // constructed is set on both branches, so memory is freed here only if ConstructEcuFactory throws.
+        if (!constructed)
+          delete((void*) memory);
       }
-      cbd = eCuFactoryPtr2;
+      cbd = factory;
     }
     return cbd;
   }
@@ -712,8 +712,8 @@ internal partial class Module1 {
   /// </summary>
   internal static unsafe Mutex GetMutex(MutexRoot* handlePtr)
   {
-    nint new_object = new IntPtr(*(int*) handlePtr);
-    GCHandle gcHandle = (GCHandle) new_object;
+    nint handleValue = new IntPtr(*(int*) handlePtr);
+    GCHandle gcHandle = (GCHandle) handleValue;
 
     return (Mutex) gcHandle.Target;
   }
@@ -728,9 +728,9 @@ internal partial class Module1 {
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool IteratorNotEqual(std.ow.ox* piter1, std.ow.ox* piter2)
   {
-    uint num = (uint) *(int*) piter1;
-    int condition = num != 0U ? 1 : 0;
-    if (condition == 0 || (uint) *(int*) piter2 != num)
+    uint container = (uint) *(int*) piter1;
+    int condition = container != 0U ? 1 : 0;
+    if (condition == 0 || (uint) *(int*) piter2 != container)
       _invalid_parameter_noinfo();
     return *(int*) ((IntPtr) piter1 + 4) != *(int*) ((IntPtr) piter2 + 4);
   }
@@ -799,9 +799,9 @@ internal partial class Module1 {
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool IteratorEqual(std.ov.const_iterator* piter1, std.ov.const_iterator* piter2)
   {
-    uint num = (uint) *(int*) piter1;
-    int condition = num != 0U ? 1 : 0;
-    if (condition == 0 || (uint) *(int*) piter2 != num)
+    uint container = (uint) *(int*) piter1;
+    int condition = container != 0U ? 1 : 0;
+    if (condition == 0 || (uint) *(int*) piter2 != container)
       _invalid_parameter_noinfo();
     return *(int*) ((IntPtr) piter1 + 4) == *(int*) ((IntPtr) piter2 + 4);
   }
@@ -836,9 +836,9 @@ internal partial class Module1 {
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool IteratorNotEqual(std.ov.const_iterator* piter1, std.ov.const_iterator* piter2)
   {
-    uint num = (uint) *(int*) piter1;
-    int condition = num != 0U ? 1 : 0;
-    if (condition == 0 || (uint) *(int*) piter2 != num)
+    uint container = (uint) *(int*) piter1;
+    int condition = container != 0U ? 1 : 0;
+    if (condition == 0 || (uint) *(int*) piter2 != container)
       _invalid_parameter_noinfo();
     return *(int*) ((IntPtr) piter1 + 4) != *(int*) ((IntPtr) piter2 + 4);
   }
@@ -884,9 +884,9 @@ internal partial class Module1 {
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool IteratorEqual(std.pi.const_iterator* piter1, std.pi.const_iterator* piter2)
   {
-    uint num = (uint) *(int*) piter1;
-    int condition = num != 0U ? 1 : 0;
-    if (condition == 0 || (uint) *(int*) piter2 != num)
+    uint container = (uint) *(int*) piter1;
+    int condition = container != 0U ? 1 : 0;
+    if (condition == 0 || (uint) *(int*) piter2 != container)
       _invalid_parameter_noinfo();
     return *(int*) ((IntPtr) piter1 + 4) == *(int*) ((IntPtr) piter2 + 4);
   }
@@ -993,28 +993,28 @@ internal partial class Module1 {
   {
     if ((IntPtr) cic == IntPtr.Zero)
     {
-      ecu.ent.ECUMgr* ecuMgrPtr = (ecu.ent.ECUMgr*) @new(292U);
-      bool flag = false;
-      ecu.ent.ECUMgr* ecuMgrPtr2;
+      ecu.ent.ECUMgr* memory = (ecu.ent.ECUMgr*) @new(292U);
+      bool constructed = false;
+      ecu.ent.ECUMgr* manager;
       try
       {
-        if ((IntPtr) ecuMgrPtr != IntPtr.Zero)
+        if ((IntPtr) memory != IntPtr.Zero)
         {
-          ecuMgrPtr2 = ConstructEcuMgr(ecuMgrPtr);
-          flag = true;
+          manager = ConstructEcuMgr(memory);
+          constructed = true;
         }
         else
         {
-          ecuMgrPtr2 = (ecu.ent.ECUMgr*) 0;
-          flag = true;
+          manager = (ecu.ent.ECUMgr*) 0;
+          constructed = true;
         }
       }
       finally
       {
-        if (!flag)
-          delete((void*) ecuMgrPtr);
+        if (!constructed)
+          delete((void*) memory);
       }
-      cic = ecuMgrPtr2;
+      cic = manager;
     }
     return cic;
   }
@@ -1063,30 +1063,30 @@ internal partial class Module1 {
     ecu.IIOService* ioService,
     ecu.IServer* server)
   {
-    ecu.ent.IOReader* ioReaderPtr1 = (ecu.ent.IOReader*) @new(64U);
-    bool flag = false;
-    ecu.ent.IOReader* ioReaderPtr2;
+    ecu.ent.IOReader* memory = (ecu.ent.IOReader*) @new(64U);
+    bool constructed = false;
+    ecu.ent.IOReader* reader;
     try
     {
-      if ((IntPtr) ioReaderPtr1 != IntPtr.Zero)
+      if ((IntPtr) memory != IntPtr.Zero)
       {
-        ioReaderPtr2 = ConstructIoReader(ioReaderPtr1, ioService, server);
-        flag = true;
+        reader = ConstructIoReader(memory, ioService, server);
+        constructed = true;
       }
       else
       {
-        ioReaderPtr2 = (ecu.ent.IOReader*) 0;
-        flag = true;
+        reader = (ecu.ent.IOReader*) 0;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
-        delete((void*) ioReaderPtr1);
+      if (!constructed)
+        delete((void*) memory);
     }
     // The IIOReader interface sits at offset 4 inside IOReader, so a non-null pointer is shifted
     // by 4. A null reader stays null instead of becoming address 4.
-    return (ecu.IIOReader*) ((IntPtr) ioReaderPtr2 != IntPtr.Zero ? (IntPtr) ioReaderPtr2 + 4 : IntPtr.Zero);
+    return (ecu.IIOReader*) ((IntPtr) reader != IntPtr.Zero ? (IntPtr) reader + 4 : IntPtr.Zero);
   }
 
   internal static unsafe std.TreeBase.iterator* GetHeadIterator(std.TreeBase* srcIterator, std.TreeBase.iterator* dstIterator)
@@ -1127,9 +1127,9 @@ internal partial class Module1 {
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool IteratorEqual(std.MapTree.const_iterator* piter1, std.MapTree.const_iterator* piter2)
   {
-    uint num = (uint) *(int*) piter1;
-    int condition = num != 0U ? 1 : 0;
-    if (condition == 0 || (uint) *(int*) piter2 != num)
+    uint container = (uint) *(int*) piter1;
+    int condition = container != 0U ? 1 : 0;
+    if (condition == 0 || (uint) *(int*) piter2 != container)
       _invalid_parameter_noinfo();
     return *(int*) ((IntPtr) piter1 + 4) == *(int*) ((IntPtr) piter2 + 4);
   }
@@ -1137,9 +1137,9 @@ internal partial class Module1 {
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool IteratorEqual(std.SetTree.const_iterator* piter1, std.SetTree.const_iterator* piter2)
   {
-    uint num = (uint) *(int*) piter1;
-    int condition = num != 0U ? 1 : 0;
-    if (condition == 0 || (uint) *(int*) piter2 != num)
+    uint container = (uint) *(int*) piter1;
+    int condition = container != 0U ? 1 : 0;
+    if (condition == 0 || (uint) *(int*) piter2 != container)
       _invalid_parameter_noinfo();
     return *(int*) ((IntPtr) piter1 + 4) == *(int*) ((IntPtr) piter2 + 4);
   }
@@ -1147,9 +1147,9 @@ internal partial class Module1 {
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool IteratorEqual(std.HashTree.const_iterator* piter1, std.HashTree.const_iterator* piter2)
   {
-    uint num = (uint) *(int*) piter1;
-    int condition = num != 0U ? 1 : 0;
-    if (condition == 0 || (uint) *(int*) piter2 != num)
+    uint container = (uint) *(int*) piter1;
+    int condition = container != 0U ? 1 : 0;
+    if (condition == 0 || (uint) *(int*) piter2 != container)
       _invalid_parameter_noinfo();
     return *(int*) ((IntPtr) piter1 + 4) == *(int*) ((IntPtr) piter2 + 4);
   }
