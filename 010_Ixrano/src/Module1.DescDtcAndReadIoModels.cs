@@ -118,18 +118,18 @@ internal unsafe partial class Module1 {
     _Scoped_ptr = _Ptr;
     // The flag becomes true only after gri returns. If gri throws, the finally block frees _Ptr so
     // a half-built node does not leak.
-    bool _Scoped001 = false;
+    bool _Constructed = false;
     try {
       if (_Ptr != null) {
         Module1.gri((global::std.hq*)_Ptr, (global::std.hq*)_Val);
       }
-      _Scoped001 = true;
+      _Constructed = true;
     }
 
     finally {
       // On success the memory is left alone, because it now holds a constructed value owned by the
       // caller.
-      if (_Scoped001 == false) {
+      if (_Constructed == false) {
         delete((void*)_Scoped_ptr, _Scoped_rawptr);
       }
 
@@ -145,16 +145,16 @@ internal unsafe partial class Module1 {
     _Scoped_rawptr = _Ptr;
     _Scoped_ptr = _Ptr;
     // Same guard as ConstructTreeNode: _Ptr is freed only when grh throws.
-    bool _Scoped003 = false;
+    bool _Constructed = false;
     try {
       if (_Ptr != null) {
         Module1.grh((global::std.hp*)_Ptr, (global::std.hp*)_Val);
       }
-      _Scoped003 = true;
+      _Constructed = true;
     }
 
     finally {
-      if (_Scoped003 == false) {
+      if (_Constructed == false) {
         delete((void*)_Scoped_ptr, _Scoped_rawptr);
       }
 
@@ -990,16 +990,16 @@ internal unsafe partial class Module1 {
     _Scoped_rawptr = _Ptr;
     _Scoped_ptr = _Ptr;
     // _Ptr is freed only when the copy in ConstructStringCopy throws. On success the string belongs to the caller.
-    bool _Scoped005 = false;
+    bool _Constructed = false;
     try {
       if (_Ptr != null) {
         Module1.ConstructStringCopy(_Ptr, _Val);
       }
-      _Scoped005 = true;
+      _Constructed = true;
     }
 
     finally {
-      if (_Scoped005 == false) {
+      if (_Constructed == false) {
         delete((void*)_Scoped_ptr, _Scoped_rawptr);
       }
 
