@@ -36,10 +36,10 @@ namespace Ixrano.Sdp.ECU.User
         private void managedDTORImpl()
         {
                 // Tolerates ioReader being null, as it is when no reader was ever assigned.
-                IDisposable obj2 = this.ioReader;
-                if (obj2 != null)
+                IDisposable reader = this.ioReader;
+                if (reader != null)
                 {
-                    obj2.Dispose();
+                    reader.Dispose();
                 }
         }
 
