@@ -499,9 +499,9 @@ namespace Ixrano.Sdp.ECU.User
                 this._discreteValues = new List<IDiscreteValue>();
                 if (null != value)
                 {
-                    foreach (IDiscreteValue value2 in value)
+                    foreach (IDiscreteValue discreteValue in value)
                     {
-                        this._discreteValues.Add(value2);
+                        this._discreteValues.Add(discreteValue);
                     }
                 }
             }
@@ -524,9 +524,9 @@ namespace Ixrano.Sdp.ECU.User
                 this._ixranoStateActivationValues = new List<IDiscreteValue>();
                 if (null != value)
                 {
-                    foreach (IDiscreteValue value2 in value)
+                    foreach (IDiscreteValue discreteValue in value)
                     {
-                        this._ixranoStateActivationValues.Add(value2);
+                        this._ixranoStateActivationValues.Add(discreteValue);
                     }
                 }
             }
