@@ -213,8 +213,7 @@ namespace Ixrano.Sdp.ECU.User
 		{
 			get
 			{
-				IntPtr result = new IntPtr(_native);
-				return result;
+				return new IntPtr(_native);
 			}
 		}
         /// <summary>
