@@ -453,10 +453,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe mmt.IMeasurement* ReadIoNormal(ecu.ent.ServerBase* self, std.MemoryBlock* ioName)
 	{
-		string result = MarshalStringChars(GetStringChars(ioName), GetStringLength(ioName));
+		string name = MarshalStringChars(GetStringChars(ioName), GetStringLength(ioName));
 		GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 8)));
 		EnterpriseServer server = (EnterpriseServer)gchandle.Target;
-		return server.ReadIO(result, Ixrano.Sdp.EcuWrapper.Enterprise.ReadModes.READ);
+		return server.ReadIO(name, Ixrano.Sdp.EcuWrapper.Enterprise.ReadModes.READ);
 	}
 
 	/// <summary>
@@ -464,10 +464,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe mmt.IMeasurement* ReadIoCached(ecu.ent.ServerBase* self, std.MemoryBlock* ioName)
 	{
-		string result = MarshalStringChars(GetStringChars(ioName), GetStringLength(ioName));
+		string name = MarshalStringChars(GetStringChars(ioName), GetStringLength(ioName));
 		GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 8)));
 		EnterpriseServer server = (EnterpriseServer)gchandle.Target;
-		return server.ReadIO(result, Ixrano.Sdp.EcuWrapper.Enterprise.ReadModes.LIMITS);
+		return server.ReadIO(name, Ixrano.Sdp.EcuWrapper.Enterprise.ReadModes.LIMITS);
 	}
 
 	/// <summary>
@@ -475,10 +475,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe mmt.IMeasurement* ReadIoDirect(ecu.ent.ServerBase* self, std.MemoryBlock* ioName)
 	{
-		string result = MarshalStringChars(GetStringChars(ioName), GetStringLength(ioName));
+		string name = MarshalStringChars(GetStringChars(ioName), GetStringLength(ioName));
 		GCHandle gchandle = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 8)));
 		EnterpriseServer server = (EnterpriseServer)gchandle.Target;
-		return server.ReadIO(result, Ixrano.Sdp.EcuWrapper.Enterprise.ReadModes.EXPECTED);
+		return server.ReadIO(name, Ixrano.Sdp.EcuWrapper.Enterprise.ReadModes.EXPECTED);
 	}
 
 	internal static unsafe int GetOffset260(ecu.ent.ServerBase* self)
