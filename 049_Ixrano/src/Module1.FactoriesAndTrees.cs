@@ -8,14 +8,14 @@ internal unsafe partial class Module1
 {
     internal static unsafe uf.UserFunctionFactory* getUserFunctionFactory()
     {
-        return fes();
+        return GetUserFunctionFactoryInstance();
     }
     /// <summary>
     /// Returns the same object as getUserFunctionFactory, viewed through the IUSFactory type.
     /// </summary>
     internal static unsafe ufw.IUSFactory* getIUSFactory()
     {
-        return (ufw.IUSFactory*)fes();
+        return (ufw.IUSFactory*)GetUserFunctionFactoryInstance();
     }
     internal static unsafe uf.ent.GuidedMethodType* ReadMethodType(uf.ent.GuidedMethod* e)
     {
@@ -154,7 +154,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe uf.ent.UserFunctionMgr* GetInstance()
     {
-        if (cbz == null)
+        if (entityUserFunctionMgrInstance == null)
         {
             // 364 bytes is the size of the manager block. The field offsets used below, up to 333,
             // all fall inside it.
@@ -163,24 +163,25 @@ internal unsafe partial class Module1
             uf.ent.UserFunctionMgr* p;
             try
             {
-                // A null allocation skips construction, so cbz stays null and the next call tries
-                // again.
-                p = e != null ? fll(e) : null;
+                // A null allocation skips construction, so entityUserFunctionMgrInstance stays null
+                // and the next call tries again.
+                p = e != null ? ConstructEntityUserFunctionMgr(e) : null;
                 t = true;
             }
             finally
             {
-                // If fll throws, the raw block is deleted here. cbz is never set to a half-built
-                // manager, so a later call starts over.
+                // If ConstructEntityUserFunctionMgr throws, the raw block is deleted here.
+                // entityUserFunctionMgrInstance is never set to a half-built manager, so a later call
+                // starts over.
                 if (!t)
                 {
                     delete((void*)e);
                 }
             }
             // The instance is published only after construction has succeeded.
-            cbz = p;
+            entityUserFunctionMgrInstance = p;
         }
-        return cbz;
+        return entityUserFunctionMgrInstance;
     }
     internal static unsafe void ReleaseManager(uf.ent.UserFunctionMgr* e)
     {

@@ -510,7 +510,7 @@ internal unsafe partial class Module1 {
             bool constructed; constructed = false;
             try {
                 if(memory != null) {
-                    pFunctionModeHandler = hjo(memory, self);
+                    pFunctionModeHandler = ConstructFunctionModeHandler(memory, self);
                     constructed = true;
                 }
                 else {

@@ -207,7 +207,7 @@ internal partial class Module1
             bool flag2 = ptr != null;
             if (flag2)
             {
-                uf.usr.FunctionAdjustModel* ptr2 = eax(ptr, (ufw.IPresenter*)e, modelWrapper);
+                uf.usr.FunctionAdjustModel* ptr2 = ConstructFunctionAdjustModel(ptr, (ufw.IPresenter*)e, modelWrapper);
                 flag = true;
                 result = ptr2;
             }
@@ -627,7 +627,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same pattern as the function-adjust receiver, with a 56-byte model built by ejd.
+    /// Same pattern as the function-adjust receiver, with a 56-byte model built by
+    /// ConstructFunctionalDiagramModel.
     /// </summary>
     internal unsafe static ufw.IReceiver* CreateFunctionalDiagramReceiver(
         uf.usr.FunctionalDiagramPresenter* e,
@@ -641,7 +642,7 @@ internal partial class Module1
             bool flag2 = ptr != null;
             if (flag2)
             {
-                uf.usr.FunctionalDiagramModel* ptr2 = ejd(ptr, (ufw.IPresenter*)e, modelWrapper);
+                uf.usr.FunctionalDiagramModel* ptr2 = ConstructFunctionalDiagramModel(ptr, (ufw.IPresenter*)e, modelWrapper);
                 flag = true;
                 result = ptr2;
             }

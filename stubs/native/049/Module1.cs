@@ -14,7 +14,7 @@ internal static unsafe partial class Module1
     private static uf.usr.UserFunctionMgr* userFunctionMgrInstance;
 
     /// <summary>The lazily made native user function entity manager (a native global).</summary>
-    private static uf.ent.UserFunctionMgr* cbz;
+    private static uf.ent.UserFunctionMgr* entityUserFunctionMgrInstance;
 
     /// <summary>operator new.</summary>
     internal static void* @new(uint size)
@@ -141,7 +141,7 @@ internal static unsafe partial class Module1
     internal static extern char* WideCStr(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "eax")]
-    internal static extern uf.usr.FunctionAdjustModel* eax(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern uf.usr.FunctionAdjustModel* ConstructFunctionAdjustModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "efb")]
     internal static extern void* efb(void* a1, std.ig.ih a2, std.ig.ih a3, std.ig.ih a4, std.forward_iterator_tag a5);
@@ -156,7 +156,7 @@ internal static unsafe partial class Module1
     internal static extern void* eie(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ejd")]
-    internal static extern uf.usr.FunctionalDiagramModel* ejd(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern uf.usr.FunctionalDiagramModel* ConstructFunctionalDiagramModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "ejo")]
     internal static extern void* ejo(void* a1);
@@ -198,10 +198,10 @@ internal static unsafe partial class Module1
     internal static extern std.StdBaseView* equ(void* a1, uint a2);
 
     [DllImport(NativeLibrary, EntryPoint = "fes")]
-    internal static extern uf.UserFunctionFactory* fes();
+    internal static extern uf.UserFunctionFactory* GetUserFunctionFactoryInstance();
 
     [DllImport(NativeLibrary, EntryPoint = "fll")]
-    internal static extern uf.ent.UserFunctionMgr* fll(void* a1);
+    internal static extern uf.ent.UserFunctionMgr* ConstructEntityUserFunctionMgr(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "fny")]
     internal static extern void* fny(void* a1, void* a2);
@@ -267,7 +267,7 @@ internal static unsafe partial class Module1
     internal static extern void* gji(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "hjo")]
-    internal static extern uf.ent.FunctionModeHandler* hjo(void* a1, void* a2);
+    internal static extern uf.ent.FunctionModeHandler* ConstructFunctionModeHandler(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "hjr")]
     internal static extern void* hjr(void* a1);
