@@ -906,10 +906,10 @@ internal partial class Module1
         bool flag2 = 1073741823u < _Capacity;
         if (flag2)
         {
-            eqk();
+            ThrowMscInstanceVectorTooLong();
         }
 
-        uf.usr.MscInstance** ptr = eqm((std.ni*)((nint)e + 8), _Capacity);
+        uf.usr.MscInstance** ptr = AllocateMscInstanceBlock((std.ni*)((nint)e + 8), _Capacity);
         *(nint*)((nint)e + 12) = (nint)ptr;
         *(nint*)((nint)e + 16) = (nint)ptr;
         *(nint*)((nint)e + 20) = (int)_Capacity * 4 + (nint)ptr;
@@ -978,10 +978,10 @@ internal partial class Module1
         bool flag2 = 1073741823u < _Capacity;
         if (flag2)
         {
-            eqn();
+            ThrowMscBaseVectorTooLong();
         }
 
-        uf.usr.IMscBase** ptr = eqp((std.nm*)((nint)e + 8), _Capacity);
+        uf.usr.IMscBase** ptr = AllocateMscBaseBlock((std.nm*)((nint)e + 8), _Capacity);
         *(nint*)((nint)e + 12) = (nint)ptr;
         *(nint*)((nint)e + 16) = (nint)ptr;
         *(nint*)((nint)e + 20) = (int)_Capacity * 4 + (nint)ptr;
@@ -1024,10 +1024,10 @@ internal partial class Module1
         bool flag2 = 153391689u < _Capacity;
         if (flag2)
         {
-            eqs();
+            ThrowTextVectorTooLong();
         }
 
-        StdBaseView* ptr = equ((std.nq*)((nint)e + 8), _Capacity);
+        StdBaseView* ptr = AllocateTextBlock((std.nq*)((nint)e + 8), _Capacity);
         *(nint*)((nint)e + 12) = (nint)ptr;
         *(nint*)((nint)e + 16) = (nint)ptr;
         *(nint*)((nint)e + 20) = (int)_Capacity * 28 + (nint)ptr;

@@ -180,22 +180,22 @@ internal static unsafe partial class Module1
     internal static extern void* ene(void* a1, std.kx.ky a2, std.kx.ky a3, std.kx.ky a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "eqk")]
-    internal static extern void* eqk();
+    internal static extern void* ThrowMscInstanceVectorTooLong();
 
     [DllImport(NativeLibrary, EntryPoint = "eqm")]
-    internal static extern uf.usr.MscInstance** eqm(void* a1, uint a2);
+    internal static extern uf.usr.MscInstance** AllocateMscInstanceBlock(void* a1, uint a2);
 
     [DllImport(NativeLibrary, EntryPoint = "eqn")]
-    internal static extern void* eqn();
+    internal static extern void* ThrowMscBaseVectorTooLong();
 
     [DllImport(NativeLibrary, EntryPoint = "eqp")]
-    internal static extern uf.usr.IMscBase** eqp(void* a1, uint a2);
+    internal static extern uf.usr.IMscBase** AllocateMscBaseBlock(void* a1, uint a2);
 
     [DllImport(NativeLibrary, EntryPoint = "eqs")]
-    internal static extern void* eqs();
+    internal static extern void* ThrowTextVectorTooLong();
 
     [DllImport(NativeLibrary, EntryPoint = "equ")]
-    internal static extern std.StdBaseView* equ(void* a1, uint a2);
+    internal static extern std.StdBaseView* AllocateTextBlock(void* a1, uint a2);
 
     [DllImport(NativeLibrary, EntryPoint = "fes")]
     internal static extern uf.UserFunctionFactory* GetUserFunctionFactoryInstance();
