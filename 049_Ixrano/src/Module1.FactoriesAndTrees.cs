@@ -836,57 +836,57 @@ internal unsafe partial class Module1
     }
     internal static unsafe std.rd.const_iterator* AdvanceRdConstIterator(std.rd.const_iterator* e)
     {
-        fvv(e);
+        IncrementRdConstIterator(e);
         return e;
     }
     internal static unsafe std.re.const_iterator* AdvanceReConstIterator(std.re.const_iterator* e)
     {
-        fvy(e);
+        IncrementReConstIterator(e);
         return e;
     }
     internal static unsafe std.re.const_iterator* RetreatReConstIterator(std.re.const_iterator* e)
     {
-        fvx(e);
+        DecrementReConstIterator(e);
         return e;
     }
     internal static unsafe std.rg.const_iterator* AdvanceRgConstIterator(std.rg.const_iterator* e)
     {
-        fwa(e);
+        IncrementRgConstIterator(e);
         return e;
     }
     internal static unsafe std.rg.const_iterator* RetreatRgConstIterator(std.rg.const_iterator* e)
     {
-        fvz(e);
+        DecrementRgConstIterator(e);
         return e;
     }
     internal static unsafe std.rf.const_iterator* RetreatRfConstIterator(std.rf.const_iterator* e)
     {
-        fwc(e);
+        DecrementRfConstIterator(e);
         return e;
     }
     internal static unsafe std.rf.const_iterator* AdvanceRfConstIterator(std.rf.const_iterator* e)
     {
-        fwb(e);
+        IncrementRfConstIterator(e);
         return e;
     }
     internal static unsafe std.rh.const_iterator* AdvanceRhConstIterator(std.rh.const_iterator* e)
     {
-        fwe(e);
+        IncrementRhConstIterator(e);
         return e;
     }
     internal static unsafe std.rh.const_iterator* RetreatRhConstIterator(std.rh.const_iterator* e)
     {
-        fwd(e);
+        DecrementRhConstIterator(e);
         return e;
     }
     internal static unsafe std.dd.const_iterator* AdvanceDdConstIterator(std.dd.const_iterator* e)
     {
-        fwg(e);
+        IncrementDdConstIterator(e);
         return e;
     }
     internal static unsafe std.dd.const_iterator* RetreatDdConstIterator(std.dd.const_iterator* e)
     {
-        fwf(e);
+        DecrementDdConstIterator(e);
         return e;
     }
     internal static unsafe sbyte* EmNodeColorAddr(std.em._Node* _Pnode)

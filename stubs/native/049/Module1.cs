@@ -210,37 +210,37 @@ internal static unsafe partial class Module1
     internal static extern void* fue(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "fvv")]
-    internal static extern void* fvv(void* a1);
+    internal static extern void* IncrementRdConstIterator(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "fvx")]
-    internal static extern void* fvx(void* a1);
+    internal static extern void* DecrementReConstIterator(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "fvy")]
-    internal static extern void* fvy(void* a1);
+    internal static extern void* IncrementReConstIterator(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "fvz")]
-    internal static extern void* fvz(void* a1);
+    internal static extern void* DecrementRgConstIterator(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "fwa")]
-    internal static extern void* fwa(void* a1);
+    internal static extern void* IncrementRgConstIterator(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "fwb")]
-    internal static extern void* fwb(void* a1);
+    internal static extern void* IncrementRfConstIterator(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "fwc")]
-    internal static extern void* fwc(void* a1);
+    internal static extern void* DecrementRfConstIterator(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "fwd")]
-    internal static extern void* fwd(void* a1);
+    internal static extern void* DecrementRhConstIterator(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "fwe")]
-    internal static extern void* fwe(void* a1);
+    internal static extern void* IncrementRhConstIterator(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "fwf")]
-    internal static extern void* fwf(void* a1);
+    internal static extern void* DecrementDdConstIterator(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "fwg")]
-    internal static extern void* fwg(void* a1);
+    internal static extern void* IncrementDdConstIterator(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "gbl")]
     internal static extern void* gbl(void* a1, std.gf.gg a2, std.gf.gg a3, std.gf.gg a4, std.forward_iterator_tag a5);
