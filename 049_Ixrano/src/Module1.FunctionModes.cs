@@ -135,7 +135,7 @@ internal unsafe partial class Module1 {
 
     internal static void InsertRangeForward(std.gf* self, std.gf.gg _Where, std.gf.gg _First, std.gf.gg _Last) {
         std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-        gbl(self, _Where, _First, _Last, tag);
+        InsertGfForwardRange(self, _Where, _First, _Last, tag);
     }
 
     internal static ushort* GetFunctionFlagsPointer(ent.UserFunction* self) {
@@ -339,7 +339,7 @@ internal unsafe partial class Module1 {
 
     internal static void InsertUjRange(std.uj* self, std.uj.uk _Where, std.uj.uk _First, std.uj.uk _Last) {
         std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-        gfu(self, _Where, _First, _Last, tag);
+        InsertUjForwardRange(self, _Where, _First, _Last, tag);
     }
 
     internal static circ.ICircuit** GetCircuitSlot(std.vg._Node* _Pnode) {

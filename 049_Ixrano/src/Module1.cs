@@ -176,7 +176,7 @@ internal partial class Module1
     {
         // The forward-iterator tag selects the overload that handles forward-iterator ranges.
         std.forward_iterator_tag _Category = default(std.forward_iterator_tag);
-        efb(e, _Where, _First, _Last, _Category);
+        InsertIgForwardRange(e, _Where, _First, _Last, _Category);
     }
 
     internal unsafe static void InsertIjRange(
@@ -187,7 +187,7 @@ internal partial class Module1
     )
     {
         std.forward_iterator_tag _Category = default(std.forward_iterator_tag);
-        efc(e, _Where, _First, _Last, _Category);
+        InsertIjForwardRange(e, _Where, _First, _Last, _Category);
     }
 
     /// <summary>

@@ -144,10 +144,10 @@ internal static unsafe partial class Module1
     internal static extern uf.usr.FunctionAdjustModel* ConstructFunctionAdjustModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "efb")]
-    internal static extern void* efb(void* a1, std.ig.ih a2, std.ig.ih a3, std.ig.ih a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertIgForwardRange(void* a1, std.ig.ih a2, std.ig.ih a3, std.ig.ih a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "efc")]
-    internal static extern void* efc(void* a1, HandlerState.ik a2, HandlerState.ik a3, HandlerState.ik a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertIjForwardRange(void* a1, HandlerState.ik a2, HandlerState.ik a3, HandlerState.ik a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "eid")]
     internal static extern void* eid(void* a1);
@@ -243,13 +243,13 @@ internal static unsafe partial class Module1
     internal static extern void* IncrementDdConstIterator(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "gbl")]
-    internal static extern void* gbl(void* a1, std.gf.gg a2, std.gf.gg a3, std.gf.gg a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertGfForwardRange(void* a1, std.gf.gg a2, std.gf.gg a3, std.gf.gg a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "gfn")]
     internal static extern void* gfn(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "gfu")]
-    internal static extern void* gfu(void* a1, std.uj.uk a2, std.uj.uk a3, std.uj.uk a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertUjForwardRange(void* a1, std.uj.uk a2, std.uj.uk a3, std.uj.uk a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "ggf")]
     internal static extern void* ggf(void* a1);
