@@ -52,16 +52,16 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe uf.ent.ImmoStatus* AssignImmoStatus(uf.ent.ImmoStatus* e, uf.ent.ImmoStatus* ImmoStatus)
     {
-        // This skips assigning a status to itself, so hyq is never handed the same slot as both
-        // source and target.
+        // This skips assigning a status to itself, so AssignStdBaseView is never handed the same
+        // slot as both source and target.
         if (e != ImmoStatus)
         {
-            hyq((StdBaseView*)((byte*)e + 4), (StdBaseView*)((byte*)ImmoStatus + 4));
-            hyq((StdBaseView*)((byte*)e + 32), (StdBaseView*)((byte*)ImmoStatus + 32));
-            hyq((StdBaseView*)((byte*)e + 60), (StdBaseView*)((byte*)ImmoStatus + 60));
-            hyq((StdBaseView*)((byte*)e + 88), (StdBaseView*)((byte*)ImmoStatus + 88));
-            hyq((StdBaseView*)((byte*)e + 116), (StdBaseView*)((byte*)ImmoStatus + 116));
-            hyq((StdBaseView*)((byte*)e + 144), (StdBaseView*)((byte*)ImmoStatus + 144));
+            AssignStdBaseView((StdBaseView*)((byte*)e + 4), (StdBaseView*)((byte*)ImmoStatus + 4));
+            AssignStdBaseView((StdBaseView*)((byte*)e + 32), (StdBaseView*)((byte*)ImmoStatus + 32));
+            AssignStdBaseView((StdBaseView*)((byte*)e + 60), (StdBaseView*)((byte*)ImmoStatus + 60));
+            AssignStdBaseView((StdBaseView*)((byte*)e + 88), (StdBaseView*)((byte*)ImmoStatus + 88));
+            AssignStdBaseView((StdBaseView*)((byte*)e + 116), (StdBaseView*)((byte*)ImmoStatus + 116));
+            AssignStdBaseView((StdBaseView*)((byte*)e + 144), (StdBaseView*)((byte*)ImmoStatus + 144));
             *((byte*)e + 172) = *((byte*)ImmoStatus + 172);
         }
         return e;
@@ -188,11 +188,11 @@ internal unsafe partial class Module1
     }
     internal static unsafe void ResetRsValue(std.rs* e)
     {
-        hyg((StdBaseView*)e);
+        DestroyStdBaseView((StdBaseView*)e);
     }
     internal static unsafe void ResetRtValue(std.rt* e)
     {
-        hyg((StdBaseView*)e);
+        DestroyStdBaseView((StdBaseView*)e);
     }
     /// <summary>
     /// The list at offset 248 is the first argument to fny here, and DetachEcuList passes the same
@@ -336,12 +336,12 @@ internal unsafe partial class Module1
         delete(*(void**)e);
     }
     /// <summary>
-    /// Unlike the neighbouring Free helpers, this passes the object itself to hyg and does not
-    /// delete a pointer it holds.
+    /// Unlike the neighbouring Free helpers, this passes the object itself to DestroyStdBaseView and
+    /// does not delete a pointer it holds.
     /// </summary>
     internal static unsafe void FreeSd(std.sd* e)
     {
-        hyg((StdBaseView*)e);
+        DestroyStdBaseView((StdBaseView*)e);
     }
     internal static unsafe void FreeSi(std.si* e)
     {
@@ -349,7 +349,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void FreeSe(std.se* e)
     {
-        hyg((StdBaseView*)e);
+        DestroyStdBaseView((StdBaseView*)e);
     }
     internal static unsafe void FreeSj(std.sj* e)
     {
@@ -1003,7 +1003,7 @@ internal unsafe partial class Module1
     }
     /// <summary>
     /// This is the same walk for tf nodes, whose end-marker byte is at offset 45. Each node's value
-    /// at offset 12 goes through hyg before the node's memory is deleted.
+    /// at offset 12 goes through DestroyStdBaseView before the node's memory is deleted.
     /// </summary>
     internal static unsafe void FreeRfTree(std.rf* e, std.tf._Node* _Rootnode)
     {
@@ -1017,7 +1017,7 @@ internal unsafe partial class Module1
                 // The value has to be released while the node still exists, because it lives
                 // inside the node's block.
                 var r = (std.rt*)((byte*)_Rootnode + 12);
-                hyg((StdBaseView*)r);
+                DestroyStdBaseView((StdBaseView*)r);
                 delete((void*)_Rootnode);
                 _Rootnode = p;
             }
@@ -1030,6 +1030,6 @@ internal unsafe partial class Module1
     internal static unsafe void ResetTrNodeValue(std.tr* e, std.tf._Node* _Ptr)
     {
         var p = (std.rt*)((byte*)_Ptr + 12);
-        hyg((StdBaseView*)p);
+        DestroyStdBaseView((StdBaseView*)p);
     }
 }

@@ -10,7 +10,7 @@ internal unsafe partial class Module1 {
                 EraseTreeNodes(self, *(std.tg._Node**)((nint)next + 8));
                 next = *(std.tg._Node**)next;
                 std.sd* value; value = (std.sd*)((nint)_Rootnode + 12);
-                hyg((std.StdBaseView*)value);
+                DestroyStdBaseView((std.StdBaseView*)value);
                 delete((void*)_Rootnode);
                 _Rootnode = next;
             } while(*(sbyte*)((nint)next + 45) == 0);
@@ -19,7 +19,7 @@ internal unsafe partial class Module1 {
 
     internal static void ReleaseNodeValue(std.tt* self, std.tg._Node* _Ptr) {
         std.sd* value; value = (std.sd*)((nint)_Ptr + 12);
-        hyg((std.StdBaseView*)value);
+        DestroyStdBaseView((std.StdBaseView*)value);
     }
 
     internal static void EraseTreeNodesAlt(std.rh* self, std.th._Node* _Rootnode) {
@@ -29,7 +29,7 @@ internal unsafe partial class Module1 {
                 EraseTreeNodesAlt(self, *(std.th._Node**)((nint)next + 8));
                 next = *(std.th._Node**)next;
                 std.se* value; value = (std.se*)((nint)_Rootnode + 12);
-                hyg((std.StdBaseView*)value);
+                DestroyStdBaseView((std.StdBaseView*)value);
                 delete((void*)_Rootnode);
                 _Rootnode = next;
             } while(*(sbyte*)((nint)next + 45) == 0);
@@ -38,7 +38,7 @@ internal unsafe partial class Module1 {
 
     internal static void ReleaseNodeValueAlt(std.tv* self, std.th._Node* _Ptr) {
         std.se* value; value = (std.se*)((nint)_Ptr + 12);
-        hyg((std.StdBaseView*)value);
+        DestroyStdBaseView((std.StdBaseView*)value);
     }
 
     internal static void NoOpReadStatus(ent.ImmoReadLASStatus* self, std.bp* requestIds) {
@@ -46,14 +46,14 @@ internal unsafe partial class Module1 {
 
     internal static ent.ImmoLASStatus* CopyImmoLasStatus(ent.ImmoLASStatus* self, ent.ImmoLASStatus* ImmoLASStatus) {
         if((nint)self != (nint)ImmoLASStatus) {
-            hyq((std.StdBaseView*)((nint)self + 4), (std.StdBaseView*)((nint)ImmoLASStatus + 4));
-            hyq((std.StdBaseView*)((nint)self + 32), (std.StdBaseView*)((nint)ImmoLASStatus + 32));
-            hyq((std.StdBaseView*)((nint)self + 60), (std.StdBaseView*)((nint)ImmoLASStatus + 60));
-            hyq((std.StdBaseView*)((nint)self + 88), (std.StdBaseView*)((nint)ImmoLASStatus + 88));
-            hyq((std.StdBaseView*)((nint)self + 116), (std.StdBaseView*)((nint)ImmoLASStatus + 116));
-            hyq((std.StdBaseView*)((nint)self + 144), (std.StdBaseView*)((nint)ImmoLASStatus + 144));
-            hyq((std.StdBaseView*)((nint)self + 172), (std.StdBaseView*)((nint)ImmoLASStatus + 172));
-            hyq((std.StdBaseView*)((nint)self + 200), (std.StdBaseView*)((nint)ImmoLASStatus + 200));
+            AssignStdBaseView((std.StdBaseView*)((nint)self + 4), (std.StdBaseView*)((nint)ImmoLASStatus + 4));
+            AssignStdBaseView((std.StdBaseView*)((nint)self + 32), (std.StdBaseView*)((nint)ImmoLASStatus + 32));
+            AssignStdBaseView((std.StdBaseView*)((nint)self + 60), (std.StdBaseView*)((nint)ImmoLASStatus + 60));
+            AssignStdBaseView((std.StdBaseView*)((nint)self + 88), (std.StdBaseView*)((nint)ImmoLASStatus + 88));
+            AssignStdBaseView((std.StdBaseView*)((nint)self + 116), (std.StdBaseView*)((nint)ImmoLASStatus + 116));
+            AssignStdBaseView((std.StdBaseView*)((nint)self + 144), (std.StdBaseView*)((nint)ImmoLASStatus + 144));
+            AssignStdBaseView((std.StdBaseView*)((nint)self + 172), (std.StdBaseView*)((nint)ImmoLASStatus + 172));
+            AssignStdBaseView((std.StdBaseView*)((nint)self + 200), (std.StdBaseView*)((nint)ImmoLASStatus + 200));
             *(int*)((nint)self + 228) = *(int*)((nint)ImmoLASStatus + 228);
             *(int*)((nint)self + 232) = *(int*)((nint)ImmoLASStatus + 232);
         }
@@ -296,7 +296,7 @@ internal unsafe partial class Module1 {
                 EraseUtNodes(self, *(std.vh._Node**)((nint)next + 8));
                 next = *(std.vh._Node**)next;
                 std.ut* value; value = (std.ut*)((nint)_Rootnode + 12);
-                hyg((std.StdBaseView*)value);
+                DestroyStdBaseView((std.StdBaseView*)value);
                 delete((void*)_Rootnode);
                 _Rootnode = next;
             } while(*(sbyte*)((nint)next + 45) == 0);
@@ -330,11 +330,11 @@ internal unsafe partial class Module1 {
 
     internal static void ReleaseVhNodeValue(std.vk* self, std.vh._Node* _Ptr) {
         std.ut* value; value = (std.ut*)((nint)_Ptr + 12);
-        hyg((std.StdBaseView*)value);
+        DestroyStdBaseView((std.StdBaseView*)value);
     }
 
     internal static void ReleaseUtValue(std.ut* self) {
-        hyg((std.StdBaseView*)self);
+        DestroyStdBaseView((std.StdBaseView*)self);
     }
 
     internal static void InsertUjRange(std.uj* self, std.uj.uk _Where, std.uj.uk _First, std.uj.uk _Last) {
@@ -399,7 +399,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void ReleaseVrValue(std.vr* self) {
-        hyg((std.StdBaseView*)self);
+        DestroyStdBaseView((std.StdBaseView*)self);
     }
 
     internal static void DeleteVsPointer(std.vs* self) {
@@ -417,7 +417,7 @@ internal unsafe partial class Module1 {
                 EraseVtTree(self, *(std.vt._Node**)((nint)next + 8));
                 next = *(std.vt._Node**)next;
                 std.vr* value; value = (std.vr*)((nint)_Rootnode + 12);
-                hyg((std.StdBaseView*)value);
+                DestroyStdBaseView((std.StdBaseView*)value);
                 delete((void*)_Rootnode);
                 _Rootnode = next;
             } while(*(sbyte*)((nint)next + 45) == 0);
@@ -478,7 +478,7 @@ internal unsafe partial class Module1 {
 
     internal static void ReleaseVtNodeValue(std.vv* self, std.vt._Node* _Ptr) {
         std.vr* value; value = (std.vr*)((nint)_Ptr + 12);
-        hyg((std.StdBaseView*)value);
+        DestroyStdBaseView((std.StdBaseView*)value);
     }
 
     internal static std.vp.const_iterator* IncrementVpConstIteratorAlt(std.vp.const_iterator* self) {
@@ -491,11 +491,11 @@ internal unsafe partial class Module1 {
     }
 
     internal static void ReleaseIxValue(std.ix* self) {
-        hyg((std.StdBaseView*)self);
+        DestroyStdBaseView((std.StdBaseView*)self);
     }
 
     internal static void ReleaseJbValue(std.jb* self) {
-        hyg((std.StdBaseView*)self);
+        DestroyStdBaseView((std.StdBaseView*)self);
     }
 
     internal static void RefreshFunctionModeHandler(ent.FunctionMode* self) {
@@ -565,7 +565,7 @@ internal unsafe partial class Module1 {
                 EraseKhTree(self, *(std.kh._Node**)((nint)next + 8));
                 next = *(std.kh._Node**)next;
                 std.jb* value; value = (std.jb*)((nint)_Rootnode + 12);
-                hyg((std.StdBaseView*)value);
+                DestroyStdBaseView((std.StdBaseView*)value);
                 delete((void*)_Rootnode);
                 _Rootnode = next;
             } while(*(sbyte*)((nint)next + 45) == 0);
@@ -583,7 +583,7 @@ internal unsafe partial class Module1 {
                 EraseKiTree(self, *(std.ki._Node**)((nint)next + 8));
                 next = *(std.ki._Node**)next;
                 std.ix* value; value = (std.ix*)((nint)_Rootnode + 12);
-                hyg((std.StdBaseView*)value);
+                DestroyStdBaseView((std.StdBaseView*)value);
                 delete((void*)_Rootnode);
                 _Rootnode = next;
             } while(*(sbyte*)((nint)next + 45) == 0);
@@ -662,7 +662,7 @@ internal unsafe partial class Module1 {
 
     internal static void ReleaseKhNodeValue(std.wp* self, std.kh._Node* _Ptr) {
         std.jb* value; value = (std.jb*)((nint)_Ptr + 12);
-        hyg((std.StdBaseView*)value);
+        DestroyStdBaseView((std.StdBaseView*)value);
     }
 
     internal static sbyte* GetKiNilFlag(std.ki._Node* _Pnode) {
@@ -675,7 +675,7 @@ internal unsafe partial class Module1 {
 
     internal static void ReleaseKiNodeValue(std.wq* self, std.ki._Node* _Ptr) {
         std.ix* value; value = (std.ix*)((nint)_Ptr + 12);
-        hyg((std.StdBaseView*)value);
+        DestroyStdBaseView((std.StdBaseView*)value);
     }
 
     internal static void ResetOptionalValue(ent.Optional* self) {

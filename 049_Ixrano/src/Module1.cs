@@ -248,7 +248,7 @@ internal partial class Module1
     }
     internal unsafe static void DestroyLdElement(std.ld* e)
     {
-        hyg((StdBaseView*)e);
+        DestroyStdBaseView((StdBaseView*)e);
     }
 
     /// <summary>
@@ -498,7 +498,7 @@ internal partial class Module1
                 return;
             }
 
-            emz((std.la*)_Ptr, (std.la*)_Val);
+            CopyConstructLa((std.la*)_Ptr, (std.la*)_Val);
             flag = true;
         }
         finally
@@ -529,7 +529,7 @@ internal partial class Module1
                 return;
             }
 
-            ena((std.lb*)_Ptr, (std.lb*)_Val);
+            CopyConstructLb((std.lb*)_Ptr, (std.lb*)_Val);
             flag = true;
         }
         finally
@@ -561,7 +561,7 @@ internal partial class Module1
                 // afterwards.
                 ptr = *(std.mf._Node**)ptr;
                 // The value at offset 12 is destroyed before the node's memory is released.
-                ejo((std.lj*)((nint)_Rootnode + 12));
+                DestroyLj((std.lj*)((nint)_Rootnode + 12));
                 delete((void*)_Rootnode);
                 _Rootnode = ptr;
             } while (*(sbyte*)((nint)ptr + 69) == 0);
@@ -573,7 +573,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void DestroyMkHead(std.mk* e, std.mf._Node* _Ptr)
     {
-        ejo((std.lj*)((nint)_Ptr + 12));
+        DestroyLj((std.lj*)((nint)_Ptr + 12));
     }
 
     internal unsafe static void EraseKuRange(
@@ -1052,7 +1052,7 @@ internal partial class Module1
             {
                 do
                 {
-                    hyg(ptr2);
+                    DestroyStdBaseView(ptr2);
                     ptr2 = (StdBaseView*)((nint)ptr2 + 28);
                 } while (ptr2 != ptr);
             }
@@ -1128,7 +1128,7 @@ internal partial class Module1
         {
             do
             {
-                hyg(ptr);
+                DestroyStdBaseView(ptr);
                 ptr = (StdBaseView*)((nint)ptr + 28);
             } while (ptr != _Last);
         }
@@ -1178,7 +1178,7 @@ internal partial class Module1
                 return;
             }
 
-            hyf(_Ptr, _Val);
+            CopyConstructStdBaseView(_Ptr, _Val);
             flag = true;
         }
         finally

@@ -159,7 +159,7 @@ internal static unsafe partial class Module1
     internal static extern uf.usr.FunctionalDiagramModel* ConstructFunctionalDiagramModel(void* a1, void* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "ejo")]
-    internal static extern void* ejo(void* a1);
+    internal static extern void* DestroyLj(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "eld")]
     internal static extern void* eld(void* a1);
@@ -168,10 +168,10 @@ internal static unsafe partial class Module1
     internal static extern void* elv(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "emz")]
-    internal static extern void* emz(void* a1, void* a2);
+    internal static extern void* CopyConstructLa(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "ena")]
-    internal static extern void* ena(void* a1, void* a2);
+    internal static extern void* CopyConstructLb(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "end")]
     internal static extern void* end(void* a1, std.ku.kv a2, std.ku.kv a3, std.ku.kv a4, std.forward_iterator_tag a5);
@@ -276,13 +276,13 @@ internal static unsafe partial class Module1
     internal static extern void* hjt(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "hyf")]
-    internal static extern void* hyf(void* a1, void* a2);
+    internal static extern void* CopyConstructStdBaseView(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "hyg")]
-    internal static extern void* hyg(void* a1);
+    internal static extern void* DestroyStdBaseView(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "hyq")]
-    internal static extern void* hyq(void* a1, void* a2);
+    internal static extern void* AssignStdBaseView(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "hys")]
     internal static extern void* hys(void* a1);
