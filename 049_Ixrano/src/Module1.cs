@@ -18,8 +18,7 @@ internal partial class Module1
         bool t = false;
         try
         {
-            bool flag = p != null;
-            if (flag)
+            if (p != null)
             {
                 *(nint*)p = (nint)e;
                 r = (std._Aux_cont*)p;
@@ -35,8 +34,7 @@ internal partial class Module1
         {
             // The block is freed only when the try body did not reach its end, so a proxy that was
             // handed over is never deleted here.
-            bool flag2 = !t;
-            if (flag2)
+            if (!t)
             {
                 delete((void*)s, p);
             }
@@ -54,8 +52,7 @@ internal partial class Module1
         bool t = false;
         try
         {
-            bool flag = p != null;
-            if (flag)
+            if (p != null)
             {
                 *(nint*)p = (nint)e;
                 r = (std._Aux_cont*)p;
@@ -69,8 +66,7 @@ internal partial class Module1
         }
         finally
         {
-            bool flag2 = !t;
-            if (flag2)
+            if (!t)
             {
                 delete((void*)s, p);
             }
@@ -87,8 +83,7 @@ internal partial class Module1
         // that differ, means the iterators cannot be compared, which is reported as an invalid
         // parameter. Only the position in the second word decides equality.
         uint num = *(uint*)e;
-        bool flag = num != 0;
-        if (!flag || (int)num != *(int*)_Right)
+        if (num == 0 || (int)num != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -100,8 +95,7 @@ internal partial class Module1
     internal unsafe static bool IvConstIteratorEquals(std.iv.const_iterator* e, std.iv.const_iterator* _Right)
     {
         uint num = *(uint*)e;
-        bool flag = num != 0;
-        if (!flag || (int)num != *(int*)_Right)
+        if (num == 0 || (int)num != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -204,8 +198,7 @@ internal partial class Module1
         uf.usr.FunctionAdjustModel* result;
         try
         {
-            bool flag2 = ptr != null;
-            if (flag2)
+            if (ptr != null)
             {
                 uf.usr.FunctionAdjustModel* ptr2 = ConstructFunctionAdjustModel(ptr, (ufw.IPresenter*)e, modelWrapper);
                 flag = true;
@@ -219,8 +212,7 @@ internal partial class Module1
         }
         finally
         {
-            bool flag3 = !flag;
-            if (flag3)
+            if (!flag)
             {
                 delete((void*)ptr);
             }
@@ -240,8 +232,7 @@ internal partial class Module1
     internal unsafe static void ClearImmoLas2Model(uf.usr.ImmoLAS2Model* e)
     {
         eid(e);
-        bool flag = *(int*)((nint)e + 68) > 0;
-        if (flag)
+        if (*(int*)((nint)e + 68) > 0)
         {
             eie(e);
         }
@@ -268,14 +259,12 @@ internal partial class Module1
     internal unsafe static bool LmIteratorNotEquals(StepTable.lm* e, StepTable.lm* _Right)
     {
         uint num = *(uint*)e;
-        bool flag = num != 0;
-        if (!flag || (int)num != *(int*)_Right)
+        if (num == 0 || (int)num != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
 
-        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
-        return flag2;
+        return *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
     }
     internal unsafe static void ReleaseLuBuffer(std.lu* e)
     {
@@ -318,8 +307,7 @@ internal partial class Module1
         bool t = false;
         try
         {
-            bool flag = p != null;
-            if (flag)
+            if (p != null)
             {
                 *(nint*)p = (nint)e;
                 r = (std._Aux_cont*)p;
@@ -333,8 +321,7 @@ internal partial class Module1
         }
         finally
         {
-            bool flag2 = !t;
-            if (flag2)
+            if (!t)
             {
                 delete((void*)s, p);
             }
@@ -362,8 +349,7 @@ internal partial class Module1
     internal unsafe static bool LaConstIteratorEquals(std.la.const_iterator* e, std.la.const_iterator* _Right)
     {
         uint num = *(uint*)e;
-        bool flag = num != 0;
-        if (!flag || (int)num != *(int*)_Right)
+        if (num == 0 || (int)num != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -383,8 +369,7 @@ internal partial class Module1
     internal unsafe static bool LbConstIteratorEquals(std.lb.const_iterator* e, std.lb.const_iterator* _Right)
     {
         uint num = *(uint*)e;
-        bool flag = num != 0;
-        if (!flag || (int)num != *(int*)_Right)
+        if (num == 0 || (int)num != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -406,8 +391,7 @@ internal partial class Module1
         bool t = false;
         try
         {
-            bool flag = p != null;
-            if (flag)
+            if (p != null)
             {
                 *(nint*)p = (nint)e;
                 r = (std._Aux_cont*)p;
@@ -421,8 +405,7 @@ internal partial class Module1
         }
         finally
         {
-            bool flag2 = !t;
-            if (flag2)
+            if (!t)
             {
                 delete((void*)s, p);
             }
@@ -491,8 +474,7 @@ internal partial class Module1
         bool flag = false;
         try
         {
-            bool flag2 = _Ptr == null;
-            if (flag2)
+            if (_Ptr == null)
             {
                 flag = true;
                 return;
@@ -503,8 +485,7 @@ internal partial class Module1
         }
         finally
         {
-            bool flag3 = !flag;
-            if (flag3)
+            if (!flag)
             {
                 delete((void*)ptr2, ptr);
             }
@@ -522,8 +503,7 @@ internal partial class Module1
         bool flag = false;
         try
         {
-            bool flag2 = _Ptr == null;
-            if (flag2)
+            if (_Ptr == null)
             {
                 flag = true;
                 return;
@@ -534,8 +514,7 @@ internal partial class Module1
         }
         finally
         {
-            bool flag3 = !flag;
-            if (flag3)
+            if (!flag)
             {
                 delete((void*)ptr2, ptr);
             }
@@ -551,8 +530,7 @@ internal partial class Module1
     internal unsafe static void DestroyLbTree(std.lb* e, std.mf._Node* _Rootnode)
     {
         std.mf._Node* ptr = _Rootnode;
-        bool flag = *(sbyte*)((nint)_Rootnode + 69) == 0;
-        if (flag)
+        if (*(sbyte*)((nint)_Rootnode + 69) == 0)
         {
             do
             {
@@ -602,28 +580,24 @@ internal partial class Module1
     internal unsafe static bool KvIteratorNotEquals(std.ku.kv* e, std.ku.kv* _Right)
     {
         uint num = *(uint*)e;
-        bool flag = num != 0;
-        if (!flag || (int)num != *(int*)_Right)
+        if (num == 0 || (int)num != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
 
-        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
-        return flag2;
+        return *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool KyIteratorNotEquals(std.kx.ky* e, std.kx.ky* _Right)
     {
         uint num = *(uint*)e;
-        bool flag = num != 0;
-        if (!flag || (int)num != *(int*)_Right)
+        if (num == 0 || (int)num != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
 
-        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
-        return flag2;
+        return *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
     }
 
     /// <summary>
@@ -639,8 +613,7 @@ internal partial class Module1
         uf.usr.FunctionalDiagramModel* result;
         try
         {
-            bool flag2 = ptr != null;
-            if (flag2)
+            if (ptr != null)
             {
                 uf.usr.FunctionalDiagramModel* ptr2 = ConstructFunctionalDiagramModel(ptr, (ufw.IPresenter*)e, modelWrapper);
                 flag = true;
@@ -654,8 +627,7 @@ internal partial class Module1
         }
         finally
         {
-            bool flag3 = !flag;
-            if (flag3)
+            if (!flag)
             {
                 delete((void*)ptr);
             }
@@ -673,8 +645,7 @@ internal partial class Module1
     {
         // The size is the byte span divided by the 28-byte element size. For example, first=1000
         // and last=1084 give 3 elements, and _Pos 2 yields 1056.
-        bool flag = _Pos >= (uint)((*(int*)((nint)e + 16) - *(int*)((nint)e + 12)) / 28);
-        if (flag)
+        if (_Pos >= (uint)((*(int*)((nint)e + 16) - *(int*)((nint)e + 12)) / 28))
         {
             _invalid_parameter_noinfo();
         }
@@ -707,28 +678,24 @@ internal partial class Module1
     internal unsafe static bool BuIteratorNotEquals(Handle.bu* e, Handle.bu* _Right)
     {
         uint num = *(uint*)e;
-        bool flag = num != 0;
-        if (!flag || (int)num != *(int*)_Right)
+        if (num == 0 || (int)num != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
 
-        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
-        return flag2;
+        return *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool MqIteratorNotEquals(std.mp.mq* e, std.mp.mq* _Right)
     {
         uint num = *(uint*)e;
-        bool flag = num != 0;
-        if (!flag || (int)num != *(int*)_Right)
+        if (num == 0 || (int)num != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
 
-        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
-        return flag2;
+        return *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
     }
 
     internal unsafe static std.my.mz* ResetMz(std.my.mz* e)
@@ -742,84 +709,72 @@ internal partial class Module1
     internal unsafe static bool MzIteratorNotEquals(std.my.mz* e, std.my.mz* _Right)
     {
         uint num = *(uint*)e;
-        bool flag = num != 0;
-        if (!flag || (int)num != *(int*)_Right)
+        if (num == 0 || (int)num != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
 
-        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
-        return flag2;
+        return *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool NbIteratorNotEquals(std.na.nb* e, std.na.nb* _Right)
     {
         uint num = *(uint*)e;
-        bool flag = num != 0;
-        if (!flag || (int)num != *(int*)_Right)
+        if (num == 0 || (int)num != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
 
-        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
-        return flag2;
+        return *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool NhIteratorNotEquals(std.ng.nh* e, std.ng.nh* _Right)
     {
         uint num = *(uint*)e;
-        bool flag = num != 0;
-        if (!flag || (int)num != *(int*)_Right)
+        if (num == 0 || (int)num != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
 
-        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
-        return flag2;
+        return *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool NdIteratorNotEquals(std.nc.nd* e, std.nc.nd* _Right)
     {
         uint num = *(uint*)e;
-        bool flag = num != 0;
-        if (!flag || (int)num != *(int*)_Right)
+        if (num == 0 || (int)num != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
 
-        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
-        return flag2;
+        return *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool MxIteratorNotEquals(std.mw.mx* e, std.mw.mx* _Right)
     {
         uint num = *(uint*)e;
-        bool flag = num != 0;
-        if (!flag || (int)num != *(int*)_Right)
+        if (num == 0 || (int)num != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
 
-        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
-        return flag2;
+        return *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool NfIteratorNotEquals(std.ne.nf* e, std.ne.nf* _Right)
     {
         uint num = *(uint*)e;
-        bool flag = num != 0;
-        if (!flag || (int)num != *(int*)_Right)
+        if (num == 0 || (int)num != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
 
-        bool flag2 = *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
-        return flag2;
+        return *(int*)((nint)e + 4) != *(int*)((nint)_Right + 4);
     }
 
     internal unsafe static void ReleaseNlBuffer(std.nl* e)
@@ -855,8 +810,7 @@ internal partial class Module1
     {
         uf.usr.MscInstance** ptr = *(uf.usr.MscInstance***)((nint)e + 12);
         *(nint*)p = 0;
-        bool flag = ptr > *(uf.usr.MscInstance***)((nint)e + 16);
-        if (flag)
+        if (ptr > *(uf.usr.MscInstance***)((nint)e + 16))
         {
             _invalid_parameter_noinfo();
         }
@@ -874,8 +828,7 @@ internal partial class Module1
     {
         uf.usr.MscInstance** ptr = *(uf.usr.MscInstance***)((nint)e + 16);
         *(nint*)p = 0;
-        bool flag = *(uf.usr.MscInstance***)((nint)e + 12) > ptr;
-        if (flag)
+        if (*(uf.usr.MscInstance***)((nint)e + 12) > ptr)
         {
             _invalid_parameter_noinfo();
         }
@@ -896,15 +849,13 @@ internal partial class Module1
         *(nint*)((nint)e + 12) = 0;
         *(nint*)((nint)e + 16) = 0;
         *(nint*)((nint)e + 20) = 0;
-        bool flag = _Capacity == 0;
-        if (flag)
+        if (_Capacity == 0)
         {
             return false;
         }
 
         // The cap keeps _Capacity * 4 within 32 bits: 1073741823 * 4 = 4294967292.
-        bool flag2 = 1073741823u < _Capacity;
-        if (flag2)
+        if (1073741823u < _Capacity)
         {
             ThrowMscInstanceVectorTooLong();
         }
@@ -922,8 +873,7 @@ internal partial class Module1
     internal unsafe static void FreeMscStorage(MscInstanceVector* e)
     {
         void* ptr = *(void**)((nint)e + 12);
-        bool flag = ptr != null;
-        if (flag)
+        if (ptr != null)
         {
             delete(ptr);
         }
@@ -937,8 +887,7 @@ internal partial class Module1
     {
         uf.usr.IMscBase** ptr = *(uf.usr.IMscBase***)((nint)e + 12);
         *(nint*)p = 0;
-        bool flag = ptr > *(uf.usr.IMscBase***)((nint)e + 16);
-        if (flag)
+        if (ptr > *(uf.usr.IMscBase***)((nint)e + 16))
         {
             _invalid_parameter_noinfo();
         }
@@ -952,8 +901,7 @@ internal partial class Module1
     {
         uf.usr.IMscBase** ptr = *(uf.usr.IMscBase***)((nint)e + 16);
         *(nint*)p = 0;
-        bool flag = *(uf.usr.IMscBase***)((nint)e + 12) > ptr;
-        if (flag)
+        if (*(uf.usr.IMscBase***)((nint)e + 12) > ptr)
         {
             _invalid_parameter_noinfo();
         }
@@ -969,14 +917,12 @@ internal partial class Module1
         *(nint*)((nint)e + 12) = 0;
         *(nint*)((nint)e + 16) = 0;
         *(nint*)((nint)e + 20) = 0;
-        bool flag = _Capacity == 0;
-        if (flag)
+        if (_Capacity == 0)
         {
             return false;
         }
 
-        bool flag2 = 1073741823u < _Capacity;
-        if (flag2)
+        if (1073741823u < _Capacity)
         {
             ThrowMscBaseVectorTooLong();
         }
@@ -991,8 +937,7 @@ internal partial class Module1
     internal unsafe static void FreeMscBaseStorage(MscBaseVector* e)
     {
         void* ptr = *(void**)((nint)e + 12);
-        bool flag = ptr != null;
-        if (flag)
+        if (ptr != null)
         {
             delete(ptr);
         }
@@ -1014,15 +959,13 @@ internal partial class Module1
         *(nint*)((nint)e + 12) = 0;
         *(nint*)((nint)e + 16) = 0;
         *(nint*)((nint)e + 20) = 0;
-        bool flag = _Capacity == 0;
-        if (flag)
+        if (_Capacity == 0)
         {
             return false;
         }
 
         // The cap keeps _Capacity * 28 within 32 bits: 153391689 * 28 = 4294967292.
-        bool flag2 = 153391689u < _Capacity;
-        if (flag2)
+        if (153391689u < _Capacity)
         {
             ThrowTextVectorTooLong();
         }
@@ -1042,13 +985,11 @@ internal partial class Module1
     internal unsafe static void DestroyBxElements(TextVector* e)
     {
         uint num = *(uint*)((nint)e + 12);
-        bool flag = num != 0;
-        if (flag)
+        if (num != 0)
         {
             StdBaseView* ptr = *(StdBaseView**)((nint)e + 16);
             StdBaseView* ptr2 = (StdBaseView*)num;
-            bool flag2 = ptr2 != ptr;
-            if (flag2)
+            if (ptr2 != ptr)
             {
                 do
                 {
@@ -1073,8 +1014,7 @@ internal partial class Module1
         bool t = false;
         try
         {
-            bool flag = p != null;
-            if (flag)
+            if (p != null)
             {
                 *(nint*)p = (nint)e;
                 r = (std._Aux_cont*)p;
@@ -1088,8 +1028,7 @@ internal partial class Module1
         }
         finally
         {
-            bool flag2 = !t;
-            if (flag2)
+            if (!t)
             {
                 delete((void*)s, p);
             }
@@ -1123,8 +1062,7 @@ internal partial class Module1
     internal unsafe static void DestroyBxRange(TextVector* e, StdBaseView* _First, StdBaseView* _Last)
     {
         StdBaseView* ptr = _First;
-        bool flag = _First != _Last;
-        if (flag)
+        if (_First != _Last)
         {
             do
             {
@@ -1171,8 +1109,7 @@ internal partial class Module1
         bool flag = false;
         try
         {
-            bool flag2 = _Ptr == null;
-            if (flag2)
+            if (_Ptr == null)
             {
                 flag = true;
                 return;
@@ -1183,8 +1120,7 @@ internal partial class Module1
         }
         finally
         {
-            bool flag3 = !flag;
-            if (flag3)
+            if (!flag)
             {
                 delete((void*)ptr2, ptr);
             }
@@ -1201,8 +1137,7 @@ internal partial class Module1
     {
         StdBaseView* ptr = (StdBaseView*)((nint)_Dest - ((nint)_Last - (nint)_First) / 28 * 28);
         StdBaseView* ptr2 = _Last;
-        bool flag = _First != _Last;
-        if (flag)
+        if (_First != _Last)
         {
             // This holds the distance between source and destination, added to each source element
             // in turn to find where it lands.
@@ -1244,8 +1179,7 @@ internal partial class Module1
     {
         uf.usr.AlternativeGroup.Alternative** ptr = _Ptr;
         uint num = _Count;
-        bool flag = _Count > 0u;
-        if (flag)
+        if (_Count > 0u)
         {
             do
             {
