@@ -82,8 +82,8 @@ internal partial class Module1
         // The first word of an iterator is its owning container's proxy. A zero proxy, or proxies
         // that differ, means the iterators cannot be compared, which is reported as an invalid
         // parameter. Only the position in the second word decides equality.
-        uint num = *(uint*)e;
-        if (num == 0 || (int)num != *(int*)_Right)
+        uint owner = *(uint*)e;
+        if (owner == 0 || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -94,8 +94,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool IvConstIteratorEquals(std.iv.const_iterator* e, std.iv.const_iterator* _Right)
     {
-        uint num = *(uint*)e;
-        if (num == 0 || (int)num != *(int*)_Right)
+        uint owner = *(uint*)e;
+        if (owner == 0 || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -185,36 +185,36 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Allocates 164 bytes and constructs the model in place. If construction throws, flag is still
-    /// false and the raw block is freed without running a destructor. A null allocation yields a
-    /// null receiver.
+    /// Allocates 164 bytes and constructs the model in place. If construction throws, constructed is
+    /// still false and the raw block is freed without running a destructor. A null allocation yields
+    /// a null receiver.
     /// </summary>
     internal unsafe static ufw.IReceiver* CreateFunctionAdjustReceiver(
         uf.usr.FunctionAdjustPresenter* e,
         Ixrano.Sdp.UserFramework.IModelWrapper modelWrapper)
     {
-        uf.usr.FunctionAdjustModel* ptr = (uf.usr.FunctionAdjustModel*)@new(164u);
-        bool flag = false;
+        uf.usr.FunctionAdjustModel* memory = (uf.usr.FunctionAdjustModel*)@new(164u);
+        bool constructed = false;
         uf.usr.FunctionAdjustModel* result;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                uf.usr.FunctionAdjustModel* ptr2 = ConstructFunctionAdjustModel(ptr, (ufw.IPresenter*)e, modelWrapper);
-                flag = true;
-                result = ptr2;
+                uf.usr.FunctionAdjustModel* model = ConstructFunctionAdjustModel(memory, (ufw.IPresenter*)e, modelWrapper);
+                constructed = true;
+                result = model;
             }
             else
             {
                 result = null;
-                flag = true;
+                constructed = true;
             }
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                delete((void*)ptr);
+                delete((void*)memory);
             }
         }
 
@@ -258,8 +258,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool LmIteratorNotEquals(StepTable.lm* e, StepTable.lm* _Right)
     {
-        uint num = *(uint*)e;
-        if (num == 0 || (int)num != *(int*)_Right)
+        uint owner = *(uint*)e;
+        if (owner == 0 || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -348,8 +348,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool LaConstIteratorEquals(std.la.const_iterator* e, std.la.const_iterator* _Right)
     {
-        uint num = *(uint*)e;
-        if (num == 0 || (int)num != *(int*)_Right)
+        uint owner = *(uint*)e;
+        if (owner == 0 || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -368,8 +368,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool LbConstIteratorEquals(std.lb.const_iterator* e, std.lb.const_iterator* _Right)
     {
-        uint num = *(uint*)e;
-        if (num == 0 || (int)num != *(int*)_Right)
+        uint owner = *(uint*)e;
+        if (owner == 0 || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -469,25 +469,25 @@ internal partial class Module1
         std.lc* _Val
     )
     {
-        void* ptr = (void*)_Ptr;
-        std.lc* ptr2 = _Ptr;
-        bool flag = false;
+        void* memory = (void*)_Ptr;
+        std.lc* element = _Ptr;
+        bool constructed = false;
         try
         {
             if (_Ptr == null)
             {
-                flag = true;
+                constructed = true;
                 return;
             }
 
             CopyConstructLa((std.la*)_Ptr, (std.la*)_Val);
-            flag = true;
+            constructed = true;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                delete((void*)ptr2, ptr);
+                delete((void*)element, memory);
             }
         }
     }
@@ -498,25 +498,25 @@ internal partial class Module1
         std.lg* _Val
     )
     {
-        void* ptr = (void*)_Ptr;
-        std.lg* ptr2 = _Ptr;
-        bool flag = false;
+        void* memory = (void*)_Ptr;
+        std.lg* element = _Ptr;
+        bool constructed = false;
         try
         {
             if (_Ptr == null)
             {
-                flag = true;
+                constructed = true;
                 return;
             }
 
             CopyConstructLb((std.lb*)_Ptr, (std.lb*)_Val);
-            flag = true;
+            constructed = true;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                delete((void*)ptr2, ptr);
+                delete((void*)element, memory);
             }
         }
     }
@@ -529,20 +529,20 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void DestroyLbTree(std.lb* e, std.mf._Node* _Rootnode)
     {
-        std.mf._Node* ptr = _Rootnode;
+        std.mf._Node* next = _Rootnode;
         if (*(sbyte*)((nint)_Rootnode + 69) == 0)
         {
             do
             {
-                DestroyLbTree(e, *(std.mf._Node**)((nint)ptr + 8));
+                DestroyLbTree(e, *(std.mf._Node**)((nint)next + 8));
                 // The left link must be read before the node is freed, because it cannot be read
                 // afterwards.
-                ptr = *(std.mf._Node**)ptr;
+                next = *(std.mf._Node**)next;
                 // The value at offset 12 is destroyed before the node's memory is released.
                 DestroyLj((std.lj*)((nint)_Rootnode + 12));
                 delete((void*)_Rootnode);
-                _Rootnode = ptr;
-            } while (*(sbyte*)((nint)ptr + 69) == 0);
+                _Rootnode = next;
+            } while (*(sbyte*)((nint)next + 69) == 0);
         }
     }
 
@@ -579,8 +579,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool KvIteratorNotEquals(std.ku.kv* e, std.ku.kv* _Right)
     {
-        uint num = *(uint*)e;
-        if (num == 0 || (int)num != *(int*)_Right)
+        uint owner = *(uint*)e;
+        if (owner == 0 || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -591,8 +591,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool KyIteratorNotEquals(std.kx.ky* e, std.kx.ky* _Right)
     {
-        uint num = *(uint*)e;
-        if (num == 0 || (int)num != *(int*)_Right)
+        uint owner = *(uint*)e;
+        if (owner == 0 || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -608,28 +608,28 @@ internal partial class Module1
         uf.usr.FunctionalDiagramPresenter* e,
         Ixrano.Sdp.UserFramework.IModelWrapper modelWrapper)
     {
-        uf.usr.FunctionalDiagramModel* ptr = (uf.usr.FunctionalDiagramModel*)@new(56u);
-        bool flag = false;
+        uf.usr.FunctionalDiagramModel* memory = (uf.usr.FunctionalDiagramModel*)@new(56u);
+        bool constructed = false;
         uf.usr.FunctionalDiagramModel* result;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                uf.usr.FunctionalDiagramModel* ptr2 = ConstructFunctionalDiagramModel(ptr, (ufw.IPresenter*)e, modelWrapper);
-                flag = true;
-                result = ptr2;
+                uf.usr.FunctionalDiagramModel* model = ConstructFunctionalDiagramModel(memory, (ufw.IPresenter*)e, modelWrapper);
+                constructed = true;
+                result = model;
             }
             else
             {
                 result = null;
-                flag = true;
+                constructed = true;
             }
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                delete((void*)ptr);
+                delete((void*)memory);
             }
         }
 
@@ -677,8 +677,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool BuIteratorNotEquals(Handle.bu* e, Handle.bu* _Right)
     {
-        uint num = *(uint*)e;
-        if (num == 0 || (int)num != *(int*)_Right)
+        uint owner = *(uint*)e;
+        if (owner == 0 || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -689,8 +689,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool MqIteratorNotEquals(std.mp.mq* e, std.mp.mq* _Right)
     {
-        uint num = *(uint*)e;
-        if (num == 0 || (int)num != *(int*)_Right)
+        uint owner = *(uint*)e;
+        if (owner == 0 || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -708,8 +708,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool MzIteratorNotEquals(std.my.mz* e, std.my.mz* _Right)
     {
-        uint num = *(uint*)e;
-        if (num == 0 || (int)num != *(int*)_Right)
+        uint owner = *(uint*)e;
+        if (owner == 0 || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -720,8 +720,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool NbIteratorNotEquals(std.na.nb* e, std.na.nb* _Right)
     {
-        uint num = *(uint*)e;
-        if (num == 0 || (int)num != *(int*)_Right)
+        uint owner = *(uint*)e;
+        if (owner == 0 || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -732,8 +732,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool NhIteratorNotEquals(std.ng.nh* e, std.ng.nh* _Right)
     {
-        uint num = *(uint*)e;
-        if (num == 0 || (int)num != *(int*)_Right)
+        uint owner = *(uint*)e;
+        if (owner == 0 || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -744,8 +744,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool NdIteratorNotEquals(std.nc.nd* e, std.nc.nd* _Right)
     {
-        uint num = *(uint*)e;
-        if (num == 0 || (int)num != *(int*)_Right)
+        uint owner = *(uint*)e;
+        if (owner == 0 || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -756,8 +756,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool MxIteratorNotEquals(std.mw.mx* e, std.mw.mx* _Right)
     {
-        uint num = *(uint*)e;
-        if (num == 0 || (int)num != *(int*)_Right)
+        uint owner = *(uint*)e;
+        if (owner == 0 || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -768,8 +768,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool NfIteratorNotEquals(std.ne.nf* e, std.ne.nf* _Right)
     {
-        uint num = *(uint*)e;
-        if (num == 0 || (int)num != *(int*)_Right)
+        uint owner = *(uint*)e;
+        if (owner == 0 || (int)owner != *(int*)_Right)
         {
             _invalid_parameter_noinfo();
         }
@@ -808,15 +808,15 @@ internal partial class Module1
     /// </summary>
     internal unsafe static std.mn* GetMscBeginIterator(MscInstanceVector* e, std.mn* p)
     {
-        uf.usr.MscInstance** ptr = *(uf.usr.MscInstance***)((nint)e + 12);
+        uf.usr.MscInstance** first = *(uf.usr.MscInstance***)((nint)e + 12);
         *(nint*)p = 0;
-        if (ptr > *(uf.usr.MscInstance***)((nint)e + 16))
+        if (first > *(uf.usr.MscInstance***)((nint)e + 16))
         {
             _invalid_parameter_noinfo();
         }
 
         *(nint*)p = *(nint*)e;
-        *(nint*)((nint)p + 4) = (nint)ptr;
+        *(nint*)((nint)p + 4) = (nint)first;
         return p;
     }
 
@@ -826,15 +826,15 @@ internal partial class Module1
     /// </summary>
     internal unsafe static std.mn* GetMscEndIterator(MscInstanceVector* e, std.mn* p)
     {
-        uf.usr.MscInstance** ptr = *(uf.usr.MscInstance***)((nint)e + 16);
+        uf.usr.MscInstance** last = *(uf.usr.MscInstance***)((nint)e + 16);
         *(nint*)p = 0;
-        if (*(uf.usr.MscInstance***)((nint)e + 12) > ptr)
+        if (*(uf.usr.MscInstance***)((nint)e + 12) > last)
         {
             _invalid_parameter_noinfo();
         }
 
         *(nint*)p = *(nint*)e;
-        *(nint*)((nint)p + 4) = (nint)ptr;
+        *(nint*)((nint)p + 4) = (nint)last;
         return p;
     }
 
@@ -860,10 +860,10 @@ internal partial class Module1
             ThrowMscInstanceVectorTooLong();
         }
 
-        uf.usr.MscInstance** ptr = AllocateMscInstanceBlock((std.ni*)((nint)e + 8), _Capacity);
-        *(nint*)((nint)e + 12) = (nint)ptr;
-        *(nint*)((nint)e + 16) = (nint)ptr;
-        *(nint*)((nint)e + 20) = (int)_Capacity * 4 + (nint)ptr;
+        uf.usr.MscInstance** block = AllocateMscInstanceBlock((std.ni*)((nint)e + 8), _Capacity);
+        *(nint*)((nint)e + 12) = (nint)block;
+        *(nint*)((nint)e + 16) = (nint)block;
+        *(nint*)((nint)e + 20) = (int)_Capacity * 4 + (nint)block;
         return true;
     }
 
@@ -872,10 +872,10 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void FreeMscStorage(MscInstanceVector* e)
     {
-        void* ptr = *(void**)((nint)e + 12);
-        if (ptr != null)
+        void* block = *(void**)((nint)e + 12);
+        if (block != null)
         {
-            delete(ptr);
+            delete(block);
         }
 
         *(nint*)((nint)e + 12) = 0;
@@ -885,29 +885,29 @@ internal partial class Module1
 
     internal unsafe static std.mo* GetMscBaseBeginIterator(MscBaseVector* e, std.mo* p)
     {
-        uf.usr.IMscBase** ptr = *(uf.usr.IMscBase***)((nint)e + 12);
+        uf.usr.IMscBase** first = *(uf.usr.IMscBase***)((nint)e + 12);
         *(nint*)p = 0;
-        if (ptr > *(uf.usr.IMscBase***)((nint)e + 16))
+        if (first > *(uf.usr.IMscBase***)((nint)e + 16))
         {
             _invalid_parameter_noinfo();
         }
 
         *(nint*)p = *(nint*)e;
-        *(nint*)((nint)p + 4) = (nint)ptr;
+        *(nint*)((nint)p + 4) = (nint)first;
         return p;
     }
 
     internal unsafe static std.mo* GetMscBaseEndIterator(MscBaseVector* e, std.mo* p)
     {
-        uf.usr.IMscBase** ptr = *(uf.usr.IMscBase***)((nint)e + 16);
+        uf.usr.IMscBase** last = *(uf.usr.IMscBase***)((nint)e + 16);
         *(nint*)p = 0;
-        if (*(uf.usr.IMscBase***)((nint)e + 12) > ptr)
+        if (*(uf.usr.IMscBase***)((nint)e + 12) > last)
         {
             _invalid_parameter_noinfo();
         }
 
         *(nint*)p = *(nint*)e;
-        *(nint*)((nint)p + 4) = (nint)ptr;
+        *(nint*)((nint)p + 4) = (nint)last;
         return p;
     }
 
@@ -927,19 +927,19 @@ internal partial class Module1
             ThrowMscBaseVectorTooLong();
         }
 
-        uf.usr.IMscBase** ptr = AllocateMscBaseBlock((std.nm*)((nint)e + 8), _Capacity);
-        *(nint*)((nint)e + 12) = (nint)ptr;
-        *(nint*)((nint)e + 16) = (nint)ptr;
-        *(nint*)((nint)e + 20) = (int)_Capacity * 4 + (nint)ptr;
+        uf.usr.IMscBase** block = AllocateMscBaseBlock((std.nm*)((nint)e + 8), _Capacity);
+        *(nint*)((nint)e + 12) = (nint)block;
+        *(nint*)((nint)e + 16) = (nint)block;
+        *(nint*)((nint)e + 20) = (int)_Capacity * 4 + (nint)block;
         return true;
     }
 
     internal unsafe static void FreeMscBaseStorage(MscBaseVector* e)
     {
-        void* ptr = *(void**)((nint)e + 12);
-        if (ptr != null)
+        void* block = *(void**)((nint)e + 12);
+        if (block != null)
         {
-            delete(ptr);
+            delete(block);
         }
 
         *(nint*)((nint)e + 12) = 0;
@@ -970,10 +970,10 @@ internal partial class Module1
             ThrowTextVectorTooLong();
         }
 
-        StdBaseView* ptr = AllocateTextBlock((std.nq*)((nint)e + 8), _Capacity);
-        *(nint*)((nint)e + 12) = (nint)ptr;
-        *(nint*)((nint)e + 16) = (nint)ptr;
-        *(nint*)((nint)e + 20) = (int)_Capacity * 28 + (nint)ptr;
+        StdBaseView* block = AllocateTextBlock((std.nq*)((nint)e + 8), _Capacity);
+        *(nint*)((nint)e + 12) = (nint)block;
+        *(nint*)((nint)e + 16) = (nint)block;
+        *(nint*)((nint)e + 20) = (int)_Capacity * 28 + (nint)block;
         return true;
     }
 
@@ -984,18 +984,18 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void DestroyBxElements(TextVector* e)
     {
-        uint num = *(uint*)((nint)e + 12);
-        if (num != 0)
+        uint first = *(uint*)((nint)e + 12);
+        if (first != 0)
         {
-            StdBaseView* ptr = *(StdBaseView**)((nint)e + 16);
-            StdBaseView* ptr2 = (StdBaseView*)num;
-            if (ptr2 != ptr)
+            StdBaseView* last = *(StdBaseView**)((nint)e + 16);
+            StdBaseView* element = (StdBaseView*)first;
+            if (element != last)
             {
                 do
                 {
-                    DestroyStdBaseView(ptr2);
-                    ptr2 = (StdBaseView*)((nint)ptr2 + 28);
-                } while (ptr2 != ptr);
+                    DestroyStdBaseView(element);
+                    element = (StdBaseView*)((nint)element + 28);
+                } while (element != last);
             }
 
             delete(*(void**)((nint)e + 12));
@@ -1061,14 +1061,14 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void DestroyBxRange(TextVector* e, StdBaseView* _First, StdBaseView* _Last)
     {
-        StdBaseView* ptr = _First;
+        StdBaseView* element = _First;
         if (_First != _Last)
         {
             do
             {
-                DestroyStdBaseView(ptr);
-                ptr = (StdBaseView*)((nint)ptr + 28);
-            } while (ptr != _Last);
+                DestroyStdBaseView(element);
+                element = (StdBaseView*)((nint)element + 28);
+            } while (element != _Last);
         }
     }
 
@@ -1104,25 +1104,25 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void ConstructNqElement(std.nq* e, StdBaseView* _Ptr, StdBaseView* _Val)
     {
-        void* ptr = (void*)_Ptr;
-        StdBaseView* ptr2 = _Ptr;
-        bool flag = false;
+        void* memory = (void*)_Ptr;
+        StdBaseView* element = _Ptr;
+        bool constructed = false;
         try
         {
             if (_Ptr == null)
             {
-                flag = true;
+                constructed = true;
                 return;
             }
 
             CopyConstructStdBaseView(_Ptr, _Val);
-            flag = true;
+            constructed = true;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                delete((void*)ptr2, ptr);
+                delete((void*)element, memory);
             }
         }
     }
@@ -1135,21 +1135,21 @@ internal partial class Module1
     /// </summary>
     internal unsafe static StdBaseView* MoveRangeBackward(StdBaseView* _First, StdBaseView* _Last, StdBaseView* _Dest)
     {
-        StdBaseView* ptr = (StdBaseView*)((nint)_Dest - ((nint)_Last - (nint)_First) / 28 * 28);
-        StdBaseView* ptr2 = _Last;
+        StdBaseView* movedFirst = (StdBaseView*)((nint)_Dest - ((nint)_Last - (nint)_First) / 28 * 28);
+        StdBaseView* source = _Last;
         if (_First != _Last)
         {
             // This holds the distance between source and destination, added to each source element
             // in turn to find where it lands.
-            StdBaseView* ptr3 = (StdBaseView*)((nint)_Dest - (nint)_Last);
+            StdBaseView* offset = (StdBaseView*)((nint)_Dest - (nint)_Last);
             do
             {
-                ptr2 = (StdBaseView*)((nint)ptr2 - 28);
-                iap((StdBaseView*)((nint)ptr3 + (nint)ptr2), ptr2);
-            } while (ptr2 != _First);
+                source = (StdBaseView*)((nint)source - 28);
+                iap((StdBaseView*)((nint)offset + (nint)source), source);
+            } while (source != _First);
         }
 
-        return ptr;
+        return movedFirst;
     }
 
     internal unsafe static void DisposeMultiSequenceItem(uf.usr.MultiSequenceItem* e)
@@ -1177,16 +1177,16 @@ internal partial class Module1
         uf.usr.AlternativeGroup.Alternative** _Val
     )
     {
-        uf.usr.AlternativeGroup.Alternative** ptr = _Ptr;
-        uint num = _Count;
+        uf.usr.AlternativeGroup.Alternative** slot = _Ptr;
+        uint remaining = _Count;
         if (_Count > 0u)
         {
             do
             {
-                *(nint*)ptr = *(nint*)_Val;
-                num--;
-                ptr = (uf.usr.AlternativeGroup.Alternative**)((nint)ptr + 4);
-            } while (num > 0);
+                *(nint*)slot = *(nint*)_Val;
+                remaining--;
+                slot = (uf.usr.AlternativeGroup.Alternative**)((nint)slot + 4);
+            } while (remaining > 0);
         }
 
         return (uf.usr.AlternativeGroup.Alternative**)((int)(_Count * 4u) + (nint)_Ptr);
