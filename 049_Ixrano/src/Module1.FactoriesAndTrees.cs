@@ -175,7 +175,7 @@ internal unsafe partial class Module1
                 // starts over.
                 if (!t)
                 {
-                    delete((void*)e);
+                    delete(e);
                 }
             }
             // The instance is published only after construction has succeeded.
@@ -518,7 +518,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void FreeMhNode(std.tk* e, std.mh._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
     /// <summary>
     /// This works the same way as InitSpAuxCont, for sv containers.
@@ -553,7 +553,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void FreeTiNode(std.tl* e, std.ti._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
     /// <summary>
     /// This works the same way as InitSpAuxCont, for tb containers.
@@ -669,7 +669,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void FreeElNode(std.et* e, std.el._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
     internal static unsafe sbyte* EmNodeIsNilAddr(std.em._Node* _Pnode)
     {
@@ -700,7 +700,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void FreeEmNode(std.ev* e, std.em._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
     internal static unsafe sbyte* TdNodeIsNilAddr(std.td._Node* _Pnode)
     {
@@ -728,7 +728,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void FreeTdNode(std.to* e, std.td._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
     internal static unsafe sbyte* TeNodeIsNilAddr(std.te._Node* _Pnode)
     {
@@ -756,7 +756,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void FreeTeNode(std.tq* e, std.te._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
     internal static unsafe sbyte* TfNodeColorAddr(std.tf._Node* _Pnode)
     {
@@ -772,7 +772,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void FreeTfNode(std.tr* e, std.tf._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
     internal static unsafe sbyte* TgNodeIsNilAddr(std.tg._Node* _Pnode)
     {
@@ -800,7 +800,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void FreeTgNode(std.tt* e, std.tg._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
     internal static unsafe sbyte* ThNodeIsNilAddr(std.th._Node* _Pnode)
     {
@@ -828,11 +828,11 @@ internal unsafe partial class Module1
     }
     internal static unsafe void FreeThNode(std.tv* e, std.th._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
     internal static unsafe void FreeTjNode(std.tw* e, std.tj._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
     internal static unsafe std.rd.const_iterator* AdvanceRdConstIterator(std.rd.const_iterator* e)
     {
@@ -946,7 +946,7 @@ internal unsafe partial class Module1
                 // The next link is read before the delete below, because the node's memory can't
                 // be read once it is freed.
                 p = *(std.el._Node**)p;
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = p;
             }
             while (*((sbyte*)p + 15) == 0);
@@ -965,7 +965,7 @@ internal unsafe partial class Module1
             {
                 FreeDdTree(e, *(std.em._Node**)((byte*)p + 8));
                 p = *(std.em._Node**)p;
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = p;
             }
             while (*((sbyte*)p + 21) == 0);
@@ -980,7 +980,7 @@ internal unsafe partial class Module1
             {
                 FreeRdTree(e, *(std.td._Node**)((byte*)p + 8));
                 p = *(std.td._Node**)p;
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = p;
             }
             while (*((sbyte*)p + 21) == 0);
@@ -995,7 +995,7 @@ internal unsafe partial class Module1
             {
                 FreeReTree(e, *(std.te._Node**)((byte*)p + 8));
                 p = *(std.te._Node**)p;
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = p;
             }
             while (*((sbyte*)p + 21) == 0);
@@ -1018,7 +1018,7 @@ internal unsafe partial class Module1
                 // inside the node's block.
                 var r = (std.rt*)((byte*)_Rootnode + 12);
                 DestroyStdBaseView((StdBaseView*)r);
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = p;
             }
             while (*((sbyte*)p + 45) == 0);

@@ -11,7 +11,7 @@ internal unsafe partial class Module1 {
                 next = *(std.tg._Node**)next;
                 std.sd* value; value = (std.sd*)((nint)_Rootnode + 12);
                 DestroyStdBaseView((std.StdBaseView*)value);
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = next;
             } while(*(sbyte*)((nint)next + 45) == 0);
         }
@@ -30,7 +30,7 @@ internal unsafe partial class Module1 {
                 next = *(std.th._Node**)next;
                 std.se* value; value = (std.se*)((nint)_Rootnode + 12);
                 DestroyStdBaseView((std.StdBaseView*)value);
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = next;
             } while(*(sbyte*)((nint)next + 45) == 0);
         }
@@ -126,7 +126,7 @@ internal unsafe partial class Module1 {
         }
         finally {
             if(!constructed) {
-                delete((void*)proxyMemory, memory);
+                delete(proxyMemory, memory);
             }
         }
         *(std._Aux_cont**)self = proxy;
@@ -206,7 +206,7 @@ internal unsafe partial class Module1 {
         }
         finally {
             if(!constructed) {
-                delete((void*)proxyMemory, memory);
+                delete(proxyMemory, memory);
             }
         }
         *(std._Aux_cont**)self = proxy;
@@ -214,7 +214,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void DeallocateNode(std.vi* self, std.vf._Node* _Ptr, uint count) {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static std.vg._Node** GetLeftLink(std.vg._Node* _Pnode) {
@@ -230,7 +230,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void DeallocateVgNode(std.vj* self, std.vg._Node* _Ptr, uint count) {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static sbyte* GetIsNilFlag(std.vh._Node* _Pnode) {
@@ -254,7 +254,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void DeallocateVhNode(std.vk* self, std.vh._Node* _Ptr, uint count) {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static sbyte* GetColorFlag(std.vg._Node* _Pnode) {
@@ -297,7 +297,7 @@ internal unsafe partial class Module1 {
                 next = *(std.vh._Node**)next;
                 std.ut* value; value = (std.ut*)((nint)_Rootnode + 12);
                 DestroyStdBaseView((std.StdBaseView*)value);
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = next;
             } while(*(sbyte*)((nint)next + 45) == 0);
         }
@@ -313,7 +313,7 @@ internal unsafe partial class Module1 {
             do {
                 EraseVgTree(self, *(std.vg._Node**)((nint)next + 8));
                 next = *(std.vg._Node**)next;
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = next;
             } while(*(sbyte*)((nint)next + 17) == 0);
         }
@@ -363,7 +363,7 @@ internal unsafe partial class Module1 {
     internal static void DisposeFunctionModeRequest(ent.FunctionModeRequest* self) {
         if(self != null) {
             ggs(self);
-            delete((void*)self);
+            delete(self);
         }
     }
 
@@ -418,7 +418,7 @@ internal unsafe partial class Module1 {
                 next = *(std.vt._Node**)next;
                 std.vr* value; value = (std.vr*)((nint)_Rootnode + 12);
                 DestroyStdBaseView((std.StdBaseView*)value);
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = next;
             } while(*(sbyte*)((nint)next + 45) == 0);
         }
@@ -473,7 +473,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void DeallocateVtNode(std.vv* self, std.vt._Node* _Ptr, uint count) {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static void ReleaseVtNodeValue(std.vv* self, std.vt._Node* _Ptr) {
@@ -520,7 +520,7 @@ internal unsafe partial class Module1 {
             }
             finally {
                 if(!constructed) {
-                    delete((void*)memory);
+                    delete(memory);
                 }
             }
             *(ent.FunctionModeHandler**)((nint)self + 132) = pFunctionModeHandler;
@@ -566,7 +566,7 @@ internal unsafe partial class Module1 {
                 next = *(std.kh._Node**)next;
                 std.jb* value; value = (std.jb*)((nint)_Rootnode + 12);
                 DestroyStdBaseView((std.StdBaseView*)value);
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = next;
             } while(*(sbyte*)((nint)next + 45) == 0);
         }
@@ -584,7 +584,7 @@ internal unsafe partial class Module1 {
                 next = *(std.ki._Node**)next;
                 std.ix* value; value = (std.ix*)((nint)_Rootnode + 12);
                 DestroyStdBaseView((std.StdBaseView*)value);
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = next;
             } while(*(sbyte*)((nint)next + 45) == 0);
         }
@@ -612,7 +612,7 @@ internal unsafe partial class Module1 {
         }
         finally {
             if(!constructed) {
-                delete((void*)proxyMemory, memory);
+                delete(proxyMemory, memory);
             }
         }
         *(std._Aux_cont**)self = proxy;
@@ -620,7 +620,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void DeallocateKjNode(std.wn* self, std.kj._Node* _Ptr, uint count) {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static std.wm* ConstructWmAuxContainer(std.wm* self, std.NativeRecordWh* _Al) {
@@ -641,7 +641,7 @@ internal unsafe partial class Module1 {
         }
         finally {
             if(!constructed) {
-                delete((void*)proxyMemory, memory);
+                delete(proxyMemory, memory);
             }
         }
         *(std._Aux_cont**)self = proxy;
@@ -649,7 +649,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void DeallocateKkNode(std.wo* self, std.kk._Node* _Ptr, uint count) {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static sbyte* GetKhNilFlag(std.kh._Node* _Pnode) {
@@ -657,7 +657,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void DeallocateKhNode(std.wp* self, std.kh._Node* _Ptr, uint count) {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static void ReleaseKhNodeValue(std.wp* self, std.kh._Node* _Ptr) {
@@ -670,7 +670,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void DeallocateKiNode(std.wq* self, std.ki._Node* _Ptr, uint count) {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static void ReleaseKiNodeValue(std.wq* self, std.ki._Node* _Ptr) {
@@ -769,7 +769,7 @@ internal unsafe partial class Module1 {
         }
         finally {
             if(!constructed) {
-                delete((void*)proxyMemory, memory);
+                delete(proxyMemory, memory);
             }
         }
         *(std._Aux_cont**)self = proxy;
@@ -794,7 +794,7 @@ internal unsafe partial class Module1 {
         }
         finally {
             if(!constructed) {
-                delete((void*)proxyMemory, memory);
+                delete(proxyMemory, memory);
             }
         }
         *(std._Aux_cont**)self = proxy;
@@ -819,7 +819,7 @@ internal unsafe partial class Module1 {
         }
         finally {
             if(!constructed) {
-                delete((void*)proxyMemory, memory);
+                delete(proxyMemory, memory);
             }
         }
         *(std._Aux_cont**)self = proxy;
@@ -844,7 +844,7 @@ internal unsafe partial class Module1 {
         }
         finally {
             if(!constructed) {
-                delete((void*)proxyMemory, memory);
+                delete(proxyMemory, memory);
             }
         }
         *(std._Aux_cont**)self = proxy;
@@ -869,7 +869,7 @@ internal unsafe partial class Module1 {
         }
         finally {
             if(!constructed) {
-                delete((void*)proxyMemory, memory);
+                delete(proxyMemory, memory);
             }
         }
         *(std._Aux_cont**)self = proxy;
@@ -894,7 +894,7 @@ internal unsafe partial class Module1 {
         }
         finally {
             if(!constructed) {
-                delete((void*)proxyMemory, memory);
+                delete(proxyMemory, memory);
             }
         }
         *(std._Aux_cont**)self = proxy;
@@ -902,27 +902,27 @@ internal unsafe partial class Module1 {
     }
 
     internal static void DeallocateYpNode(std.yq* self, std.yp._Node* _Ptr, uint count) {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static void DeallocateOeNode(std.yr* self, std.oe._Node* _Ptr, uint count) {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static void DeallocateOfNode(std.ys* self, std.of._Node* _Ptr, uint count) {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static void DeallocateOgNode(std.yt* self, std.og._Node* _Ptr, uint count) {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static void DeallocateOhNode(std.yu* self, std.oh._Node* _Ptr, uint count) {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static void DeallocateOiNode(std.yv* self, std.oi._Node* _Ptr, uint count) {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static void ResetAlternativeValue(ent.Alternative* self) {
@@ -967,7 +967,7 @@ internal unsafe partial class Module1 {
         }
         finally {
             if(!constructed) {
-                delete((void*)proxyMemory, memory);
+                delete(proxyMemory, memory);
             }
         }
         *(std._Aux_cont**)self = proxy;
@@ -975,7 +975,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void DeallocateOdNode(std.zd* self, std.od._Node* _Ptr, uint count) {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static std.StdStringView* GetTimerStartTime(ent.Timer* self) {

@@ -36,7 +36,7 @@ internal partial class Module1
             // handed over is never deleted here.
             if (!t)
             {
-                delete((void*)s, p);
+                delete(s, p);
             }
         }
 
@@ -68,7 +68,7 @@ internal partial class Module1
         {
             if (!t)
             {
-                delete((void*)s, p);
+                delete(s, p);
             }
         }
 
@@ -112,7 +112,7 @@ internal partial class Module1
         uint count
     )
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal unsafe static void ReleaseKdNode(
@@ -121,7 +121,7 @@ internal partial class Module1
         uint count
     )
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     /// <summary>
@@ -149,7 +149,7 @@ internal partial class Module1
         uint count
     )
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal unsafe static void ReleaseKfNode(
@@ -158,7 +158,7 @@ internal partial class Module1
         uint count
     )
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal unsafe static void InsertIgRange(
@@ -214,7 +214,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)memory);
+                delete(memory);
             }
         }
 
@@ -323,7 +323,7 @@ internal partial class Module1
         {
             if (!t)
             {
-                delete((void*)s, p);
+                delete(s, p);
             }
         }
 
@@ -407,7 +407,7 @@ internal partial class Module1
         {
             if (!t)
             {
-                delete((void*)s, p);
+                delete(s, p);
             }
         }
 
@@ -421,7 +421,7 @@ internal partial class Module1
         uint count
     )
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal unsafe static sbyte* GetMeNodeColorFlag(std.me._Node* _Pnode) => (sbyte*)((nint)_Pnode + 68);
@@ -434,7 +434,7 @@ internal partial class Module1
         uint count
     )
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal unsafe static sbyte* GetMfNodeColorFlag(std.mf._Node* _Pnode) => (sbyte*)((nint)_Pnode + 68);
@@ -447,7 +447,7 @@ internal partial class Module1
         uint count
     )
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal unsafe static void ReleaseMgNode(
@@ -456,7 +456,7 @@ internal partial class Module1
         uint count
     )
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     /// <summary>
@@ -469,7 +469,7 @@ internal partial class Module1
         std.lc* _Val
     )
     {
-        void* memory = (void*)_Ptr;
+        void* memory = _Ptr;
         std.lc* element = _Ptr;
         bool constructed = false;
         try
@@ -487,7 +487,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)element, memory);
+                delete(element, memory);
             }
         }
     }
@@ -498,7 +498,7 @@ internal partial class Module1
         std.lg* _Val
     )
     {
-        void* memory = (void*)_Ptr;
+        void* memory = _Ptr;
         std.lg* element = _Ptr;
         bool constructed = false;
         try
@@ -516,7 +516,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)element, memory);
+                delete(element, memory);
             }
         }
     }
@@ -540,7 +540,7 @@ internal partial class Module1
                 next = *(std.mf._Node**)next;
                 // The value at offset 12 is destroyed before the node's memory is released.
                 DestroyLj((std.lj*)((nint)_Rootnode + 12));
-                delete((void*)_Rootnode);
+                delete(_Rootnode);
                 _Rootnode = next;
             } while (*(sbyte*)((nint)next + 69) == 0);
         }
@@ -629,7 +629,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)memory);
+                delete(memory);
             }
         }
 
@@ -1030,7 +1030,7 @@ internal partial class Module1
         {
             if (!t)
             {
-                delete((void*)s, p);
+                delete(s, p);
             }
         }
 
@@ -1044,7 +1044,7 @@ internal partial class Module1
         uint count
     )
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal unsafe static void ReleaseNmBlock(
@@ -1053,7 +1053,7 @@ internal partial class Module1
         uint count
     )
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     /// <summary>
@@ -1078,7 +1078,7 @@ internal partial class Module1
         uint count
     )
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal unsafe static void ReleaseBzNode(
@@ -1087,7 +1087,7 @@ internal partial class Module1
         uint count
     )
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal unsafe static void ReleaseObNode(
@@ -1096,7 +1096,7 @@ internal partial class Module1
         uint count
     )
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     /// <summary>
@@ -1104,7 +1104,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void ConstructNqElement(std.nq* e, StdBaseView* _Ptr, StdBaseView* _Val)
     {
-        void* memory = (void*)_Ptr;
+        void* memory = _Ptr;
         StdBaseView* element = _Ptr;
         bool constructed = false;
         try
@@ -1122,7 +1122,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)element, memory);
+                delete(element, memory);
             }
         }
     }
