@@ -45,7 +45,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static ent.ImmoLASStatus* CopyImmoLasStatus(ent.ImmoLASStatus* self, ent.ImmoLASStatus* ImmoLASStatus) {
-        if((nint)self != (nint)ImmoLASStatus) {
+        if(self != ImmoLASStatus) {
             AssignStdBaseView((std.StdBaseView*)((nint)self + 4), (std.StdBaseView*)((nint)ImmoLASStatus + 4));
             AssignStdBaseView((std.StdBaseView*)((nint)self + 32), (std.StdBaseView*)((nint)ImmoLASStatus + 32));
             AssignStdBaseView((std.StdBaseView*)((nint)self + 60), (std.StdBaseView*)((nint)ImmoLASStatus + 60));
