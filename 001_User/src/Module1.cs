@@ -676,18 +676,18 @@ internal unsafe partial class Module1{
   internal static void ConvertToWideChars(char* _dest, uint _size, sbyte* _src, uint _count){
     if (_size <= 2147483647U && _count <= 2147483647U)
     {
-      uint num = (uint)MultiByteToWideChar(3U, 0U, _src, (int)_count, _dest, (int)_size);
+      uint converted = (uint)MultiByteToWideChar(3U, 0U, _src, (int)_count, _dest, (int)_size);
       // The converter must leave at least one slot free for the terminator. A result equal to the
       // size means the output was truncated and is rejected.
-      if (num < _size)
+      if (converted < _size)
       {
         // A zero result is accepted only for a one-character buffer, which holds just the
         // terminator.
-        if (0U == num && 1U != _size)
+        if (0U == converted && 1U != _size)
         {
           throw new ArgumentException("Conversion from MultiByte to WideChar failed.  Please check the content of the string and/or locale settings.");
         }
-        _dest[num] = '\0';
+        _dest[converted] = '\0';
       }
       else
       {
@@ -730,23 +730,23 @@ internal unsafe partial class Module1{
     if ((access.ent.AccessMgr*)(void*)0 == remoteAccessManager)
     {
       access.ent.AccessMgr* userMemory = (access.ent.AccessMgr*)@new(44U);
-      bool flag = false;
+      bool constructed = false;
       access.ent.AccessMgr* result;
       try {
         if ((access.ent.AccessMgr*)(void*)0 == userMemory)
         {
           result = (access.ent.AccessMgr*)(void*)0;
-          flag = true;
+          constructed = true;
         }
         else
         {
           result = ConstructRemoteAccessManager(userMemory);
-          flag = true;
+          constructed = true;
         }
       } finally {
         // The raw block is released only when the constructor threw, so a partially built manager
         // is not left allocated.
-        if (!flag)
+        if (!constructed)
         {
           delete((void*)userMemory);
         }
@@ -1437,11 +1437,11 @@ internal unsafe partial class Module1{
         // Any other part count is not a match, even when "BC=" is present.
         if (4 == parts.Length)
         {
-          string text2 = parts[3];
+          string bcName = parts[3];
           // The native name is converted to a managed string on every visit, once per node in the
           // tree.
-          string text3 = new string(GetCString(name));
-          if (text2 == text3)
+          string wantedName = new string(GetCString(name));
+          if (bcName == wantedName)
           {
             return contentControl;
           }
@@ -1814,9 +1814,9 @@ internal unsafe partial class Module1{
       // after the callback returns. Only the caller that brings the count to zero finishes the
       // domain unload. For example, a count of 2 becomes 1 and the callback runs without
       // finishing; a count of 1 becomes 0 and both steps run.
-      bool flag = 0 == Interlocked.Decrement(ref InitializationCount);
+      bool lastReference = 0 == Interlocked.Decrement(ref InitializationCount);
       _app_exit_callback();
-      if (flag)
+      if (lastReference)
       {
         FinishDomainUnload();
       }
@@ -1847,7 +1847,7 @@ internal unsafe partial class Module1{
   [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
   [DebuggerStepThrough]
   internal static void StartNativeLibrary(CrtImplementation.LanguageSupport* m){
-    bool flag = false;
+    bool countIncremented = false;
     RuntimeHelpers.PrepareConstrainedRegions();
     try {
       // This is the generic load message, in place before any initialization work starts.
@@ -1862,13 +1862,13 @@ internal unsafe partial class Module1{
         // thread abort cannot land between the increment and setting the flag. The flag then says
         // exactly whether a matching decrement is owed on failure.
         Interlocked.Increment(ref InitializationCount);
-        flag = true;
+        countIncremented = true;
       }
       InitializeModule(m);
     } catch(Exception ex) {
       // The decrement path runs only when the increment above actually happened. Otherwise a
       // failure before it would push the initialization count below its true value.
-      if (flag)
+      if (countIncremented)
       {
         HandleUnloadFailure(m, ex);
       }
@@ -1876,7 +1876,7 @@ internal unsafe partial class Module1{
       // that was running when the failure occurred.
       ThrowModuleLoadException(GetNativeHandleMessage((NativeHandleRef*)m), ex);
     } catch {
-      if (flag)
+      if (countIncremented)
       {
         HandleUnloadFailure(m, null);
       }
@@ -1950,9 +1950,9 @@ internal unsafe partial class Module1{
     // paired with a decrement.
     if (!HasSyncObject())
     {
-      object obj = new object();
+      object syncObject = new object();
       SyncObjectHandle = IntPtr.Zero;
-      SetSyncObject(obj);
+      SetSyncObject(syncObject);
       SyncDepth = 0;
     }
     SyncDepth++;
