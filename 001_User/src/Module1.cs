@@ -2006,9 +2006,8 @@ internal unsafe partial class Module1{
 
   [DebuggerStepThrough]
   internal static int _initatexit_m(){
-    bool flag = true;
     int result = 0;
-    if (EnsureAndCheckSync() == flag)
+    if (EnsureAndCheckSync())
     {
       // This reserves 128 bytes, which hold 32 four-byte entries, matching the size recorded
       // below. The begin pointer is stored encoded, and the end pointer starts equal to it because
