@@ -299,10 +299,10 @@ namespace Ixrano.Sdp.Access.User
 		/// </summary>
 		private Ixrano.Sdp.UserFramework.UI.ExtendedMessageBoxResult ShowMessage(string headerId, string msgId, Ixrano.Sdp.UserFramework.UI.ExtendedMessageBoxImage icon, Ixrano.Sdp.UserFramework.UI.ExtendedMessageBoxButton btn)
 		{
-			string text = UIResources.Get<string>("Access", headerId);
-			string caption = string.IsNullOrEmpty(text) ? string.Empty : text;
-			string text2 = UIResources.Get<string>("Access", msgId);
-			string messageBoxText = string.IsNullOrEmpty(text2) ? string.Empty : text2;
+			string headerText = UIResources.Get<string>("Access", headerId);
+			string caption = string.IsNullOrEmpty(headerText) ? string.Empty : headerText;
+			string messageText = UIResources.Get<string>("Access", msgId);
+			string messageBoxText = string.IsNullOrEmpty(messageText) ? string.Empty : messageText;
 			ExtendedMessageBox extendedMessageBox = new ExtendedMessageBox();
 			return extendedMessageBox.Show(messageBoxText, caption, btn, icon);
 		}
