@@ -20,8 +20,7 @@ namespace Ixrano.Scop.IO
 			bool value = vehicleType.Equals(completeSimulationData.vehicleType);
 			// All four parts are evaluated before they are combined, so there is no short-circuit
 			// between the sub-comparisons.
-			bool result = num2 && num && num3 && value;
-			return result;
+			return num2 && num && num3 && value;
 		}
 
 		public override int GetHashCode()

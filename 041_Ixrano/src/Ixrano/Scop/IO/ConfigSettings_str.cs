@@ -172,16 +172,14 @@ namespace Ixrano.Scop.IO
 		public override bool Equals(object obj)
 		{
 			ConfigSettings_str configSettings_str = (ConfigSettings_str)obj;
-			bool flag = showConfigAtStartup.Equals(configSettings_str.showConfigAtStartup) && startRpm.Equals(configSettings_str.startRpm) && endRpm.Equals(configSettings_str.endRpm) && roadGradient.Equals(configSettings_str.roadGradient) && ambientTemp.Equals(configSettings_str.ambientTemp) && fuel.Diesel.Density.Equals(configSettings_str.fuel.Diesel.Density) && language.Equals(configSettings_str.language) && programVersion.Equals(configSettings_str.programVersion);
-			return flag;
+			return showConfigAtStartup.Equals(configSettings_str.showConfigAtStartup) && startRpm.Equals(configSettings_str.startRpm) && endRpm.Equals(configSettings_str.endRpm) && roadGradient.Equals(configSettings_str.roadGradient) && ambientTemp.Equals(configSettings_str.ambientTemp) && fuel.Diesel.Density.Equals(configSettings_str.fuel.Diesel.Density) && language.Equals(configSettings_str.language) && programVersion.Equals(configSettings_str.programVersion);
 		}
 
 		public override int GetHashCode()
 		{
 			// Combines only fields that Equals also compares, so equal settings give equal hashes.
 			// For example 600 * 2200 * 0.84 = 1108800, and 1108800 % 7349 = 6101.
-			int num = (int)(startRpm * endRpm * fuel.Diesel.Density % 7349.0);
-			return num;
+			return (int)(startRpm * endRpm * fuel.Diesel.Density % 7349.0);
 		}
 	}
 }

@@ -61,16 +61,14 @@ namespace Ixrano.Scop.IO
 		public override bool Equals(object obj)
 		{
 			bool num = mission.Equals(((ExternalSelection_str)obj).mission);
-			bool result = roadTopography.Equals(((ExternalSelection_str)obj).roadTopography) && roadSurface.Equals(((ExternalSelection_str)obj).roadSurface) && aerodynamic.airResistanceCoefficient.Equals(((ExternalSelection_str)obj).aerodynamic.airResistanceCoefficient) && aerodynamic.frontArea2.Equals(((ExternalSelection_str)obj).aerodynamic.frontArea2) && PTO.Equals(((ExternalSelection_str)obj).PTO) && cruisingSpeed.Equals(((ExternalSelection_str)obj).cruisingSpeed) && numberOfStops.Equals(((ExternalSelection_str)obj).numberOfStops) && totalVehicleWeight.Equals(((ExternalSelection_str)obj).totalVehicleWeight) && driveAxleWeight.Equals(((ExternalSelection_str)obj).driveAxleWeight) && num && direction.Equals(((ExternalSelection_str)obj).direction);
-			return result;
+			return roadTopography.Equals(((ExternalSelection_str)obj).roadTopography) && roadSurface.Equals(((ExternalSelection_str)obj).roadSurface) && aerodynamic.airResistanceCoefficient.Equals(((ExternalSelection_str)obj).aerodynamic.airResistanceCoefficient) && aerodynamic.frontArea2.Equals(((ExternalSelection_str)obj).aerodynamic.frontArea2) && PTO.Equals(((ExternalSelection_str)obj).PTO) && cruisingSpeed.Equals(((ExternalSelection_str)obj).cruisingSpeed) && numberOfStops.Equals(((ExternalSelection_str)obj).numberOfStops) && totalVehicleWeight.Equals(((ExternalSelection_str)obj).totalVehicleWeight) && driveAxleWeight.Equals(((ExternalSelection_str)obj).driveAxleWeight) && num && direction.Equals(((ExternalSelection_str)obj).direction);
 		}
 
 		public override int GetHashCode()
 		{
 			// The product is truncated to int before the modulo, so the hash can be negative or
 			// overflow on large products.
-			int num = (int)(aerodynamic.airResistanceCoefficient * aerodynamic.frontArea2 * cruisingSpeed * totalVehicleWeight) % 1359;
-			return num;
+			return (int)(aerodynamic.airResistanceCoefficient * aerodynamic.frontArea2 * cruisingSpeed * totalVehicleWeight) % 1359;
 		}
 	}
 }

@@ -14,8 +14,7 @@ namespace Ixrano.Scop.IO
 		public override bool Equals(object obj)
 		{
 			PTOoperation pTOoperation = (PTOoperation)obj;
-			bool flag = power.Equals(pTOoperation.power) && engineRev.Equals(pTOoperation.engineRev) && timeUsed.Equals(pTOoperation.timeUsed);
-			return flag;
+			return power.Equals(pTOoperation.power) && engineRev.Equals(pTOoperation.engineRev) && timeUsed.Equals(pTOoperation.timeUsed);
 		}
 
 		public override int GetHashCode()

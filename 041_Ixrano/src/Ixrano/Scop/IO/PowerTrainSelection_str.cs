@@ -253,8 +253,7 @@ namespace Ixrano.Scop.IO
 			bool num = wheelDim.Equals(((PowerTrainSelection_str)obj).wheelDim);
 			// String members are called through this instance's fields, so a null engine, gearBox,
 			// rearAxle or shiftProgram throws here rather than comparing unequal.
-			bool result = engine.Equals(((PowerTrainSelection_str)obj).engine) && gearBox.Equals(((PowerTrainSelection_str)obj).gearBox) && retarderEnable.Equals(((PowerTrainSelection_str)obj).retarderEnable) && rearAxle.Equals(((PowerTrainSelection_str)obj).rearAxle) && rearAxleRatio.Equals(((PowerTrainSelection_str)obj).rearAxleRatio) && num && crriso.Equals(((PowerTrainSelection_str)obj).crriso) && numberOfWheels.Equals(((PowerTrainSelection_str)obj).numberOfWheels) && frontWheelDrive.Equals(((PowerTrainSelection_str)obj).frontWheelDrive) && hasExhaustBrake.Equals(((PowerTrainSelection_str)obj).hasExhaustBrake) && shiftProgram.Equals(((PowerTrainSelection_str)obj).shiftProgram) && accelerationLimiter.Equals(((PowerTrainSelection_str)obj).accelerationLimiter) && powerGearing.Equals(((PowerTrainSelection_str)obj).powerGearing);
-			return result;
+			return engine.Equals(((PowerTrainSelection_str)obj).engine) && gearBox.Equals(((PowerTrainSelection_str)obj).gearBox) && retarderEnable.Equals(((PowerTrainSelection_str)obj).retarderEnable) && rearAxle.Equals(((PowerTrainSelection_str)obj).rearAxle) && rearAxleRatio.Equals(((PowerTrainSelection_str)obj).rearAxleRatio) && num && crriso.Equals(((PowerTrainSelection_str)obj).crriso) && numberOfWheels.Equals(((PowerTrainSelection_str)obj).numberOfWheels) && frontWheelDrive.Equals(((PowerTrainSelection_str)obj).frontWheelDrive) && hasExhaustBrake.Equals(((PowerTrainSelection_str)obj).hasExhaustBrake) && shiftProgram.Equals(((PowerTrainSelection_str)obj).shiftProgram) && accelerationLimiter.Equals(((PowerTrainSelection_str)obj).accelerationLimiter) && powerGearing.Equals(((PowerTrainSelection_str)obj).powerGearing);
 		}
 
 		public override int GetHashCode()
@@ -262,8 +261,7 @@ namespace Ixrano.Scop.IO
 			// rearAxle must be non-null. For example 6 wheels * 4 characters * (int)(0.0055 * 100)
 			// = 6 * 4 * 0 = 0, because crriso values below 0.01 truncate to 0 and then every such
 			// selection hashes to 0.
-			int num = numberOfWheels * rearAxle.Length * (int)(crriso * 100.0) % 137;
-			return num;
+			return numberOfWheels * rearAxle.Length * (int)(crriso * 100.0) % 137;
 		}
 	}
 }

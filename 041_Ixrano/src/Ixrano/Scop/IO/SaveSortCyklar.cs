@@ -18,16 +18,14 @@ namespace Ixrano.Scop.IO
 		{
 			SaveSortCyklar saveSortCyklar = (SaveSortCyklar)obj;
 			// All six strings must be non-null. tireDim is compared but not hashed.
-			bool result = engine.Equals(saveSortCyklar.engine) && gearBox.Equals(saveSortCyklar.gearBox) && axleGearType.Equals(saveSortCyklar.axleGearType) && rearAxelRatio.Equals(saveSortCyklar.rearAxelRatio) && tireDim.Equals(saveSortCyklar.tireDim) && GTW.Equals(saveSortCyklar.GTW);
-			return result;
+			return engine.Equals(saveSortCyklar.engine) && gearBox.Equals(saveSortCyklar.gearBox) && axleGearType.Equals(saveSortCyklar.axleGearType) && rearAxelRatio.Equals(saveSortCyklar.rearAxelRatio) && tireDim.Equals(saveSortCyklar.tireDim) && GTW.Equals(saveSortCyklar.GTW);
 		}
 
 		public override int GetHashCode()
 		{
 			// The hash is a sum of string lengths plus the ratio's string hash, so it can overflow
 			// and wrap around without an error.
-			int num = engine.Length + gearBox.Length + axleGearType.Length + rearAxelRatio.GetHashCode() + GTW.Length;
-			return num;
+			return engine.Length + gearBox.Length + axleGearType.Length + rearAxelRatio.GetHashCode() + GTW.Length;
 		}
 	}
 }
