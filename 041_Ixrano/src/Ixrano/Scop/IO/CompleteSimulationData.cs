@@ -14,13 +14,13 @@ namespace Ixrano.Scop.IO
 		{
 			// The cast throws on another type. vehicleType must be non-null.
 			CompleteSimulationData completeSimulationData = (CompleteSimulationData)obj;
-			bool num = completeSimulationData.powerTrainSelection.Equals(powerTrainSelection);
-			bool num2 = completeSimulationData.externalSelection.Equals(externalSelection);
-			bool num3 = completeSimulationData.configSettings.Equals(configSettings);
-			bool value = vehicleType.Equals(completeSimulationData.vehicleType);
+			bool powerTrainSelectionEqual = completeSimulationData.powerTrainSelection.Equals(powerTrainSelection);
+			bool externalSelectionEqual = completeSimulationData.externalSelection.Equals(externalSelection);
+			bool configSettingsEqual = completeSimulationData.configSettings.Equals(configSettings);
+			bool vehicleTypeEqual = vehicleType.Equals(completeSimulationData.vehicleType);
 			// All four parts are evaluated before they are combined, so there is no short-circuit
 			// between the sub-comparisons.
-			return num2 && num && num3 && value;
+			return externalSelectionEqual && powerTrainSelectionEqual && configSettingsEqual && vehicleTypeEqual;
 		}
 
 		public override int GetHashCode()
