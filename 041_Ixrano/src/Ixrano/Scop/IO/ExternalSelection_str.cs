@@ -60,8 +60,8 @@ namespace Ixrano.Scop.IO
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			bool num = mission.Equals(((ExternalSelection_str)obj).mission);
-			return roadTopography.Equals(((ExternalSelection_str)obj).roadTopography) && roadSurface.Equals(((ExternalSelection_str)obj).roadSurface) && aerodynamic.airResistanceCoefficient.Equals(((ExternalSelection_str)obj).aerodynamic.airResistanceCoefficient) && aerodynamic.frontArea2.Equals(((ExternalSelection_str)obj).aerodynamic.frontArea2) && PTO.Equals(((ExternalSelection_str)obj).PTO) && cruisingSpeed.Equals(((ExternalSelection_str)obj).cruisingSpeed) && numberOfStops.Equals(((ExternalSelection_str)obj).numberOfStops) && totalVehicleWeight.Equals(((ExternalSelection_str)obj).totalVehicleWeight) && driveAxleWeight.Equals(((ExternalSelection_str)obj).driveAxleWeight) && num && direction.Equals(((ExternalSelection_str)obj).direction);
+			bool missionEqual = mission.Equals(((ExternalSelection_str)obj).mission);
+			return roadTopography.Equals(((ExternalSelection_str)obj).roadTopography) && roadSurface.Equals(((ExternalSelection_str)obj).roadSurface) && aerodynamic.airResistanceCoefficient.Equals(((ExternalSelection_str)obj).aerodynamic.airResistanceCoefficient) && aerodynamic.frontArea2.Equals(((ExternalSelection_str)obj).aerodynamic.frontArea2) && PTO.Equals(((ExternalSelection_str)obj).PTO) && cruisingSpeed.Equals(((ExternalSelection_str)obj).cruisingSpeed) && numberOfStops.Equals(((ExternalSelection_str)obj).numberOfStops) && totalVehicleWeight.Equals(((ExternalSelection_str)obj).totalVehicleWeight) && driveAxleWeight.Equals(((ExternalSelection_str)obj).driveAxleWeight) && missionEqual && direction.Equals(((ExternalSelection_str)obj).direction);
 		}
 
 		public override int GetHashCode()
