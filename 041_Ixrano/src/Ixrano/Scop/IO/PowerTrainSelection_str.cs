@@ -250,10 +250,10 @@ namespace Ixrano.Scop.IO
 		{
 			// The cast throws if obj is not a PowerTrainSelection_str. The tyre result is computed
 			// first and joined into the chain below.
-			bool num = wheelDim.Equals(((PowerTrainSelection_str)obj).wheelDim);
+			bool wheelDimEqual = wheelDim.Equals(((PowerTrainSelection_str)obj).wheelDim);
 			// String members are called through this instance's fields, so a null engine, gearBox,
 			// rearAxle or shiftProgram throws here rather than comparing unequal.
-			return engine.Equals(((PowerTrainSelection_str)obj).engine) && gearBox.Equals(((PowerTrainSelection_str)obj).gearBox) && retarderEnable.Equals(((PowerTrainSelection_str)obj).retarderEnable) && rearAxle.Equals(((PowerTrainSelection_str)obj).rearAxle) && rearAxleRatio.Equals(((PowerTrainSelection_str)obj).rearAxleRatio) && num && crriso.Equals(((PowerTrainSelection_str)obj).crriso) && numberOfWheels.Equals(((PowerTrainSelection_str)obj).numberOfWheels) && frontWheelDrive.Equals(((PowerTrainSelection_str)obj).frontWheelDrive) && hasExhaustBrake.Equals(((PowerTrainSelection_str)obj).hasExhaustBrake) && shiftProgram.Equals(((PowerTrainSelection_str)obj).shiftProgram) && accelerationLimiter.Equals(((PowerTrainSelection_str)obj).accelerationLimiter) && powerGearing.Equals(((PowerTrainSelection_str)obj).powerGearing);
+			return engine.Equals(((PowerTrainSelection_str)obj).engine) && gearBox.Equals(((PowerTrainSelection_str)obj).gearBox) && retarderEnable.Equals(((PowerTrainSelection_str)obj).retarderEnable) && rearAxle.Equals(((PowerTrainSelection_str)obj).rearAxle) && rearAxleRatio.Equals(((PowerTrainSelection_str)obj).rearAxleRatio) && wheelDimEqual && crriso.Equals(((PowerTrainSelection_str)obj).crriso) && numberOfWheels.Equals(((PowerTrainSelection_str)obj).numberOfWheels) && frontWheelDrive.Equals(((PowerTrainSelection_str)obj).frontWheelDrive) && hasExhaustBrake.Equals(((PowerTrainSelection_str)obj).hasExhaustBrake) && shiftProgram.Equals(((PowerTrainSelection_str)obj).shiftProgram) && accelerationLimiter.Equals(((PowerTrainSelection_str)obj).accelerationLimiter) && powerGearing.Equals(((PowerTrainSelection_str)obj).powerGearing);
 		}
 
 		public override int GetHashCode()
