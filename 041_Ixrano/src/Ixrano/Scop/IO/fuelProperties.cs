@@ -102,13 +102,13 @@ namespace Ixrano.Scop.IO
 		{
 			get
 			{
-				double num = 0.0;
+				double densityShift = 0.0;
 				double energyContentCertAdBlue;
 				switch (fuelGroup)
 				{
 				case 0:
 					energyContentCertAdBlue = ParameterValue.energyContentCertDiesel;
-					num = densityForSpecificFuelType - ParameterValue.densityCertDiesel;
+					densityShift = densityForSpecificFuelType - ParameterValue.densityCertDiesel;
 					break;
 				// Group 1 uses a NOx absorption reference, not an energy content.
 				case 1:
@@ -132,8 +132,7 @@ namespace Ixrano.Scop.IO
 					// The effective density is Density minus the group 0 shift, used in a
 					// quadratic term and a linear term. The certified reference is then swapped
 					// for the specific energy content.
-					double num2 = 4.187 * (12.4 - 2.1 * Math.Pow(10.0, -6.0) * (Density - num) * (Density - num)) - 0.2112 * (26.0 - 15.0 * Math.Pow(10.0, -3.0) * (Density - num)) + energyContentForSpecificFuelType - energyContentCertAdBlue;
-					result = num2;
+					result = 4.187 * (12.4 - 2.1 * Math.Pow(10.0, -6.0) * (Density - densityShift) * (Density - densityShift)) - 0.2112 * (26.0 - 15.0 * Math.Pow(10.0, -3.0) * (Density - densityShift)) + energyContentForSpecificFuelType - energyContentCertAdBlue;
 				}
 				else
 				{
