@@ -59,9 +59,9 @@ namespace Ixrano.Scop.IO
 			{
 				if (mission_str.roadSurface != null && roadSurface.Count == mission_str.roadSurface.Count)
 				{
-					for (int j = 0; j < roadSurface.Count; j++)
+					for (int i = 0; i < roadSurface.Count; i++)
 					{
-						if (roadSurface[j].Equals(mission_str.roadSurface[j]))
+						if (roadSurface[i].Equals(mission_str.roadSurface[i]))
 						{
 							flag = true;
 							continue;
@@ -86,9 +86,9 @@ namespace Ixrano.Scop.IO
 			{
 				if (mission_str.PTO != null && PTO.Count == mission_str.PTO.Count)
 				{
-					for (int k = 0; k < PTO.Count; k++)
+					for (int i = 0; i < PTO.Count; i++)
 					{
-						if (PTO[k].Equals(mission_str.PTO[k]))
+						if (PTO[i].Equals(mission_str.PTO[i]))
 						{
 							flag = true;
 							continue;
@@ -113,9 +113,9 @@ namespace Ixrano.Scop.IO
 			{
 				if (mission_str.cruisingSpeed != null && cruisingSpeed.Count == mission_str.cruisingSpeed.Count)
 				{
-					for (int l = 0; l < cruisingSpeed.Count; l++)
+					for (int i = 0; i < cruisingSpeed.Count; i++)
 					{
-						if (cruisingSpeed[l].Equals(mission_str.cruisingSpeed[l]))
+						if (cruisingSpeed[i].Equals(mission_str.cruisingSpeed[i]))
 						{
 							flag = true;
 							continue;
@@ -140,9 +140,9 @@ namespace Ixrano.Scop.IO
 			{
 				if (mission_str.GTW != null && GTW.Count == mission_str.GTW.Count)
 				{
-					for (int m = 0; m < GTW.Count; m++)
+					for (int i = 0; i < GTW.Count; i++)
 					{
-						if (GTW[m].Equals(mission_str.GTW[m]))
+						if (GTW[i].Equals(mission_str.GTW[i]))
 						{
 							flag = true;
 							continue;
@@ -167,9 +167,9 @@ namespace Ixrano.Scop.IO
 			{
 				if (mission_str.driveAxleWeight != null && driveAxleWeight.Count == mission_str.driveAxleWeight.Count)
 				{
-					for (int n = 0; n < driveAxleWeight.Count; n++)
+					for (int i = 0; i < driveAxleWeight.Count; i++)
 					{
-						if (driveAxleWeight[n].Equals(mission_str.driveAxleWeight[n]))
+						if (driveAxleWeight[i].Equals(mission_str.driveAxleWeight[i]))
 						{
 							flag = true;
 							continue;
@@ -194,9 +194,9 @@ namespace Ixrano.Scop.IO
 			{
 				if (mission_str.ptoOperations != null && ptoOperations.Count == mission_str.ptoOperations.Count)
 				{
-					for (int num = 0; num < ptoOperations.Count; num++)
+					for (int i = 0; i < ptoOperations.Count; i++)
 					{
-						if (ptoOperations[num].Equals(mission_str.ptoOperations[num]))
+						if (ptoOperations[i].Equals(mission_str.ptoOperations[i]))
 						{
 							flag = true;
 							continue;
