@@ -19,8 +19,7 @@ namespace Smapi
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
-            bool flag = disposing;
-            if (flag)
+            if (disposing)
             {
                 this.Dispose5();
             }
@@ -71,8 +70,7 @@ namespace Smapi.Sops
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing;
-            if (flag)
+            if (disposing)
             {
                 try
                 {

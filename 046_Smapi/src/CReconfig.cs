@@ -17,8 +17,7 @@ namespace Smapi
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
-            bool flag = disposing;
-            if (flag)
+            if (disposing)
             {
                 this.Dispose7();
             }
@@ -90,8 +89,7 @@ namespace Smapi.Sops
         }
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing;
-            if (flag)
+            if (disposing)
             {
                 try
                 {

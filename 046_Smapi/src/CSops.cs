@@ -35,8 +35,7 @@ namespace Smapi
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
-            bool flag = disposing;
-            if (flag)
+            if (disposing)
             {
                 this.DisposeResources();
             }
@@ -181,8 +180,7 @@ namespace Smapi.Sops
         }
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing;
-            if (flag)
+            if (disposing)
             {
                 try
                 {

@@ -19,8 +19,7 @@ namespace Smapi
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
-            bool flag = disposing;
-            if (flag)
+            if (disposing)
             {
                 this.Dispose6();
             }
@@ -67,8 +66,7 @@ namespace Smapi.Sops
         }
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing;
-            if (flag)
+            if (disposing)
             {
                 try
                 {

@@ -18,8 +18,7 @@ namespace Smapi
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
-            bool flag = disposing;
-            if (flag)
+            if (disposing)
             {
                 this.Dispose9();
             }
@@ -56,8 +55,7 @@ namespace Smapi.Sops
         }
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing;
-            if (flag)
+            if (disposing)
             {
                 try
                 {
