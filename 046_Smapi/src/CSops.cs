@@ -148,9 +148,9 @@ namespace Smapi.Sops
         }
         public unsafe CSops(sops.ISops* nativeSops) : base(nativeSops)
         {
-            // If any allocation throws, flag stays false and the finally block disposes the native
-            // pointer, so a partly built object does not leak it.
-            bool flag = false;
+            // If any allocation throws, constructed stays false and the finally block disposes the
+            // native pointer, so a partly built object does not leak it.
+            bool constructed = false;
             try
             {
                 this._ufcDelegates = new Dictionary<ushort, CSops.DisposedObjectDelegate>();
@@ -162,12 +162,11 @@ namespace Smapi.Sops
                 this._versionDelegates = new Dictionary<ushort, CSops.DisposedObjectDelegate>();
                 this._deletedReconfigurationDelegate = null;
                 this._deletedDiagnoseNodeDelegate = null;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                bool flag2 = !flag;
-                if (flag2)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }
