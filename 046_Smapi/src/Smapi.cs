@@ -95,16 +95,16 @@ namespace Smapi.Sops
 		{
 			// If building the dictionary throws, the base handle is disposed here, since the
 			// caller never gets an object to dispose.
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				this._fpDelegates = 
 				new Dictionary<string, DisposedObjectDelegate>();
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}
@@ -347,16 +347,16 @@ namespace Smapi.Sops
 		{
 			// As in EcuDevice, the base is disposed if the constructor fails after the handle is
 			// taken.
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				this._ucDelegates = 
 				new Dictionary<ushort, DisposedObjectDelegate>();
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}
