@@ -28,11 +28,9 @@ namespace Smapi.Utils
             ICSopsError[] errors = this._target.Errors;
             // An empty message or the placeholder "No Info" is replaced by the errors collected on
             // the specification. If there are none, it is replaced by a line naming the code.
-            bool flag = message.Equals(string.Empty) || message.Equals("No Info");
-            if (flag)
+            if (message.Equals(string.Empty) || message.Equals("No Info"))
             {
-                bool flag2 = errors != null && errors.Length > 0;
-                if (flag2)
+                if (errors != null && errors.Length > 0)
                 {
                     StringBuilder stringBuilder = new StringBuilder();
                     foreach (ICSopsError sopsError in errors)
@@ -60,8 +58,7 @@ namespace Smapi.Utils
             Exception ex2 = null;
             try
             {
-                bool flag = hr != 0;
-                if (flag)
+                if (hr != 0)
                 {
                     text = string.Empty;
                     ErrorGroup errorGroup = ErrorGroup.NotDefined;
@@ -131,14 +128,12 @@ namespace Smapi.Utils
                 // The error information is built only when an error is flagged as created. The
                 // negative response code is still zero here, so a zero is what gets stored.
                 this._target.SetErrorInfoError(hr);
-                bool flag = hr != ScommHResult.SN_FALSE;
-                if (flag)
+                if (hr != ScommHResult.SN_FALSE)
                 {
                     this._target.SetErrorInfoNegativeResponse(negativeResponseCode);
                 }
             }
-            bool flag2 = this._message != null;
-            if (flag2)
+            if (this._message != null)
             {
                 this._target.SetErrorInfoMessage(this._message);
             }
@@ -156,8 +151,7 @@ namespace Smapi.Utils
             // Whatever the target reports overwrites the defaults; if it reports nothing, the
             // message stays empty and the group and action stay NotDefined.
             this._target.GetErrorInfo(out icerrorInfo);
-            bool flag3 = icerrorInfo != null;
-            if (flag3)
+            if (icerrorInfo != null)
             {
                 message = icerrorInfo.What;
                 errorGroup = icerrorInfo.ErrorGroup;
@@ -170,8 +164,7 @@ namespace Smapi.Utils
         }
         protected override void HandleFunctionError(string message, ErrorGroup errorGroup, ErrorAction errorAction)
         {
-            bool flag = message.Equals(string.Empty) || message.Equals("No Info");
-            if (flag)
+            if (message.Equals(string.Empty) || message.Equals("No Info"))
             {
                 message = "ECU-function indicates an error.";
             }
@@ -192,8 +185,7 @@ namespace Smapi.Utils
         }
         protected override void HandleFunctionFailedResultError(string message, ErrorGroup errorGroup, ErrorAction errorAction)
         {
-            bool flag = message.Equals(string.Empty) || message.Equals("No Info");
-            if (flag)
+            if (message.Equals(string.Empty) || message.Equals("No Info"))
             {
                 message = "ECU-function failed with an available result.";
             }
@@ -232,8 +224,7 @@ namespace Smapi.Utils
             Exception ex2 = null;
             try
             {
-                bool flag = hr != 0;
-                if (flag)
+                if (hr != 0)
                 {
                     text = string.Empty;
                     ErrorGroup errorGroup = ErrorGroup.NotDefined;
