@@ -53,43 +53,43 @@ namespace Smapi.Utils
         }
         protected override void HandleReceivedError(ScommHResult hr)
         {
-            string text = null;
+            string message = null;
             ApplicationException ex = null;
             Exception ex2 = null;
             try
             {
                 if (hr != 0)
                 {
-                    text = string.Empty;
+                    message = string.Empty;
                     ErrorGroup errorGroup = ErrorGroup.NotDefined;
                     ErrorAction errorAction = ErrorAction.NotDefined;
                     byte negativeResponseCode = 0;
-                    this.UpdateErrorInformation(hr, ref text, ref errorGroup, ref errorAction, ref negativeResponseCode);
+                    this.UpdateErrorInformation(hr, ref message, ref errorGroup, ref errorAction, ref negativeResponseCode);
                     // Runs before the switch and gets the message, so it may handle the code
                     // without an exception before the typed handlers run.
-                    this.HandleErrorWithoutException(hr, text);
+                    this.HandleErrorWithoutException(hr, message);
                     switch (hr)
                     {
                         // A plain negative response goes to the handler together with its negative
                         // response code.
                         case ScommHResult.SN_FALSE:
-                            this.HandleNegativeResponse(text, errorGroup, errorAction, negativeResponseCode);
+                            this.HandleNegativeResponse(message, errorGroup, errorAction, negativeResponseCode);
                             break;
                         // A code for missing data goes first to the missing-data handler and then
                         // to the negative-response handler as well, in case the first one returns
                         // without throwing.
                         case ScommHResult.SN_MISSING:
-                            this.HandleMissingData(text, errorGroup, errorAction);
-                            this.HandleNegativeResponse(text, errorGroup, errorAction, negativeResponseCode);
+                            this.HandleMissingData(message, errorGroup, errorAction);
+                            this.HandleNegativeResponse(message, errorGroup, errorAction, negativeResponseCode);
                             break;
                         case ScommHResult.SN_FUNCTION_ERROR:
-                            this.HandleFunctionError(text, errorGroup, errorAction);
+                            this.HandleFunctionError(message, errorGroup, errorAction);
                             break;
                         case ScommHResult.SN_FUNCTION_FAILED_RESULT:
-                            this.HandleFunctionFailedResultError(text, errorGroup, errorAction);
+                            this.HandleFunctionFailedResultError(message, errorGroup, errorAction);
                             break;
                         default:
-                            this.HandleSopsError(hr, text, errorGroup, errorAction);
+                            this.HandleSopsError(hr, message, errorGroup, errorAction);
                             break;
                     }
                 }
@@ -219,39 +219,39 @@ namespace Smapi.Utils
         }
         protected override void HandleReceivedError(ScommHResult hr)
         {
-            string text = null;
+            string message = null;
             ApplicationException ex = null;
             Exception ex2 = null;
             try
             {
                 if (hr != 0)
                 {
-                    text = string.Empty;
+                    message = string.Empty;
                     ErrorGroup errorGroup = ErrorGroup.NotDefined;
                     ErrorAction errorAction = ErrorAction.NotDefined;
                     byte negativeResponseCode = 0;
-                    this.UpdateErrorInformation(hr, ref text, ref errorGroup, ref errorAction, ref negativeResponseCode);
-                    this.HandleErrorWithoutException(hr, text);
+                    this.UpdateErrorInformation(hr, ref message, ref errorGroup, ref errorAction, ref negativeResponseCode);
+                    this.HandleErrorWithoutException(hr, message);
                     switch (hr)
                     {
                         case ScommHResult.SN_FALSE:
-                            this.HandleNegativeResponse(text, errorGroup, errorAction, negativeResponseCode);
+                            this.HandleNegativeResponse(message, errorGroup, errorAction, negativeResponseCode);
                             break;
                         case ScommHResult.SN_MISSING:
-                            this.HandleMissingData(text, errorGroup, errorAction);
-                            this.HandleNegativeResponse(text, errorGroup, errorAction, negativeResponseCode);
+                            this.HandleMissingData(message, errorGroup, errorAction);
+                            this.HandleNegativeResponse(message, errorGroup, errorAction, negativeResponseCode);
                             break;
                         case ScommHResult.SN_FUNCTION_ERROR:
-                            this.HandleFunctionError(text, errorGroup, errorAction);
+                            this.HandleFunctionError(message, errorGroup, errorAction);
                             break;
                         case ScommHResult.SN_FUNCTION_FAILED_RESULT:
-                            this.HandleFunctionFailedResultError(text, errorGroup, errorAction);
+                            this.HandleFunctionFailedResultError(message, errorGroup, errorAction);
                             break;
                         default:
                             // Unknown codes go to the general handler first; the failed-result
                             // handler runs only if that one returns without throwing.
-                            this.HandleHResultError(hr, text, errorGroup, errorAction);
-                            this.HandleFunctionFailedResultError(text, errorGroup, errorAction);
+                            this.HandleHResultError(hr, message, errorGroup, errorAction);
+                            this.HandleFunctionFailedResultError(message, errorGroup, errorAction);
                             break;
                     }
                 }
