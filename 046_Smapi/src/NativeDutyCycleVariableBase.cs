@@ -29,8 +29,7 @@ namespace Smapi
         /// </summary>
         private void ReleaseOnDispose()
         {
-            string text = base.GetType().Name + "::Dispose.";
-            SmapiTracer.TraceOut(TraceLevel.Verbose, text);
+            SmapiTracer.TraceOut(TraceLevel.Verbose, base.GetType().Name + "::Dispose.");
             this.Release();
             GC.SuppressFinalize(this);
         }
@@ -41,8 +40,7 @@ namespace Smapi
         /// </summary>
         private void ReleaseOnFinalize()
         {
-            string text = base.GetType().Name + "::Finalize.";
-            SmapiTracer.TraceOut(TraceLevel.Verbose, text);
+            SmapiTracer.TraceOut(TraceLevel.Verbose, base.GetType().Name + "::Finalize.");
             this.Release();
         }
 
@@ -52,8 +50,7 @@ namespace Smapi
         /// </summary>
         public virtual void SetDisposed()
         {
-            string text = base.GetType().Name + "::SetDisposed.";
-            SmapiTracer.TraceOut(TraceLevel.Verbose, text);
+            SmapiTracer.TraceOut(TraceLevel.Verbose, base.GetType().Name + "::SetDisposed.");
             this.Release();
         }
 

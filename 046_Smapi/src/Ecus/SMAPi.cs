@@ -268,16 +268,14 @@ namespace Smapi
 
 		private void OnDispose()
 		{
-			string text = GetType().Name + "::Dispose.";
-			SmapiTracer.TraceOut(TraceLevel.Verbose, text);
+			SmapiTracer.TraceOut(TraceLevel.Verbose, GetType().Name + "::Dispose.");
 			this.Release();
 			GC.SuppressFinalize(this);
 		}
 
 		private void OnFinalize()
 		{
-			string text = GetType().Name + "::Finalize.";
-			SmapiTracer.TraceOut(TraceLevel.Verbose, text);
+			SmapiTracer.TraceOut(TraceLevel.Verbose, GetType().Name + "::Finalize.");
 			this.Release();
 		}
 
@@ -287,8 +285,7 @@ namespace Smapi
 		/// </summary>
 		public virtual void SetDisposed()
 		{
-			string text = GetType().Name + "::SetDisposed.";
-			SmapiTracer.TraceOut(TraceLevel.Verbose, text);
+			SmapiTracer.TraceOut(TraceLevel.Verbose, GetType().Name + "::SetDisposed.");
 			this.Release();
 		}
 
@@ -1359,16 +1356,14 @@ namespace Smapi
 
 		private void OnDispose()
 		{
-			string text = GetType().Name + "::Dispose.";
-			SmapiTracer.TraceOut(TraceLevel.Verbose, text);
+			SmapiTracer.TraceOut(TraceLevel.Verbose, GetType().Name + "::Dispose.");
 			this.Release();
 			GC.SuppressFinalize(this);
 		}
 
 		private void OnFinalize()
 		{
-			string text = GetType().Name + "::Finalize.";
-			SmapiTracer.TraceOut(TraceLevel.Verbose, text);
+			SmapiTracer.TraceOut(TraceLevel.Verbose, GetType().Name + "::Finalize.");
 			this.Release();
 		}
 
@@ -1378,8 +1373,7 @@ namespace Smapi
 		/// </summary>
 		public virtual void SetDisposed()
 		{
-			string text = GetType().Name + "::SetDisposed.";
-			SmapiTracer.TraceOut(TraceLevel.Verbose, text);
+			SmapiTracer.TraceOut(TraceLevel.Verbose, GetType().Name + "::SetDisposed.");
 			this.Release();
 		}
 
