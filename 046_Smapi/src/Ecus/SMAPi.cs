@@ -320,12 +320,12 @@ namespace Smapi
 		/// </summary>
 		protected virtual void AssertScommExisting(Exception e)
 		{
-			string text = string.Empty;
-			string strB = e.GetType().Name;
-			if (0 == string.Compare(strB, "SEHException"))
+			string message = string.Empty;
+			string typeName = e.GetType().Name;
+			if (0 == string.Compare(typeName, "SEHException"))
 			{
-				text = "Unrecognized exception: SCOMM_APP.dll is probably missing!";
-				SmapiTracer.TraceOut(TraceLevel.Error, text);
+				message = "Unrecognized exception: SCOMM_APP.dll is probably missing!";
+				SmapiTracer.TraceOut(TraceLevel.Error, message);
 				if (Configuration.UsingExceptions)
 				{
 					throw new FileNotFoundException("SCOMM_APP.dll is missing.");
@@ -1402,12 +1402,12 @@ namespace Smapi
 		/// </summary>
 		protected virtual void AssertScommExisting(Exception e)
 		{
-			string text = string.Empty;
-			string strB = e.GetType().Name;
-			if (0 == string.Compare(strB, "SEHException"))
+			string message = string.Empty;
+			string typeName = e.GetType().Name;
+			if (0 == string.Compare(typeName, "SEHException"))
 			{
-				text = "Unrecognized exception: SCOMM_APP.dll is probably missing!";
-				SmapiTracer.TraceOut(TraceLevel.Error, text);
+				message = "Unrecognized exception: SCOMM_APP.dll is probably missing!";
+				SmapiTracer.TraceOut(TraceLevel.Error, message);
 				if (Configuration.UsingExceptions)
 				{
 					throw new FileNotFoundException("SCOMM_APP.dll is missing.");
