@@ -23,7 +23,7 @@ internal partial class Module1
 
   /// <summary>
   /// A null _Ptr skips construction but still counts as constructed, so nothing is freed in that
-  /// case. If prf throws, the target memory is released in the finally block.
+  /// case. If CopyConstructGenericDataType throws, the target memory is released in the finally block.
   /// </summary>
   internal static unsafe void ConstructElementAt(Std.zj* e, ctl.GenericDataType* _Ptr, ctl.GenericDataType* _Val)
   {
@@ -33,7 +33,7 @@ internal partial class Module1
     {
       if (_Ptr != null)
       {
-        Module1.prf(_Ptr, _Val);
+        Module1.CopyConstructGenericDataType(_Ptr, _Val);
       }
       constructed = true;
     }
@@ -375,11 +375,11 @@ internal partial class Module1
   }
 
   /// <summary>
-  /// The exception is passed to ppe as its BaseException base without pointer adjustment, which
+  /// The exception is passed to DestroyBaseException as its BaseException base without pointer adjustment, which
   /// relies on that base sitting at offset 0.
   /// </summary>
   internal static unsafe void ReportProductCreationFailure(Product2.ent.ProductCreationException* e) {
-      ppe((eh.BaseException*) e); }
+      DestroyBaseException((eh.BaseException*) e); }
 
   internal static unsafe Std.jx* ChassiSpecificationData(Product2.ent.ChassiSpecification* e) {
       return (Std.jx*) ((IntPtr) e + 176); }

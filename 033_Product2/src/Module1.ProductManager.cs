@@ -465,7 +465,7 @@ internal partial class Module1
         Ixrano.Sdp.Product.Facade.IProduct currentProduct = Ixrano.Sdp.Product.Enterprise.Manager.Instance.GetProduct();
         // The full path is built from two parts of the filename. The product argument is not used:
         // saving goes through the managed manager's current product, with the default file type.
-        string fullPath = hxk(pov(filename), pow(filename));
+        string fullPath = AnsiRangeToString(GetAnsiBegin(filename), GetAnsiEnd(filename));
         currentProduct.SopsServices.SaveSopsToFile(fullPath, default(Ixrano.Sdp.Product.Facade.SopsFileType));
     }
     internal static unsafe bool LoadHelpSops(Product2.ent.Product* product, sops.ISops* helpDescSops)
@@ -525,11 +525,11 @@ internal partial class Module1
     }
     internal static unsafe void SetSpecificationPath(Product2.ent.Product* product, Std.NativeString* path)
     {
-        pqq((Std.NativeString*)((int)product + 292), path);
+        AssignWideString((Std.NativeString*)((int)product + 292), path);
     }
     internal static unsafe void SetFilename(Product2.ent.Product* product, Std.NativeString* filename)
     {
-        pqq((Std.NativeString*)((int)product + 264), filename);
+        AssignWideString((Std.NativeString*)((int)product + 264), filename);
     }
     internal static unsafe Std.NativeString* GetFilenameBuffer(Product2.ent.Product* product)
     {
@@ -545,7 +545,7 @@ internal partial class Module1
     }
     internal static unsafe void SetStatus(Product2.ent.Product* product, Std.NativeDiagnosticCode* status)
     {
-        ppw((Std.NativeDiagnosticCode*)((int)product + 408), status);
+        AssignAnsiString((Std.NativeDiagnosticCode*)((int)product + 408), status);
     }
     internal static unsafe void SetIsSupported(Product2.ent.Product* product, bool isSupported)
     {
@@ -686,7 +686,7 @@ internal partial class Module1
                     {
                         do
                         {
-                            pot(surplus);
+                            DestroyAnsiString(surplus);
                             surplus = (Std.NativeDiagnosticCode*)((int)surplus + 28);
                         }
                         while (surplus != oldEnd);
@@ -729,7 +729,7 @@ internal partial class Module1
                             {
                                 do
                                 {
-                                    pot(element);
+                                    DestroyAnsiString(element);
                                     element = (Std.NativeDiagnosticCode*)((int)element + 28);
                                 }
                                 while (element != end);

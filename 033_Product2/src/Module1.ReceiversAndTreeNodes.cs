@@ -332,12 +332,12 @@ internal static partial class Module1
     }
 
     /// <summary>
-    /// Runs pot on the value stored at the start of the object, treated as a NativeDiagnosticCode.
+    /// Runs DestroyAnsiString on the value stored at the start of the object, treated as a NativeDiagnosticCode.
     /// Its memory is not freed here.
     /// </summary>
     internal static unsafe void DestroyFirstValue(Std.pf* self)
     {
-        pot((Std.NativeDiagnosticCode*)self);
+        DestroyAnsiString((Std.NativeDiagnosticCode*)self);
     }
 
     internal static unsafe void ReleasePkStorage(Std.pk* self)
@@ -347,7 +347,7 @@ internal static partial class Module1
 
     internal static unsafe void DestroySecondValue(Std.pg* self)
     {
-        pot((Std.NativeDiagnosticCode*)self);
+        DestroyAnsiString((Std.NativeDiagnosticCode*)self);
     }
 
     internal static unsafe void ReleasePlStorage(Std.pl* self)
@@ -357,7 +357,7 @@ internal static partial class Module1
 
     internal static unsafe void DestroyThirdValue(Std.ph* self)
     {
-        pot((Std.NativeDiagnosticCode*)self);
+        DestroyAnsiString((Std.NativeDiagnosticCode*)self);
     }
 
     internal static unsafe void ReleasePmStorage(Std.pm* self)
@@ -425,7 +425,7 @@ internal static partial class Module1
                 Std.pg* val = (Std.pg*)((IntPtr)_Rootnode + 12);
                 // The value at +12 is destroyed before the node is deleted, so it is never
                 // released twice and the node memory is not touched after it is freed.
-                pot((Std.NativeDiagnosticCode*)val);
+                DestroyAnsiString((Std.NativeDiagnosticCode*)val);
                 delete(_Rootnode);
                 _Rootnode = ptr;
             } while (*(sbyte*)((IntPtr)ptr + 45) == 0);
@@ -754,7 +754,7 @@ internal static partial class Module1
     internal static unsafe void DestroyNodeValueQv(Std.qv* self, Std.qj._Node* _Ptr)
     {
         Std.pg* val = (Std.pg*)((IntPtr)_Ptr + 12);
-        pot((Std.NativeDiagnosticCode*)val);
+        DestroyAnsiString((Std.NativeDiagnosticCode*)val);
     }
 
     internal static unsafe sbyte* GetNodeFlagQk(Std.qk._Node* _Pnode)
@@ -974,7 +974,7 @@ internal static partial class Module1
                 DestroyTreeQi(self, (Std.qi._Node*)(*(int*)((long)ptr + 8L)));
                 ptr = (Std.qi._Node*)(*(int*)ptr);
                 Std.pf* val = (Std.pf*)((IntPtr)_Rootnode + 12);
-                pot((Std.NativeDiagnosticCode*)val);
+                DestroyAnsiString((Std.NativeDiagnosticCode*)val);
                 delete(_Rootnode);
                 _Rootnode = ptr;
             } while (*(sbyte*)((IntPtr)ptr + 45) == 0);
@@ -984,7 +984,7 @@ internal static partial class Module1
     internal static unsafe void DestroyNodeValueQt(Std.qt* self, Std.qi._Node* _Ptr)
     {
         Std.pf* val = (Std.pf*)((IntPtr)_Ptr + 12);
-        pot((Std.NativeDiagnosticCode*)val);
+        DestroyAnsiString((Std.NativeDiagnosticCode*)val);
     }
 
     /// <summary>
@@ -1001,7 +1001,7 @@ internal static partial class Module1
                 DestroyTreeQk(self, (Std.qk._Node*)(*(int*)((long)ptr + 8L)));
                 ptr = (Std.qk._Node*)(*(int*)ptr);
                 Std.ph* val = (Std.ph*)((IntPtr)_Rootnode + 12);
-                pot((Std.NativeDiagnosticCode*)val);
+                DestroyAnsiString((Std.NativeDiagnosticCode*)val);
                 delete(_Rootnode);
                 _Rootnode = ptr;
             } while (*(sbyte*)((IntPtr)ptr + 45) == 0);
@@ -1011,7 +1011,7 @@ internal static partial class Module1
     internal static unsafe void DestroyNodeValueQx(Std.qx* self, Std.qk._Node* _Ptr)
     {
         Std.ph* val = (Std.ph*)((IntPtr)_Ptr + 12);
-        pot((Std.NativeDiagnosticCode*)val);
+        DestroyAnsiString((Std.NativeDiagnosticCode*)val);
     }
 
     internal static unsafe Std.qp._Node** GetQpLeftLink(Std.qp._Node* _Pnode)
@@ -1034,7 +1034,7 @@ internal static partial class Module1
                 ptr = (Std.dg._Node*)(*(int*)ptr);
                 // The value at +12 is destroyed before delete, because the node is unreachable
                 // once freed.
-                pot((Std.NativeDiagnosticCode*)((IntPtr)_Rootnode + 12));
+                DestroyAnsiString((Std.NativeDiagnosticCode*)((IntPtr)_Rootnode + 12));
                 delete(_Rootnode);
                 _Rootnode = ptr;
             } while (*(sbyte*)((IntPtr)ptr + 41) == 0);
@@ -1043,7 +1043,7 @@ internal static partial class Module1
 
     internal static unsafe void DestroyNodeValueRa(Std.ra* self, Std.dg._Node* _Ptr)
     {
-        pot((Std.NativeDiagnosticCode*)((IntPtr)_Ptr + 12));
+        DestroyAnsiString((Std.NativeDiagnosticCode*)((IntPtr)_Ptr + 12));
     }
 
     internal static unsafe Std.os.const_iterator* AdvanceOsConstIterator(Std.os.const_iterator* self)

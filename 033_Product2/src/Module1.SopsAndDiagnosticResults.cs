@@ -246,12 +246,12 @@ internal partial class Module1
 
 	internal static unsafe void CleanUpCreateEntMgrFailed(Product2.ent.CreateEntMgrFailedException* e)
 	{
-		ppe((eh.BaseException*)e);
+		DestroyBaseException((eh.BaseException*)e);
 	}
 
 	internal static unsafe void CleanUpProductRebuild(Product2.ent.ProductRebuildException* e)
 	{
-		ppe((eh.BaseException*)e);
+		DestroyBaseException((eh.BaseException*)e);
 	}
 
 	internal static unsafe Std.ef* GetPhysicalProductBase(Product2.ent.PhysicalProduct* e)
@@ -355,7 +355,7 @@ internal partial class Module1
 
 	internal static unsafe void CleanUpVariantException(Product2.ent.VariantException* e)
 	{
-		ppe((eh.BaseException*)e);
+		DestroyBaseException((eh.BaseException*)e);
 	}
 
 	internal static unsafe void ReleaseAepHandle(Std.aep* e)
@@ -436,7 +436,7 @@ internal partial class Module1
 
 	internal static unsafe void CleanUpEcuSystemException(Product2.ent.ECUSystemException* e)
 	{
-		ppe((eh.BaseException*)e);
+		DestroyBaseException((eh.BaseException*)e);
 	}
 
 	internal static unsafe Std.NativeDiagnosticCode* GetSparePartAdapterValue(Product2.ent.SparePartAdapter* e)
@@ -532,7 +532,7 @@ internal partial class Module1
 
 	internal static unsafe void CleanUpProductEnterpriseException(Product2.ent.ProductEnterpriseException* e)
 	{
-		ppe((eh.BaseException*)e);
+		DestroyBaseException((eh.BaseException*)e);
 	}
 
 	internal static unsafe void ReportDiagnosticFailure(Product2.ent.DiagnosticCommandException* e, sbyte* fileName, int lineNumber)
@@ -700,7 +700,7 @@ internal partial class Module1
 
 	internal static unsafe void CleanUpChassiSpecificationException(Product2.ent.ChassiSpecificationException* e)
 	{
-		ppe((eh.BaseException*)e);
+		DestroyBaseException((eh.BaseException*)e);
 	}
 
 	internal static unsafe Std.NativeDiagnosticCode* GetConnectToIxranoPayload(Product2.ent.ConnectToIxranoRequest* e)
@@ -833,12 +833,12 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseAfrValue(Std.afr* e)
 	{
-		pot((Std.NativeDiagnosticCode*)e);
+		DestroyAnsiString((Std.NativeDiagnosticCode*)e);
 	}
 
 	internal static unsafe void ReleaseAbrValue(Std.abr* e)
 	{
-		pot((Std.NativeDiagnosticCode*)e);
+		DestroyAnsiString((Std.NativeDiagnosticCode*)e);
 	}
 
 	internal static unsafe Std.NativeDiagnosticCode* GetGetAndReadPayload(Product2.ent.GetAndReadIORequest* e)
@@ -880,7 +880,7 @@ internal partial class Module1
 				DestroyAbsTree(e, (Std.abs._Node*)(*(int*)((nint)pointer + 8)));
 				pointer = (Std.abs._Node*)(*(int*)pointer);
 				Std.abr* value = (Std.abr*)((nint)_Rootnode + 12);
-				pot((Std.NativeDiagnosticCode*)value);
+				DestroyAnsiString((Std.NativeDiagnosticCode*)value);
 				delete((void*)_Rootnode);
 				_Rootnode = pointer;
 			}
@@ -906,7 +906,7 @@ internal partial class Module1
 	internal static unsafe void ReleaseAfuNodeValue(Std.afu* e, Std.abs._Node* _Ptr)
 	{
 		Std.abr* value = (Std.abr*)((nint)_Ptr + 12);
-		pot((Std.NativeDiagnosticCode*)value);
+		DestroyAnsiString((Std.NativeDiagnosticCode*)value);
 	}
 
 	internal static unsafe Std.NativeDiagnosticCode* GetReadModePayload(Product2.ent.ReadReadModeRequest* e)
@@ -951,12 +951,12 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseAfwValue(Std.afw* e)
 	{
-		pot((Std.NativeDiagnosticCode*)((nint)e + 4));
+		DestroyAnsiString((Std.NativeDiagnosticCode*)((nint)e + 4));
 	}
 
 	internal static unsafe void ReleaseAcsValue(Std.acs* e)
 	{
-		pot((Std.NativeDiagnosticCode*)((nint)e + 4));
+		DestroyAnsiString((Std.NativeDiagnosticCode*)((nint)e + 4));
 	}
 
 	internal static unsafe Std.NativeDiagnosticCode* GetServerConfigHostName(Product2.ent.ServerConfig* e)
@@ -1011,7 +1011,7 @@ internal partial class Module1
 				DestroyAdqTree(e, (Std.adq._Node*)(*(int*)((nint)node + 8)));
 				node = (Std.adq._Node*)(*(int*)node);
 				Std.acs* value = (Std.acs*)((nint)_Rootnode + 12);
-				pot((Std.NativeDiagnosticCode*)((nint)value + 4));
+				DestroyAnsiString((Std.NativeDiagnosticCode*)((nint)value + 4));
 				delete((void*)_Rootnode);
 				_Rootnode = node;
 			}
@@ -1022,13 +1022,13 @@ internal partial class Module1
 	internal static unsafe void ReleaseAfzNodeValue(Std.afz* e, Std.adq._Node* _Ptr)
 	{
 		Std.acs* value = (Std.acs*)((nint)_Ptr + 12);
-		pot((Std.NativeDiagnosticCode*)((nint)value + 4));
+		DestroyAnsiString((Std.NativeDiagnosticCode*)((nint)value + 4));
 	}
 
 	internal static unsafe Std.acs* CopyAcsValue(Std.acs* e, Std.afw* _Right)
 	{
 		*(int*)e = *(int*)_Right;
-		por((Std.NativeDiagnosticCode*)((nint)e + 4), (Std.NativeDiagnosticCode*)((nint)_Right + 4));
+		CopyConstructAnsiString((Std.NativeDiagnosticCode*)((nint)e + 4), (Std.NativeDiagnosticCode*)((nint)_Right + 4));
 		return e;
 	}
 
@@ -1132,7 +1132,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseAgeValue(Std.age* e)
 	{
-		pot((Std.NativeDiagnosticCode*)e);
+		DestroyAnsiString((Std.NativeDiagnosticCode*)e);
 	}
 
 	internal static unsafe Std.NativeDiagnosticCode* GetSopsInspectorValue(Product2.ent.SOPSInspector* e)

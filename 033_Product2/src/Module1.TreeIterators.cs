@@ -77,7 +77,7 @@ internal unsafe partial class Module1
 			_Rootnode = (Std.rk._Node*)(*(int*)_Rootnode);
 			// The value stored at +12 is destroyed before its node storage is freed, because the
 			// value lives inside the node allocation.
-			pot((Std.NativeDiagnosticCode*)((nint)rootnode + 12));
+			DestroyAnsiString((Std.NativeDiagnosticCode*)((nint)rootnode + 12));
 			delete(rootnode);
 		}
 	}
@@ -98,7 +98,7 @@ internal unsafe partial class Module1
 
 	internal static unsafe void DestroyNodeValue(Std.rl* e, Std.rk._Node* _Ptr)
 	{
-		pot((Std.NativeDiagnosticCode*)((nint)_Ptr + 12));
+		DestroyAnsiString((Std.NativeDiagnosticCode*)((nint)_Ptr + 12));
 	}
 
 	internal static unsafe Std.rk._Node* GetConstIteratorNode(Std.rh.const_iterator* e)
@@ -108,15 +108,15 @@ internal unsafe partial class Module1
 
 	internal static unsafe void DestroyStoredValue(Std.ri* e)
 	{
-		pot((Std.NativeDiagnosticCode*)e);
+		DestroyAnsiString((Std.NativeDiagnosticCode*)e);
 	}
 
 	internal static unsafe void AddElectricalNavigatorItem(Product2.usr.ElectricalNavigatorModel* e, Std.NativeDiagnosticCode* name, Std.NativeDiagnosticCode* parent, string namePresentation, Std.NativeDiagnosticCode* type, Std.NativeDiagnosticCode* icon, void* nativePointer)
 	{
-		string @string = hxk(pov(icon), pow(icon));
-		string string2 = hxk(pov(type), pow(type));
-		string string3 = hxk(pov(parent), pow(parent));
-		string string4 = hxk(pov(name), pow(name));
+		string @string = AnsiRangeToString(GetAnsiBegin(icon), GetAnsiEnd(icon));
+		string string2 = AnsiRangeToString(GetAnsiBegin(type), GetAnsiEnd(type));
+		string string3 = AnsiRangeToString(GetAnsiBegin(parent), GetAnsiEnd(parent));
+		string string4 = AnsiRangeToString(GetAnsiBegin(name), GetAnsiEnd(name));
 		// The word at +44 of the native model is a GCHandle to the managed wrapper. The handle has
 		// to be allocated before any item is added, and it must still be unfreed here.
 		IntPtr intPtr = new IntPtr(*(int*)((nint)e + 44));
@@ -289,7 +289,7 @@ internal unsafe partial class Module1
 
 	internal static unsafe void DestroySlValue(Std.sl* e)
 	{
-		pot((Std.NativeDiagnosticCode*)e);
+		DestroyAnsiString((Std.NativeDiagnosticCode*)e);
 	}
 
 	internal static unsafe void FreeSmHandle(Std.sm* e)
@@ -301,7 +301,7 @@ internal unsafe partial class Module1
 
 	internal static unsafe void DestroySiValue(Std.si* e)
 	{
-		pot((Std.NativeDiagnosticCode*)e);
+		DestroyAnsiString((Std.NativeDiagnosticCode*)e);
 	}
 
 	internal static unsafe void FreeSnHandle(Std.sn* e)
@@ -311,7 +311,7 @@ internal unsafe partial class Module1
 
 	internal static unsafe void DestroySkValue(Std.sk* e)
 	{
-		pot((Std.NativeDiagnosticCode*)e);
+		DestroyAnsiString((Std.NativeDiagnosticCode*)e);
 	}
 
 	internal static unsafe void FreeSoHandle(Std.so* e)
@@ -351,7 +351,7 @@ internal unsafe partial class Module1
 			DestroySsTree(e, (Std.ss._Node*)(*(int*)((nint)_Rootnode + 8)));
 			var rootnode = _Rootnode;
 			_Rootnode = (Std.ss._Node*)(*(int*)_Rootnode);
-			pot((Std.NativeDiagnosticCode*)((nint)rootnode + 12));
+			DestroyAnsiString((Std.NativeDiagnosticCode*)((nint)rootnode + 12));
 			delete(rootnode);
 		}
 	}
@@ -378,7 +378,7 @@ internal unsafe partial class Module1
 			DestroyStTree(e, (Std.st._Node*)(*(int*)((nint)_Rootnode + 8)));
 			var rootnode = _Rootnode;
 			_Rootnode = (Std.st._Node*)(*(int*)_Rootnode);
-			pot((Std.NativeDiagnosticCode*)((nint)rootnode + 12));
+			DestroyAnsiString((Std.NativeDiagnosticCode*)((nint)rootnode + 12));
 			delete(rootnode);
 		}
 	}
@@ -405,7 +405,7 @@ internal unsafe partial class Module1
 			DestroySuTree(e, (Std.su._Node*)(*(int*)((nint)_Rootnode + 8)));
 			var rootnode = _Rootnode;
 			_Rootnode = (Std.su._Node*)(*(int*)_Rootnode);
-			pot((Std.NativeDiagnosticCode*)((nint)rootnode + 12));
+			DestroyAnsiString((Std.NativeDiagnosticCode*)((nint)rootnode + 12));
 			delete(rootnode);
 		}
 	}
@@ -432,7 +432,7 @@ internal unsafe partial class Module1
 
 	/// <summary>
 	/// Same walk as the other tree destroyers, but this node type is larger: the stop flag sits at
-	/// +69 and the value at +12 is torn down by kjl instead of pot.
+	/// +69 and the value at +12 is torn down by kjl instead of DestroyAnsiString.
 	/// </summary>
 	internal static unsafe void DestroySvTree(Std.rq* e, Std.sv._Node* _Rootnode)
 	{
@@ -593,7 +593,7 @@ internal unsafe partial class Module1
 
 	internal static unsafe void DestroySsNodeValue(Std.tc* e, Std.ss._Node* _Ptr)
 	{
-		pot((Std.NativeDiagnosticCode*)((nint)_Ptr + 12));
+		DestroyAnsiString((Std.NativeDiagnosticCode*)((nint)_Ptr + 12));
 	}
 
 	internal static unsafe sbyte* GetStNodeIsNilFlag(Std.st._Node* _Pnode)
@@ -628,7 +628,7 @@ internal unsafe partial class Module1
 
 	internal static unsafe void DestroyStNodeValue(Std.te* e, Std.st._Node* _Ptr)
 	{
-		pot((Std.NativeDiagnosticCode*)((nint)_Ptr + 12));
+		DestroyAnsiString((Std.NativeDiagnosticCode*)((nint)_Ptr + 12));
 	}
 
 	internal static unsafe sbyte* GetSuNodeIsNilFlag(Std.su._Node* _Pnode)
@@ -663,7 +663,7 @@ internal unsafe partial class Module1
 
 	internal static unsafe void DestroySuNodeValue(Std.tg* e, Std.su._Node* _Ptr)
 	{
-		pot((Std.NativeDiagnosticCode*)((nint)_Ptr + 12));
+		DestroyAnsiString((Std.NativeDiagnosticCode*)((nint)_Ptr + 12));
 	}
 
 	internal static unsafe Std.NativeDiagnosticCode* CastRiToValue(Std.ri* _Val)
@@ -848,7 +848,7 @@ internal unsafe partial class Module1
 			DestroySwTree(e, (Std.sw._Node*)(*(int*)((nint)_Rootnode + 8)));
 			var rootnode = _Rootnode;
 			_Rootnode = (Std.sw._Node*)(*(int*)_Rootnode);
-			pot((Std.NativeDiagnosticCode*)((nint)rootnode + 12));
+			DestroyAnsiString((Std.NativeDiagnosticCode*)((nint)rootnode + 12));
 			delete(rootnode);
 		}
 	}
@@ -870,12 +870,12 @@ internal unsafe partial class Module1
 
 	internal static unsafe void DestroySwNodeValue(Std.tk* e, Std.sw._Node* _Ptr)
 	{
-		pot((Std.NativeDiagnosticCode*)((nint)_Ptr + 12));
+		DestroyAnsiString((Std.NativeDiagnosticCode*)((nint)_Ptr + 12));
 	}
 
 	internal static unsafe void DestroySfValue(Std.sf* e)
 	{
-		pot((Std.NativeDiagnosticCode*)e);
+		DestroyAnsiString((Std.NativeDiagnosticCode*)e);
 	}
 
 	/// <summary>
@@ -895,10 +895,10 @@ internal unsafe partial class Module1
 
 	internal static unsafe void AddSpecificationItem(Product2.usr.SpecificationNavigatorModel* e, Std.NativeDiagnosticCode* name, Std.NativeDiagnosticCode* parent, Std.NativeString* namePresentation, Std.NativeDiagnosticCode* type, Std.NativeDiagnosticCode* icon)
 	{
-		uint num = ppg(namePresentation);
-		string value = hxk(pov(icon), pow(icon));
-		string value2 = hxk(pov(type), pow(type));
-		char* ptr = ppf(namePresentation);
+		uint num = GetWideLength(namePresentation);
+		string value = AnsiRangeToString(GetAnsiBegin(icon), GetAnsiEnd(icon));
+		string value2 = AnsiRangeToString(GetAnsiBegin(type), GetAnsiEnd(type));
+		char* ptr = GetWideChars(namePresentation);
 		// The native length is unsigned, while the managed string constructor takes an int. Any
 		// length above int.MaxValue is rejected here rather than being wrapped into a negative
 		// count.
@@ -909,8 +909,8 @@ internal unsafe partial class Module1
 		// Copies exactly num characters, so the native text does not need a terminator. For
 		// example, num = 5 copies five chars starting at ptr.
 		string value3 = new string(ptr, 0, (int)num);
-		string value4 = hxk(pov(parent), pow(parent));
-		string value5 = hxk(pov(name), pow(name));
+		string value4 = AnsiRangeToString(GetAnsiBegin(parent), GetAnsiEnd(parent));
+		string value5 = AnsiRangeToString(GetAnsiBegin(name), GetAnsiEnd(name));
 		// The specification model keeps its wrapper handle at +80, whereas the electrical model
 		// keeps it at +44. Each offset must match its own native model.
 		IntPtr intPtr = new IntPtr(*(int*)((nint)e + 80));

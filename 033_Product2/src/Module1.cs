@@ -52,7 +52,7 @@ internal partial class Module1
     }
     internal static unsafe string ReadAnsiString(Std.NativeDiagnosticCode* _from_obj)
     {
-        return hxk(Module1.pov(_from_obj), Module1.pow(_from_obj));
+        return AnsiRangeToString(Module1.GetAnsiBegin(_from_obj), Module1.GetAnsiEnd(_from_obj));
     }
     internal static unsafe void FreeHeapBlock(Std.ad* _p)
     {
@@ -65,8 +65,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe string ReadWideString(Std.NativeString* _from_obj)
     {
-        var u = Module1.ppg(_from_obj);
-        var d = Module1.ppf(_from_obj);
+        var u = Module1.GetWideLength(_from_obj);
+        var d = Module1.GetWideChars(_from_obj);
         // The length is checked before the cast to int, because the String constructor takes an
         // int count.
         if (u > 2147483647u) { throw new global::System.ArgumentOutOfRangeException("Size of string exceeds INT_MAX."); }
@@ -107,7 +107,7 @@ internal partial class Module1
     }
     internal static unsafe void DestroyValue(Std.dy* _p)
     {
-        Module1.pot((Std.NativeDiagnosticCode*)_p);
+        Module1.DestroyAnsiString((Std.NativeDiagnosticCode*)_p);
         return;
     }
     internal static unsafe void ReleaseDz(Std.dz* _p)
@@ -236,7 +236,7 @@ internal partial class Module1
                 _pNext = (Std.ea._Node*)*(int*)_pNext;
                 Std.dy* _pTrav = (Std.dy*)((int)_Rootnode + 12);
                 // The stored value at offset 12 is destroyed before its node memory is released.
-                Module1.pot((Std.NativeDiagnosticCode*)_pTrav);
+                Module1.DestroyAnsiString((Std.NativeDiagnosticCode*)_pTrav);
                 Module1.delete((void*)_Rootnode);
                 _Rootnode = _pNext;
             }
@@ -248,7 +248,7 @@ internal partial class Module1
     internal static unsafe void DestroyNodeValue(Std.ec* _p, Std.ea._Node* _Ptr)
     {
         Std.dy* _pTrav = (Std.dy*)((int)_Ptr + 12);
-        Module1.pot((Std.NativeDiagnosticCode*)_pTrav);
+        Module1.DestroyAnsiString((Std.NativeDiagnosticCode*)_pTrav);
         return;
     }
     internal static unsafe void SwapBytes(sbyte* _Left, sbyte* _Right)
@@ -503,7 +503,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe string ReadWideStringAll(Std.NativeString* s)
     {
-        var d = Module1.ppf(s);
+        var d = Module1.GetWideChars(s);
         return new global::System.String(d);
     }
     [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -805,7 +805,7 @@ internal partial class Module1
         {
             if (((int)(_Ptr) != 0))
             {
-                Module1.por(_Ptr, _Val);
+                Module1.CopyConstructAnsiString(_Ptr, _Val);
             }
 
             _Resptr_1_ok = true;
@@ -831,7 +831,7 @@ internal partial class Module1
         {
             if (((int)(_Ptr) != 0))
             {
-                Module1.ppt(_Ptr, _Val);
+                Module1.CopyConstructWideString(_Ptr, _Val);
             }
 
             _Resptr_1_ok = true;

@@ -16,20 +16,20 @@ namespace Product2.ent
 
         internal static void _invalid_parameter_noinfo() { global::Module1._invalid_parameter_noinfo(); }
 
-        internal static sbyte* pov(Std.NativeDiagnosticCode* a1) { return global::Module1.pov(a1); }
+        internal static sbyte* GetAnsiBegin(Std.NativeDiagnosticCode* a1) { return global::Module1.GetAnsiBegin(a1); }
 
-        internal static void pot(Std.NativeDiagnosticCode* a1) { global::Module1.pot(a1); }
+        internal static void DestroyAnsiString(Std.NativeDiagnosticCode* a1) { global::Module1.DestroyAnsiString(a1); }
 
         internal static void pgs(void* a1) { global::Module1.pgs(a1); }
 
-        internal static void ppe(void* a1) { global::Module1.ppe(a1); }
+        internal static void DestroyBaseException(void* a1) { global::Module1.DestroyBaseException(a1); }
 
-        internal static void pqq(Std.NativeString* a1, Std.NativeString* a2) { global::Module1.pqq(a1, a2); }
+        internal static void AssignWideString(Std.NativeString* a1, Std.NativeString* a2) { global::Module1.AssignWideString(a1, a2); }
 
-        internal static void pqt(Std.NativeString* a1, Std.NativeString* a2) { global::Module1.pqt(a1, a2); }
+        internal static void AppendWideString(Std.NativeString* a1, Std.NativeString* a2) { global::Module1.AppendWideString(a1, a2); }
 
         [DllImport("Product2.Native.dll", EntryPoint = "pqt")]
-        internal static extern void pqt(Std.NativeString* a1, char* a2);
+        internal static extern void AppendWideString(Std.NativeString* a1, char* a2);
 
         internal static void oyp(ConsistencyCheckRequest* a1) { global::Module1.oyp(a1); }
 

@@ -50,41 +50,41 @@ internal static unsafe partial class Module1
     internal static extern int MultiByteToWideChar(uint codePage, uint flags, sbyte* multiByte, int count, char* wide, int wideCount);
 
     /// <summary>Copies the ANSI characters from begin up to end into a managed string.</summary>
-    internal static string hxk(sbyte* begin, sbyte* end)
+    internal static string AnsiRangeToString(sbyte* begin, sbyte* end)
     {
         return new string(begin, 0, (int)(end - begin));
     }
 
     internal static string ToManagedString(sbyte* begin, sbyte* end)
     {
-        return hxk(begin, end);
+        return AnsiRangeToString(begin, end);
     }
 
     internal static sbyte* GetBegin(Std.NativeDiagnosticCode* text)
     {
-        return pov(text);
+        return GetAnsiBegin(text);
     }
 
     internal static sbyte* GetEnd(Std.NativeDiagnosticCode* text)
     {
-        return pow(text);
+        return GetAnsiEnd(text);
     }
 
     internal static char* GetChars(Std.NativeString* text)
     {
-        return ppf(text);
+        return GetWideChars(text);
     }
 
     internal static uint GetLength(Std.NativeString* text)
     {
-        return ppg(text);
+        return GetWideLength(text);
     }
 
     [DllImport(NativeLibrary, EntryPoint = "pov")]
-    internal static extern sbyte* pov(Std.NativeDiagnosticCode* text);
+    internal static extern sbyte* GetAnsiBegin(Std.NativeDiagnosticCode* text);
 
     [DllImport(NativeLibrary, EntryPoint = "pow")]
-    internal static extern sbyte* pow(Std.NativeDiagnosticCode* text);
+    internal static extern sbyte* GetAnsiEnd(Std.NativeDiagnosticCode* text);
 
     [DllImport(NativeLibrary, EntryPoint = "AssignSdp3String")]
     internal static extern void AssignSdp3String(UserFramework2.SDP3String* a1, UserFramework2.SDP3String* a2);
@@ -420,19 +420,19 @@ internal static unsafe partial class Module1
     internal static extern void pgs(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "por")]
-    internal static extern void por(Std.NativeDiagnosticCode* a1, Std.NativeDiagnosticCode* a2);
+    internal static extern void CopyConstructAnsiString(Std.NativeDiagnosticCode* a1, Std.NativeDiagnosticCode* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "pot")]
-    internal static extern void pot(Std.NativeDiagnosticCode* a1);
+    internal static extern void DestroyAnsiString(Std.NativeDiagnosticCode* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ppe")]
-    internal static extern void ppe(void* a1);
+    internal static extern void DestroyBaseException(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ppf")]
-    internal static extern char* ppf(Std.NativeString* a1);
+    internal static extern char* GetWideChars(Std.NativeString* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ppg")]
-    internal static extern uint ppg(Std.NativeString* a1);
+    internal static extern uint GetWideLength(Std.NativeString* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ppj")]
     internal static extern void ppj(int a1, sbyte* a2, int a3);
@@ -442,19 +442,19 @@ internal static unsafe partial class Module1
     internal static extern bool pps(Std.NativeDiagnosticCode* a1, Std.NativeDiagnosticCode* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "ppt")]
-    internal static extern void ppt(Std.NativeString* a1, Std.NativeString* a2);
+    internal static extern void CopyConstructWideString(Std.NativeString* a1, Std.NativeString* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "ppw")]
-    internal static extern void ppw(Std.NativeDiagnosticCode* a1, Std.NativeDiagnosticCode* a2);
+    internal static extern void AssignAnsiString(Std.NativeDiagnosticCode* a1, Std.NativeDiagnosticCode* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "pqq")]
-    internal static extern void pqq(Std.NativeString* a1, Std.NativeString* a2);
+    internal static extern void AssignWideString(Std.NativeString* a1, Std.NativeString* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "pqt")]
-    internal static extern void pqt(Std.NativeString* a1, Std.NativeString* a2);
+    internal static extern void AppendWideString(Std.NativeString* a1, Std.NativeString* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "prf")]
-    internal static extern void prf(ctl.GenericDataType* a1, ctl.GenericDataType* a2);
+    internal static extern void CopyConstructGenericDataType(ctl.GenericDataType* a1, ctl.GenericDataType* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "RestoreRebuild")]
     internal static extern void RestoreRebuild(Product2.ent.Product* a1);

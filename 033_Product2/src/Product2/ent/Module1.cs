@@ -179,12 +179,12 @@ namespace Product2.ent
 
         internal static unsafe void DisposeSopsFileException(SopsFileOperationException* e)
         {
-            ppe((BaseException*)e);
+            DestroyBaseException((BaseException*)e);
         }
 
         internal static unsafe void DestructStdAhb(ahb* e)
         {
-            pot((NativeDiagnosticCode*)e);
+            DestroyAnsiString((NativeDiagnosticCode*)e);
         }
 
         internal static unsafe ushort* GetVariantFamilyCodePointer(VariantFamily* e)
@@ -245,7 +245,7 @@ namespace Product2.ent
                     // The stored value starts at +12 and is released before its node, while the
                     // node memory is still valid.
                     ahb* _Objptr = (ahb*)((IntPtr)_Rootnode + 12);
-                    pot((NativeDiagnosticCode*)_Objptr);
+                    DestroyAnsiString((NativeDiagnosticCode*)_Objptr);
                     delete(_Rootnode);
                     _Rootnode = _Node;
                 } while (0U == *(byte*)((IntPtr)_Node + 45));
@@ -300,7 +300,7 @@ namespace Product2.ent
         internal static unsafe void DestroyStdAhfNodeValue(ahf* e, ahe._Node* _Ptr)
         {
             ahb* _Objptr = (ahb*)((IntPtr)_Ptr + 12);
-            pot((NativeDiagnosticCode*)_Objptr);
+            DestroyAnsiString((NativeDiagnosticCode*)_Objptr);
         }
 
         internal static NativeDiagnosticCode* GetProductIoStatusBuffer(ProductIO* e)
@@ -323,7 +323,7 @@ namespace Product2.ent
 
         internal static unsafe void DisposeFailedToCreateDiscreteValueException(FailedToCreateDiscreteValueException* e)
         {
-            ppe((BaseException*)e);
+            DestroyBaseException((BaseException*)e);
         }
 
         internal static NativeDiagnosticCode* GetWriteProdSpecRequestBuffer(WriteProdSpecRequest* e)
@@ -667,12 +667,12 @@ namespace Product2.ent
         internal static unsafe SDP3String* AssignSdp3StringFromBuffer(SDP3String* e, NativeString* other)
         {
             NativeString* szPtr = (NativeString*)((IntPtr)e + 4);
-            pqq(szPtr, other);
+            AssignWideString(szPtr, other);
             return e;
         }
 
         /// <summary>
-        /// Self-assignment is skipped, so pqq is never given the same buffer as source and target.
+        /// Self-assignment is skipped, so AssignWideString is never given the same buffer as source and target.
         /// Returns e either way, so calls can be chained.
         /// </summary>
         internal static unsafe SDP3String* AssignSdp3String(SDP3String* e, SDP3String* other)
@@ -681,7 +681,7 @@ namespace Product2.ent
             {
                 NativeString* szPtr1 = (NativeString*)((IntPtr)e + 4);
                 NativeString* szPtr2 = (NativeString*)((IntPtr)other + 4);
-                pqq(szPtr1, szPtr2);
+                AssignWideString(szPtr1, szPtr2);
             }
             return e;
         }
@@ -693,14 +693,14 @@ namespace Product2.ent
         internal static unsafe SDP3String* AppendSdp3StringBuffer(SDP3String* e, NativeString* other)
         {
             NativeString* szPtr = (NativeString*)((IntPtr)e + 4);
-            pqt(szPtr, other);
+            AppendWideString(szPtr, other);
             return e;
         }
 
         internal static unsafe SDP3String* AppendSdp3StringChars(SDP3String* e, char* other)
         {
             NativeString* szPtr = (NativeString*)((IntPtr)e + 4);
-            pqt(szPtr, other);
+            AppendWideString(szPtr, other);
             return e;
         }
 
@@ -712,7 +712,7 @@ namespace Product2.ent
         {
             NativeString* szPtr1 = (NativeString*)((IntPtr)e + 4);
             NativeString* szPtr2 = (NativeString*)((IntPtr)other + 4);
-            pqt(szPtr1, szPtr2);
+            AppendWideString(szPtr1, szPtr2);
             return e;
         }
 
@@ -752,7 +752,7 @@ namespace Product2.ent
 
         internal static unsafe void DisposeWorkspaceNameIs(WorkspaceNameIs* e)
         {
-            pot((NativeDiagnosticCode*)e);
+            DestroyAnsiString((NativeDiagnosticCode*)e);
         }
 
         internal static unsafe IPresenter* GetServicePresenter(Service* e)
@@ -867,7 +867,7 @@ namespace Product2.ent
 
         internal static unsafe void DestroyStdAiqValue(aiq* e)
         {
-            pot((NativeDiagnosticCode*)e);
+            DestroyAnsiString((NativeDiagnosticCode*)e);
         }
 
         /// <summary>
@@ -999,7 +999,7 @@ namespace Product2.ent
         internal static unsafe void DestroyStdAjgNodeValue(ajg* e, aje._Node* _Ptr)
         {
             aiq* value = (aiq*)((IntPtr)_Ptr + 12);
-            pot((NativeDiagnosticCode*)value);
+            DestroyAnsiString((NativeDiagnosticCode*)value);
         }
 
         /// <summary>
@@ -1062,7 +1062,7 @@ namespace Product2.ent
                 DestroyStdAinTree(e, *(ajd._Node**)((IntPtr)_Node + 8));
                 // Read the left link first; _Rootnode is deleted two lines below.
                 _Node = *(ajd._Node**)((IntPtr)_Node + 0);
-                // The value at +12 goes through pgs, not pot as in the other tree walks.
+                // The value at +12 goes through pgs, not DestroyAnsiString as in the other tree walks.
                 pgs((ais*)((IntPtr)_Rootnode + 12));
                 delete(_Rootnode);
                 _Rootnode = _Node;
@@ -1078,7 +1078,7 @@ namespace Product2.ent
         }
 
         /// <summary>
-        /// Same walk again, with the sentinel flag at +49 and the value at +12 released through pot
+        /// Same walk again, with the sentinel flag at +49 and the value at +12 released through DestroyAnsiString
         /// before its node is deleted.
         /// </summary>
         internal static unsafe void DestroyStdAimTree(aim* e, aje._Node* _Rootnode)
@@ -1092,7 +1092,7 @@ namespace Product2.ent
                 // Left link at +0, read before the node is freed.
                 _Node = *(aje._Node**)_Node;
                 aiq* value = (aiq*)((IntPtr)_Rootnode + 12);
-                pot((NativeDiagnosticCode*)value);
+                DestroyAnsiString((NativeDiagnosticCode*)value);
                 delete(_Rootnode);
                 _Rootnode = _Node;
             } while (*(sbyte*)((IntPtr)_Node + 49) == 0);
@@ -1219,7 +1219,7 @@ namespace Product2.ent
                         string str = strArray[3];
                         // Ordinal, case-sensitive comparison against the native name converted to
                         // a managed string. The conversion runs again on every candidate.
-                        if (str == new string(pov(name)))
+                        if (str == new string(GetAnsiBegin(name)))
                             return contentControl1;
                     }
                 }
@@ -1250,7 +1250,7 @@ namespace Product2.ent
           object current)
         {
             System.Windows.Controls.ContentControl contentControl = current as System.Windows.Controls.ContentControl;
-            if (null != (object)contentControl && contentControl.Name != (string)null && contentControl.Name == new string(pov(name)))
+            if (null != (object)contentControl && contentControl.Name != (string)null && contentControl.Name == new string(GetAnsiBegin(name)))
                 return contentControl;
             // Children are searched even when the current object is a ContentControl that did not
             // match.
