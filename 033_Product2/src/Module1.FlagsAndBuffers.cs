@@ -496,8 +496,8 @@ internal partial class Module1
   internal static unsafe void DeleteTreeNode(Std.aaq* e, Std.aao._Node* _Ptr, uint __unnamed001) { delete(_Ptr); }
 
   /// <summary>
-  /// Allocates a 68-byte request and constructs it through nlr with 1000. If the allocation returns
-  /// null, a null request is still passed to mfb. If nlr throws, the raw block is freed and mfb is
+  /// Allocates a 68-byte request and constructs it through ConstructTimeDelayRequest with 1000. If the allocation returns
+  /// null, a null request is still passed to mfb. If ConstructTimeDelayRequest throws, the raw block is freed and mfb is
   /// not called.
   /// </summary>
   internal static unsafe void CreateTimeDelayRequest(Product2.ent.VehicleStatusRequestHandler* e)
@@ -508,7 +508,7 @@ internal partial class Module1
     try
     {
       if (ptr1 != null)
-        delayRequestPtr = nlr(ptr1, 1000);
+        delayRequestPtr = ConstructTimeDelayRequest(ptr1, 1000);
       else
         delayRequestPtr = (Product2.ent.TimeDelayRequest*) 0;
       constructed = true;

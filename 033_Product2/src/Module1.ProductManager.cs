@@ -15,13 +15,13 @@ internal partial class Module1
             Product2.ent.ProductMgr* allocated = (Product2.ent.ProductMgr*)@new(0xBCu);
             bool constructed = false;
             Product2.ent.ProductMgr* created = null;
-            // constructed only turns true once ktt has returned. If the constructor throws, the
+            // constructed only turns true once ConstructProductMgr has returned. If the constructor throws, the
             // finally block frees the raw block, so no memory is held by a half-built manager.
             try
             {
                 if (allocated != null)
                 {
-                    created = ktt(allocated);
+                    created = ConstructProductMgr(allocated);
                 }
                 constructed = true;
             }
@@ -157,9 +157,9 @@ internal partial class Module1
                 {
                     // The constructor gets a value that msy derives from the object at offset
                     // 0x14, so that object must already be set before the first call.
-                    created = muf(allocated, msy(*(int*)((int)manager + 0x14u)));
+                    created = ConstructExternalProductRebuild(allocated, msy(*(int*)((int)manager + 0x14u)));
                 }
-                // If muf throws, constructed stays false and the finally block frees the block;
+                // If ConstructExternalProductRebuild throws, constructed stays false and the finally block frees the block;
                 // offset 0x54 is then left unchanged.
                 constructed = true;
             }

@@ -7,7 +7,7 @@ using Ixrano.Sdp.UserFramework;
 internal static partial class Module1
 {
     /// <summary>
-    /// Allocates a 112-byte native model and builds it through jmb. If jmb throws, flag stays false
+    /// Allocates a 112-byte native model and builds it through ConstructGuidedProgramRebuildModel. If ConstructGuidedProgramRebuildModel throws, flag stays false
     /// and the finally block frees the raw allocation, so a failed construction does not leak it.
     /// </summary>
     internal static unsafe UserFramework2.IReceiver* CreateGuidedProgramRebuildReceiver(Product2.usr.GuidedProgramRebuildPresenter* presenter, IModelWrapper modelWrapper)
@@ -21,7 +21,7 @@ internal static partial class Module1
             {
                 // Reaching this assignment means construction finished, so ownership of ptr passes
                 // to the returned model and the finally block must not delete it.
-                result = jmb(ptr, ((UserFramework2.IPresenter*)presenter), modelWrapper);
+                result = ConstructGuidedProgramRebuildModel(ptr, ((UserFramework2.IPresenter*)presenter), modelWrapper);
                 flag = true;
             }
             else
@@ -34,7 +34,7 @@ internal static partial class Module1
         }
         finally
         {
-            // flag is false only when jmb threw before returning, which is the one path where the
+            // flag is false only when ConstructGuidedProgramRebuildModel threw before returning, which is the one path where the
             // partially built memory is still owned here.
             if (!flag)
             {

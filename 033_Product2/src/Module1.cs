@@ -293,7 +293,7 @@ internal partial class Module1
         {
             if (((int)(_Resptr_1) != 0))
             {
-                _ret = Module1.iac(_Resptr_1, (UserFramework2.IPresenter*)_p, modelWrapper);
+                _ret = Module1.ConstructSopsUtilityModel(_Resptr_1, (UserFramework2.IPresenter*)_p, modelWrapper);
             }
 
             // Reaching this line marks construction as successful, so the finally block keeps the
@@ -478,7 +478,7 @@ internal partial class Module1
         {
             if (((int)(_Resptr_1) != 0))
             {
-                _ret = Module1.iao(_Resptr_1, (UserFramework2.IPresenter*)_p, modelWrapper);
+                _ret = Module1.ConstructViewEmissionDTCModel(_Resptr_1, (UserFramework2.IPresenter*)_p, modelWrapper);
             }
 
             _Resptr_1_ok = true;
@@ -869,7 +869,7 @@ internal partial class Module1
         {
             if (((int)(_Resptr_1) != 0))
             {
-                _ret = Module1.idj(_Resptr_1, (UserFramework2.IPresenter*)_p, modelWrapper);
+                _ret = Module1.ConstructProductCreationModel(_Resptr_1, (UserFramework2.IPresenter*)_p, modelWrapper);
             }
 
             _Resptr_1_ok = true;
@@ -918,7 +918,7 @@ internal partial class Module1
         {
             if (((int)(_Resptr_1) != 0))
             {
-                _ret = Module1.igc(_Resptr_1, (UserFramework2.IPresenter*)_p, wrapper);
+                _ret = Module1.ConstructGenericDlgModel(_Resptr_1, (UserFramework2.IPresenter*)_p, wrapper);
             }
 
             _Resptr_1_ok = true;
@@ -955,7 +955,7 @@ internal partial class Module1
         {
             if (((int)(_Resptr_1) != 0))
             {
-                _ret = Module1.igw(_Resptr_1, (UserFramework2.IPresenter*)_p, modelWrapper);
+                _ret = Module1.ConstructNavigationPathModel(_Resptr_1, (UserFramework2.IPresenter*)_p, modelWrapper);
             }
 
             _Resptr_1_ok = true;
@@ -992,7 +992,7 @@ internal partial class Module1
         {
             if (((int)(_Resptr_1) != 0))
             {
-                _ret = Module1.ihq(_Resptr_1, (UserFramework2.IPresenter*)_p, modelWrapper);
+                _ret = Module1.ConstructSpecificationNavigationPathModel(_Resptr_1, (UserFramework2.IPresenter*)_p, modelWrapper);
             }
 
             _Resptr_1_ok = true;

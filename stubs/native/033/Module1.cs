@@ -105,16 +105,16 @@ internal static unsafe partial class Module1
     internal static extern void hzu(Std.dv.const_iterator* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "iac")]
-    internal static extern Product2.usr.SopsUtilityModel* iac(void* a1, UserFramework2.IPresenter* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern Product2.usr.SopsUtilityModel* ConstructSopsUtilityModel(void* a1, UserFramework2.IPresenter* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "iao")]
-    internal static extern Product2.usr.ViewEmissionDTCModel* iao(Product2.usr.ViewEmissionDTCModel* a1, UserFramework2.IPresenter* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern Product2.usr.ViewEmissionDTCModel* ConstructViewEmissionDTCModel(Product2.usr.ViewEmissionDTCModel* a1, UserFramework2.IPresenter* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "ice")]
     internal static extern void ice(Std.NativeValueBlock* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "idj")]
-    internal static extern Product2.usr.ProductCreationModel* idj(Product2.usr.ProductCreationModel* a1, UserFramework2.IPresenter* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern Product2.usr.ProductCreationModel* ConstructProductCreationModel(Product2.usr.ProductCreationModel* a1, UserFramework2.IPresenter* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "idn")]
     internal static extern void idn(Product2.usr.ProductCreationModel* a1, Std.NativeDiagnosticCode* a2);
@@ -129,13 +129,13 @@ internal static unsafe partial class Module1
     internal static extern void ifr(Std.NativeValueBlock* a1, Std.NativeValueBlock.bu a2, Std.NativeValueBlock.bu a3, Std.NativeValueBlock.bu a4, Std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "igc")]
-    internal static extern Product2.usr.GenericDlgModel* igc(Product2.usr.GenericDlgModel* a1, UserFramework2.IPresenter* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern Product2.usr.GenericDlgModel* ConstructGenericDlgModel(Product2.usr.GenericDlgModel* a1, UserFramework2.IPresenter* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "igw")]
-    internal static extern Product2.usr.NavigationPathModel* igw(void* a1, UserFramework2.IPresenter* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern Product2.usr.NavigationPathModel* ConstructNavigationPathModel(void* a1, UserFramework2.IPresenter* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "ihq")]
-    internal static extern Product2.usr.SpecificationNavigationPathModel* ihq(void* a1, UserFramework2.IPresenter* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern Product2.usr.SpecificationNavigationPathModel* ConstructSpecificationNavigationPathModel(void* a1, UserFramework2.IPresenter* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "ijf")]
     internal static extern void ijf(void* a1);
@@ -156,7 +156,7 @@ internal static unsafe partial class Module1
     internal static extern void jcx(void* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "jmb")]
-    internal static extern Product2.usr.GuidedProgramRebuildModel* jmb(Product2.usr.GuidedProgramRebuildModel* a1, UserFramework2.IPresenter* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
+    internal static extern Product2.usr.GuidedProgramRebuildModel* ConstructGuidedProgramRebuildModel(Product2.usr.GuidedProgramRebuildModel* a1, UserFramework2.IPresenter* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "jqe")]
     internal static extern void jqe(Std.NativeRecord* a1, Std.NativeRecord.fa a2, Std.NativeRecord.fa a3, Std.NativeRecord.fa a4, Std.forward_iterator_tag a5);
@@ -243,7 +243,7 @@ internal static unsafe partial class Module1
     internal static extern Product2.ProductFactory* ktf();
 
     [DllImport(NativeLibrary, EntryPoint = "ktt")]
-    internal static extern Product2.ent.ProductMgr* ktt(Product2.ent.ProductMgr* a1);
+    internal static extern Product2.ent.ProductMgr* ConstructProductMgr(Product2.ent.ProductMgr* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "kwx")]
     internal static extern void kwx(Std.sd* a1, Std.sd.se a2, Std.sd.se a3, Std.sd.se a4, Std.forward_iterator_tag a5);
@@ -357,7 +357,7 @@ internal static unsafe partial class Module1
     internal static extern Std.tu* mtd(int a1, Std.NativeDiagnosticCode* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "muf")]
-    internal static extern Product2.ent.ExternalProductRebuild* muf(Product2.ent.ExternalProductRebuild* a1, int a2);
+    internal static extern Product2.ent.ExternalProductRebuild* ConstructExternalProductRebuild(Product2.ent.ExternalProductRebuild* a1, int a2);
 
     [DllImport(NativeLibrary, EntryPoint = "ndd")]
     internal static extern void ndd(Product2.ent.PhysicalProduct* a1);
@@ -399,7 +399,7 @@ internal static unsafe partial class Module1
     internal static extern void nla(int a1, Product2.ent.IProductRequestListener* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "nlr")]
-    internal static extern Product2.ent.TimeDelayRequest* nlr(Product2.ent.TimeDelayRequest* a1, int a2);
+    internal static extern Product2.ent.TimeDelayRequest* ConstructTimeDelayRequest(Product2.ent.TimeDelayRequest* a1, int a2);
 
     [DllImport(NativeLibrary, EntryPoint = "nqt")]
     internal static extern void nqt(Product2.ent.ReadProdSpecRequest* a1);
