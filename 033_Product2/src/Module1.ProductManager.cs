@@ -136,7 +136,7 @@ internal partial class Module1
     }
     internal static unsafe rfw.PLC* FindPlc(Product2.ent.ProductMgr* manager, Std.NativeDiagnosticCode* name)
     {
-        return mta(*(int*)((int)manager + 0x14u), name);
+        return FindPlcByName(*(int*)((int)manager + 0x14u), name);
     }
     internal static unsafe Std.jx* GetProductStrings(Product2.ent.ProductMgr* manager)
     {
@@ -361,8 +361,8 @@ internal partial class Module1
     internal static unsafe void SetBothSops(Product2.ent.Product* product, sops.ISops* sops)
     {
         // Primary is set first, then secondary, both to the same object.
-        laz(product, Product2.ent.ProductSpecification.SopsHolder.T_PRIMARY, sops);
-        laz(product, Product2.ent.ProductSpecification.SopsHolder.T_SECONDARY, sops);
+        SetSopsForHolder(product, Product2.ent.ProductSpecification.SopsHolder.T_PRIMARY, sops);
+        SetSopsForHolder(product, Product2.ent.ProductSpecification.SopsHolder.T_SECONDARY, sops);
     }
     [System.Runtime.CompilerServices.SpecialNameAttribute]
     internal static unsafe Std.dq* Assign(Std.dq* target, Std.dq* source)
@@ -384,8 +384,8 @@ internal partial class Module1
     }
     internal static unsafe Product2.IECUSystem* GetEcuSystem(Product2.ent.Product* product, int index)
     {
-        // lbr returns the native ECU system, which is handed out through the interface type.
-        Product2.ent.ECUSystem* ecuSystem = lbr(product, index);
+        // GetEcuSystemAt returns the native ECU system, which is handed out through the interface type.
+        Product2.ent.ECUSystem* ecuSystem = GetEcuSystemAt(product, index);
         return (Product2.IECUSystem*)ecuSystem;
     }
     internal static unsafe Std.od* GetErrorList(Product2.ent.Product* product)
@@ -411,17 +411,17 @@ internal partial class Module1
     internal static unsafe bool IsSopsValid(Product2.ent.Product* product, sops.ISops* sops, Product2.ent.ProductSpecification.SopsHolder primOrSec, Product2.ent.ProductSpecification.SopsContent headerOrComplete)
     {
         // The ECU used for the check depends on which holder, primary or secondary, is asked for.
-        Diagnostics2.IECU* ecu = lce(product, primOrSec);
+        Diagnostics2.IECU* ecu = GetEcuForHolder(product, primOrSec);
         return neu(*(Product2.ent.ProductSpecification**)((int)product + 8), sops, ecu, headerOrComplete);
     }
     internal static unsafe bool ValidateSops(Product2.ent.Product* product, Product2.ent.ProductSpecification.SopsHolder primOrSec, sops.ISops* sops)
     {
-        Diagnostics2.IECU* ecu = lce(product, primOrSec);
+        Diagnostics2.IECU* ecu = GetEcuForHolder(product, primOrSec);
         return nev(*(Product2.ent.ProductSpecification**)((int)product + 8), ecu, sops);
     }
     internal static unsafe bool IsHolderValid(Product2.ent.Product* product, Product2.ent.ProductSpecification.SopsHolder primOrSec)
     {
-        Diagnostics2.IECU* ecu = lce(product, primOrSec);
+        Diagnostics2.IECU* ecu = GetEcuForHolder(product, primOrSec);
         return nex(*(Product2.ent.ProductSpecification**)((int)product + 8), ecu);
     }
     internal static unsafe void SetServerNotContactable(Product2.ent.Product* product, bool serverNotContactable)
@@ -458,7 +458,7 @@ internal partial class Module1
     }
     internal static unsafe sops.ISops* GetSopsFromFile(Product2.ent.Product* product, Std.NativeDiagnosticCode* filename)
     {
-        return neg(*(Product2.ent.ProductSpecification**)((int)product + 8), filename);
+        return LoadSopsFromFile(*(Product2.ent.ProductSpecification**)((int)product + 8), filename);
     }
     internal static unsafe void SaveSopsToFile(Product2.ent.Product* product, Std.NativeDiagnosticCode* filename)
     {

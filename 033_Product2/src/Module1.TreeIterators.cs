@@ -941,12 +941,12 @@ internal unsafe partial class Module1
 
 	internal static unsafe Product2.IUSProduct* GetUsProduct(Product2.ProductFactory* e)
 	{
-		return (Product2.IUSProduct*)hxz();
+		return (Product2.IUSProduct*)GetUsProductInstance();
 	}
 
 	internal static unsafe Product2.ProductFactory* getProductFactory()
 	{
-		return ktf();
+		return GetProductFactoryInstance();
 	}
 
 	/// <summary>
@@ -955,6 +955,6 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static unsafe UserFramework2.IUSFactory* getIUSFactory()
 	{
-		return (UserFramework2.IUSFactory*)ktf();
+		return (UserFramework2.IUSFactory*)GetProductFactoryInstance();
 	}
 }

@@ -96,7 +96,7 @@ internal static unsafe partial class Module1
     internal static extern Std.NativeDiagnosticCode* GetTypeDescription(Product2.ent.ProductType* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "hxz")]
-    internal static extern void* hxz();
+    internal static extern void* GetUsProductInstance();
 
     [DllImport(NativeLibrary, EntryPoint = "hzt")]
     internal static extern void hzt(Std.dv.const_iterator* a1);
@@ -240,7 +240,7 @@ internal static unsafe partial class Module1
     internal static extern void kqz(Std.bp* a1, Std.bp.bq a2, Std.bp.bq a3, Std.bp.bq a4, Std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "ktf")]
-    internal static extern Product2.ProductFactory* ktf();
+    internal static extern Product2.ProductFactory* GetProductFactoryInstance();
 
     [DllImport(NativeLibrary, EntryPoint = "ktt")]
     internal static extern Product2.ent.ProductMgr* ConstructProductMgr(Product2.ent.ProductMgr* a1);
@@ -249,19 +249,19 @@ internal static unsafe partial class Module1
     internal static extern void kwx(Std.sd* a1, Std.sd.se a2, Std.sd.se a3, Std.sd.se a4, Std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "laz")]
-    internal static extern void laz(Product2.ent.Product* a1, Product2.ent.ProductSpecification.SopsHolder a2, sops.ISops* a3);
+    internal static extern void SetSopsForHolder(Product2.ent.Product* a1, Product2.ent.ProductSpecification.SopsHolder a2, sops.ISops* a3);
 
     [DllImport(NativeLibrary, EntryPoint = "lbm")]
     internal static extern void lbm(Product2.ent.Product* a1, Std.uw* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "lbr")]
-    internal static extern Product2.ent.ECUSystem* lbr(Product2.ent.Product* a1, int a2);
+    internal static extern Product2.ent.ECUSystem* GetEcuSystemAt(Product2.ent.Product* a1, int a2);
 
     [DllImport(NativeLibrary, EntryPoint = "lcb")]
     internal static extern void lcb(Product2.ent.Product* a1, Std.yo* a2, bool a3);
 
     [DllImport(NativeLibrary, EntryPoint = "lce")]
-    internal static extern Diagnostics2.IECU* lce(Product2.ent.Product* a1, Product2.ent.ProductSpecification.SopsHolder a2);
+    internal static extern Diagnostics2.IECU* GetEcuForHolder(Product2.ent.Product* a1, Product2.ent.ProductSpecification.SopsHolder a2);
 
     [DllImport(NativeLibrary, EntryPoint = "lcq")]
     [return: MarshalAs(UnmanagedType.U1)]
@@ -351,7 +351,7 @@ internal static unsafe partial class Module1
     internal static extern int msy(int a1);
 
     [DllImport(NativeLibrary, EntryPoint = "mta")]
-    internal static extern rfw.PLC* mta(int a1, Std.NativeDiagnosticCode* a2);
+    internal static extern rfw.PLC* FindPlcByName(int a1, Std.NativeDiagnosticCode* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "mtd")]
     internal static extern Std.tu* mtd(int a1, Std.NativeDiagnosticCode* a2);
@@ -372,7 +372,7 @@ internal static unsafe partial class Module1
     internal static extern void nee(Product2.ent.ProductSpecification* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "neg")]
-    internal static extern sops.ISops* neg(Product2.ent.ProductSpecification* a1, Std.NativeDiagnosticCode* a2);
+    internal static extern sops.ISops* LoadSopsFromFile(Product2.ent.ProductSpecification* a1, Std.NativeDiagnosticCode* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "neo")]
     internal static extern sops.ISops* neo(Product2.ent.ProductSpecification* a1);
@@ -463,7 +463,7 @@ internal static unsafe partial class Module1
     internal static extern int GetRebuildVersion(Product2.ent.Product* a1, sops.ISops* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "lgl")]
-    internal static extern int lgl(Product2.ent.Product* a1);
+    internal static extern int CheckIfProductIsTheSame(Product2.ent.Product* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "UpdateLocalRebuildSpecification")]
     internal static extern void UpdateLocalRebuildSpecification(Product2.ent.Product* product);

@@ -66,7 +66,7 @@ namespace Ixrano.Sdp.ProductWrapper.Enterprise
 
 		public virtual unsafe int CheckIfProductIsTheSame()
 		{
-			return global::Module1.lgl(this._product);
+			return global::Module1.CheckIfProductIsTheSame(this._product);
 		}
 
 		protected virtual void Dispose(bool e)
