@@ -195,12 +195,12 @@ internal partial class Module1
     }
     internal static unsafe Std.dv.const_iterator* IncrementIterator(Std.dv.const_iterator* _from_obj)
     {
-        Module1.hzu(_from_obj);
+        Module1.IncrementConstIterator(_from_obj);
         return _from_obj;
     }
     internal static unsafe Std.dv.const_iterator* DecrementIterator(Std.dv.const_iterator* _from_obj)
     {
-        Module1.hzt(_from_obj);
+        Module1.DecrementConstIterator(_from_obj);
         return _from_obj;
     }
     /// <summary>

@@ -99,10 +99,10 @@ internal static unsafe partial class Module1
     internal static extern void* GetUsProductInstance();
 
     [DllImport(NativeLibrary, EntryPoint = "hzt")]
-    internal static extern void hzt(Std.dv.const_iterator* a1);
+    internal static extern void DecrementConstIterator(Std.dv.const_iterator* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "hzu")]
-    internal static extern void hzu(Std.dv.const_iterator* a1);
+    internal static extern void IncrementConstIterator(Std.dv.const_iterator* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "iac")]
     internal static extern Product2.usr.SopsUtilityModel* ConstructSopsUtilityModel(void* a1, UserFramework2.IPresenter* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
