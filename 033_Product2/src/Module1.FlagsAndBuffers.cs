@@ -12,13 +12,13 @@ internal partial class Module1
   }
 
   /// <summary>
-  /// The default forward_iterator_tag only picks the overload of lun that takes a range of forward
+  /// The default forward_iterator_tag only picks the overload of InsertForwardRange that takes a range of forward
   /// iterators. The tag carries no data.
   /// </summary>
   internal static unsafe void InsertRangeAt(Std.zd* e, Std.zd.ze _Where, Std.zd.ze _First, Std.zd.ze _Last)
   {
     Std.forward_iterator_tag p;
-    Module1.lun(e, _Where, _First, _Last, p);
+    Module1.InsertForwardRange(e, _Where, _First, _Last, p);
   }
 
   /// <summary>
@@ -834,7 +834,7 @@ internal partial class Module1
   internal static unsafe void DeleteAcdNode(Std.ace* e, Std.acd._Node* _Ptr, uint __unnamed001) { delete(_Ptr); }
 
   /// <summary>
-  /// As with InsertRangeAt, the tag value only selects the forward iterator overload of mmu.
+  /// As with InsertRangeAt, the tag value only selects the forward iterator overload of InsertForwardRange.
   /// </summary>
   internal static unsafe void InsertAbuRange(
     Std.abu* e,
@@ -843,7 +843,7 @@ internal partial class Module1
     Std.abu.abv _Last)
   {
     Std.forward_iterator_tag p;
-    Module1.mmu(e, _Where, _First, _Last, p);
+    Module1.InsertForwardRange(e, _Where, _First, _Last, p);
   }
 
   /// <summary>

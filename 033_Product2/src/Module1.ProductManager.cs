@@ -323,7 +323,7 @@ internal partial class Module1
         // The tag only picks the forward-iterator overload of the range insert; its value carries
         // no data.
         Std.forward_iterator_tag tag = default(Std.forward_iterator_tag);
-        kwx(list, _Where, _First, _Last, tag);
+        InsertForwardRange(list, _Where, _First, _Last, tag);
     }
     internal static unsafe void ResetProduct(Product2.ent.Product* product)
     {

@@ -140,13 +140,13 @@ internal static partial class Module1
     }
 
     /// <summary>
-    /// Forwards a range insert to jqe. The default forward_iterator_tag selects the multi-pass
+    /// Forwards a range insert to InsertForwardRange. The default forward_iterator_tag selects the multi-pass
     /// overload, which may walk First..Last more than once.
     /// </summary>
     internal static unsafe void AssignRange(Std.NativeRecord* self, Std.NativeRecord.fa _Where, Std.NativeRecord.fa _First, Std.NativeRecord.fa _Last)
     {
         Std.forward_iterator_tag _Category = default(Std.forward_iterator_tag);
-        jqe(self, _Where, _First, _Last, _Category);
+        InsertForwardRange(self, _Where, _First, _Last, _Category);
     }
 
     internal static unsafe IModelWrapper CreateSpaModelWrapper(Product2.usr.SPAPresenter* presenter)
@@ -1058,24 +1058,24 @@ internal static partial class Module1
     }
 
     /// <summary>
-    /// The default forward_iterator_tag selects kbd's multi-pass range insert.
+    /// The default forward_iterator_tag selects InsertForwardRange's multi-pass range insert.
     /// </summary>
     internal static unsafe void AssignRangeOo(Std.oo* self, Std.oo.op _Where, Std.oo.op _First, Std.oo.op _Last)
     {
         Std.forward_iterator_tag _Category = default(Std.forward_iterator_tag);
-        kbd(self, _Where, _First, _Last, _Category);
+        InsertForwardRange(self, _Where, _First, _Last, _Category);
     }
 
     internal static unsafe void AssignRangeOa(Std.oa* self, Std.oa.ob _Where, Std.oa.ob _First, Std.oa.ob _Last)
     {
         Std.forward_iterator_tag _Category = default(Std.forward_iterator_tag);
-        kbe(self, _Where, _First, _Last, _Category);
+        InsertForwardRange(self, _Where, _First, _Last, _Category);
     }
 
     internal static unsafe void AssignRangeOd(Std.od* self, Std.od.oe _Where, Std.od.oe _First, Std.od.oe _Last)
     {
         Std.forward_iterator_tag _Category = default(Std.forward_iterator_tag);
-        kbg(self, _Where, _First, _Last, _Category);
+        InsertForwardRange(self, _Where, _First, _Last, _Category);
     }
 
     internal static unsafe IModelWrapper CreateFunctionalNavigatorModelWrapper(Product2.usr.FunctionalNavigatorPresenter* presenter)

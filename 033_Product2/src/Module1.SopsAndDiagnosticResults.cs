@@ -209,7 +209,7 @@ internal partial class Module1
 	internal static unsafe void SpliceRange(Std.acl* e, Std.acl.acm _Where, Std.acl.acm _First, Std.acl.acm _Last)
 	{
 		Std.forward_iterator_tag tag = default(Std.forward_iterator_tag);
-		mrk(e, _Where, _First, _Last, tag);
+		InsertForwardRange(e, _Where, _First, _Last, tag);
 	}
 
 	internal static unsafe void HandleImmobiliserStatus(Product2.ent.ImmobiliserStatusHandler* e, Std.bp* requests)
@@ -527,7 +527,7 @@ internal partial class Module1
 	internal static unsafe void SpliceMfRange(Std.mf* e, Std.mf.mg _Where, Std.mf.mg _First, Std.mf.mg _Last)
 	{
 		Std.forward_iterator_tag tag = default(Std.forward_iterator_tag);
-		njn(e, _Where, _First, _Last, tag);
+		InsertForwardRange(e, _Where, _First, _Last, tag);
 	}
 
 	internal static unsafe void CleanUpProductEnterpriseException(Product2.ent.ProductEnterpriseException* e)

@@ -880,12 +880,12 @@ internal unsafe partial class Module1
 
 	/// <summary>
 	/// Inserts the range [_First, _Last) before _Where. The forward-iterator tag selects the
-	/// overload of kqz that is called.
+	/// overload of InsertForwardRange that is called.
 	/// </summary>
 	internal static unsafe void InsertRangeAtPosition(Std.bp* e, Std.bp.bq _Where, Std.bp.bq _First, Std.bp.bq _Last)
 	{
 		Std.forward_iterator_tag _Tag = default(Std.forward_iterator_tag);
-		kqz(e, _Where, _First, _Last, _Tag);
+		InsertForwardRange(e, _Where, _First, _Last, _Tag);
 	}
 
 	internal static unsafe IModelWrapper CreateElectricalNavigatorWrapper(Product2.usr.ElectricalNavigatorPresenter* e)

@@ -854,7 +854,7 @@ internal partial class Module1
     internal static unsafe void InsertRangeAt(Std.NativeValueBlock* _p, Std.NativeValueBlock.bu _Where, Std.NativeValueBlock.bu _First, Std.NativeValueBlock.bu _Last)
     {
         Std.forward_iterator_tag _Iter_cat = default(Std.forward_iterator_tag);
-        Module1.ifr(_p, _Where, _First, _Last, _Iter_cat);
+        Module1.InsertForwardRange(_p, _Where, _First, _Last, _Iter_cat);
     }
     /// <summary>
     /// Allocates a 104-byte model. This covers offsets 96 (wrapper handle) and 100 (editable flag),

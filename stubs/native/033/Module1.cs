@@ -126,7 +126,7 @@ internal static unsafe partial class Module1
     internal static extern void ifg(Std.bp* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "ifr")]
-    internal static extern void ifr(Std.NativeValueBlock* a1, Std.NativeValueBlock.bu a2, Std.NativeValueBlock.bu a3, Std.NativeValueBlock.bu a4, Std.forward_iterator_tag a5);
+    internal static extern void InsertForwardRange(Std.NativeValueBlock* a1, Std.NativeValueBlock.bu a2, Std.NativeValueBlock.bu a3, Std.NativeValueBlock.bu a4, Std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "igc")]
     internal static extern Product2.usr.GenericDlgModel* ConstructGenericDlgModel(Product2.usr.GenericDlgModel* a1, UserFramework2.IPresenter* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
@@ -159,7 +159,7 @@ internal static unsafe partial class Module1
     internal static extern Product2.usr.GuidedProgramRebuildModel* ConstructGuidedProgramRebuildModel(Product2.usr.GuidedProgramRebuildModel* a1, UserFramework2.IPresenter* a2, Ixrano.Sdp.UserFramework.IModelWrapper a3);
 
     [DllImport(NativeLibrary, EntryPoint = "jqe")]
-    internal static extern void jqe(Std.NativeRecord* a1, Std.NativeRecord.fa a2, Std.NativeRecord.fa a3, Std.NativeRecord.fa a4, Std.forward_iterator_tag a5);
+    internal static extern void InsertForwardRange(Std.NativeRecord* a1, Std.NativeRecord.fa a2, Std.NativeRecord.fa a3, Std.NativeRecord.fa a4, Std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "jse")]
     internal static extern void jse(Product2.usr.FunctionalNavigatorModel* a1);
@@ -189,13 +189,13 @@ internal static unsafe partial class Module1
     internal static extern void kav(Std.os.const_iterator* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "kbd")]
-    internal static extern void kbd(Std.oo* a1, Std.oo.op a2, Std.oo.op a3, Std.oo.op a4, Std.forward_iterator_tag a5);
+    internal static extern void InsertForwardRange(Std.oo* a1, Std.oo.op a2, Std.oo.op a3, Std.oo.op a4, Std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "kbe")]
-    internal static extern void kbe(Std.oa* a1, Std.oa.ob a2, Std.oa.ob a3, Std.oa.ob a4, Std.forward_iterator_tag a5);
+    internal static extern void InsertForwardRange(Std.oa* a1, Std.oa.ob a2, Std.oa.ob a3, Std.oa.ob a4, Std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "kbg")]
-    internal static extern void kbg(Std.od* a1, Std.od.oe a2, Std.od.oe a3, Std.od.oe a4, Std.forward_iterator_tag a5);
+    internal static extern void InsertForwardRange(Std.od* a1, Std.od.oe a2, Std.od.oe a3, Std.od.oe a4, Std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "kck")]
     internal static extern void kck(Std.rh.const_iterator* a1);
@@ -237,7 +237,7 @@ internal static unsafe partial class Module1
     internal static extern void kpt(Std.rn.const_iterator* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "kqz")]
-    internal static extern void kqz(Std.bp* a1, Std.bp.bq a2, Std.bp.bq a3, Std.bp.bq a4, Std.forward_iterator_tag a5);
+    internal static extern void InsertForwardRange(Std.bp* a1, Std.bp.bq a2, Std.bp.bq a3, Std.bp.bq a4, Std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "ktf")]
     internal static extern Product2.ProductFactory* GetProductFactoryInstance();
@@ -246,7 +246,7 @@ internal static unsafe partial class Module1
     internal static extern Product2.ent.ProductMgr* ConstructProductMgr(Product2.ent.ProductMgr* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "kwx")]
-    internal static extern void kwx(Std.sd* a1, Std.sd.se a2, Std.sd.se a3, Std.sd.se a4, Std.forward_iterator_tag a5);
+    internal static extern void InsertForwardRange(Std.sd* a1, Std.sd.se a2, Std.sd.se a3, Std.sd.se a4, Std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "laz")]
     internal static extern void SetSopsForHolder(Product2.ent.Product* a1, Product2.ent.ProductSpecification.SopsHolder a2, sops.ISops* a3);
@@ -315,7 +315,7 @@ internal static unsafe partial class Module1
     internal static extern Std.NativeDiagnosticCode* loh(Std.cz* a1, Std.NativeDiagnosticCode* a2, Std.NativeDiagnosticCode* a3, Std.NativeDiagnosticCode* a4);
 
     [DllImport(NativeLibrary, EntryPoint = "lun")]
-    internal static extern void lun(Std.zd* a1, Std.zd.ze a2, Std.zd.ze a3, Std.zd.ze a4, Std.forward_iterator_tag a5);
+    internal static extern void InsertForwardRange(Std.zd* a1, Std.zd.ze a2, Std.zd.ze a3, Std.zd.ze a4, Std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "luy")]
     internal static extern void luy(int a1, rb.IRequestBrokerListener* a2);
@@ -336,7 +336,7 @@ internal static unsafe partial class Module1
     internal static extern void mjm(Product2.ent.ProductSpecificationsReader* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "mmu")]
-    internal static extern void mmu(Std.abu* a1, Std.abu.abv a2, Std.abu.abv a3, Std.abu.abv a4, Std.forward_iterator_tag a5);
+    internal static extern void InsertForwardRange(Std.abu* a1, Std.abu.abv a2, Std.abu.abv a3, Std.abu.abv a4, Std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "mpm")]
     internal static extern void mpm(Std.sj* a1);
@@ -345,7 +345,7 @@ internal static unsafe partial class Module1
     internal static extern void mrc(Std.sc.const_iterator* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "mrk")]
-    internal static extern void mrk(Std.acl* a1, Std.acl.acm a2, Std.acl.acm a3, Std.acl.acm a4, Std.forward_iterator_tag a5);
+    internal static extern void InsertForwardRange(Std.acl* a1, Std.acl.acm a2, Std.acl.acm a3, Std.acl.acm a4, Std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "msy")]
     internal static extern int msy(int a1);
@@ -393,7 +393,7 @@ internal static unsafe partial class Module1
     internal static extern void nhp(int a1, Std.NativeRecord* a2, Product2.ent.IProductRequestListener* a3);
 
     [DllImport(NativeLibrary, EntryPoint = "njn")]
-    internal static extern void njn(Std.mf* a1, Std.mf.mg a2, Std.mf.mg a3, Std.mf.mg a4, Std.forward_iterator_tag a5);
+    internal static extern void InsertForwardRange(Std.mf* a1, Std.mf.mg a2, Std.mf.mg a3, Std.mf.mg a4, Std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "nla")]
     internal static extern void nla(int a1, Product2.ent.IProductRequestListener* a2);
