@@ -446,7 +446,7 @@ internal partial class Module1
     }
     internal static unsafe void ClearFilesList(Product2.ent.Product* product)
     {
-        lgy((Std.cz*)((int)product + 184));
+        ClearStringVector((Std.cz*)((int)product + 184));
     }
     internal static unsafe void ClearPathList(Product2.ent.Product* product)
     {
@@ -483,7 +483,7 @@ internal partial class Module1
         // sending a request.
         if (!lde(product))
         {
-            lgy((Std.cz*)((int)product + 184));
+            ClearStringVector((Std.cz*)((int)product + 184));
             ldi(product);
             return false;
         }
@@ -664,7 +664,7 @@ internal partial class Module1
             // An empty source simply clears the target.
             if (count == 0)
             {
-                lgy(target);
+                ClearStringVector(target);
             }
             else
             {
@@ -677,7 +677,7 @@ internal partial class Module1
                 // the storage and reallocate.
                 if ((uint)count <= (uint)size)
                 {
-                    Std.NativeDiagnosticCode* copyEnd = log((Std.NativeDiagnosticCode*)rightFirst, (Std.NativeDiagnosticCode*)rightLast, (Std.NativeDiagnosticCode*)first);
+                    Std.NativeDiagnosticCode* copyEnd = CopyStringRange((Std.NativeDiagnosticCode*)rightFirst, (Std.NativeDiagnosticCode*)rightLast, (Std.NativeDiagnosticCode*)first);
                     Std.NativeDiagnosticCode* oldEnd = *(Std.NativeDiagnosticCode**)((int)target + 16);
                     Std.NativeDiagnosticCode* surplus = copyEnd;
                     // Elements past the copied range, up to the old end, are destroyed one by one.
@@ -711,11 +711,11 @@ internal partial class Module1
                     if ((uint)count <= (uint)capacity)
                     {
                         int sourceFirst = *(int*)((int)_Right + 12);
-                        // sourceMiddle marks where the existing target elements run out; loh
+                        // sourceMiddle marks where the existing target elements run out; ConstructStringRange
                         // constructs the source elements from that point on.
                         int sourceMiddle = size * 28 + sourceFirst;
-                        log((Std.NativeDiagnosticCode*)sourceFirst, (Std.NativeDiagnosticCode*)sourceMiddle, (Std.NativeDiagnosticCode*)first);
-                        *(Std.NativeDiagnosticCode**)((int)target + 16) = loh(target, (Std.NativeDiagnosticCode*)sourceMiddle, *(Std.NativeDiagnosticCode**)((int)_Right + 16), *(Std.NativeDiagnosticCode**)((int)target + 16));
+                        CopyStringRange((Std.NativeDiagnosticCode*)sourceFirst, (Std.NativeDiagnosticCode*)sourceMiddle, (Std.NativeDiagnosticCode*)first);
+                        *(Std.NativeDiagnosticCode**)((int)target + 16) = ConstructStringRange(target, (Std.NativeDiagnosticCode*)sourceMiddle, *(Std.NativeDiagnosticCode**)((int)_Right + 16), *(Std.NativeDiagnosticCode**)((int)target + 16));
                     }
                     else
                     {
@@ -737,11 +737,11 @@ internal partial class Module1
                             delete(*(void**)((int)target + 12));
                         }
                         uint newCount = (uint)((*(int*)((int)_Right + 16) - *(int*)((int)_Right + 12)) / 28);
-                        // New elements are only constructed when ljn succeeds in allocating room
+                        // New elements are only constructed when AllocateStringVector succeeds in allocating room
                         // for newCount elements.
-                        if (ljn(target, newCount))
+                        if (AllocateStringVector(target, newCount))
                         {
-                            *(Std.NativeDiagnosticCode**)((int)target + 16) = loh(target, *(Std.NativeDiagnosticCode**)((int)_Right + 12), *(Std.NativeDiagnosticCode**)((int)_Right + 16), *(Std.NativeDiagnosticCode**)((int)target + 12));
+                            *(Std.NativeDiagnosticCode**)((int)target + 16) = ConstructStringRange(target, *(Std.NativeDiagnosticCode**)((int)_Right + 12), *(Std.NativeDiagnosticCode**)((int)_Right + 16), *(Std.NativeDiagnosticCode**)((int)target + 12));
                         }
                     }
                 }
