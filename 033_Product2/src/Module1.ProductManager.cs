@@ -446,7 +446,7 @@ internal partial class Module1
     }
     internal static unsafe void ClearFilesList(Product2.ent.Product* product)
     {
-        ClearStringVector((Std.cz*)((int)product + 184));
+        ClearStringVector((Std.AnsiStringVector*)((int)product + 184));
     }
     internal static unsafe void ClearPathList(Product2.ent.Product* product)
     {
@@ -483,7 +483,7 @@ internal partial class Module1
         // sending a request.
         if (!lde(product))
         {
-            ClearStringVector((Std.cz*)((int)product + 184));
+            ClearStringVector((Std.AnsiStringVector*)((int)product + 184));
             ldi(product);
             return false;
         }
@@ -651,7 +651,7 @@ internal partial class Module1
         GCHandle wrapperHandle = (GCHandle)new IntPtr(*(int*)((int)product + 0x210u));
         ((Ixrano.Sdp.ProductWrapper.Enterprise.Product)wrapperHandle.Target).ReadPropertiesFromAllServers(callbackInstance);
     }
-    internal static unsafe Std.cz* AssignCollection(Std.cz* target, Std.cz* _Right)
+    internal static unsafe Std.AnsiStringVector* AssignCollection(Std.AnsiStringVector* target, Std.AnsiStringVector* _Right)
     {
         // Assigning a collection to itself leaves it as it is.
         if (target != _Right)
@@ -749,7 +749,7 @@ internal partial class Module1
         }
         return target;
     }
-    internal static unsafe Std.vb* GetBeginIterator(Std.cz* collection, Std.vb* result)
+    internal static unsafe Std.vb* GetBeginIterator(Std.AnsiStringVector* collection, Std.vb* result)
     {
         Std.NativeDiagnosticCode* first = *(Std.NativeDiagnosticCode**)((int)collection + 12);
         *(int*)result = 0;
@@ -763,7 +763,7 @@ internal partial class Module1
         *(Std.NativeDiagnosticCode**)((int)result + 4) = first;
         return result;
     }
-    internal static unsafe Std.bo* GetBeginIteratorBo(Std.cz* collection, Std.bo* result)
+    internal static unsafe Std.bo* GetBeginIteratorBo(Std.AnsiStringVector* collection, Std.bo* result)
     {
         Std.NativeDiagnosticCode* first = *(Std.NativeDiagnosticCode**)((int)collection + 12);
         *(int*)result = 0;
@@ -775,7 +775,7 @@ internal partial class Module1
         *(Std.NativeDiagnosticCode**)((int)result + 4) = first;
         return result;
     }
-    internal static unsafe Std.bo* GetEndIterator(Std.cz* collection, Std.bo* result)
+    internal static unsafe Std.bo* GetEndIterator(Std.AnsiStringVector* collection, Std.bo* result)
     {
         Std.NativeDiagnosticCode* last = *(Std.NativeDiagnosticCode**)((int)collection + 16);
         *(int*)result = 0;

@@ -296,14 +296,14 @@ internal static unsafe partial class Module1
     internal static extern void lgj(Product2.ent.Product* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "lgy")]
-    internal static extern void ClearStringVector(Std.cz* a1);
+    internal static extern void ClearStringVector(Std.AnsiStringVector* a1);
 
     [DllImport(NativeLibrary, EntryPoint = "lht")]
     internal static extern void lht(Std.bs* a1, Std.bs* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "ljn")]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static extern bool AllocateStringVector(Std.cz* a1, uint a2);
+    internal static extern bool AllocateStringVector(Std.AnsiStringVector* a1, uint a2);
 
     [DllImport(NativeLibrary, EntryPoint = "lob")]
     internal static extern void lob(void* a1);
@@ -312,7 +312,7 @@ internal static unsafe partial class Module1
     internal static extern Std.NativeDiagnosticCode* CopyStringRange(Std.NativeDiagnosticCode* a1, Std.NativeDiagnosticCode* a2, Std.NativeDiagnosticCode* a3);
 
     [DllImport(NativeLibrary, EntryPoint = "loh")]
-    internal static extern Std.NativeDiagnosticCode* ConstructStringRange(Std.cz* a1, Std.NativeDiagnosticCode* a2, Std.NativeDiagnosticCode* a3, Std.NativeDiagnosticCode* a4);
+    internal static extern Std.NativeDiagnosticCode* ConstructStringRange(Std.AnsiStringVector* a1, Std.NativeDiagnosticCode* a2, Std.NativeDiagnosticCode* a3, Std.NativeDiagnosticCode* a4);
 
     [DllImport(NativeLibrary, EntryPoint = "lun")]
     internal static extern void InsertForwardRange(Std.zd* a1, Std.zd.ze a2, Std.zd.ze a3, Std.zd.ze a4, Std.forward_iterator_tag a5);

@@ -415,7 +415,7 @@ namespace Std
     {
         internal struct const_iterator { }
     }
-    internal struct cz { }
+    internal struct AnsiStringVector { }
     internal struct df
     {
         internal struct _Node { }
