@@ -411,13 +411,13 @@ internal partial class Module1
     // The first word of an iterator identifies its owning container. It must be nonzero and equal
     // in both iterators, otherwise _invalid_parameter_noinfo is raised before the positions are
     // compared.
-    uint num1 = *(uint*) e;
-    byte num2;
-    if (num1 > 0U)
-      num2 = (byte) 1;
+    uint owner = *(uint*) e;
+    byte hasOwner;
+    if (owner > 0U)
+      hasOwner = (byte) 1;
     else
-      num2 = (byte) 0;
-    if (num2 == (byte) 0 || !((int) num1 == *(int*) _Right))
+      hasOwner = (byte) 0;
+    if (hasOwner == (byte) 0 || !((int) owner == *(int*) _Right))
       _invalid_parameter_noinfo();
     // Returns true when the position words at offset 4 differ.
     return *(int*) ((IntPtr) (void*) e + 4) != *(int*) ((IntPtr) (void*) _Right + 4);
@@ -472,13 +472,13 @@ internal partial class Module1
     Std.aai.const_iterator* e,
     Std.aai.const_iterator* _Right)
   {
-    uint num1 = *(uint*) e;
-    byte num2;
-    if (num1 > 0U)
-      num2 = (byte) 1;
+    uint owner = *(uint*) e;
+    byte hasOwner;
+    if (owner > 0U)
+      hasOwner = (byte) 1;
     else
-      num2 = (byte) 0;
-    if (num2 == (byte) 0 || !((int) num1 == *(int*) _Right))
+      hasOwner = (byte) 0;
+    if (hasOwner == (byte) 0 || !((int) owner == *(int*) _Right))
       _invalid_parameter_noinfo();
     // Returns true when both iterators point at the same position.
     return *(int*) ((IntPtr) (void*) e + 4) == *(int*) ((IntPtr) (void*) _Right + 4);
@@ -502,13 +502,13 @@ internal partial class Module1
   /// </summary>
   internal static unsafe void CreateTimeDelayRequest(Product2.ent.VehicleStatusRequestHandler* e)
   {
-    Product2.ent.TimeDelayRequest* ptr1 = (Product2.ent.TimeDelayRequest*) @new(68U);
+    Product2.ent.TimeDelayRequest* allocated = (Product2.ent.TimeDelayRequest*) @new(68U);
     Product2.ent.TimeDelayRequest* delayRequestPtr;
     bool constructed = false;
     try
     {
-      if (ptr1 != null)
-        delayRequestPtr = ConstructTimeDelayRequest(ptr1, 1000);
+      if (allocated != null)
+        delayRequestPtr = ConstructTimeDelayRequest(allocated, 1000);
       else
         delayRequestPtr = (Product2.ent.TimeDelayRequest*) 0;
       constructed = true;
@@ -516,7 +516,7 @@ internal partial class Module1
     finally
     {
       if (!constructed)
-        delete((void*) ptr1);
+        delete((void*) allocated);
     }
     // The handler pointer is reinterpreted as its ProductRequestHandler base without any
     // adjustment, so that base must begin at offset 0 of the handler.
@@ -750,13 +750,13 @@ internal partial class Module1
     Std.abq.const_iterator* e,
     Std.abq.const_iterator* _Right)
   {
-    uint num1 = *(uint*) e;
-    byte num2;
-    if (num1 > 0U)
-      num2 = (byte) 1;
+    uint owner = *(uint*) e;
+    byte hasOwner;
+    if (owner > 0U)
+      hasOwner = (byte) 1;
     else
-      num2 = (byte) 0;
-    if (num2 == (byte) 0 || !((int) num1 == *(int*) _Right))
+      hasOwner = (byte) 0;
+    if (hasOwner == (byte) 0 || !((int) owner == *(int*) _Right))
       _invalid_parameter_noinfo();
     return *(int*) ((IntPtr) (void*) e + 4) == *(int*) ((IntPtr) (void*) _Right + 4);
   }
@@ -790,13 +790,13 @@ internal partial class Module1
     Std.abu.abv* e,
     Std.abu.abv* _Right)
   {
-    uint num1 = *(uint*) e;
-    byte num2;
-    if (num1 > 0U)
-      num2 = (byte) 1;
+    uint owner = *(uint*) e;
+    byte hasOwner;
+    if (owner > 0U)
+      hasOwner = (byte) 1;
     else
-      num2 = (byte) 0;
-    if (num2 == (byte) 0 || !((int) num1 == *(int*) _Right))
+      hasOwner = (byte) 0;
+    if (hasOwner == (byte) 0 || !((int) owner == *(int*) _Right))
       _invalid_parameter_noinfo();
     return *(int*) ((IntPtr) (void*) e + 4) != *(int*) ((IntPtr) (void*) _Right + 4);
   }
@@ -891,13 +891,13 @@ internal partial class Module1
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool AreAclIteratorsEqual(Std.acl.acm* e, Std.acl.acm* _Right)
   {
-    uint num1 = *(uint*) e;
-    byte num2;
-    if (num1 > 0U)
-      num2 = (byte) 1;
+    uint owner = *(uint*) e;
+    byte hasOwner;
+    if (owner > 0U)
+      hasOwner = (byte) 1;
     else
-      num2 = (byte) 0;
-    if (num2 == (byte) 0 || !((int) num1 == *(int*) _Right))
+      hasOwner = (byte) 0;
+    if (hasOwner == (byte) 0 || !((int) owner == *(int*) _Right))
       _invalid_parameter_noinfo();
     return *(int*) ((IntPtr) (void*) e + 4) != *(int*) ((IntPtr) (void*) _Right + 4);
   }
@@ -907,13 +907,13 @@ internal partial class Module1
     Std.aco.const_iterator* e,
     Std.aco.const_iterator* _Right)
   {
-    uint num1 = *(uint*) e;
-    byte num2;
-    if (num1 > 0U)
-      num2 = (byte) 1;
+    uint owner = *(uint*) e;
+    byte hasOwner;
+    if (owner > 0U)
+      hasOwner = (byte) 1;
     else
-      num2 = (byte) 0;
-    if (num2 == (byte) 0 || !((int) num1 == *(int*) _Right))
+      hasOwner = (byte) 0;
+    if (hasOwner == (byte) 0 || !((int) owner == *(int*) _Right))
       _invalid_parameter_noinfo();
     return *(int*) ((IntPtr) (void*) e + 4) != *(int*) ((IntPtr) (void*) _Right + 4);
   }
@@ -947,13 +947,13 @@ internal partial class Module1
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool AreAcgIteratorsEqual(Std.acf.acg* e, Std.acf.acg* _Right)
   {
-    uint num1 = *(uint*) e;
-    byte num2;
-    if (num1 > 0U)
-      num2 = (byte) 1;
+    uint owner = *(uint*) e;
+    byte hasOwner;
+    if (owner > 0U)
+      hasOwner = (byte) 1;
     else
-      num2 = (byte) 0;
-    if (num2 == (byte) 0 || !((int) num1 == *(int*) _Right))
+      hasOwner = (byte) 0;
+    if (hasOwner == (byte) 0 || !((int) owner == *(int*) _Right))
       _invalid_parameter_noinfo();
     return *(int*) ((IntPtr) (void*) e + 4) != *(int*) ((IntPtr) (void*) _Right + 4);
   }
