@@ -5,61 +5,61 @@ internal partial class Module1
 {
 	internal static unsafe Std.acz* AllocateAczHolder(Std.acz* e, Std.acu* _Al)
 	{
-		void* ptr = @new(4u);
-		Std._Aux_cont* ptr2 = (Std._Aux_cont*)ptr;
-		bool flag = false;
-		Std._Aux_cont* ptr3;
+		void* memory = @new(4u);
+		Std._Aux_cont* auxBlock = (Std._Aux_cont*)memory;
+		bool constructed = false;
+		Std._Aux_cont* container;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				*(int*)ptr = (int)e;
-				ptr3 = (Std._Aux_cont*)ptr;
+				*(int*)memory = (int)e;
+				container = (Std._Aux_cont*)memory;
 			}
 			else
 			{
-				ptr3 = null;
+				container = null;
 			}
-			flag = true;
+			constructed = true;
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				delete((void*)ptr2, ptr);
+				delete((void*)auxBlock, memory);
 			}
 		}
-		*(int*)e = (int)ptr3;
+		*(int*)e = (int)container;
 		return e;
 	}
 
 	internal static unsafe Std.adg* AllocateAdgHolder(Std.adg* e, Std.ada* _Al)
 	{
-		void* ptr = @new(4u);
-		Std._Aux_cont* ptr2 = (Std._Aux_cont*)ptr;
-		bool flag = false;
-		Std._Aux_cont* ptr3;
+		void* memory = @new(4u);
+		Std._Aux_cont* auxBlock = (Std._Aux_cont*)memory;
+		bool constructed = false;
+		Std._Aux_cont* container;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				*(int*)ptr = (int)e;
-				ptr3 = (Std._Aux_cont*)ptr;
+				*(int*)memory = (int)e;
+				container = (Std._Aux_cont*)memory;
 			}
 			else
 			{
-				ptr3 = null;
+				container = null;
 			}
-			flag = true;
+			constructed = true;
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				delete((void*)ptr2, ptr);
+				delete((void*)auxBlock, memory);
 			}
 		}
-		*(int*)e = (int)ptr3;
+		*(int*)e = (int)container;
 		return e;
 	}
 
@@ -71,17 +71,17 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool AreAcoIteratorsEqual2(Std.aco.const_iterator* e, Std.aco.const_iterator* _Right)
 	{
-		uint ptr = (uint)(*(int*)e);
-		int num;
-		if (ptr == 0u)
+		uint owner = (uint)(*(int*)e);
+		int hasOwner;
+		if (owner == 0u)
 		{
-			num = 0;
+			hasOwner = 0;
 		}
 		else
 		{
-			num = 1;
+			hasOwner = 1;
 		}
-		if ((byte)num == 0 || (int)ptr != *(int*)_Right)
+		if ((byte)hasOwner == 0 || (int)owner != *(int*)_Right)
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -90,31 +90,31 @@ internal partial class Module1
 
 	internal static unsafe Std.adm* AllocateAdmHolder(Std.adm* e, Std.adh* _Al)
 	{
-		void* ptr = @new(4u);
-		Std._Aux_cont* ptr2 = (Std._Aux_cont*)ptr;
-		bool flag = false;
-		Std._Aux_cont* ptr3;
+		void* memory = @new(4u);
+		Std._Aux_cont* auxBlock = (Std._Aux_cont*)memory;
+		bool constructed = false;
+		Std._Aux_cont* container;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				*(int*)ptr = (int)e;
-				ptr3 = (Std._Aux_cont*)ptr;
+				*(int*)memory = (int)e;
+				container = (Std._Aux_cont*)memory;
 			}
 			else
 			{
-				ptr3 = null;
+				container = null;
 			}
-			flag = true;
+			constructed = true;
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				delete((void*)ptr2, ptr);
+				delete((void*)auxBlock, memory);
 			}
 		}
-		*(int*)e = (int)ptr3;
+		*(int*)e = (int)container;
 		return e;
 	}
 
@@ -266,31 +266,31 @@ internal partial class Module1
 
 	internal static unsafe Std.aei* AllocateAeiHolder(Std.aei* e, Std.aed* _Al)
 	{
-		void* ptr = @new(4u);
-		Std._Aux_cont* ptr2 = (Std._Aux_cont*)ptr;
-		bool flag = false;
-		Std._Aux_cont* ptr3;
+		void* memory = @new(4u);
+		Std._Aux_cont* auxBlock = (Std._Aux_cont*)memory;
+		bool constructed = false;
+		Std._Aux_cont* container;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				*(int*)ptr = (int)e;
-				ptr3 = (Std._Aux_cont*)ptr;
+				*(int*)memory = (int)e;
+				container = (Std._Aux_cont*)memory;
 			}
 			else
 			{
-				ptr3 = null;
+				container = null;
 			}
-			flag = true;
+			constructed = true;
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				delete((void*)ptr2, ptr);
+				delete((void*)auxBlock, memory);
 			}
 		}
-		*(int*)e = (int)ptr3;
+		*(int*)e = (int)container;
 		return e;
 	}
 
@@ -402,17 +402,17 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool AreAelIteratorsEqual(Std.ael.const_iterator* e, Std.ael.const_iterator* _Right)
 	{
-		uint ptr = (uint)(*(int*)e);
-		int num;
-		if (ptr == 0u)
+		uint owner = (uint)(*(int*)e);
+		int hasOwner;
+		if (owner == 0u)
 		{
-			num = 0;
+			hasOwner = 0;
 		}
 		else
 		{
-			num = 1;
+			hasOwner = 1;
 		}
-		if ((byte)num == 0 || (int)ptr != *(int*)_Right)
+		if ((byte)hasOwner == 0 || (int)owner != *(int*)_Right)
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -456,31 +456,31 @@ internal partial class Module1
 
 	internal static unsafe Std.aff* AllocateAffHolder(Std.aff* e, Std.afa* _Al)
 	{
-		void* ptr = @new(4u);
-		Std._Aux_cont* ptr2 = (Std._Aux_cont*)ptr;
-		bool flag = false;
-		Std._Aux_cont* ptr3;
+		void* memory = @new(4u);
+		Std._Aux_cont* auxBlock = (Std._Aux_cont*)memory;
+		bool constructed = false;
+		Std._Aux_cont* container;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				*(int*)ptr = (int)e;
-				ptr3 = (Std._Aux_cont*)ptr;
+				*(int*)memory = (int)e;
+				container = (Std._Aux_cont*)memory;
 			}
 			else
 			{
-				ptr3 = null;
+				container = null;
 			}
-			flag = true;
+			constructed = true;
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				delete((void*)ptr2, ptr);
+				delete((void*)auxBlock, memory);
 			}
 		}
-		*(int*)e = (int)ptr3;
+		*(int*)e = (int)container;
 		return e;
 	}
 
@@ -491,31 +491,31 @@ internal partial class Module1
 
 	internal static unsafe Std.afl* AllocateAflHolder(Std.afl* e, Std.afg* _Al)
 	{
-		void* ptr = @new(4u);
-		Std._Aux_cont* ptr2 = (Std._Aux_cont*)ptr;
-		bool flag = false;
-		Std._Aux_cont* ptr3;
+		void* memory = @new(4u);
+		Std._Aux_cont* auxBlock = (Std._Aux_cont*)memory;
+		bool constructed = false;
+		Std._Aux_cont* container;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				*(int*)ptr = (int)e;
-				ptr3 = (Std._Aux_cont*)ptr;
+				*(int*)memory = (int)e;
+				container = (Std._Aux_cont*)memory;
 			}
 			else
 			{
-				ptr3 = null;
+				container = null;
 			}
-			flag = true;
+			constructed = true;
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				delete((void*)ptr2, ptr);
+				delete((void*)auxBlock, memory);
 			}
 		}
-		*(int*)e = (int)ptr3;
+		*(int*)e = (int)container;
 		return e;
 	}
 
@@ -776,19 +776,19 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool AreZvEqual(Std.zv* e, Std.zv* _Right)
 	{
-		uint ptr = (uint)(*(int*)e);
-		if (ptr != 4294967292u)
+		uint owner = (uint)(*(int*)e);
+		if (owner != 4294967292u)
 		{
-			int num;
-			if (ptr == 0u)
+			int hasOwner;
+			if (owner == 0u)
 			{
-				num = 0;
+				hasOwner = 0;
 			}
 			else
 			{
-				num = 1;
+				hasOwner = 1;
 			}
-			if ((byte)num == 0 || (int)ptr != *(int*)_Right)
+			if ((byte)hasOwner == 0 || (int)owner != *(int*)_Right)
 			{
 				_invalid_parameter_noinfo();
 			}
@@ -1147,31 +1147,31 @@ internal partial class Module1
 
 	internal static unsafe Std.agk* AllocateAgkHolder(Std.agk* e, Std.agf* _Al)
 	{
-		void* ptr = @new(4u);
-		Std._Aux_cont* ptr2 = (Std._Aux_cont*)ptr;
-		bool flag = false;
-		Std._Aux_cont* ptr3;
+		void* memory = @new(4u);
+		Std._Aux_cont* auxBlock = (Std._Aux_cont*)memory;
+		bool constructed = false;
+		Std._Aux_cont* container;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				*(int*)ptr = (int)e;
-				ptr3 = (Std._Aux_cont*)ptr;
+				*(int*)memory = (int)e;
+				container = (Std._Aux_cont*)memory;
 			}
 			else
 			{
-				ptr3 = null;
+				container = null;
 			}
-			flag = true;
+			constructed = true;
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				delete((void*)ptr2, ptr);
+				delete((void*)auxBlock, memory);
 			}
 		}
-		*(int*)e = (int)ptr3;
+		*(int*)e = (int)container;
 		return e;
 	}
 
