@@ -7,38 +7,38 @@ using Ixrano.Sdp.UserFramework;
 internal static partial class Module1
 {
     /// <summary>
-    /// Allocates a 112-byte native model and builds it through ConstructGuidedProgramRebuildModel. If ConstructGuidedProgramRebuildModel throws, flag stays false
+    /// Allocates a 112-byte native model and builds it through ConstructGuidedProgramRebuildModel. If ConstructGuidedProgramRebuildModel throws, constructed stays false
     /// and the finally block frees the raw allocation, so a failed construction does not leak it.
     /// </summary>
     internal static unsafe UserFramework2.IReceiver* CreateGuidedProgramRebuildReceiver(Product2.usr.GuidedProgramRebuildPresenter* presenter, IModelWrapper modelWrapper)
     {
-        var ptr = (Product2.usr.GuidedProgramRebuildModel*)@new(112u);
-        bool flag = false;
+        var allocated = (Product2.usr.GuidedProgramRebuildModel*)@new(112u);
+        bool constructed = false;
         Product2.usr.GuidedProgramRebuildModel* result;
         try
         {
-            if (ptr != null)
+            if (allocated != null)
             {
-                // Reaching this assignment means construction finished, so ownership of ptr passes
+                // Reaching this assignment means construction finished, so ownership of allocated passes
                 // to the returned model and the finally block must not delete it.
-                result = ConstructGuidedProgramRebuildModel(ptr, ((UserFramework2.IPresenter*)presenter), modelWrapper);
-                flag = true;
+                result = ConstructGuidedProgramRebuildModel(allocated, ((UserFramework2.IPresenter*)presenter), modelWrapper);
+                constructed = true;
             }
             else
             {
-                // When the allocation comes back null, flag is still set so the finally block
+                // When the allocation comes back null, constructed is still set so the finally block
                 // skips delete, and the caller receives a null receiver.
                 result = null;
-                flag = true;
+                constructed = true;
             }
         }
         finally
         {
-            // flag is false only when ConstructGuidedProgramRebuildModel threw before returning, which is the one path where the
+            // constructed is false only when ConstructGuidedProgramRebuildModel threw before returning, which is the one path where the
             // partially built memory is still owned here.
-            if (!flag)
+            if (!constructed)
             {
-                delete(ptr);
+                delete(allocated);
             }
         }
 
@@ -161,8 +161,8 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe bool IsEqualOeIterator(Std.od.oe* self, Std.od.oe* _Right)
     {
-        uint num = (uint)(*(int*)self);
-        if (num == 0 || num != (uint)(*(int*)_Right))
+        uint owner = (uint)(*(int*)self);
+        if (owner == 0 || owner != (uint)(*(int*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -178,8 +178,8 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe bool IsEqualObIterator(Std.oa.ob* self, Std.oa.ob* _Right)
     {
-        uint num = (uint)(*(int*)self);
-        if (num == 0 || num != (uint)(*(int*)_Right))
+        uint owner = (uint)(*(int*)self);
+        if (owner == 0 || owner != (uint)(*(int*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -262,8 +262,8 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe bool IsEqualOpIterator(Std.oo.op* self, Std.oo.op* _Right)
     {
-        uint num = (uint)(*(int*)self);
-        if (num == 0 || num != (uint)(*(int*)_Right))
+        uint owner = (uint)(*(int*)self);
+        if (owner == 0 || owner != (uint)(*(int*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -277,8 +277,8 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe bool IsEqualPeIterator(Std.pd.pe* self, Std.pd.pe* _Right)
     {
-        uint num = (uint)(*(int*)self);
-        if (num == 0 || num != (uint)(*(int*)_Right))
+        uint owner = (uint)(*(int*)self);
+        if (owner == 0 || owner != (uint)(*(int*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -291,8 +291,8 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe bool IsEqualConstOjIterator(Std.oj.const_iterator* self, Std.oj.const_iterator* _Right)
     {
-        uint num = (uint)(*(int*)self);
-        if (num == 0 || num != (uint)(*(int*)_Right))
+        uint owner = (uint)(*(int*)self);
+        if (owner == 0 || owner != (uint)(*(int*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -302,8 +302,8 @@ internal static partial class Module1
 
     internal static unsafe bool IsEqualConstOlIterator(Std.ol.const_iterator* self, Std.ol.const_iterator* _Right)
     {
-        uint num = (uint)(*(int*)self);
-        if (num == 0 || num != (uint)(*(int*)_Right))
+        uint owner = (uint)(*(int*)self);
+        if (owner == 0 || owner != (uint)(*(int*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -313,8 +313,8 @@ internal static partial class Module1
 
     internal static unsafe bool IsEqualConstOmIterator(Std.om.const_iterator* self, Std.om.const_iterator* _Right)
     {
-        uint num = (uint)(*(int*)self);
-        if (num == 0 || num != (uint)(*(int*)_Right))
+        uint owner = (uint)(*(int*)self);
+        if (owner == 0 || owner != (uint)(*(int*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -411,24 +411,24 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe void DestroyTreeOl(Std.ol* self, Std.qj._Node* _Rootnode)
     {
-        Std.qj._Node* ptr = _Rootnode;
+        Std.qj._Node* next = _Rootnode;
         // A non-zero byte at +45 marks the head (nil) node, which ends the walk and is never freed
         // here.
         if (*(sbyte*)((IntPtr)_Rootnode + 45) == 0)
         {
             do
             {
-                DestroyTreeOl(self, (Std.qj._Node*)(*(int*)((long)ptr + 8L)));
+                DestroyTreeOl(self, (Std.qj._Node*)(*(int*)((long)next + 8L)));
                 // The left link is read before the node is deleted, because the node's memory is
                 // gone once delete runs.
-                ptr = (Std.qj._Node*)(*(int*)ptr);
+                next = (Std.qj._Node*)(*(int*)next);
                 Std.pg* val = (Std.pg*)((IntPtr)_Rootnode + 12);
                 // The value at +12 is destroyed before the node is deleted, so it is never
                 // released twice and the node memory is not touched after it is freed.
                 DestroyAnsiString((Std.NativeDiagnosticCode*)val);
                 delete(_Rootnode);
-                _Rootnode = ptr;
-            } while (*(sbyte*)((IntPtr)ptr + 45) == 0);
+                _Rootnode = next;
+            } while (*(sbyte*)((IntPtr)next + 45) == 0);
         }
     }
 
@@ -459,31 +459,31 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe Std.ps* AllocateAuxOwnerPs(Std.ps* self, Std.NativeValueOne* _Al)
     {
-        void* ptr = @new(4u);
+        void* memory = @new(4u);
         Std._Aux_cont* pvAux;
-        Std._Aux_cont* ptr2 = (Std._Aux_cont*)ptr;
-        bool flag = false;
+        Std._Aux_cont* auxBlock = (Std._Aux_cont*)memory;
+        bool constructed = false;
         try
         {
             // The back pointer is written only after a successful allocation. This branch cannot
             // throw, so the finally block only frees on an unexpected exception.
-            if (ptr != null)
+            if (memory != null)
             {
-                *(int*)ptr = (int)self;
-                pvAux = (Std._Aux_cont*)ptr;
-                flag = true;
+                *(int*)memory = (int)self;
+                pvAux = (Std._Aux_cont*)memory;
+                constructed = true;
             }
             else
             {
                 pvAux = null;
-                flag = true;
+                constructed = true;
             }
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                delete(ptr2, ptr);
+                delete(auxBlock, memory);
             }
         }
 
@@ -502,29 +502,29 @@ internal static partial class Module1
 
     internal static unsafe Std.py* AllocateAuxOwnerPy(Std.py* self, Std.NativeValueTwo* _Al)
     {
-        void* ptr = @new(4u);
+        void* memory = @new(4u);
         Std._Aux_cont* pvAux;
-        Std._Aux_cont* ptr2 = (Std._Aux_cont*)ptr;
-        bool flag = false;
+        Std._Aux_cont* auxBlock = (Std._Aux_cont*)memory;
+        bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                *(int*)ptr = (int)self;
-                pvAux = (Std._Aux_cont*)ptr;
-                flag = true;
+                *(int*)memory = (int)self;
+                pvAux = (Std._Aux_cont*)memory;
+                constructed = true;
             }
             else
             {
                 pvAux = null;
-                flag = true;
+                constructed = true;
             }
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                delete(ptr2, ptr);
+                delete(auxBlock, memory);
             }
         }
 
@@ -539,29 +539,29 @@ internal static partial class Module1
 
     internal static unsafe Std.qe* AllocateAuxOwnerQe(Std.qe* self, Std.NativeValueThree* _Al)
     {
-        void* ptr = @new(4u);
+        void* memory = @new(4u);
         Std._Aux_cont* pvAux;
-        Std._Aux_cont* ptr2 = (Std._Aux_cont*)ptr;
-        bool flag = false;
+        Std._Aux_cont* auxBlock = (Std._Aux_cont*)memory;
+        bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                *(int*)ptr = (int)self;
-                pvAux = (Std._Aux_cont*)ptr;
-                flag = true;
+                *(int*)memory = (int)self;
+                pvAux = (Std._Aux_cont*)memory;
+                constructed = true;
             }
             else
             {
                 pvAux = null;
-                flag = true;
+                constructed = true;
             }
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                delete(ptr2, ptr);
+                delete(auxBlock, memory);
             }
         }
 
@@ -575,8 +575,8 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe bool IsEqualOjIteratorFast(Std.oj.const_iterator* self, Std.oj.const_iterator* _Right)
     {
-        uint num = (uint)(*(int*)self);
-        if (num == 0 || num != (uint)(*(int*)_Right))
+        uint owner = (uint)(*(int*)self);
+        if (owner == 0 || owner != (uint)(*(int*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -594,8 +594,8 @@ internal static partial class Module1
 
     internal static unsafe bool IsEqualConstOlFast(Std.ol.const_iterator* self, Std.ol.const_iterator* _Right)
     {
-        uint num = (uint)(*(int*)self);
-        if (num == 0 || num != (uint)(*(int*)_Right))
+        uint owner = (uint)(*(int*)self);
+        if (owner == 0 || owner != (uint)(*(int*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -610,8 +610,8 @@ internal static partial class Module1
 
     internal static unsafe bool IsEqualConstOmFast(Std.om.const_iterator* self, Std.om.const_iterator* _Right)
     {
-        uint num = (uint)(*(int*)self);
-        if (num == 0 || num != (uint)(*(int*)_Right))
+        uint owner = (uint)(*(int*)self);
+        if (owner == 0 || owner != (uint)(*(int*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -650,8 +650,8 @@ internal static partial class Module1
 
     internal static unsafe bool IsEqualBsConstFast(Std.bs.const_iterator* self, Std.bs.const_iterator* _Right)
     {
-        uint num = (uint)(*(int*)self);
-        if (num == 0 || num != (uint)(*(int*)_Right))
+        uint owner = (uint)(*(int*)self);
+        if (owner == 0 || owner != (uint)(*(int*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -924,8 +924,8 @@ internal static partial class Module1
 
     internal static unsafe bool IsEqualBsConstIterator(Std.bs.const_iterator* self, Std.bs.const_iterator* _Right)
     {
-        uint num = (uint)(*(int*)self);
-        if (num == 0 || num != (uint)(*(int*)_Right))
+        uint owner = (uint)(*(int*)self);
+        if (owner == 0 || owner != (uint)(*(int*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -935,8 +935,8 @@ internal static partial class Module1
 
     internal static unsafe bool IsEqualOsConstFast(Std.os.const_iterator* self, Std.os.const_iterator* _Right)
     {
-        uint num = (uint)(*(int*)self);
-        if (num == 0 || num != (uint)(*(int*)_Right))
+        uint owner = (uint)(*(int*)self);
+        if (owner == 0 || owner != (uint)(*(int*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -946,8 +946,8 @@ internal static partial class Module1
 
     internal static unsafe bool IsEqualOsConstIterator(Std.os.const_iterator* self, Std.os.const_iterator* _Right)
     {
-        uint num = (uint)(*(int*)self);
-        if (num == 0 || num != (uint)(*(int*)_Right))
+        uint owner = (uint)(*(int*)self);
+        if (owner == 0 || owner != (uint)(*(int*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -966,18 +966,18 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe void DestroyTreeQi(Std.oj* self, Std.qi._Node* _Rootnode)
     {
-        Std.qi._Node* ptr = _Rootnode;
+        Std.qi._Node* next = _Rootnode;
         if (*(sbyte*)((IntPtr)_Rootnode + 45) == 0)
         {
             do
             {
-                DestroyTreeQi(self, (Std.qi._Node*)(*(int*)((long)ptr + 8L)));
-                ptr = (Std.qi._Node*)(*(int*)ptr);
+                DestroyTreeQi(self, (Std.qi._Node*)(*(int*)((long)next + 8L)));
+                next = (Std.qi._Node*)(*(int*)next);
                 Std.pf* val = (Std.pf*)((IntPtr)_Rootnode + 12);
                 DestroyAnsiString((Std.NativeDiagnosticCode*)val);
                 delete(_Rootnode);
-                _Rootnode = ptr;
-            } while (*(sbyte*)((IntPtr)ptr + 45) == 0);
+                _Rootnode = next;
+            } while (*(sbyte*)((IntPtr)next + 45) == 0);
         }
     }
 
@@ -993,18 +993,18 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe void DestroyTreeQk(Std.om* self, Std.qk._Node* _Rootnode)
     {
-        Std.qk._Node* ptr = _Rootnode;
+        Std.qk._Node* next = _Rootnode;
         if (*(sbyte*)((IntPtr)_Rootnode + 45) == 0)
         {
             do
             {
-                DestroyTreeQk(self, (Std.qk._Node*)(*(int*)((long)ptr + 8L)));
-                ptr = (Std.qk._Node*)(*(int*)ptr);
+                DestroyTreeQk(self, (Std.qk._Node*)(*(int*)((long)next + 8L)));
+                next = (Std.qk._Node*)(*(int*)next);
                 Std.ph* val = (Std.ph*)((IntPtr)_Rootnode + 12);
                 DestroyAnsiString((Std.NativeDiagnosticCode*)val);
                 delete(_Rootnode);
-                _Rootnode = ptr;
-            } while (*(sbyte*)((IntPtr)ptr + 45) == 0);
+                _Rootnode = next;
+            } while (*(sbyte*)((IntPtr)next + 45) == 0);
         }
     }
 
@@ -1025,19 +1025,19 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe void DestroyTreeDg(Std.bs* self, Std.dg._Node* _Rootnode)
     {
-        Std.dg._Node* ptr = _Rootnode;
+        Std.dg._Node* next = _Rootnode;
         if (*(sbyte*)((IntPtr)_Rootnode + 41) == 0)
         {
             do
             {
-                DestroyTreeDg(self, (Std.dg._Node*)(*(int*)((long)ptr + 8L)));
-                ptr = (Std.dg._Node*)(*(int*)ptr);
+                DestroyTreeDg(self, (Std.dg._Node*)(*(int*)((long)next + 8L)));
+                next = (Std.dg._Node*)(*(int*)next);
                 // The value at +12 is destroyed before delete, because the node is unreachable
                 // once freed.
                 DestroyAnsiString((Std.NativeDiagnosticCode*)((IntPtr)_Rootnode + 12));
                 delete(_Rootnode);
-                _Rootnode = ptr;
-            } while (*(sbyte*)((IntPtr)ptr + 41) == 0);
+                _Rootnode = next;
+            } while (*(sbyte*)((IntPtr)next + 41) == 0);
         }
     }
 
@@ -1092,8 +1092,8 @@ internal static partial class Module1
 
     internal static unsafe bool IsEqualRhConstIterator(Std.rh.const_iterator* self, Std.rh.const_iterator* _Right)
     {
-        uint num = (uint)(*(int*)self);
-        if (num == 0 || num != (uint)(*(int*)_Right))
+        uint owner = (uint)(*(int*)self);
+        if (owner == 0 || owner != (uint)(*(int*)_Right))
         {
             _invalid_parameter_noinfo();
         }
