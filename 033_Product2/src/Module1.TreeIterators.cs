@@ -113,15 +113,15 @@ internal unsafe partial class Module1
 
 	internal static unsafe void AddElectricalNavigatorItem(Product2.usr.ElectricalNavigatorModel* e, Std.NativeDiagnosticCode* name, Std.NativeDiagnosticCode* parent, string namePresentation, Std.NativeDiagnosticCode* type, Std.NativeDiagnosticCode* icon, void* nativePointer)
 	{
-		string @string = AnsiRangeToString(GetAnsiBegin(icon), GetAnsiEnd(icon));
-		string string2 = AnsiRangeToString(GetAnsiBegin(type), GetAnsiEnd(type));
-		string string3 = AnsiRangeToString(GetAnsiBegin(parent), GetAnsiEnd(parent));
-		string string4 = AnsiRangeToString(GetAnsiBegin(name), GetAnsiEnd(name));
+		string iconText = AnsiRangeToString(GetAnsiBegin(icon), GetAnsiEnd(icon));
+		string typeText = AnsiRangeToString(GetAnsiBegin(type), GetAnsiEnd(type));
+		string parentText = AnsiRangeToString(GetAnsiBegin(parent), GetAnsiEnd(parent));
+		string nameText = AnsiRangeToString(GetAnsiBegin(name), GetAnsiEnd(name));
 		// The word at +44 of the native model is a GCHandle to the managed wrapper. The handle has
 		// to be allocated before any item is added, and it must still be unfreed here.
 		IntPtr intPtr = new IntPtr(*(int*)((nint)e + 44));
 		GCHandle gchandle = (GCHandle)intPtr;
-		((NavigatorModelWrapper)gchandle.Target).AddItem(string4, string3, namePresentation, string2, @string, nativePointer);
+		((NavigatorModelWrapper)gchandle.Target).AddItem(nameText, parentText, namePresentation, typeText, iconText, nativePointer);
 	}
 
 	[DebuggerStepThrough]
@@ -895,27 +895,27 @@ internal unsafe partial class Module1
 
 	internal static unsafe void AddSpecificationItem(Product2.usr.SpecificationNavigatorModel* e, Std.NativeDiagnosticCode* name, Std.NativeDiagnosticCode* parent, Std.NativeString* namePresentation, Std.NativeDiagnosticCode* type, Std.NativeDiagnosticCode* icon)
 	{
-		uint num = GetWideLength(namePresentation);
-		string value = AnsiRangeToString(GetAnsiBegin(icon), GetAnsiEnd(icon));
-		string value2 = AnsiRangeToString(GetAnsiBegin(type), GetAnsiEnd(type));
-		char* ptr = GetWideChars(namePresentation);
+		uint presentationLength = GetWideLength(namePresentation);
+		string iconText = AnsiRangeToString(GetAnsiBegin(icon), GetAnsiEnd(icon));
+		string typeText = AnsiRangeToString(GetAnsiBegin(type), GetAnsiEnd(type));
+		char* presentationChars = GetWideChars(namePresentation);
 		// The native length is unsigned, while the managed string constructor takes an int. Any
 		// length above int.MaxValue is rejected here rather than being wrapped into a negative
 		// count.
-		if (num > int.MaxValue)
+		if (presentationLength > int.MaxValue)
 		{
 			throw new ArgumentOutOfRangeException("Size of string exceeds INT_MAX.");
 		}
-		// Copies exactly num characters, so the native text does not need a terminator. For
-		// example, num = 5 copies five chars starting at ptr.
-		string value3 = new string(ptr, 0, (int)num);
-		string value4 = AnsiRangeToString(GetAnsiBegin(parent), GetAnsiEnd(parent));
-		string value5 = AnsiRangeToString(GetAnsiBegin(name), GetAnsiEnd(name));
+		// Copies exactly presentationLength characters, so the native text does not need a terminator. For
+		// example, presentationLength = 5 copies five chars starting at presentationChars.
+		string presentationText = new string(presentationChars, 0, (int)presentationLength);
+		string parentText = AnsiRangeToString(GetAnsiBegin(parent), GetAnsiEnd(parent));
+		string nameText = AnsiRangeToString(GetAnsiBegin(name), GetAnsiEnd(name));
 		// The specification model keeps its wrapper handle at +80, whereas the electrical model
 		// keeps it at +44. Each offset must match its own native model.
 		IntPtr intPtr = new IntPtr(*(int*)((nint)e + 80));
 		GCHandle gchandle = (GCHandle)intPtr;
-		((NavigatorModelWrapper)gchandle.Target).AddItem(value5, value4, value3, value2, value, null);
+		((NavigatorModelWrapper)gchandle.Target).AddItem(nameText, parentText, presentationText, typeText, iconText, null);
 	}
 
 	[DebuggerStepThrough]
