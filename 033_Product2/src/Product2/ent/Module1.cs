@@ -137,11 +137,11 @@ namespace Product2.ent
         [return: MarshalAs(UnmanagedType.U1)]
         internal static unsafe bool IsNotEqualAguIterator(agu.const_iterator* e, agu.const_iterator* _Right)
         {
-            uint num = (uint)*(int*)((IntPtr)e + 0);
-            bool flag = 0U != num;
-            // The condition reduces to: report unless num is nonzero and matches _Right's first
+            uint owner = (uint)*(int*)((IntPtr)e + 0);
+            bool hasOwner = 0U != owner;
+            // The condition reduces to: report unless owner is nonzero and matches _Right's first
             // word.
-            if (!flag || (!flag || !flag ? 0 : (num == *(uint*)_Right ? 1 : 0)) == 0)
+            if (!hasOwner || (!hasOwner || !hasOwner ? 0 : (owner == *(uint*)_Right ? 1 : 0)) == 0)
                 _invalid_parameter_noinfo();
             return (int)*(uint*)((IntPtr)e + 4) != *(int*)((IntPtr)_Right + 4);
         }
@@ -233,8 +233,8 @@ namespace Product2.ent
         internal static unsafe void DestroyStdAgzTree(agz* e, ahe._Node* _Rootnode)
         {
             ahe._Node* _Node = _Rootnode;
-            bool flag = 0 != *(byte*)((IntPtr)_Rootnode + 45);
-            if (!flag || (!flag || !flag ? 0 : 1) == 0)
+            bool isNil = 0 != *(byte*)((IntPtr)_Rootnode + 45);
+            if (!isNil || (!isNil || !isNil ? 0 : 1) == 0)
             {
                 do
                 {
@@ -268,9 +268,9 @@ namespace Product2.ent
         [return: MarshalAs(UnmanagedType.U1)]
         internal static unsafe bool IsEqualAgzIterator(agz.const_iterator* e, agz.const_iterator* _Right)
         {
-            uint num = (uint)*(int*)((IntPtr)e + 0);
-            bool flag = 0U != num;
-            if (!flag || (!flag || !flag ? 0 : (num == *(uint*)_Right ? 1 : 0)) == 0)
+            uint owner = (uint)*(int*)((IntPtr)e + 0);
+            bool hasOwner = 0U != owner;
+            if (!hasOwner || (!hasOwner || !hasOwner ? 0 : (owner == *(uint*)_Right ? 1 : 0)) == 0)
                 _invalid_parameter_noinfo();
             return *(int*)((IntPtr)e + 4) == *(int*)((IntPtr)_Right + 4);
         }
@@ -722,11 +722,11 @@ namespace Product2.ent
             // The owner check is skipped when the first word equals 4294967292U. Any other value
             // must be nonzero and match _Right's first word, otherwise _invalid_parameter_noinfo
             // is called. The result compares only the second word.
-            uint num = (uint)*(int*)e;
-            if (num != 4294967292U)
+            uint owner = (uint)*(int*)e;
+            if (owner != 4294967292U)
             {
-                bool flag = 0U != num;
-                if (!flag || (!flag || !flag ? 0 : (num == *(uint*)_Right ? 1 : 0)) == 0)
+                bool hasOwner = 0U != owner;
+                if (!hasOwner || (!hasOwner || !hasOwner ? 0 : (owner == *(uint*)_Right ? 1 : 0)) == 0)
                     _invalid_parameter_noinfo();
             }
             return (int)*(uint*)((IntPtr)e + 4) != *(int*)((IntPtr)_Right + 4);
@@ -877,9 +877,9 @@ namespace Product2.ent
         [return: MarshalAs(UnmanagedType.U1)]
         internal static unsafe bool IsEqualAimIterator(aim.const_iterator* e, aim.const_iterator* _Right)
         {
-            uint num = (uint)*(int*)((IntPtr)e + 0);
-            bool flag = 0U != num;
-            if (!flag || (!flag || !flag ? 0 : (num == *(uint*)_Right ? 1 : 0)) == 0)
+            uint owner = (uint)*(int*)((IntPtr)e + 0);
+            bool hasOwner = 0U != owner;
+            if (!hasOwner || (!hasOwner || !hasOwner ? 0 : (owner == *(uint*)_Right ? 1 : 0)) == 0)
                 _invalid_parameter_noinfo();
             return (int)*(uint*)((IntPtr)e + 4) == *(int*)((IntPtr)_Right + 4);
         }
@@ -890,9 +890,9 @@ namespace Product2.ent
         [return: MarshalAs(UnmanagedType.U1)]
         internal static unsafe bool IsNotEqualAimIterator(aim.const_iterator* e, aim.const_iterator* _Right)
         {
-            uint num = (uint)*(int*)((IntPtr)e + 0);
-            bool flag = 0U != num;
-            if (!flag || (!flag || !flag ? 0 : (num == *(uint*)_Right ? 1 : 0)) == 0)
+            uint owner = (uint)*(int*)((IntPtr)e + 0);
+            bool hasOwner = 0U != owner;
+            if (!hasOwner || (!hasOwner || !hasOwner ? 0 : (owner == *(uint*)_Right ? 1 : 0)) == 0)
                 _invalid_parameter_noinfo();
             return (int)*(uint*)((IntPtr)e + 4) != *(int*)((IntPtr)_Right + 4);
         }
@@ -903,9 +903,9 @@ namespace Product2.ent
         [return: MarshalAs(UnmanagedType.U1)]
         internal static unsafe bool IsEqualAinIterator(ain.const_iterator* e, ain.const_iterator* _Right)
         {
-            uint num = (uint)*(int*)((IntPtr)e + 0);
-            bool flag = 0U != num;
-            if (!flag || (!flag || !flag ? 0 : (num == *(uint*)_Right ? 1 : 0)) == 0)
+            uint owner = (uint)*(int*)((IntPtr)e + 0);
+            bool hasOwner = 0U != owner;
+            if (!hasOwner || (!hasOwner || !hasOwner ? 0 : (owner == *(uint*)_Right ? 1 : 0)) == 0)
                 _invalid_parameter_noinfo();
             return (int)*(uint*)((IntPtr)e + 4) == *(int*)((IntPtr)_Right + 4);
         }
@@ -1199,28 +1199,28 @@ namespace Product2.ent
         /// </summary>
         internal static unsafe System.Windows.Controls.ContentControl FindTaggedContentControl(Workspace* e, NativeDiagnosticCode* name, object current)
         {
-            System.Windows.Controls.ContentControl contentControl1 = current as System.Windows.Controls.ContentControl;
-            if (null != (object)contentControl1 && contentControl1.Content != null)
+            System.Windows.Controls.ContentControl contentControl = current as System.Windows.Controls.ContentControl;
+            if (null != (object)contentControl && contentControl.Content != null)
             {
-                string text = contentControl1.Content as string;
+                string content = contentControl.Content as string;
                 // Contains is case-sensitive, so only an upper-case "BC=" qualifies.
-                if (text != (string)null && text.Contains("BC=") == true)
+                if (content != (string)null && content.Contains("BC=") == true)
                 {
                     // Splitting on both ';' and '=' with empties removed turns "X=1;BC=Y" into
                     // ["X","1","BC","Y"]. Only content of exactly four parts is accepted, and the
                     // fourth part is the tag value compared below.
-                    string[] strArray = text.Split(new char[2]
+                    string[] parts = content.Split(new char[2]
           {
             ';',
             '='
           }, StringSplitOptions.RemoveEmptyEntries);
-                    if (4 == strArray.Length)
+                    if (4 == parts.Length)
                     {
-                        string str = strArray[3];
+                        string tagValue = parts[3];
                         // Ordinal, case-sensitive comparison against the native name converted to
                         // a managed string. The conversion runs again on every candidate.
-                        if (str == new string(GetAnsiBegin(name)))
-                            return contentControl1;
+                        if (tagValue == new string(GetAnsiBegin(name)))
+                            return contentControl;
                     }
                 }
             }
@@ -1229,11 +1229,11 @@ namespace Product2.ent
             if (current is System.Windows.DependencyObject &&
                 current as System.Windows.DependencyObject != null)
             {
-                foreach (object current1 in System.Windows.LogicalTreeHelper.GetChildren((System.Windows.DependencyObject)current))
+                foreach (object child in System.Windows.LogicalTreeHelper.GetChildren((System.Windows.DependencyObject)current))
                 {
-                    System.Windows.Controls.ContentControl contentControl2 = FindTaggedContentControl(e, name, current1);
-                    if (null != (object)contentControl2)
-                        return contentControl2;
+                    System.Windows.Controls.ContentControl found = FindTaggedContentControl(e, name, child);
+                    if (null != (object)found)
+                        return found;
                 }
             }
             return (System.Windows.Controls.ContentControl)null;
@@ -1256,11 +1256,11 @@ namespace Product2.ent
             // match.
             if (current as System.Windows.DependencyObject != null)
             {
-                foreach (object current1 in System.Windows.LogicalTreeHelper.GetChildren((System.Windows.DependencyObject)current))
+                foreach (object child in System.Windows.LogicalTreeHelper.GetChildren((System.Windows.DependencyObject)current))
                 {
-                    System.Windows.Controls.ContentControl diagParamBufferControl = FindNamedContentControl(e, name, current1);
-                    if (null != (object)diagParamBufferControl)
-                        return diagParamBufferControl;
+                    System.Windows.Controls.ContentControl found = FindNamedContentControl(e, name, child);
+                    if (null != (object)found)
+                        return found;
                 }
             }
             return (System.Windows.Controls.ContentControl)null;
