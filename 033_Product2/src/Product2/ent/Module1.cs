@@ -1165,7 +1165,7 @@ namespace Product2.ent
             IntPtr handle = new IntPtr(*(int*)((IntPtr)e + 88));
             GCHandle gcHandle = (GCHandle)handle;
             System.Windows.Window window = gcHandle.Target as System.Windows.Window;
-            if (null != (object)window)
+            if (null != window)
             {
                 // An existing owner is kept. Only ownerless windows are attached here.
                 if (window.Owner == null)
@@ -1200,11 +1200,11 @@ namespace Product2.ent
         internal static unsafe System.Windows.Controls.ContentControl FindTaggedContentControl(Workspace* e, NativeDiagnosticCode* name, object current)
         {
             System.Windows.Controls.ContentControl contentControl = current as System.Windows.Controls.ContentControl;
-            if (null != (object)contentControl && contentControl.Content != null)
+            if (null != contentControl && contentControl.Content != null)
             {
                 string content = contentControl.Content as string;
                 // Contains is case-sensitive, so only an upper-case "BC=" qualifies.
-                if (content != (string)null && content.Contains("BC=") == true)
+                if (content != null && content.Contains("BC=") == true)
                 {
                     // Splitting on both ';' and '=' with empties removed turns "X=1;BC=Y" into
                     // ["X","1","BC","Y"]. Only content of exactly four parts is accepted, and the
@@ -1232,11 +1232,11 @@ namespace Product2.ent
                 foreach (object child in System.Windows.LogicalTreeHelper.GetChildren((System.Windows.DependencyObject)current))
                 {
                     System.Windows.Controls.ContentControl found = FindTaggedContentControl(e, name, child);
-                    if (null != (object)found)
+                    if (null != found)
                         return found;
                 }
             }
-            return (System.Windows.Controls.ContentControl)null;
+            return null;
         }
 
         /// <summary>
@@ -1250,7 +1250,7 @@ namespace Product2.ent
           object current)
         {
             System.Windows.Controls.ContentControl contentControl = current as System.Windows.Controls.ContentControl;
-            if (null != (object)contentControl && contentControl.Name != (string)null && contentControl.Name == new string(GetAnsiBegin(name)))
+            if (null != contentControl && contentControl.Name != null && contentControl.Name == new string(GetAnsiBegin(name)))
                 return contentControl;
             // Children are searched even when the current object is a ContentControl that did not
             // match.
@@ -1259,11 +1259,11 @@ namespace Product2.ent
                 foreach (object child in System.Windows.LogicalTreeHelper.GetChildren((System.Windows.DependencyObject)current))
                 {
                     System.Windows.Controls.ContentControl found = FindNamedContentControl(e, name, child);
-                    if (null != (object)found)
+                    if (null != found)
                         return found;
                 }
             }
-            return (System.Windows.Controls.ContentControl)null;
+            return null;
         }
     }
 }
