@@ -640,26 +640,26 @@ internal partial class Module1
 		}
 		// A null destination with size 0 asks only for the length. A result of 0 means failure
 		// unless the input was empty.
-		uint num = (uint)Module1.MultiByteToWideChar(3u, 0u, _str, (int)_count, null, 0);
-		if (num == 0u && _count > 0u)
+		uint converted = (uint)Module1.MultiByteToWideChar(3u, 0u, _str, (int)_count, null, 0);
+		if (converted == 0u && _count > 0u)
 		{
 			throw new ArgumentException("Conversion from MultiByte to WideChar failed.  Please check the content of the string and/or locale settings.");
 		}
 		// One extra unit is added for the terminator that ConvertToWideChar writes. For example, 5
 		// converted characters need a 6-unit buffer.
-		return num + 1u;
+		return converted + 1u;
 	}
 
 	internal unsafe static void ConvertToWideChar(char* _dest, uint _size, sbyte* _src, uint _count)
 	{
 		if (_size <= 2147483647u && _count <= 2147483647u)
 		{
-			uint num = (uint)Module1.MultiByteToWideChar(3u, 0u, _src, (int)_count, _dest, (int)_size);
+			uint converted = (uint)Module1.MultiByteToWideChar(3u, 0u, _src, (int)_count, _dest, (int)_size);
 			// Success needs room for the terminator, so fewer units than _size must be written. A
 			// zero result is accepted only when the buffer holds just the terminator (size 1).
-			if (num < _size && (num != 0u || _size == 1u))
+			if (converted < _size && (converted != 0u || _size == 1u))
 			{
-				*(short*)((ulong)(num * 2u) + (ulong)((long)(IntPtr)_dest)) = 0;
+				*(short*)((ulong)(converted * 2u) + (ulong)((long)(IntPtr)_dest)) = 0;
 				return;
 			}
 			throw new ArgumentException("Conversion from MultiByte to WideChar failed.  Please check the content of the string and/or locale settings.");
@@ -678,17 +678,17 @@ internal partial class Module1
 		// The first word of an iterator identifies its container. A null container, or two
 		// iterators from different containers, is reported as an invalid parameter before the node
 		// pointers at offset 4 are compared.
-		uint num = *(uint*)m;
-		int x;
-		if (num != 0u)
+		uint owner = *(uint*)m;
+		int hasOwner;
+		if (owner != 0u)
 		{
-			x = 1;
+			hasOwner = 1;
 		}
 		else
 		{
-			x = 0;
+			hasOwner = 0;
 		}
-		if ((byte)x == 0 || num != *(uint*)_Right)
+		if ((byte)hasOwner == 0 || owner != *(uint*)_Right)
 		{
 			Module1._invalid_parameter_noinfo();
 		}
@@ -698,17 +698,17 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IteratorNotEqual(std.bd.be* m, std.bd.be* _Right)
 	{
-		uint num = *(uint*)m;
-		int x;
-		if (num != 0u)
+		uint owner = *(uint*)m;
+		int hasOwner;
+		if (owner != 0u)
 		{
-			x = 1;
+			hasOwner = 1;
 		}
 		else
 		{
-			x = 0;
+			hasOwner = 0;
 		}
-		if ((byte)x == 0 || num != *(uint*)_Right)
+		if ((byte)hasOwner == 0 || owner != *(uint*)_Right)
 		{
 			Module1._invalid_parameter_noinfo();
 		}
@@ -776,17 +776,17 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IteratorNotEqual(std.bm.bn* m, std.bm.bn* _Right)
 	{
-		uint num = *(uint*)m;
-		int x;
-		if (num != 0u)
+		uint owner = *(uint*)m;
+		int hasOwner;
+		if (owner != 0u)
 		{
-			x = 1;
+			hasOwner = 1;
 		}
 		else
 		{
-			x = 0;
+			hasOwner = 0;
 		}
-		if ((byte)x == 0 || num != *(uint*)_Right)
+		if ((byte)hasOwner == 0 || owner != *(uint*)_Right)
 		{
 			Module1._invalid_parameter_noinfo();
 		}
@@ -803,34 +803,34 @@ internal partial class Module1
 		// Allocates the 4-byte proxy that points back at the container and stores it in the
 		// container's first word. If allocation returns null, the container's proxy is set to
 		// null.
-		void* ptr = Module1.@new(4u);
-		std._Aux_cont* ptr3;
-		std._Aux_cont* ptr2 = (std._Aux_cont*)ptr;
-		bool flag = false;
+		void* memory = Module1.@new(4u);
+		std._Aux_cont* container;
+		std._Aux_cont* auxBlock = (std._Aux_cont*)memory;
+		bool constructed = false;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				*(void**)ptr = m;
-				ptr3 = (std._Aux_cont*)ptr;
-				flag = true;
+				*(void**)memory = m;
+				container = (std._Aux_cont*)memory;
+				constructed = true;
 			}
 			else
 			{
-				ptr3 = null;
-				flag = true;
+				container = null;
+				constructed = true;
 			}
 		}
 		finally
 		{
-			// The flag is set on both branches, so this delete runs only if an exception escapes
-			// before the flag is assigned.
-			if (!flag)
+			// constructed is set on both branches, so this delete runs only if an exception escapes
+			// before constructed is assigned.
+			if (!constructed)
 			{
-				Module1.delete(ptr2, ptr);
+				Module1.delete(auxBlock, memory);
 			}
 		}
-		*(void**)m = ptr3;
+		*(void**)m = container;
 		return m;
 	}
 
@@ -902,32 +902,32 @@ internal partial class Module1
 
 	internal unsafe static std.co* InitContainerProxy(std.co* m, std.cn* _Al)
 	{
-		void* ptr = Module1.@new(4u);
-		std._Aux_cont* ptr3;
-		std._Aux_cont* ptr2 = (std._Aux_cont*)ptr;
-		bool flag = false;
+		void* memory = Module1.@new(4u);
+		std._Aux_cont* container;
+		std._Aux_cont* auxBlock = (std._Aux_cont*)memory;
+		bool constructed = false;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				*(void**)ptr = m;
-				ptr3 = (std._Aux_cont*)ptr;
-				flag = true;
+				*(void**)memory = m;
+				container = (std._Aux_cont*)memory;
+				constructed = true;
 			}
 			else
 			{
-				ptr3 = null;
-				flag = true;
+				container = null;
+				constructed = true;
 			}
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				Module1.delete(ptr2, ptr);
+				Module1.delete(auxBlock, memory);
 			}
 		}
-		*(void**)m = ptr3;
+		*(void**)m = container;
 		return m;
 	}
 
@@ -938,32 +938,32 @@ internal partial class Module1
 
 	internal unsafe static std.cq* InitContainerProxy(std.cq* m, std.cp* _Al)
 	{
-		void* ptr = Module1.@new(4u);
-		std._Aux_cont* ptr3;
-		std._Aux_cont* ptr2 = (std._Aux_cont*)ptr;
-		bool flag = false;
+		void* memory = Module1.@new(4u);
+		std._Aux_cont* container;
+		std._Aux_cont* auxBlock = (std._Aux_cont*)memory;
+		bool constructed = false;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				*(void**)ptr = m;
-				ptr3 = (std._Aux_cont*)ptr;
-				flag = true;
+				*(void**)memory = m;
+				container = (std._Aux_cont*)memory;
+				constructed = true;
 			}
 			else
 			{
-				ptr3 = null;
-				flag = true;
+				container = null;
+				constructed = true;
 			}
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				Module1.delete(ptr2, ptr);
+				Module1.delete(auxBlock, memory);
 			}
 		}
-		*(void**)m = ptr3;
+		*(void**)m = container;
 		return m;
 	}
 
@@ -1006,17 +1006,17 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IteratorEqual(std.db.const_iterator* m, std.db.const_iterator* _Right)
 	{
-		uint num = *(uint*)m;
-		int x;
-		if (num != 0u)
+		uint owner = *(uint*)m;
+		int hasOwner;
+		if (owner != 0u)
 		{
-			x = 1;
+			hasOwner = 1;
 		}
 		else
 		{
-			x = 0;
+			hasOwner = 0;
 		}
-		if ((byte)x == 0 || num != *(uint*)_Right)
+		if ((byte)hasOwner == 0 || owner != *(uint*)_Right)
 		{
 			Module1._invalid_parameter_noinfo();
 		}
@@ -1026,17 +1026,17 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IteratorNotEqual(std.db.const_iterator* m, std.db.const_iterator* _Right)
 	{
-		uint num = *(uint*)m;
-		int x;
-		if (num != 0u)
+		uint owner = *(uint*)m;
+		int hasOwner;
+		if (owner != 0u)
 		{
-			x = 1;
+			hasOwner = 1;
 		}
 		else
 		{
-			x = 0;
+			hasOwner = 0;
 		}
-		if ((byte)x == 0 || num != *(uint*)_Right)
+		if ((byte)hasOwner == 0 || owner != *(uint*)_Right)
 		{
 			Module1._invalid_parameter_noinfo();
 		}
@@ -1093,7 +1093,7 @@ internal partial class Module1
 
 	internal unsafe static void EraseSubtree(std.db* m, std.dj._Node* _Rootnode)
 	{
-		std.dj._Node* ptr = _Rootnode;
+		std.dj._Node* next = _Rootnode;
 		// The byte at offset 45 marks a nil sentinel node, and recursion stops there. The right
 		// subtree is erased by recursion and the left spine by the loop, so stack depth grows with
 		// right-branch depth only. Each node's value at offset 12 is destroyed before the node is
@@ -1102,21 +1102,21 @@ internal partial class Module1
 		{
 			do
 			{
-				Module1.EraseSubtree(m, *(std.dj._Node**)((ulong)((long)ptr + 8L)));
-				ptr = *(std.dj._Node**)ptr;
+				Module1.EraseSubtree(m, *(std.dj._Node**)((ulong)((long)next + 8L)));
+				next = *(std.dj._Node**)next;
 				std.dg* value = (std.dg*)((ulong)((long)_Rootnode + 12L));
 				Module1.akp((std.k*)value);
 				Module1.delete((void*)_Rootnode);
-				_Rootnode = ptr;
+				_Rootnode = next;
 			}
-			while (*(sbyte*)((ulong)((long)ptr + 45L)) == 0);
+			while (*(sbyte*)((ulong)((long)next + 45L)) == 0);
 		}
 	}
 
 	internal unsafe static void DestroyNodeValue(std.dk* m, std.dj._Node* _Ptr)
 	{
-		std.dg* ptr = (std.dg*)((ulong)((long)_Ptr + 12L));
-		Module1.akp((std.k*)ptr);
+		std.dg* value = (std.dg*)((ulong)((long)_Ptr + 12L));
+		Module1.akp((std.k*)value);
 	}
 
 	internal unsafe static void SwapChars(sbyte* _Left, sbyte* _Right)
@@ -1137,29 +1137,29 @@ internal partial class Module1
 		// next call tries again.
 		if (Module1.pm == null)
 		{
-			mmt.ent.MeasurementMgr* ob = (mmt.ent.MeasurementMgr*)Module1.@new(48u);
-			bool flag = false;
+			mmt.ent.MeasurementMgr* allocated = (mmt.ent.MeasurementMgr*)Module1.@new(48u);
+			bool constructed = false;
 			mmt.ent.MeasurementMgr* instance;
 			try
 			{
-				if (ob != null)
+				if (allocated != null)
 				{
-					instance = Module1.adm(ob);
-					flag = true;
+					instance = Module1.adm(allocated);
+					constructed = true;
 				}
 				else
 				{
 					instance = null;
-					flag = true;
+					constructed = true;
 				}
 			}
 			finally
 			{
-				// The flag is set on both branches, so the raw memory is freed only if the
+				// constructed is set on both branches, so the raw memory is freed only if the
 				// constructor adm throws.
-				if (!flag)
+				if (!constructed)
 				{
-					Module1.delete((void*)ob);
+					Module1.delete((void*)allocated);
 				}
 			}
 			Module1.pm = instance;
@@ -1182,9 +1182,9 @@ internal partial class Module1
 	{
 		// The quantity is looked up once and used for both the default unit id and the name
 		// lookup.
-		mmt.ent.PhysicalQuantity* ptr = Module1.adt(m, physQuantId);
-		std.k* unitId = Module1.GetDefaultUnitId(ptr);
-		return Module1.xr(ptr, unitId);
+		mmt.ent.PhysicalQuantity* quantity = Module1.adt(m, physQuantId);
+		std.k* unitId = Module1.GetDefaultUnitId(quantity);
+		return Module1.xr(quantity, unitId);
 	}
 
 	internal unsafe static std.l* GetUnitName(mmt.ent.MeasurementMgr* m, std.k* physQuantId, std.k* unitId)
@@ -1202,17 +1202,17 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IteratorNotEqual(std.dr.const_iterator* m, std.dr.const_iterator* _Right)
 	{
-		uint num = *(uint*)m;
-		int x;
-		if (num != 0u)
+		uint owner = *(uint*)m;
+		int hasOwner;
+		if (owner != 0u)
 		{
-			x = 1;
+			hasOwner = 1;
 		}
 		else
 		{
-			x = 0;
+			hasOwner = 0;
 		}
-		if ((byte)x == 0 || num != *(uint*)_Right)
+		if ((byte)hasOwner == 0 || owner != *(uint*)_Right)
 		{
 			Module1._invalid_parameter_noinfo();
 		}
@@ -1237,19 +1237,19 @@ internal partial class Module1
 
 	internal unsafe static void EraseSubtree(std.dr* m, std.dw._Node* _Rootnode)
 	{
-		std.dw._Node* ptr = _Rootnode;
+		std.dw._Node* next = _Rootnode;
 		if (*(sbyte*)((ulong)((long)_Rootnode + 45L)) == 0)
 		{
 			do
 			{
-				Module1.EraseSubtree(m, *(std.dw._Node**)((ulong)((long)ptr + 8L)));
-				ptr = *(std.dw._Node**)ptr;
+				Module1.EraseSubtree(m, *(std.dw._Node**)((ulong)((long)next + 8L)));
+				next = *(std.dw._Node**)next;
 				std.dt* value = (std.dt*)((ulong)((long)_Rootnode + 12L));
 				Module1.akp((std.k*)value);
 				Module1.delete((void*)_Rootnode);
-				_Rootnode = ptr;
+				_Rootnode = next;
 			}
-			while (*(sbyte*)((ulong)((long)ptr + 45L)) == 0);
+			while (*(sbyte*)((ulong)((long)next + 45L)) == 0);
 		}
 	}
 
@@ -1268,17 +1268,17 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IteratorEqual(std.dr.const_iterator* m, std.dr.const_iterator* _Right)
 	{
-		uint num = *(uint*)m;
-		int x;
-		if (num != 0u)
+		uint owner = *(uint*)m;
+		int hasOwner;
+		if (owner != 0u)
 		{
-			x = 1;
+			hasOwner = 1;
 		}
 		else
 		{
-			x = 0;
+			hasOwner = 0;
 		}
-		if ((byte)x == 0 || num != *(uint*)_Right)
+		if ((byte)hasOwner == 0 || owner != *(uint*)_Right)
 		{
 			Module1._invalid_parameter_noinfo();
 		}
@@ -1322,8 +1322,8 @@ internal partial class Module1
 
 	internal unsafe static void DestroyNodeValue(std.dy* m, std.dw._Node* _Ptr)
 	{
-		std.dt* ptr = (std.dt*)((ulong)((long)_Ptr + 12L));
-		Module1.akp((std.k*)ptr);
+		std.dt* value = (std.dt*)((ulong)((long)_Ptr + 12L));
+		Module1.akp((std.k*)value);
 	}
 
 	internal unsafe static std.dr.const_iterator* IteratorDecrement(std.dr.const_iterator* m)
@@ -1541,47 +1541,47 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsSafeForManagedCode()
 	{
-		int x;
+		int inDllMain;
 		// Both reason fields use 0xFFFFFFFF for "not inside a loader callback". When the native
 		// DllMain is not running, managed code may run.
 		if (Module1.__native_dllmain_reason == 4294967295u)
 		{
-			x = 0;
+			inDllMain = 0;
 		}
 		else
 		{
-			x = 1;
+			inDllMain = 1;
 		}
-		if ((byte)x == 0)
+		if ((byte)inDllMain == 0)
 		{
 			return true;
 		}
-		int x2;
+		int inVcclrit;
 		if (Module1.__native_vcclrit_reason == 4294967295u)
 		{
-			x2 = 0;
+			inVcclrit = 0;
 		}
 		else
 		{
-			x2 = 1;
+			inVcclrit = 1;
 		}
 		// A vcclrit reason that is set also allows managed code.
-		if ((byte)x2 != 0)
+		if ((byte)inVcclrit != 0)
 		{
 			return true;
 		}
-		int x3;
+		int safe;
 		// While DllMain runs, only the reasons 0 and 1 forbid managed code. Any other reason
 		// allows it.
 		if ((byte)((Module1.__native_dllmain_reason == 1u) ? 1 : 0) == 0 && (byte)((Module1.__native_dllmain_reason == 0u) ? 1 : 0) == 0)
 		{
-			x3 = 1;
+			safe = 1;
 		}
 		else
 		{
-			x3 = 0;
+			safe = 0;
 		}
-		return (byte)x3 != 0;
+		return (byte)safe != 0;
 	}
 
 	internal unsafe static int KeepAliveCallback(void* cookie)
@@ -1595,19 +1595,19 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool NeedsInitialization()
 	{
-		int x;
+		int needed;
 		// Initialization is needed when either of two conditions holds and its matching done-flag
 		// (ur or ut) is still clear. The second condition also requires the native startup state
 		// to be uninitialized, which keeps a half-started native runtime from being started twice.
 		if ((Module1.aix() && !Module1.ur) || (Module1.aiy() && !Module1.ut && (ulong)Module1.__native_startup_state == 0uL))
 		{
-			x = 1;
+			needed = 1;
 		}
 		else
 		{
-			x = 0;
+			needed = 0;
 		}
-		return (byte)x != 0;
+		return (byte)needed != 0;
 	}
 
 	internal static void ResetDomainInitialized()
@@ -1696,9 +1696,9 @@ internal partial class Module1
 			// The decrement is captured before the app-exit callbacks run. The shared teardown
 			// (ajr) then happens only when this was the last counted initialization, so other
 			// domains still using the module keep their state.
-			bool flag = Interlocked.Decrement(ref Module1.uu) == 0;
+			bool wasLast = Interlocked.Decrement(ref Module1.uu) == 0;
 			Module1._app_exit_callback();
-			if (flag)
+			if (wasLast)
 			{
 				Module1.ajr();
 			}
@@ -1714,9 +1714,9 @@ internal partial class Module1
 			// This mirrors DomainUnload: the counter goes down first and the shared teardown runs
 			// only at zero. InitializeLanguageSupport calls this only after it has actually
 			// incremented the counter, so the count never drops below its true value.
-			bool flag = Interlocked.Decrement(ref Module1.uu) == 0;
+			bool wasLast = Interlocked.Decrement(ref Module1.uu) == 0;
 			Module1.CallAppExit();
-			if (flag)
+			if (wasLast)
 			{
 				Module1.ajr();
 			}
@@ -1737,9 +1737,9 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static void InitializeLanguageSupport(b.LanguageSupport* m)
 	{
-		bool flag = false;
-		// The empty try with the increment in the finally makes the counter update and the flag
-		// assignment happen together. If an asynchronous abort landed between them, cleanup would
+		bool counted = false;
+		// The empty try with the increment in the finally makes the counter update and the assignment of counted
+		// happen together. If an asynchronous abort landed between them, cleanup would
 		// either be skipped or decrement a count that was never raised.
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
@@ -1754,15 +1754,15 @@ internal partial class Module1
 			finally
 			{
 				Interlocked.Increment(ref Module1.uu);
-				flag = true;
+				counted = true;
 			}
 			// This is the actual initialization. Anything it throws reaches the handlers below,
-			// which undo the counter only when flag shows it was raised.
+			// which undo the counter only when counted shows it was raised.
 			Module1.ajo(m);
 		}
 		catch (Exception innerException)
 		{
-			if (flag)
+			if (counted)
 			{
 				Module1.CleanupLanguageSupport(m, innerException);
 			}
@@ -1772,7 +1772,7 @@ internal partial class Module1
 		}
 		catch
 		{
-			if (flag)
+			if (counted)
 			{
 				Module1.CleanupLanguageSupport(m, null);
 			}
@@ -1845,16 +1845,16 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static bool HasLock()
 	{
-		int x;
+		int hasLock;
 		if (Module1.ake() == null)
 		{
-			x = 0;
+			hasLock = 0;
 		}
 		else
 		{
-			x = 1;
+			hasLock = 1;
 		}
-		return (byte)x != 0;
+		return (byte)hasLock != 0;
 	}
 
 	[DebuggerStepThrough]
