@@ -88,14 +88,14 @@ namespace Ixrano.Sdp.PrintUI
                 var fontFamily = new FontFamily("Times New Roman");
 
                 var typeface = new Typeface(fontFamily, FontStyles.Normal, FontWeights.Normal, FontStretches.Normal);
-                System.Windows.Media.FormattedText text1 =
+                System.Windows.Media.FormattedText pageNumberText =
 
                     new System.Windows.Media.FormattedText(_pageString + " " + (pageNumber + 1) + " ( " + _pageCount + " )",
                         CultureInfo.CurrentCulture, System.Windows.FlowDirection.LeftToRight, typeface, 14, System.Windows.Media.Brushes.Black);
 
                 // The page number is right aligned within the width left after both margins, on
                 // the top line of the page.
-                dc.DrawText(text1, new Point(_pageSize.Width - _mMargin.Width * 2 - text1.Width, 0));
+                dc.DrawText(pageNumberText, new Point(_pageSize.Width - _mMargin.Width * 2 - pageNumberText.Width, 0));
                     
 
                 // Only the first page carries the bold header, drawn at the left of the same top
@@ -104,10 +104,10 @@ namespace Ixrano.Sdp.PrintUI
                 {
                     typeface = new Typeface(fontFamily, FontStyles.Normal, FontWeights.Bold, FontStretches.Normal);
 
-                    var headerText1 =
+                    var headerText =
                         new System.Windows.Media.FormattedText(_headerNameVariable, CultureInfo.CurrentCulture, System.Windows.FlowDirection.LeftToRight, typeface, 14, System.Windows.Media.Brushes.Black);
 
-                    dc.DrawText(headerText1, new System.Windows.Point(0, 0));
+                    dc.DrawText(headerText, new System.Windows.Point(0, 0));
                 }
             }
 
