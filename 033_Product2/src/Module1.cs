@@ -366,8 +366,7 @@ internal partial class Module1
         }
 
         // Not-equal compares only the node pointers, after the same-container check above.
-        bool _Cond = *(int*)((int)_from_obj + 4) != *(int*)((int)_Right + 4);
-        return _Cond;
+        return *(int*)((int)_from_obj + 4) != *(int*)((int)_Right + 4);
     }
     [global::System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void ReleaseGcHandleEj(ej* _p)
@@ -396,8 +395,7 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        bool _Cond = *(int*)((int)_from_obj + 4) != *(int*)((int)_Right + 4);
-        return _Cond;
+        return *(int*)((int)_from_obj + 4) != *(int*)((int)_Right + 4);
     }
     internal static unsafe void ReleaseNodeBlock(Std.ep* _p)
     {
@@ -525,8 +523,7 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        bool _Cond = *(int*)((int)_from_obj + 4) != *(int*)((int)_Right + 4);
-        return _Cond;
+        return *(int*)((int)_from_obj + 4) != *(int*)((int)_Right + 4);
     }
     internal static unsafe void ReleaseEw(Std.ew* _p)
     {
@@ -660,8 +657,7 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        bool _Cond = *(int*)((int)_from_obj + 4) != *(int*)((int)_Right + 4);
-        return _Cond;
+        return *(int*)((int)_from_obj + 4) != *(int*)((int)_Right + 4);
     }
     internal static unsafe void ReleaseGe(Std.ge* _p)
     {
