@@ -39,7 +39,7 @@ internal partial class Module1
 
   internal static unsafe std.VectorStorage.const_iterator* NextVectorIterator(std.VectorStorage.const_iterator* iterator)
   {
-    Module1.dzs(iterator);
+    Module1.IncrementVectorConstIterator(iterator);
     return iterator;
   }
 

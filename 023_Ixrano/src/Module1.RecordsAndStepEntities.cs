@@ -404,7 +404,7 @@ internal partial class Module1
 
     internal static unsafe std.ValueIterator* AdvanceValueIterator(std.ValueIterator* result, int _Off)
     {
-        emx((std.ValueRangeBase*)result, _Off);
+        AdvanceValueConstIterator((std.ValueRangeBase*)result, _Off);
         return result;
     }
 

@@ -277,7 +277,7 @@ internal partial class Module1
 
 	internal static unsafe std.yr.iterator* IncrementIterator(std.yr.iterator* iterator)
 	{
-		ftc((std.yr.const_iterator*)iterator);
+		IncrementYrConstIterator((std.yr.const_iterator*)iterator);
 		return iterator;
 	}
 
@@ -290,7 +290,7 @@ internal partial class Module1
 
 	internal static unsafe std.yr.const_iterator* IncrementConstIterator(std.yr.const_iterator* iterator)
 	{
-		ftc(iterator);
+		IncrementYrConstIterator(iterator);
 		return iterator;
 	}
 

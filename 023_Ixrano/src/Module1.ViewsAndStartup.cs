@@ -767,7 +767,7 @@ internal partial class Module1
 
     internal static unsafe std.VectorIterator* AdvanceIterator(std.VectorIterator* iterator, int _Off)
     {
-        jzz((std.VectorConstIterator*)iterator, _Off);
+        AdvanceVectorConstIterator((std.VectorConstIterator*)iterator, _Off);
         return iterator;
     }
 

@@ -81,7 +81,7 @@ internal static unsafe partial class Module1
     internal static extern void* doRec(void* a1);
 
     [DllImport(GuidedMethodNative, EntryPoint = "dzs")]
-    internal static extern void* dzs(void* a1);
+    internal static extern void* IncrementVectorConstIterator(void* a1);
 
     [DllImport(GuidedMethodNative, EntryPoint = "eib")]
     internal static extern void* eib(void* a1);
@@ -102,7 +102,7 @@ internal static unsafe partial class Module1
     internal static extern void* ems(void* a1);
 
     [DllImport(GuidedMethodNative, EntryPoint = "emx")]
-    internal static extern void* emx(void* a1, int a2);
+    internal static extern void* AdvanceValueConstIterator(void* a1, int a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "fqd")]
     internal static extern void* fqd(void* a1, std.NativeEcuList.NativeEcuListIterator a2, std.NativeEcuList.NativeEcuListIterator a3, std.input_iterator_tag a4);
@@ -114,7 +114,7 @@ internal static unsafe partial class Module1
     internal static extern void* fsb(void* a1, void* a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "ftc")]
-    internal static extern void* ftc(void* a1);
+    internal static extern void* IncrementYrConstIterator(void* a1);
 
     [DllImport(GuidedMethodNative, EntryPoint = "fud")]
     internal static extern std.zm._Node* fud(void* a1, void* a2);
@@ -180,7 +180,7 @@ internal static unsafe partial class Module1
     internal static extern std.VectorElement* jyv(void* a1, uint a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "jzz")]
-    internal static extern void* jzz(void* a1, int a2);
+    internal static extern void* AdvanceVectorConstIterator(void* a1, int a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "kdb")]
     [return: MarshalAs(UnmanagedType.U1)]
