@@ -255,7 +255,7 @@ internal static unsafe std.ajl.iterator* CreateIteratorAtKey(std.ajl* list, std.
 {
     // The node is looked up before the list pointer is checked, so a null list reaches the lookup
     // before the invalid-parameter handler runs.
-    std.akc._Node* node = hwp(list, _Keyval);
+    std.akc._Node* node = FindAjlNode(list, _Keyval);
     *(int*)result = 0;
     *(std.akc._Node**)((byte*)result + 4) = node;
     if (list == null)
@@ -873,7 +873,7 @@ internal static unsafe void DestroyAkcHead(std.akc._Node** _Ptr)
 internal static unsafe void RangeInsertWhere(std.ajm* list, std.ajm.ajn _Where, std.ajm.ajn _First, std.ajm.ajn _Last)
 {
     std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-    hze(list, _Where, _First, _Last, tag);
+    InsertAjmRangeTagged(list, _Where, _First, _Last, tag);
 }
 
 internal static unsafe std.aks* ReturnAksSelf(std.aks* allocator, std.aju* other)

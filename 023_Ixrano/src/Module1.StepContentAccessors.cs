@@ -135,7 +135,7 @@ internal partial class Module1
 	{
 		std.forward_iterator_tag tag = default(std.forward_iterator_tag);
 		// A forward tag is passed so the range call takes its forward-iterator path.
-		fqg(list, _Where, _First, _Last, tag);
+		InsertNativeEcuListRangeTagged(list, _Where, _First, _Last, tag);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -236,7 +236,7 @@ internal partial class Module1
 	[SpecialName]
 	internal static unsafe std.sc* AssignBase(std.sc* self, std.sc* _Right)
 	{
-		fsb((std.sb*)self, (std.sb*)_Right);
+		AssignSbTree((std.sb*)self, (std.sb*)_Right);
 		return self;
 	}
 
@@ -389,7 +389,7 @@ internal partial class Module1
 	{
 		// Looks up the node for the key, then builds an iterator whose owner is the tree's first
 		// word. If the key is absent, the iterator holds whatever node the lookup returns.
-		std.zm._Node* pnode = fud(tree, _Keyval);
+		std.zm._Node* pnode = FindYrNode(tree, _Keyval);
 		*(int*)result = 0;
 		*(int*)((nint)result + 4) = (int)pnode;
 		// The lookup above already used the tree before this null check, so the check only guards
@@ -404,7 +404,7 @@ internal partial class Module1
 
 	internal static unsafe std.yr.const_iterator* FindConstIterator(std.yr* tree, std.yr.const_iterator* result, std.ComparableKey* _Keyval)
 	{
-		std.zm._Node* pnode = fud(tree, _Keyval);
+		std.zm._Node* pnode = FindYrNode(tree, _Keyval);
 		*(int*)result = 0;
 		*(int*)((nint)result + 4) = (int)pnode;
 		if (tree == null)
@@ -598,7 +598,7 @@ internal partial class Module1
 	{
 		// Same pattern as FindIterator: node from the lookup at offset 4, owner from the tree's
 		// first word after a null check.
-		std.si._Node* pnode = fur(tree, _Keyval);
+		std.si._Node* pnode = FindSbNode(tree, _Keyval);
 		*(int*)result = 0;
 		*(int*)((nint)result + 4) = (int)pnode;
 		if (tree == null)
@@ -1050,7 +1050,7 @@ internal partial class Module1
 	internal static unsafe void AssignDxRange(std.NativeBlock28* block, std.NativeBlock28.dy _Where, std.NativeBlock28.dy _First, std.NativeBlock28.dy _Last)
 	{
 		std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-		fwx(block, _Where, _First, _Last, tag);
+		InsertNativeBlock28RangeTagged(block, _Where, _First, _Last, tag);
 	}
 
 	internal static unsafe void DestroyNodeStorage(std.zm._Node* _Ptr)

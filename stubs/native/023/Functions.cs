@@ -108,19 +108,19 @@ internal static unsafe partial class Module1
     internal static extern void* fqd(void* a1, std.NativeEcuList.NativeEcuListIterator a2, std.NativeEcuList.NativeEcuListIterator a3, std.input_iterator_tag a4);
 
     [DllImport(GuidedMethodNative, EntryPoint = "fqg")]
-    internal static extern void* fqg(void* a1, std.NativeEcuList.NativeEcuListIterator a2, std.NativeEcuList.NativeEcuListIterator a3, std.NativeEcuList.NativeEcuListIterator a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertNativeEcuListRangeTagged(void* a1, std.NativeEcuList.NativeEcuListIterator a2, std.NativeEcuList.NativeEcuListIterator a3, std.NativeEcuList.NativeEcuListIterator a4, std.forward_iterator_tag a5);
 
     [DllImport(GuidedMethodNative, EntryPoint = "fsb")]
-    internal static extern void* fsb(void* a1, void* a2);
+    internal static extern void* AssignSbTree(void* a1, void* a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "ftc")]
     internal static extern void* IncrementYrConstIterator(void* a1);
 
     [DllImport(GuidedMethodNative, EntryPoint = "fud")]
-    internal static extern std.zm._Node* fud(void* a1, void* a2);
+    internal static extern std.zm._Node* FindYrNode(void* a1, void* a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "fur")]
-    internal static extern std.si._Node* fur(void* a1, void* a2);
+    internal static extern std.si._Node* FindSbNode(void* a1, void* a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "fve")]
     internal static extern void* fve(void* a1);
@@ -129,7 +129,7 @@ internal static unsafe partial class Module1
     internal static extern void* fvm(void* a1);
 
     [DllImport(GuidedMethodNative, EntryPoint = "fwx")]
-    internal static extern void* fwx(void* a1, std.NativeBlock28.dy a2, std.NativeBlock28.dy a3, std.NativeBlock28.dy a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertNativeBlock28RangeTagged(void* a1, std.NativeBlock28.dy a2, std.NativeBlock28.dy a3, std.NativeBlock28.dy a4, std.forward_iterator_tag a5);
 
     [DllImport(GuidedMethodNative, EntryPoint = "gpo")]
     internal static extern void* gpo(void* a1);
@@ -147,7 +147,7 @@ internal static unsafe partial class Module1
     internal static extern void* hup(void* a1, void* a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "hwp")]
-    internal static extern std.akc._Node* hwp(void* a1, void* a2);
+    internal static extern std.akc._Node* FindAjlNode(void* a1, void* a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "hwx")]
     internal static extern void* hwx(void* a1);
@@ -162,7 +162,7 @@ internal static unsafe partial class Module1
     internal static extern void* hzd(void* a1, std.ajm.ajn a2, std.ajm.ajn a3, std.input_iterator_tag a4);
 
     [DllImport(GuidedMethodNative, EntryPoint = "hze")]
-    internal static extern void* hze(void* a1, std.ajm.ajn a2, std.ajm.ajn a3, std.ajm.ajn a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertAjmRangeTagged(void* a1, std.ajm.ajn a2, std.ajm.ajn a3, std.ajm.ajn a4, std.forward_iterator_tag a5);
 
     [DllImport(GuidedMethodNative, EntryPoint = "ims")]
     internal static extern void* ims(void* a1);
