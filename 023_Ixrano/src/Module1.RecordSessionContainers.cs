@@ -367,7 +367,7 @@ internal partial class Module1
 
   internal static unsafe void ClearJnContainer(std.JnContainer* container)
   {
-    Module1.eib(container);
+    Module1.ClearJnContainerNodes(container);
     Module1.delete((void*) *(int*) ((byte*) container + 20));
     *(int*) ((byte*) container + 20) = 0;
   }
@@ -424,7 +424,7 @@ internal partial class Module1
 
   internal static unsafe void ClearJqContainer(std.NativeRecord* record)
   {
-    Module1.eik(record);
+    Module1.ClearNativeRecordNodes(record);
     Module1.delete((void*) *(int*) ((byte*) record + 20));
     *(int*) ((byte*) record + 20) = 0;
   }
@@ -711,8 +711,8 @@ internal partial class Module1
     if (_Capacity == 0U)
       return false;
     if (1073741823U < _Capacity)
-      Module1.ekl();
-    std.kg** kgPtr = Module1.eko((std.NativeSequence*) ((byte*) storage + 8), _Capacity);
+      Module1.ThrowKuStorageTooLong();
+    std.kg** kgPtr = Module1.AllocateKgPointers((std.NativeSequence*) ((byte*) storage + 8), _Capacity);
     *(int*) ((byte*) storage + 12) = (int) kgPtr;
     *(int*) ((byte*) storage + 16) = (int) kgPtr;
     *(int*) ((byte*) storage + 20) = (int) (_Capacity * 4U + (int) kgPtr);

@@ -261,16 +261,16 @@ internal partial class Module1
         {
             return false;
         }
-        // The largest count this storage accepts; a larger request goes to hkx before any
+        // The largest count this storage accepts; a larger request goes to ThrowRecordValuesTooLong before any
         // allocation happens.
         if (41297762U < _Capacity)
         {
-            hkx();
+            ThrowRecordValuesTooLong();
         }
         // The start and end-of-data pointers both begin at the buffer, meaning no values are
         // stored yet. The end-of-capacity pointer sits _Capacity times 104 bytes further on; a
         // capacity of 2 reserves 208 bytes.
-        GuidedMethods.Entities.IORecordValue* buffer = hla((std.ValueAllocator*)((byte*)_This + 8), _Capacity);
+        GuidedMethods.Entities.IORecordValue* buffer = AllocateRecordValues((std.ValueAllocator*)((byte*)_This + 8), _Capacity);
         *(GuidedMethods.Entities.IORecordValue**)((byte*)_This + 12) = buffer;
         *(GuidedMethods.Entities.IORecordValue**)((byte*)_This + 16) = buffer;
         *(byte**)((byte*)_This + 20) = (byte*)buffer + (int)_Capacity * 104;

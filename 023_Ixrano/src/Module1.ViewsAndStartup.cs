@@ -450,7 +450,7 @@ internal partial class Module1
 
     /// <summary>
     /// All three pointers are cleared first, so a zero capacity leaves the vector empty and returns
-    /// false. Above the cap, jyq is called before any allocation. For a nonzero capacity, the start
+    /// false. Above the cap, ThrowVectorElementsTooLong is called before any allocation. For a nonzero capacity, the start
     /// and the used end both point at the new storage, and offset 20 marks the end of storage. For
     /// example, capacity 4 puts that end 224 bytes past the start.
     /// </summary>
@@ -466,9 +466,9 @@ internal partial class Module1
         }
         if (_Capacity > 76695844u)
         {
-            jyq();
+            ThrowVectorElementsTooLong();
         }
-        std.VectorElement* elements = jyv((std.ValueHandle*)((int)vector + 8), _Capacity);
+        std.VectorElement* elements = AllocateVectorElementBlock((std.ValueHandle*)((int)vector + 8), _Capacity);
         *(int*)((int)vector + 12) = (int)elements;
         *(int*)((int)vector + 16) = (int)elements;
         *(int*)((int)vector + 20) = 56 * (int)_Capacity + (int)elements;
@@ -476,7 +476,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// jyn is given the used range from offset 12 to offset 16 before the block is deleted. All
+    /// DestroyVectorElementRange is given the used range from offset 12 to offset 16 before the block is deleted. All
     /// three words are cleared afterwards, so a second call sees a null start and skips both steps.
     /// </summary>
     internal static unsafe void ReleaseVectorElements(std.NativeVector* vector)
@@ -484,7 +484,7 @@ internal partial class Module1
         uint first = (uint)(*(int*)((int)vector + 12));
         if (first != 0)
         {
-            jyn(vector, (std.VectorElement*)first, (std.VectorElement*)(*(int*)((int)vector + 16)));
+            DestroyVectorElementRange(vector, (std.VectorElement*)first, (std.VectorElement*)(*(int*)((int)vector + 16)));
             delete((void*)(*(int*)((int)vector + 12)));
         }
         *(int*)((int)vector + 12) = 0;

@@ -84,16 +84,16 @@ internal static unsafe partial class Module1
     internal static extern void* IncrementVectorConstIterator(void* a1);
 
     [DllImport(GuidedMethodNative, EntryPoint = "eib")]
-    internal static extern void* eib(void* a1);
+    internal static extern void* ClearJnContainerNodes(void* a1);
 
     [DllImport(GuidedMethodNative, EntryPoint = "eik")]
-    internal static extern void* eik(void* a1);
+    internal static extern void* ClearNativeRecordNodes(void* a1);
 
     [DllImport(GuidedMethodNative, EntryPoint = "ekl")]
-    internal static extern void* ekl();
+    internal static extern void* ThrowKuStorageTooLong();
 
     [DllImport(GuidedMethodNative, EntryPoint = "eko")]
-    internal static extern std.kg** eko(void* a1, uint a2);
+    internal static extern std.kg** AllocateKgPointers(void* a1, uint a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "emk")]
     internal static extern void* emk(void* a1);
@@ -138,10 +138,10 @@ internal static unsafe partial class Module1
     internal static extern void* hkj(void* a1, void* a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "hkx")]
-    internal static extern void* hkx();
+    internal static extern void* ThrowRecordValuesTooLong();
 
     [DllImport(GuidedMethodNative, EntryPoint = "hla")]
-    internal static extern GuidedMethods.Entities.IORecordValue* hla(void* a1, uint a2);
+    internal static extern GuidedMethods.Entities.IORecordValue* AllocateRecordValues(void* a1, uint a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "hup")]
     internal static extern void* hup(void* a1, void* a2);
@@ -171,13 +171,13 @@ internal static unsafe partial class Module1
     internal static extern void* jfe(void* a1);
 
     [DllImport(GuidedMethodNative, EntryPoint = "jyn")]
-    internal static extern void* jyn(void* a1, void* a2, void* a3);
+    internal static extern void* DestroyVectorElementRange(void* a1, void* a2, void* a3);
 
     [DllImport(GuidedMethodNative, EntryPoint = "jyq")]
-    internal static extern void* jyq();
+    internal static extern void* ThrowVectorElementsTooLong();
 
     [DllImport(GuidedMethodNative, EntryPoint = "jyv")]
-    internal static extern std.VectorElement* jyv(void* a1, uint a2);
+    internal static extern std.VectorElement* AllocateVectorElementBlock(void* a1, uint a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "jzz")]
     internal static extern void* AdvanceVectorConstIterator(void* a1, int a2);
