@@ -487,7 +487,7 @@ internal static unsafe void DeallocateAkqNode(std.akq* allocator, std.akc._Node*
 
 internal static unsafe void ReleaseAkqNode(std.akq* allocator, std.akc._Node* _Ptr)
 {
-    hzb(_Ptr);
+    DestroyAkcNode(_Ptr);
 }
 
 internal static unsafe void ResetAkrHead(std.akr* allocator, std.akc._Node** _Ptr)
@@ -858,7 +858,7 @@ internal static unsafe void DestroyAkdNode(std.akd._Node* _Ptr)
 
 internal static unsafe void ReleaseAkcNode(std.akc._Node* _Ptr)
 {
-    hzb(_Ptr);
+    DestroyAkcNode(_Ptr);
 }
 
 internal static unsafe void DestroyAkcHead(std.akc._Node** _Ptr)
@@ -941,7 +941,7 @@ internal static unsafe std.NativeFacade* ReturnEkWithAkf(std.NativeFacade* alloc
 /// </summary>
 internal static unsafe void* ReleaseNodeOptionalFree(std.akc._Node* node, uint flags)
 {
-    hzb(node);
+    DestroyAkcNode(node);
     if ((flags & 1u) != 0u)
     {
         delete((void*)node);

@@ -417,7 +417,7 @@ internal unsafe partial class Module1
 
     internal static void DestroyStringHolder(std.NativeStringHolder* holder)
     {
-        kfe((std.ComparableKey*)holder);
+        ReleaseComparableKey((std.ComparableKey*)holder);
     }
 
     internal static void ReleasePointerHolderZ(std.NativePointerHolderZ* holder)
@@ -655,7 +655,7 @@ internal unsafe partial class Module1
             // The next pointer must be read before the node is deleted; reading it afterwards
             // would touch freed memory.
             std.NativeMapBase._Node* next = (std.NativeMapBase._Node*)*(int*)rootNode;
-            kfe((std.ComparableKey*)((byte*)rootNode + 12));
+            ReleaseComparableKey((std.ComparableKey*)((byte*)rootNode + 12));
             delete(rootNode);
             rootNode = next;
         }
@@ -699,7 +699,7 @@ internal unsafe partial class Module1
 
     internal static void DestroyMapNodeValue(std.NativeMapNodeAllocator* allocator, std.NativeMapBase._Node* node)
     {
-        kfe((std.ComparableKey*)((byte*)node + 12));
+        ReleaseComparableKey((std.ComparableKey*)((byte*)node + 12));
     }
 
     internal static void AssignMapValueSlot(std.NativeMapValueAllocator* allocator, std.NativeMapBase._Node** slot, std.NativeMapBase._Node** value)
@@ -802,7 +802,7 @@ internal unsafe partial class Module1
 
     internal static void DestroyNodeValueHolder(std.NativeMapBase._Node* node)
     {
-        kfe((std.ComparableKey*)((byte*)node + 12));
+        ReleaseComparableKey((std.ComparableKey*)((byte*)node + 12));
     }
 
     internal static void AssignNodeSlot2(std.NativeMapBase._Node** slot, std.NativeMapBase._Node** value)
@@ -820,7 +820,7 @@ internal unsafe partial class Module1
 
     internal static void* DeleteMapNode(std.NativeMapBase._Node* node, uint flags)
     {
-        kfe((std.ComparableKey*)((byte*)node + 12));
+        ReleaseComparableKey((std.ComparableKey*)((byte*)node + 12));
         if ((flags & 1u) != 0u)
         {
             delete(node);
@@ -830,7 +830,7 @@ internal unsafe partial class Module1
 
     internal static void DestroyNodeHolder(std.NativeMapBase._Node* node)
     {
-        kfe((std.ComparableKey*)((byte*)node + 12));
+        ReleaseComparableKey((std.ComparableKey*)((byte*)node + 12));
     }
 
     internal static std.NativeMap.iterator* RetreatIterator(std.NativeMap.iterator* iterator)

@@ -26,7 +26,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyAbrNodeData(std.abr._Node* _Ptr)
 	{
-		kif((ctl.GenericDataType*)((byte*)_Ptr + 8));
+		DestroyGenericData((ctl.GenericDataType*)((byte*)_Ptr + 8));
 	}
 
 	internal unsafe static std.ack* IdentityAck(std.ack* result, std.abt* tag)
@@ -37,7 +37,7 @@ internal partial class Module1
 	internal unsafe static void DestroyImNodeMember(std.im._Node* _Ptr)
 	{
 		std.VectorNodeStorage* storage = (std.VectorNodeStorage*)((byte*)_Ptr + 12);
-		kfe((std.ComparableKey*)((byte*)storage + 4));
+		ReleaseComparableKey((std.ComparableKey*)((byte*)storage + 4));
 	}
 
 	internal unsafe static void CopyImNodePointer(std.im._Node** _Ptr, std.im._Node** _Val)
@@ -90,7 +90,7 @@ internal partial class Module1
 	internal unsafe static void* ReleaseSxNode(std.sx._Node* node, uint flags)
 	{
 		std.sw* value = (std.sw*)((byte*)node + 8);
-		kfe((std.ComparableKey*)((byte*)value + 4));
+		ReleaseComparableKey((std.ComparableKey*)((byte*)value + 4));
 		// Bit 0 chooses between destroying in place and destroying plus freeing; other bits are
 		// ignored.
 		if ((flags & 1u) != 0u)
@@ -102,7 +102,7 @@ internal partial class Module1
 
 	internal unsafe static void* ReleaseAbrNode(std.abr._Node* node, uint flags)
 	{
-		kif((ctl.GenericDataType*)((byte*)node + 8));
+		DestroyGenericData((ctl.GenericDataType*)((byte*)node + 8));
 		if ((flags & 1u) != 0u)
 		{
 			delete((void*)node);
@@ -112,10 +112,10 @@ internal partial class Module1
 
 	internal unsafe static void* ReleaseImNode(std.im._Node* node, uint flags)
 	{
-		// The stored value begins at offset 12 and its key at 4 bytes further in, so kfe runs on
+		// The stored value begins at offset 12 and its key at 4 bytes further in, so ReleaseComparableKey runs on
 		// offset 16 of the node.
 		std.VectorNodeStorage* storage = (std.VectorNodeStorage*)((byte*)node + 12);
-		kfe((std.ComparableKey*)((byte*)storage + 4));
+		ReleaseComparableKey((std.ComparableKey*)((byte*)storage + 4));
 		if ((flags & 1u) != 0u)
 		{
 			delete((void*)node);
@@ -126,18 +126,18 @@ internal partial class Module1
 	internal unsafe static void DestroySxNode(std.sx._Node* node)
 	{
 		std.sw* value = (std.sw*)((byte*)node + 8);
-		kfe((std.ComparableKey*)((byte*)value + 4));
+		ReleaseComparableKey((std.ComparableKey*)((byte*)value + 4));
 	}
 
 	internal unsafe static void DestroyAbrNode(std.abr._Node* node)
 	{
-		kif((ctl.GenericDataType*)((byte*)node + 8));
+		DestroyGenericData((ctl.GenericDataType*)((byte*)node + 8));
 	}
 
 	internal unsafe static void DestroyImNode(std.im._Node* node)
 	{
 		std.VectorNodeStorage* storage = (std.VectorNodeStorage*)((byte*)node + 12);
-		kfe((std.ComparableKey*)((byte*)storage + 4));
+		ReleaseComparableKey((std.ComparableKey*)((byte*)storage + 4));
 	}
 
 	internal unsafe static std.sw* AssignSwFromParts(std.sw* target, int* _Val1, std.ComparableKey* _Val2)
@@ -175,7 +175,7 @@ internal partial class Module1
 		{
 			if (_Ptr != null)
 			{
-				kie(_Ptr, _Val);
+				CopyConstructGenericData(_Ptr, _Val);
 				constructed = true;
 				return;
 			}
@@ -183,7 +183,7 @@ internal partial class Module1
 		}
 		finally
 		{
-			// constructed stays false only if kie throws; the finally then releases the storage at
+			// constructed stays false only if CopyConstructGenericData throws; the finally then releases the storage at
 			// _Ptr so a failed copy does not leave it half built.
 			if (!constructed)
 			{
@@ -200,7 +200,7 @@ internal partial class Module1
 	internal unsafe static void ConstructGenericDataRangeDirect(ctl.GenericDataType* _Ptr, ctl.GenericDataType* _Val)
 	{
 		// Same placement copy as ConstructGenericDataRange without the allocator argument; a null
-		// _Ptr constructs nothing and a throwing kie frees the target storage.
+		// _Ptr constructs nothing and a throwing CopyConstructGenericData frees the target storage.
 		ctl.GenericDataType* target = null;
 		void* memory = _Ptr;
 		target = _Ptr;
@@ -209,7 +209,7 @@ internal partial class Module1
 		{
 			if (_Ptr != null)
 			{
-				kie(_Ptr, _Val);
+				CopyConstructGenericData(_Ptr, _Val);
 				constructed = true;
 				return;
 			}
@@ -273,7 +273,7 @@ internal partial class Module1
 
 	internal unsafe static void* ReleaseSparePartAdapt(GuidedMethods.Entities.SparePartAdapt* adapt, uint flags)
 	{
-		ims(adapt);
+		DestroySparePartAdapt(adapt);
 		if ((flags & 1u) != 0u)
 		{
 			delete((void*)adapt);
@@ -901,7 +901,7 @@ internal partial class Module1
 	internal unsafe static void DestroyAfiNodeValue(std.afq* allocator, std.afi._Node* _Ptr)
 	{
 		// The node's value key lives at offset 8, after the two link words.
-		kfe((std.ComparableKey*)((byte*)_Ptr + 8));
+		ReleaseComparableKey((std.ComparableKey*)((byte*)_Ptr + 8));
 	}
 
 	/// <summary>
@@ -963,14 +963,14 @@ internal partial class Module1
 			{
 				do
 				{
-					kfe(element);
+					ReleaseComparableKey(element);
 					// Advances by the 28-byte element stride; the loop stops on exact equality
 					// with last, so first and last must bound a whole number of elements.
 					element = unchecked((std.ComparableKey*)((byte*)element + 28));
 				}
 				while ((nint)element != (nint)last);
 			}
-			// The buffer is freed only after every element's kfe has run, because the elements
+			// The buffer is freed only after every element's ReleaseComparableKey has run, because the elements
 			// live inside it.
 			delete(*(int*)((byte*)vector + 12));
 		}
@@ -1372,7 +1372,7 @@ internal partial class Module1
 		{
 			do
 			{
-				kfe(element);
+				ReleaseComparableKey(element);
 				element = unchecked((std.ComparableKey*)((byte*)element + 28));
 			}
 			while ((nint)element != (nint)_Last);

@@ -500,7 +500,7 @@ internal partial class Module1
   internal static unsafe std.NativeMarker* ReturnMoHandle(std.NativeMarker* marker) => marker;
 
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static unsafe bool CompareAdKeys(std.AllocatorTag* tag, std.ComparableKey* _Left, std.ComparableKey* _Right) => Module1.kij(_Left, _Right);
+  internal static unsafe bool CompareAdKeys(std.AllocatorTag* tag, std.ComparableKey* _Left, std.ComparableKey* _Right) => Module1.IsComparableKeyLess(_Left, _Right);
 
   internal static unsafe std.JxContainer.iterator* MakeJxIterator(std.JxContainer.iterator* iterator, std.mf._Node* _Pnode, std.JxContainer* _Plist)
   {

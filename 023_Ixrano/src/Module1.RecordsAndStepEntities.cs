@@ -411,14 +411,14 @@ internal partial class Module1
     internal static unsafe void AssignValueRange(GuidedMethods.Entities.IORecordValue* _First, GuidedMethods.Entities.IORecordValue* _Last, GuidedMethods.Entities.IORecordValue* _Val)
     {
         // Each value's payload starts 8 bytes into its 104-byte slot, and only that payload is
-        // assigned through kkj.
+        // assigned through AssignGenericData.
         byte* ptr = (byte*)_First;
         if (_First != _Last)
         {
             byte* ptr2 = (byte*)_Val + 8;
             do
             {
-                kkj((ctl.GenericDataType*)(ptr + 8), (ctl.GenericDataType*)ptr2);
+                AssignGenericData((ctl.GenericDataType*)(ptr + 8), (ctl.GenericDataType*)ptr2);
                 ptr += 104;
             }
             while (ptr != (byte*)_Last);
@@ -441,7 +441,7 @@ internal partial class Module1
             do
             {
                 ptr2 -= 104;
-                kkj((ctl.GenericDataType*)(ptr2 + num), (ctl.GenericDataType*)ptr2);
+                AssignGenericData((ctl.GenericDataType*)(ptr2 + num), (ctl.GenericDataType*)ptr2);
             }
             while (ptr2 - 8 != (byte*)_First);
         }
@@ -471,7 +471,7 @@ internal partial class Module1
             byte* ptr = (byte*)_Val + 8;
             do
             {
-                kkj((ctl.GenericDataType*)((byte*)_First + 8), (ctl.GenericDataType*)ptr);
+                AssignGenericData((ctl.GenericDataType*)((byte*)_First + 8), (ctl.GenericDataType*)ptr);
                 _First = (GuidedMethods.Entities.IORecordValue*)((byte*)_First + 104);
             }
             while (_First != _Last);
@@ -499,7 +499,7 @@ internal partial class Module1
             do
             {
                 ptr2 -= 104;
-                kkj((ctl.GenericDataType*)(ptr2 + num), (ctl.GenericDataType*)ptr2);
+                AssignGenericData((ctl.GenericDataType*)(ptr2 + num), (ctl.GenericDataType*)ptr2);
             }
             while (ptr2 - 8 != (byte*)_First);
         }
@@ -508,7 +508,7 @@ internal partial class Module1
 
     internal static unsafe GuidedMethods.Entities.IORecordValue* AssignValueAt(GuidedMethods.Entities.IORecordValue* target, GuidedMethods.Entities.IORecordValue* source)
     {
-        kkj((ctl.GenericDataType*)((byte*)target + 8), (ctl.GenericDataType*)((byte*)source + 8));
+        AssignGenericData((ctl.GenericDataType*)((byte*)target + 8), (ctl.GenericDataType*)((byte*)source + 8));
         return target;
     }
 
@@ -527,7 +527,7 @@ internal partial class Module1
             do
             {
                 ptr2 -= 104;
-                kkj((ctl.GenericDataType*)(ptr2 + num), (ctl.GenericDataType*)ptr2);
+                AssignGenericData((ctl.GenericDataType*)(ptr2 + num), (ctl.GenericDataType*)ptr2);
             }
             while (ptr2 - 8 != (byte*)_First);
         }
@@ -546,7 +546,7 @@ internal partial class Module1
             {
                 _Last = (GuidedMethods.Entities.IORecordValue*)((byte*)_Last - 104);
                 _Dest = (GuidedMethods.Entities.IORecordValue*)((byte*)_Dest - 104);
-                kkj((ctl.GenericDataType*)((byte*)_Dest + 8), (ctl.GenericDataType*)((byte*)_Last + 8));
+                AssignGenericData((ctl.GenericDataType*)((byte*)_Dest + 8), (ctl.GenericDataType*)((byte*)_Last + 8));
             }
             while (_Last != _First);
         }

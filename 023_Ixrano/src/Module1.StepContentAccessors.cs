@@ -332,7 +332,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseYu(std.yu* _This)
 	{
-		kfe((std.ComparableKey*)_This);
+		ReleaseComparableKey((std.ComparableKey*)_This);
 	}
 
 	internal static unsafe void ReleaseYwPointer(std.yw* _This)
@@ -438,7 +438,7 @@ internal partial class Module1
 			std.yu* _This = (std.yu*)((nint)_Rootnode + 12);
 			// The key stored at offset 12 is released before the node memory. Reversing these two
 			// steps would read freed memory.
-			kfe((std.ComparableKey*)_This);
+			ReleaseComparableKey((std.ComparableKey*)_This);
 			delete(_Rootnode);
 			_Rootnode = next;
 			// The walk stops at a node flagged at offset 45. That node is shared and must outlive
@@ -478,7 +478,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool CompareKeys(std.ys* comparer, std.ComparableKey* _Left, std.ComparableKey* _Right)
 	{
-		return kij(_Left, _Right);
+		return IsComparableKeyLess(_Left, _Right);
 	}
 
 	internal static unsafe std.yr.iterator* InitIterator(std.yr.iterator* iterator, std.zm._Node* _Pnode, std.yr* _Plist)
@@ -676,7 +676,7 @@ internal partial class Module1
 		// Releases only the key at offset 12. The node memory stays allocated for the caller to
 		// free.
 		std.yu* _This = (std.yu*)((nint)_Ptr + 12);
-		kfe((std.ComparableKey*)_This);
+		ReleaseComparableKey((std.ComparableKey*)_This);
 	}
 
 	internal static unsafe void NoopZy(std.zy* allocator, std.zm._Node** _Ptr)
@@ -1056,7 +1056,7 @@ internal partial class Module1
 	internal static unsafe void DestroyNodeStorage(std.zm._Node* _Ptr)
 	{
 		std.yu* _This = (std.yu*)((nint)_Ptr + 12);
-		kfe((std.ComparableKey*)_This);
+		ReleaseComparableKey((std.ComparableKey*)_This);
 	}
 
 	internal static unsafe void NoopZmLink(std.zm._Node** _Ptr)
@@ -1143,7 +1143,7 @@ internal partial class Module1
 	internal static unsafe void* ReleaseNodeAndBuffer(std.zm._Node* node, uint flags)
 	{
 		std.yu* _This = (std.yu*)((nint)node + 12);
-		kfe((std.ComparableKey*)_This);
+		ReleaseComparableKey((std.ComparableKey*)_This);
 		// Bit 0 of flags decides whether the node memory is freed. The key at offset 12 is always
 		// released. The node pointer is returned in both cases, so callers must not use it after
 		// asking for the free.
@@ -1157,7 +1157,7 @@ internal partial class Module1
 	internal static unsafe void DestroyNodeBuffer(std.zm._Node* node)
 	{
 		std.yu* _This = (std.yu*)((nint)node + 12);
-		kfe((std.ComparableKey*)_This);
+		ReleaseComparableKey((std.ComparableKey*)_This);
 	}
 
 	internal static unsafe std.bidirectional_iterator_tag* ReturnBidirectionalTag(std.bidirectional_iterator_tag* tag, std.NativeBlock28.dy* iterator)
@@ -1168,12 +1168,12 @@ internal partial class Module1
 	internal static unsafe void ReleaseSw(std.sw* _This)
 	{
 		// The key sits 4 bytes into this object, after a leading word that is left untouched.
-		kfe((std.ComparableKey*)((nint)_This + 4));
+		ReleaseComparableKey((std.ComparableKey*)((nint)_This + 4));
 	}
 
 	internal static unsafe void ReleaseIl(std.VectorNodeStorage* _This)
 	{
-		kfe((std.ComparableKey*)((nint)_This + 4));
+		ReleaseComparableKey((std.ComparableKey*)((nint)_This + 4));
 	}
 
 	internal unsafe static std.DescriptorT* GetTextBlock(GuidedMethods.Entities.StepContent* _This)

@@ -10,7 +10,7 @@ internal partial class Module1
 {
     /// <summary>
     /// Depth-first search of the WPF logical tree starting at current. It returns the first
-    /// ContentControl whose Name equals the text from kff(name), or null if none matches. A parent
+    /// ContentControl whose Name equals the text from ComparableKeyCString(name), or null if none matches. A parent
     /// is tested before its children, and earlier children before later ones. Controls reachable
     /// only through templates are not in the logical tree, so this search never finds them.
     /// </summary>
@@ -23,7 +23,7 @@ internal partial class Module1
         {
             // The name string is rebuilt for every named control visited, so a deep tree pays that
             // cost at each level.
-            string text = new string(kff(name));
+            string text = new string(ComparableKeyCString(name));
             if (contentControl.Name == text)
             {
                 return contentControl;

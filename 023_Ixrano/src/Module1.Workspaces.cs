@@ -122,7 +122,7 @@ internal partial class Module1
     internal static unsafe void DisposeArnNodePayload(std.NodeHandleN._Node* _Ptr)
     {
         std.NodePayloadV* ptr = (std.NodePayloadV*)((byte*)_Ptr + 12);
-        kfe((std.ComparableKey*)ptr);
+        ReleaseComparableKey((std.ComparableKey*)ptr);
     }
 
     internal static unsafe void ResetArmNodeSlot(std.NodeHandleM._Node** _Ptr)
@@ -176,7 +176,7 @@ internal partial class Module1
 
     internal static unsafe void DisposeArmNodePayload(std.NodeHandleM._Node* _Ptr)
     {
-        jfe((std.NodePayloadX*)((byte*)_Ptr + 12));
+        DestroyArmNodePayload((std.NodePayloadX*)((byte*)_Ptr + 12));
     }
 
     internal static unsafe void CopyArmNodeSlot(std.NodeHandleM._Node** _Ptr, std.NodeHandleM._Node** _Val)
@@ -222,7 +222,7 @@ internal partial class Module1
     internal static unsafe void* DestroyArnNode(std.NodeHandleN._Node* node, uint flags)
     {
         std.NodePayloadV* ptr = (std.NodePayloadV*)((byte*)node + 12);
-        kfe((std.ComparableKey*)ptr);
+        ReleaseComparableKey((std.ComparableKey*)ptr);
         if ((flags & 1) != 0)
         {
             delete((void*)node);
@@ -232,11 +232,11 @@ internal partial class Module1
 
     /// <summary>
     /// Follows the same rule as DestroyArnNode, but the payload at offset 12 is released through
-    /// jfe.
+    /// DestroyArmNodePayload.
     /// </summary>
     internal static unsafe void* DestroyArmNode(std.NodeHandleM._Node* node, uint flags)
     {
-        jfe((std.NodePayloadX*)((byte*)node + 12));
+        DestroyArmNodePayload((std.NodePayloadX*)((byte*)node + 12));
         if ((flags & 1) != 0)
         {
             delete((void*)node);
@@ -247,12 +247,12 @@ internal partial class Module1
     internal static unsafe void ReleaseArnNodePayload(std.NodeHandleN._Node* node)
     {
         std.NodePayloadV* ptr = (std.NodePayloadV*)((byte*)node + 12);
-        kfe((std.ComparableKey*)ptr);
+        ReleaseComparableKey((std.ComparableKey*)ptr);
     }
 
     internal static unsafe void ReleaseArmNodePayload(std.NodeHandleM._Node* node)
     {
-        jfe((std.NodePayloadX*)((byte*)node + 12));
+        DestroyArmNodePayload((std.NodePayloadX*)((byte*)node + 12));
     }
 
     internal static unsafe void InitializeReceiver(ufw.Receiver* receiver)
@@ -395,7 +395,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseWorkspaceName(ufw.WorkspaceNameIs* matcher)
     {
-        kfe((std.ComparableKey*)matcher);
+        ReleaseComparableKey((std.ComparableKey*)matcher);
     }
 
     internal static unsafe ufw.WorkspaceNameIs* AssignWorkspaceNameMatcher(ufw.WorkspaceNameIs* matcher, ufw.WorkspaceNameIs* other)
@@ -1186,7 +1186,7 @@ internal partial class Module1
 
     internal static unsafe string ToManagedString(std.ComparableKey* text)
     {
-        return new string(kff(text));
+        return new string(ComparableKeyCString(text));
     }
 
     /// <summary>
@@ -1295,7 +1295,7 @@ internal partial class Module1
                     string controlName = parts[3];
                     // The wanted name is converted again for every candidate control, so the cost
                     // grows with the number of controls that pass the "BC=" and four-part checks.
-                    string wantedName = new string(kff(name));
+                    string wantedName = new string(ComparableKeyCString(name));
                     if (controlName == wantedName)
                     {
                         return control;

@@ -156,7 +156,7 @@ internal static unsafe partial class Module1
     internal static extern void* hxt(void* a1);
 
     [DllImport(GuidedMethodNative, EntryPoint = "hzb")]
-    internal static extern void* hzb(void* a1);
+    internal static extern void* DestroyAkcNode(void* a1);
 
     [DllImport(GuidedMethodNative, EntryPoint = "hzd")]
     internal static extern void* hzd(void* a1, std.ajm.ajn a2, std.ajm.ajn a3, std.input_iterator_tag a4);
@@ -165,10 +165,10 @@ internal static unsafe partial class Module1
     internal static extern void* InsertAjmRangeTagged(void* a1, std.ajm.ajn a2, std.ajm.ajn a3, std.ajm.ajn a4, std.forward_iterator_tag a5);
 
     [DllImport(GuidedMethodNative, EntryPoint = "ims")]
-    internal static extern void* ims(void* a1);
+    internal static extern void* DestroySparePartAdapt(void* a1);
 
     [DllImport(GuidedMethodNative, EntryPoint = "jfe")]
-    internal static extern void* jfe(void* a1);
+    internal static extern void* DestroyArmNodePayload(void* a1);
 
     [DllImport(GuidedMethodNative, EntryPoint = "jyn")]
     internal static extern void* DestroyVectorElementRange(void* a1, void* a2, void* a3);
@@ -194,26 +194,26 @@ internal static unsafe partial class Module1
     internal static extern void* kfd(void* a1, void* a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "kfe")]
-    internal static extern void* kfe(void* a1);
+    internal static extern void* ReleaseComparableKey(void* a1);
 
     [DllImport(GuidedMethodNative, EntryPoint = "kff")]
-    internal static extern char* kff(void* a1);
+    internal static extern char* ComparableKeyCString(void* a1);
 
     [DllImport(GuidedMethodNative, EntryPoint = "kfn")]
     internal static extern void* kfn(void* a1, void* a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "kie")]
-    internal static extern void* kie(void* a1, void* a2);
+    internal static extern void* CopyConstructGenericData(void* a1, void* a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "kif")]
-    internal static extern void* kif(void* a1);
+    internal static extern void* DestroyGenericData(void* a1);
 
     [DllImport(GuidedMethodNative, EntryPoint = "kij")]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static extern bool kij(void* a1, void* a2);
+    internal static extern bool IsComparableKeyLess(void* a1, void* a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "kkj")]
-    internal static extern void* kkj(void* a1, void* a2);
+    internal static extern void* AssignGenericData(void* a1, void* a2);
 
     [DllImport(GuidedMethodNative, EntryPoint = "kkl")]
     internal static extern void* kkl(void* a1);
