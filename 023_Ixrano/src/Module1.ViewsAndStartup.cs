@@ -1153,16 +1153,16 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsNativeStartupNeeded()
     {
-        // && binds tighter than ||. This is true when kdb() holds and dqd is unset, or when kdc()
-        // holds, dqf is unset and __native_startup_state is 0. kdb() is always called; kdc() is
+        // && binds tighter than ||. This is true when HasPerProcess() holds and InitializedPerProcess is unset, or when HasNative()
+        // holds, InitializedNative is unset and __native_startup_state is 0. HasPerProcess() is always called; HasNative() is
         // called only when the first part is false.
-        return kdb() && !dqd || (kdc() && !dqf && (int)__native_startup_state == 0);
+        return HasPerProcess() && !InitializedPerProcess || (HasNative() && !InitializedNative && (int)__native_startup_state == 0);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsNativeStartupFlagSet()
     {
-        return dqe;
+        return Entered;
     }
 
     internal static void ResetPvFieldV()

@@ -184,11 +184,11 @@ internal static unsafe partial class Module1
 
     [DllImport(GuidedMethodNative, EntryPoint = "kdb")]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static extern bool kdb();
+    internal static extern bool HasPerProcess();
 
     [DllImport(GuidedMethodNative, EntryPoint = "kdc")]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static extern bool kdc();
+    internal static extern bool HasNative();
 
     [DllImport(GuidedMethodNative, EntryPoint = "kfd")]
     internal static extern void* kfd(void* a1, void* a2);

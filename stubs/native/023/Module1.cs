@@ -20,9 +20,9 @@ internal static unsafe partial class Module1
     private static uint __native_dllmain_reason = uint.MaxValue;
     private static uint __native_vcclrit_reason = uint.MaxValue;
     private static int __native_startup_state;
-    private static bool dqd;
-    private static bool dqe;
-    private static bool dqf;
+    private static bool InitializedPerProcess;
+    private static bool Entered;
+    private static bool InitializedNative;
 
     /// <summary>Read-progress state of the native progress indicator.</summary>
     private static int RetryCount;
