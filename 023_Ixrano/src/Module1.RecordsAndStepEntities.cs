@@ -13,21 +13,21 @@ internal partial class Module1
     internal static unsafe GuidedMethods.Entities.IORecord** MoveBackwardIoRecords(GuidedMethods.Entities.IORecord** _First, GuidedMethods.Entities.IORecord** _Last, GuidedMethods.Entities.IORecord** _Dest, std.random_access_iterator_tag category, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag rangeTag)
     {
         // Pointer slots are 4 bytes wide, so the byte span is shifted down to an element count and
-        // scaled back up; for 5 pointers the span is 20 bytes, the count 5, and num 20. The count
+        // scaled back up; for 5 pointers the span is 20 bytes, the count 5, and byteCount 20. The count
         // and scaling truncate any stray remainder below 4 bytes.
-        int num = ((int)((long)_Last - (long)_First) >> 2) * 4;
+        int byteCount = ((int)((long)_Last - (long)_First) >> 2) * 4;
         // The copy lands so that it ends exactly at _Dest, and the returned pointer is the new
         // start of the moved block, not its end.
-        byte* ptr = (byte*)_Dest - num;
+        byte* destStart = (byte*)_Dest - byteCount;
         // An empty or reversed range gives a count of zero or less, so nothing is copied and _Dest
         // itself is returned.
         if (((int)((long)_Last - (long)_First) >> 2) > 0)
         {
             // memmove_s is used instead of a plain copy because the source and destination may
             // overlap when elements shift inside the same array.
-            memmove_s((void*)ptr, (uint)num, (void*)_First, (uint)num);
+            memmove_s((void*)destStart, (uint)byteCount, (void*)_First, (uint)byteCount);
         }
-        return (GuidedMethods.Entities.IORecord**)ptr;
+        return (GuidedMethods.Entities.IORecord**)destStart;
     }
 
     internal static unsafe _SYSTEMTIME* UnwrapSystemTimeIterator(_SYSTEMTIME** _It, std._Unchanged_checked_iterator_base_type_tag checkedTag)
@@ -37,31 +37,31 @@ internal partial class Module1
 
     internal static unsafe Ecu2.IIOReader** MoveIoReaders(Ecu2.IIOReader** _First, Ecu2.IIOReader** _Last, Ecu2.IIOReader** _Dest, std.random_access_iterator_tag category, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag rangeTag)
     {
-        // Byte count of the pointer range; 3 reader pointers span 12 bytes, so num is 12 and the
+        // Byte count of the pointer range; 3 reader pointers span 12 bytes, so byteCount is 12 and the
         // result points 12 bytes past _Dest.
-        int num = ((int)((long)_Last - (long)_First) >> 2) * 4;
+        int byteCount = ((int)((long)_Last - (long)_First) >> 2) * 4;
         // The returned pointer is one past the last slot written, so callers can continue writing
         // from it.
-        byte* ptr = num + (byte*)_Dest;
+        byte* destEnd = byteCount + (byte*)_Dest;
         // With no elements the copy is skipped, and the result equals _Dest.
         if (((int)((long)_Last - (long)_First) >> 2) > 0)
         {
-            memmove_s((void*)_Dest, (uint)num, (void*)_First, (uint)num);
+            memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
         }
-        return (Ecu2.IIOReader**)ptr;
+        return (Ecu2.IIOReader**)destEnd;
     }
 
     internal static unsafe GuidedMethods.Entities.IORecord** MoveIoRecords(GuidedMethods.Entities.IORecord** _First, GuidedMethods.Entities.IORecord** _Last, GuidedMethods.Entities.IORecord** _Dest, std.random_access_iterator_tag category, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag rangeTag)
     {
         // Same 4-byte-slot arithmetic as the reader version; the count and byte size must stay in
         // step with the pointer width of this 32-bit layout.
-        int num = ((int)((long)_Last - (long)_First) >> 2) * 4;
-        byte* ptr = num + (byte*)_Dest;
+        int byteCount = ((int)((long)_Last - (long)_First) >> 2) * 4;
+        byte* destEnd = byteCount + (byte*)_Dest;
         if (((int)((long)_Last - (long)_First) >> 2) > 0)
         {
-            memmove_s((void*)_Dest, (uint)num, (void*)_First, (uint)num);
+            memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
         }
-        return (GuidedMethods.Entities.IORecord**)ptr;
+        return (GuidedMethods.Entities.IORecord**)destEnd;
     }
 
     internal static unsafe void DiscardSystemTime(_SYSTEMTIME* _Ptr)
@@ -89,10 +89,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FillIoReaders(Ecu2.IIOReader** _First, uint _Count, Ecu2.IIOReader** _Val, std.random_access_iterator_tag category, std._Range_checked_iterator_tag rangeTag)
     {
-        uint num = _Count;
-        for (Ecu2.IIOReader** ptr = _First; 0U < num; --num, ++ptr)
+        uint remaining = _Count;
+        for (Ecu2.IIOReader** slot = _First; 0U < remaining; --remaining, ++slot)
         {
-            *ptr = *_Val;
+            *slot = *_Val;
         }
     }
 
@@ -103,39 +103,39 @@ internal partial class Module1
 
     internal static unsafe void FillIoRecords(GuidedMethods.Entities.IORecord** _First, uint _Count, GuidedMethods.Entities.IORecord** _Val, std.random_access_iterator_tag category, std._Range_checked_iterator_tag rangeTag)
     {
-        uint num = _Count;
-        for (GuidedMethods.Entities.IORecord** ptr = _First; 0U < num; --num, ++ptr)
+        uint remaining = _Count;
+        for (GuidedMethods.Entities.IORecord** slot = _First; 0U < remaining; --remaining, ++slot)
         {
-            *ptr = *_Val;
+            *slot = *_Val;
         }
     }
 
     internal static unsafe Ecu2.IIOReader** CopyIoReadersAllocator(Ecu2.IIOReader** _First, Ecu2.IIOReader** _Last, Ecu2.IIOReader** _Dest, std.IoReaderAllocator* _Al)
     {
         // Element count derived from the byte span; 40 bytes between _First and _Last give 10
-        // pointers and num 40.
+        // pointers and byteCount 40.
         uint count = (uint)((int)((long)_Last - (long)_First) >> 2);
-        int num = (int)count * 4;
-        byte* ptr = num + (byte*)_Dest;
+        int byteCount = (int)count * 4;
+        byte* destEnd = byteCount + (byte*)_Dest;
         if (count > 0U)
         {
             // memmove_s tolerates overlapping source and destination, which a forward copy inside
             // one buffer needs.
-            memmove_s((void*)_Dest, (uint)num, (void*)_First, (uint)num);
+            memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
         }
-        return (Ecu2.IIOReader**)ptr;
+        return (Ecu2.IIOReader**)destEnd;
     }
 
     internal static unsafe GuidedMethods.Entities.IORecord** CopyIoRecordsAllocator(GuidedMethods.Entities.IORecord** _First, GuidedMethods.Entities.IORecord** _Last, GuidedMethods.Entities.IORecord** _Dest, std.IoRecordAllocator* _Al)
     {
         uint count = (uint)((int)((long)_Last - (long)_First) >> 2);
-        int num = (int)count * 4;
-        byte* ptr = num + (byte*)_Dest;
+        int byteCount = (int)count * 4;
+        byte* destEnd = byteCount + (byte*)_Dest;
         if (count > 0U)
         {
-            memmove_s((void*)_Dest, (uint)num, (void*)_First, (uint)num);
+            memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
         }
-        return (GuidedMethods.Entities.IORecord**)ptr;
+        return (GuidedMethods.Entities.IORecord**)destEnd;
     }
 
     internal static unsafe Ecu2.IIOReader** GetIoReaderSlot(std.IoReaderIteratorBase* _It)
@@ -171,25 +171,25 @@ internal partial class Module1
     internal static unsafe Ecu2.IIOReader** CopyIoReadersScalar(Ecu2.IIOReader** _First, Ecu2.IIOReader** _Last, Ecu2.IIOReader** _Dest, std.IoReaderAllocator* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag rangeTag)
     {
         uint count = (uint)((int)((long)_Last - (long)_First) >> 2);
-        int num = (int)count * 4;
-        byte* ptr = num + (byte*)_Dest;
+        int byteCount = (int)count * 4;
+        byte* destEnd = byteCount + (byte*)_Dest;
         if (count > 0U)
         {
-            memmove_s((void*)_Dest, (uint)num, (void*)_First, (uint)num);
+            memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
         }
-        return (Ecu2.IIOReader**)ptr;
+        return (Ecu2.IIOReader**)destEnd;
     }
 
     internal static unsafe GuidedMethods.Entities.IORecord** CopyIoRecordsScalar(GuidedMethods.Entities.IORecord** _First, GuidedMethods.Entities.IORecord** _Last, GuidedMethods.Entities.IORecord** _Dest, std.IoRecordAllocator* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag rangeTag)
     {
         uint count = (uint)((int)((long)_Last - (long)_First) >> 2);
-        int num = (int)count * 4;
-        byte* ptr = num + (byte*)_Dest;
+        int byteCount = (int)count * 4;
+        byte* destEnd = byteCount + (byte*)_Dest;
         if (count > 0U)
         {
-            memmove_s((void*)_Dest, (uint)num, (void*)_First, (uint)num);
+            memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
         }
-        return (GuidedMethods.Entities.IORecord**)ptr;
+        return (GuidedMethods.Entities.IORecord**)destEnd;
     }
 
     internal static unsafe ctl.GenericDataType* GetValueDataPointer(GuidedMethods.Entities.IORecordValue* _This)
@@ -412,16 +412,16 @@ internal partial class Module1
     {
         // Each value's payload starts 8 bytes into its 104-byte slot, and only that payload is
         // assigned through AssignGenericData.
-        byte* ptr = (byte*)_First;
+        byte* current = (byte*)_First;
         if (_First != _Last)
         {
-            byte* ptr2 = (byte*)_Val + 8;
+            byte* valuePayload = (byte*)_Val + 8;
             do
             {
-                AssignGenericData((ctl.GenericDataType*)(ptr + 8), (ctl.GenericDataType*)ptr2);
-                ptr += 104;
+                AssignGenericData((ctl.GenericDataType*)(current + 8), (ctl.GenericDataType*)valuePayload);
+                current += 104;
             }
-            while (ptr != (byte*)_Last);
+            while (current != (byte*)_Last);
         }
     }
 
@@ -429,23 +429,23 @@ internal partial class Module1
     {
         // The result is the start of the destination block, which ends at _Dest; moving 3 values
         // puts it 312 bytes below _Dest.
-        GuidedMethods.Entities.IORecordValue* ptr = (GuidedMethods.Entities.IORecordValue*)((byte*)_Dest - ((byte*)_Last - (byte*)_First) / 104L * 104);
+        GuidedMethods.Entities.IORecordValue* destStart = (GuidedMethods.Entities.IORecordValue*)((byte*)_Dest - ((byte*)_Last - (byte*)_First) / 104L * 104);
         if (_First != _Last)
         {
             // The walk runs from the last element toward the first, so an overlapping destination
             // that lies higher is never overwritten before it is read. The loop cursor stays 8
             // bytes into each slot, which is why the stop test subtracts 8.
-            byte* ptr2 = (byte*)_Last + 8;
+            byte* sourcePayload = (byte*)_Last + 8;
             // One fixed byte offset maps each source payload onto its destination payload.
-            long num = (byte*)_Dest - (byte*)_Last;
+            long destOffset = (byte*)_Dest - (byte*)_Last;
             do
             {
-                ptr2 -= 104;
-                AssignGenericData((ctl.GenericDataType*)(ptr2 + num), (ctl.GenericDataType*)ptr2);
+                sourcePayload -= 104;
+                AssignGenericData((ctl.GenericDataType*)(sourcePayload + destOffset), (ctl.GenericDataType*)sourcePayload);
             }
-            while (ptr2 - 8 != (byte*)_First);
+            while (sourcePayload - 8 != (byte*)_First);
         }
-        return ptr;
+        return destStart;
     }
 
     internal static unsafe std.NativeFacade* BindIteratorAllocator(std.NativeFacade* result, std.ValueAllocator* _Al)
@@ -468,10 +468,10 @@ internal partial class Module1
     {
         if (_First != _Last)
         {
-            byte* ptr = (byte*)_Val + 8;
+            byte* valuePayload = (byte*)_Val + 8;
             do
             {
-                AssignGenericData((ctl.GenericDataType*)((byte*)_First + 8), (ctl.GenericDataType*)ptr);
+                AssignGenericData((ctl.GenericDataType*)((byte*)_First + 8), (ctl.GenericDataType*)valuePayload);
                 _First = (GuidedMethods.Entities.IORecordValue*)((byte*)_First + 104);
             }
             while (_First != _Last);
@@ -491,19 +491,19 @@ internal partial class Module1
 
     internal static unsafe GuidedMethods.Entities.IORecordValue* MoveValueRangeBackwardUndefined(GuidedMethods.Entities.IORecordValue* _First, GuidedMethods.Entities.IORecordValue* _Last, GuidedMethods.Entities.IORecordValue* _Dest, std.random_access_iterator_tag _First_dest_cat, std._Undefined_move_tag moveTag, std._Range_checked_iterator_tag rangeTag)
     {
-        GuidedMethods.Entities.IORecordValue* ptr = (GuidedMethods.Entities.IORecordValue*)((byte*)_Dest - ((byte*)_Last - (byte*)_First) / 104L * 104);
+        GuidedMethods.Entities.IORecordValue* destStart = (GuidedMethods.Entities.IORecordValue*)((byte*)_Dest - ((byte*)_Last - (byte*)_First) / 104L * 104);
         if (_First != _Last)
         {
-            byte* ptr2 = (byte*)_Last + 8;
-            long num = (byte*)_Dest - (byte*)_Last;
+            byte* sourcePayload = (byte*)_Last + 8;
+            long destOffset = (byte*)_Dest - (byte*)_Last;
             do
             {
-                ptr2 -= 104;
-                AssignGenericData((ctl.GenericDataType*)(ptr2 + num), (ctl.GenericDataType*)ptr2);
+                sourcePayload -= 104;
+                AssignGenericData((ctl.GenericDataType*)(sourcePayload + destOffset), (ctl.GenericDataType*)sourcePayload);
             }
-            while (ptr2 - 8 != (byte*)_First);
+            while (sourcePayload - 8 != (byte*)_First);
         }
-        return ptr;
+        return destStart;
     }
 
     internal static unsafe GuidedMethods.Entities.IORecordValue* AssignValueAt(GuidedMethods.Entities.IORecordValue* target, GuidedMethods.Entities.IORecordValue* source)
@@ -519,19 +519,19 @@ internal partial class Module1
 
     internal static unsafe GuidedMethods.Entities.IORecordValue* MoveValueRangeBackwardNonscalar(GuidedMethods.Entities.IORecordValue* _First, GuidedMethods.Entities.IORecordValue* _Last, GuidedMethods.Entities.IORecordValue* _Dest, std.random_access_iterator_tag category, std._Nonscalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag rangeTag)
     {
-        GuidedMethods.Entities.IORecordValue* ptr = (GuidedMethods.Entities.IORecordValue*)((byte*)_Dest - ((byte*)_Last - (byte*)_First) / 104L * 104);
+        GuidedMethods.Entities.IORecordValue* destStart = (GuidedMethods.Entities.IORecordValue*)((byte*)_Dest - ((byte*)_Last - (byte*)_First) / 104L * 104);
         if (_First != _Last)
         {
-            byte* ptr2 = (byte*)_Last + 8;
-            long num = (byte*)_Dest - (byte*)_Last;
+            byte* sourcePayload = (byte*)_Last + 8;
+            long destOffset = (byte*)_Dest - (byte*)_Last;
             do
             {
-                ptr2 -= 104;
-                AssignGenericData((ctl.GenericDataType*)(ptr2 + num), (ctl.GenericDataType*)ptr2);
+                sourcePayload -= 104;
+                AssignGenericData((ctl.GenericDataType*)(sourcePayload + destOffset), (ctl.GenericDataType*)sourcePayload);
             }
-            while (ptr2 - 8 != (byte*)_First);
+            while (sourcePayload - 8 != (byte*)_First);
         }
-        return ptr;
+        return destStart;
     }
 
     /// <summary>
@@ -574,8 +574,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe List<string> GetProgressNames(GuidedMethods.Entities.ReadProgressDefinition* _This)
     {
-        IntPtr ptr = new IntPtr(*(int*)((byte*)_This + 48));
-        GCHandle gchandle = (GCHandle)ptr;
+        IntPtr handleValue = new IntPtr(*(int*)((byte*)_This + 48));
+        GCHandle gchandle = (GCHandle)handleValue;
         return (List<string>)gchandle.Target;
     }
 
@@ -584,16 +584,16 @@ internal partial class Module1
     {
         // The handle is allocated with no target so that a list can be attached later without
         // allocating again. The slot owns this handle until it is freed.
-        IntPtr ptr = (IntPtr)GCHandle.Alloc(null);
-        *(void**)result = ptr.ToPointer();
+        IntPtr handleValue = (IntPtr)GCHandle.Alloc(null);
+        *(void**)result = handleValue.ToPointer();
         return result;
     }
 
     [DebuggerStepThrough]
     internal static unsafe ListHandleSlot* SetHandleNames(ListHandleSlot* result, List<string> value)
     {
-        IntPtr ptr = new IntPtr(*(int*)result);
-        GCHandle gchandle = (GCHandle)ptr;
+        IntPtr handleValue = new IntPtr(*(int*)result);
+        GCHandle gchandle = (GCHandle)handleValue;
         // Changing the target of an existing handle keeps the same slot value, so the native side
         // never needs updating.
         gchandle.Target = value;
@@ -619,31 +619,31 @@ internal partial class Module1
     {
         // Both dictionaries sit behind 32-bit GCHandle values in the native record; the casts
         // assume the targets were set to exactly these types.
-        IntPtr ptr = new IntPtr(*(int*)((byte*)_This + 60));
-        GCHandle gchandle = (GCHandle)ptr;
+        IntPtr handleValue = new IntPtr(*(int*)((byte*)_This + 60));
+        GCHandle gchandle = (GCHandle)handleValue;
         return (Dictionary<int, List<int>>)gchandle.Target;
     }
 
     internal static unsafe Dictionary<int, string> GetSortedLabels(GuidedMethods.Entities.SortedReadResult* _This)
     {
-        IntPtr ptr = new IntPtr(*(int*)((byte*)_This + 64));
-        GCHandle gchandle = (GCHandle)ptr;
+        IntPtr handleValue = new IntPtr(*(int*)((byte*)_This + 64));
+        GCHandle gchandle = (GCHandle)handleValue;
         return (Dictionary<int, string>)gchandle.Target;
     }
 
     [DebuggerStepThrough]
     internal static unsafe GroupHandle* AllocateGroupHandle(GroupHandle* result)
     {
-        IntPtr ptr = (IntPtr)GCHandle.Alloc(null);
-        *(void**)result = ptr.ToPointer();
+        IntPtr handleValue = (IntPtr)GCHandle.Alloc(null);
+        *(void**)result = handleValue.ToPointer();
         return result;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void FreeGroupHandle(GroupHandle* _This)
     {
-        IntPtr ptr = new IntPtr(*(int*)_This);
-        GCHandle gchandle = (GCHandle)ptr;
+        IntPtr handleValue = new IntPtr(*(int*)_This);
+        GCHandle gchandle = (GCHandle)handleValue;
         // Frees the handle and then zeroes the slot, so the stale handle value can't be reused;
         // calling Free again on the zeroed slot would not reach a valid handle.
         gchandle.Free();
@@ -653,39 +653,39 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe GroupHandle* SetGroupHandle(GroupHandle* _This, Dictionary<int, List<int>> value)
     {
-        IntPtr ptr = new IntPtr(*(int*)_This);
-        GCHandle gchandle = (GCHandle)ptr;
+        IntPtr handleValue = new IntPtr(*(int*)_This);
+        GCHandle gchandle = (GCHandle)handleValue;
         gchandle.Target = value;
         return _This;
     }
 
     internal static unsafe Dictionary<int, List<int>> GetGroupMap(GroupHandle* _This)
     {
-        IntPtr ptr = new IntPtr(*(int*)_This);
-        GCHandle gchandle = (GCHandle)ptr;
+        IntPtr handleValue = new IntPtr(*(int*)_This);
+        GCHandle gchandle = (GCHandle)handleValue;
         return (Dictionary<int, List<int>>)gchandle.Target;
     }
 
     internal static unsafe Dictionary<int, List<int>> GetGroupMapView(GroupHandle* _This)
     {
-        IntPtr ptr = new IntPtr(*(int*)_This);
-        GCHandle gchandle = (GCHandle)ptr;
+        IntPtr handleValue = new IntPtr(*(int*)_This);
+        GCHandle gchandle = (GCHandle)handleValue;
         return (Dictionary<int, List<int>>)gchandle.Target;
     }
 
     [DebuggerStepThrough]
     internal static unsafe LabelHandle* AllocateLabelHandle(LabelHandle* result)
     {
-        IntPtr ptr = (IntPtr)GCHandle.Alloc(null);
-        *(void**)result = ptr.ToPointer();
+        IntPtr handleValue = (IntPtr)GCHandle.Alloc(null);
+        *(void**)result = handleValue.ToPointer();
         return result;
     }
 
     [DebuggerStepThrough]
     internal static unsafe void FreeLabelHandle(LabelHandle* _This)
     {
-        IntPtr ptr = new IntPtr(*(int*)_This);
-        GCHandle gchandle = (GCHandle)ptr;
+        IntPtr handleValue = new IntPtr(*(int*)_This);
+        GCHandle gchandle = (GCHandle)handleValue;
         // Same release rule as for group handles: free the handle first, then clear the slot.
         gchandle.Free();
         *(int*)_This = 0;
@@ -694,23 +694,23 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe LabelHandle* SetLabelHandle(LabelHandle* _This, Dictionary<int, string> value)
     {
-        IntPtr ptr = new IntPtr(*(int*)_This);
-        GCHandle gchandle = (GCHandle)ptr;
+        IntPtr handleValue = new IntPtr(*(int*)_This);
+        GCHandle gchandle = (GCHandle)handleValue;
         gchandle.Target = value;
         return _This;
     }
 
     internal static unsafe Dictionary<int, string> GetLabelMap(LabelHandle* _This)
     {
-        IntPtr ptr = new IntPtr(*(int*)_This);
-        GCHandle gchandle = (GCHandle)ptr;
+        IntPtr handleValue = new IntPtr(*(int*)_This);
+        GCHandle gchandle = (GCHandle)handleValue;
         return (Dictionary<int, string>)gchandle.Target;
     }
 
     internal static unsafe Dictionary<int, string> GetLabelMapView(LabelHandle* _This)
     {
-        IntPtr ptr = new IntPtr(*(int*)_This);
-        GCHandle gchandle = (GCHandle)ptr;
+        IntPtr handleValue = new IntPtr(*(int*)_This);
+        GCHandle gchandle = (GCHandle)handleValue;
         return (Dictionary<int, string>)gchandle.Target;
     }
 
