@@ -8,15 +8,15 @@ internal partial class Module1
 {
     internal static unsafe std.ContainerPointerA* AllocateArpContainer(std.ContainerPointerA* container, std.AllocatorTag _Parg, std.AllocatorBlockR* _Al)
     {
-        void* ptr = @new(4u);
+        void* memory = @new(4u);
         std._Aux_cont* auxContainer = null;
         bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                *(int*)ptr = (int)container;
-                auxContainer = (std._Aux_cont*)ptr;
+                *(int*)memory = (int)container;
+                auxContainer = (std._Aux_cont*)memory;
             }
             constructed = true;
         }
@@ -24,7 +24,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete(ptr, ptr);
+                delete(memory, memory);
             }
         }
         *(int*)container = (int)auxContainer;
@@ -38,15 +38,15 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.ContainerPointerQ* AllocateArqContainer(std.ContainerPointerQ* container, std.AllocatorTag _Parg, std.AllocatorBlockZ* _Al)
     {
-        void* ptr = @new(4u);
+        void* memory = @new(4u);
         std._Aux_cont* auxContainer = null;
         bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                *(int*)ptr = (int)container;
-                auxContainer = (std._Aux_cont*)ptr;
+                *(int*)memory = (int)container;
+                auxContainer = (std._Aux_cont*)memory;
             }
             constructed = true;
         }
@@ -54,7 +54,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete(ptr, ptr);
+                delete(memory, memory);
             }
         }
         *(int*)container = (int)auxContainer;
@@ -67,15 +67,15 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.AllocatorBlockY* AllocateAryContainer(std.AllocatorBlockY* container, std.AllocatorBlockR* _Al)
     {
-        void* ptr = @new(4u);
+        void* memory = @new(4u);
         std._Aux_cont* auxContainer = null;
         bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                *(int*)ptr = (int)container;
-                auxContainer = (std._Aux_cont*)ptr;
+                *(int*)memory = (int)container;
+                auxContainer = (std._Aux_cont*)memory;
             }
             constructed = true;
         }
@@ -83,7 +83,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete(ptr, ptr);
+                delete(memory, memory);
             }
         }
         *(int*)container = (int)auxContainer;
@@ -96,15 +96,15 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.AllocatorBlockG* AllocateAsgContainer(std.AllocatorBlockG* container, std.AllocatorBlockZ* _Al)
     {
-        void* ptr = @new(4u);
+        void* memory = @new(4u);
         std._Aux_cont* auxContainer = null;
         bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                *(int*)ptr = (int)container;
-                auxContainer = (std._Aux_cont*)ptr;
+                *(int*)memory = (int)container;
+                auxContainer = (std._Aux_cont*)memory;
             }
             constructed = true;
         }
@@ -112,7 +112,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete(ptr, ptr);
+                delete(memory, memory);
             }
         }
         *(int*)container = (int)auxContainer;
@@ -121,8 +121,8 @@ internal partial class Module1
 
     internal static unsafe void DisposeArnNodePayload(std.NodeHandleN._Node* _Ptr)
     {
-        std.NodePayloadV* ptr = (std.NodePayloadV*)((byte*)_Ptr + 12);
-        ReleaseComparableKey((std.ComparableKey*)ptr);
+        std.NodePayloadV* payload = (std.NodePayloadV*)((byte*)_Ptr + 12);
+        ReleaseComparableKey((std.ComparableKey*)payload);
     }
 
     internal static unsafe void ResetArmNodeSlot(std.NodeHandleM._Node** _Ptr)
@@ -221,8 +221,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DestroyArnNode(std.NodeHandleN._Node* node, uint flags)
     {
-        std.NodePayloadV* ptr = (std.NodePayloadV*)((byte*)node + 12);
-        ReleaseComparableKey((std.ComparableKey*)ptr);
+        std.NodePayloadV* payload = (std.NodePayloadV*)((byte*)node + 12);
+        ReleaseComparableKey((std.ComparableKey*)payload);
         if ((flags & 1) != 0)
         {
             delete((void*)node);
@@ -246,8 +246,8 @@ internal partial class Module1
 
     internal static unsafe void ReleaseArnNodePayload(std.NodeHandleN._Node* node)
     {
-        std.NodePayloadV* ptr = (std.NodePayloadV*)((byte*)node + 12);
-        ReleaseComparableKey((std.ComparableKey*)ptr);
+        std.NodePayloadV* payload = (std.NodePayloadV*)((byte*)node + 12);
+        ReleaseComparableKey((std.ComparableKey*)payload);
     }
 
     internal static unsafe void ReleaseArmNodePayload(std.NodeHandleM._Node* node)
@@ -318,8 +318,8 @@ internal partial class Module1
         // The stored word must come from AllocateModelHandle or AllocateEmptyModelHandle; it is
         // zeroed after Free so that a later read can tell the slot has been released.
         IntPtr value = new IntPtr(*(int*)modelHandle);
-        GCHandle gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        GCHandle handle = (GCHandle)value;
+        handle.Free();
         *(int*)modelHandle = 0;
     }
 
@@ -331,8 +331,8 @@ internal partial class Module1
     internal static unsafe ModelHandle* SetModelHandleTarget(ModelHandle* modelHandle, Ixrano.Sdp.UserFramework.IModelWrapper wrapper)
     {
         IntPtr value = new IntPtr(*(int*)modelHandle);
-        GCHandle gCHandle = (GCHandle)value;
-        gCHandle.Target = wrapper;
+        GCHandle handle = (GCHandle)value;
+        handle.Target = wrapper;
         return modelHandle;
     }
 
@@ -421,8 +421,8 @@ internal partial class Module1
     internal static unsafe Ixrano.Sdp.UserFramework.IModelWrapper GetServiceModel(ufw.Service* service)
     {
         IntPtr value = new IntPtr(*(int*)((byte*)service + 96));
-        GCHandle gCHandle = (GCHandle)value;
-        return (Ixrano.Sdp.UserFramework.IModelWrapper)gCHandle.Target;
+        GCHandle handle = (GCHandle)value;
+        return (Ixrano.Sdp.UserFramework.IModelWrapper)handle.Target;
     }
 
     /// <summary>
@@ -443,27 +443,27 @@ internal partial class Module1
     /// </summary>
     internal static unsafe ModelHandle* CopyModelHandleTarget(ModelHandle* modelHandle, ModelHandle* source)
     {
-        IntPtr value = new IntPtr(*(int*)source);
-        GCHandle gCHandle = (GCHandle)value;
-        Ixrano.Sdp.UserFramework.IModelWrapper modelWrapper = (Ixrano.Sdp.UserFramework.IModelWrapper)gCHandle.Target;
-        IntPtr value2 = new IntPtr(*(int*)modelHandle);
-        GCHandle gCHandle2 = (GCHandle)value2;
-        gCHandle2.Target = modelWrapper;
+        IntPtr sourceValue = new IntPtr(*(int*)source);
+        GCHandle sourceHandle = (GCHandle)sourceValue;
+        Ixrano.Sdp.UserFramework.IModelWrapper modelWrapper = (Ixrano.Sdp.UserFramework.IModelWrapper)sourceHandle.Target;
+        IntPtr targetValue = new IntPtr(*(int*)modelHandle);
+        GCHandle targetHandle = (GCHandle)targetValue;
+        targetHandle.Target = modelWrapper;
         return modelHandle;
     }
 
     internal static unsafe Ixrano.Sdp.UserFramework.IModelWrapper GetModelHandleTarget(ModelHandle* modelHandle)
     {
         IntPtr value = new IntPtr(*(int*)modelHandle);
-        GCHandle gCHandle = (GCHandle)value;
-        return (Ixrano.Sdp.UserFramework.IModelWrapper)gCHandle.Target;
+        GCHandle handle = (GCHandle)value;
+        return (Ixrano.Sdp.UserFramework.IModelWrapper)handle.Target;
     }
 
     internal static unsafe Ixrano.Sdp.UserFramework.IModelWrapper ReadModelHandleTarget(ModelHandle* modelHandle)
     {
         IntPtr value = new IntPtr(*(int*)modelHandle);
-        GCHandle gCHandle = (GCHandle)value;
-        return (Ixrano.Sdp.UserFramework.IModelWrapper)gCHandle.Target;
+        GCHandle handle = (GCHandle)value;
+        return (Ixrano.Sdp.UserFramework.IModelWrapper)handle.Target;
     }
 
     /// <summary>
@@ -551,15 +551,15 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.ContainerHandleL* AllocateAulContainer(std.ContainerHandleL* container, std.AllocatorAug* _Al)
     {
-        void* ptr = @new(4u);
+        void* memory = @new(4u);
         std._Aux_cont* auxContainer = null;
         bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                *(int*)ptr = (int)container;
-                auxContainer = (std._Aux_cont*)ptr;
+                *(int*)memory = (int)container;
+                auxContainer = (std._Aux_cont*)memory;
             }
             constructed = true;
         }
@@ -567,7 +567,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete(ptr, ptr);
+                delete(memory, memory);
             }
         }
         *(int*)container = (int)auxContainer;
@@ -608,15 +608,15 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.ContainerHandleR* AllocateAurContainer(std.ContainerHandleR* container, std.AllocatorAum* _Al)
     {
-        void* ptr = @new(4u);
+        void* memory = @new(4u);
         std._Aux_cont* auxContainer = null;
         bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                *(int*)ptr = (int)container;
-                auxContainer = (std._Aux_cont*)ptr;
+                *(int*)memory = (int)container;
+                auxContainer = (std._Aux_cont*)memory;
             }
             constructed = true;
         }
@@ -624,7 +624,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete(ptr, ptr);
+                delete(memory, memory);
             }
         }
         *(int*)container = (int)auxContainer;
@@ -706,15 +706,15 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.ContainerHandleS* AllocateAusContainer(std.ContainerHandleS* container, std.AllocatorAug* _Al)
     {
-        void* ptr = @new(4u);
+        void* memory = @new(4u);
         std._Aux_cont* auxContainer = null;
         bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                *(int*)ptr = (int)container;
-                auxContainer = (std._Aux_cont*)ptr;
+                *(int*)memory = (int)container;
+                auxContainer = (std._Aux_cont*)memory;
             }
             constructed = true;
         }
@@ -722,7 +722,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete(ptr, ptr);
+                delete(memory, memory);
             }
         }
         *(int*)container = (int)auxContainer;
@@ -746,15 +746,15 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.ContainerHandleT* AllocateAutContainer(std.ContainerHandleT* container, std.AllocatorAum* _Al)
     {
-        void* ptr = @new(4u);
+        void* memory = @new(4u);
         std._Aux_cont* auxContainer = null;
         bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                *(int*)ptr = (int)container;
-                auxContainer = (std._Aux_cont*)ptr;
+                *(int*)memory = (int)container;
+                auxContainer = (std._Aux_cont*)memory;
             }
             constructed = true;
         }
@@ -762,7 +762,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete(ptr, ptr);
+                delete(memory, memory);
             }
         }
         *(int*)container = (int)auxContainer;
@@ -824,15 +824,15 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.NodeContainerAuu* AllocateAuuContainer(std.NodeContainerAuu* container, std.AllocatorAug* _Al)
     {
-        void* ptr = @new(4u);
+        void* memory = @new(4u);
         std._Aux_cont* auxContainer = null;
         bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                *(int*)ptr = (int)container;
-                auxContainer = (std._Aux_cont*)ptr;
+                *(int*)memory = (int)container;
+                auxContainer = (std._Aux_cont*)memory;
             }
             constructed = true;
         }
@@ -840,7 +840,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete(ptr, ptr);
+                delete(memory, memory);
             }
         }
         *(int*)container = (int)auxContainer;
@@ -865,15 +865,15 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.NodeContainerVo* AllocateVoContainer(std.NodeContainerVo* container, std.AllocatorAum* _Al)
     {
-        void* ptr = @new(4u);
+        void* memory = @new(4u);
         std._Aux_cont* auxContainer = null;
         bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                *(int*)ptr = (int)container;
-                auxContainer = (std._Aux_cont*)ptr;
+                *(int*)memory = (int)container;
+                auxContainer = (std._Aux_cont*)memory;
             }
             constructed = true;
         }
@@ -881,7 +881,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete(ptr, ptr);
+                delete(memory, memory);
             }
         }
         *(int*)container = (int)auxContainer;
@@ -901,15 +901,15 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.ContainerHandleV* AllocateAuvContainer(std.ContainerHandleV* container, std.AllocatorAug* _Al)
     {
-        void* ptr = @new(4u);
+        void* memory = @new(4u);
         std._Aux_cont* auxContainer = null;
         bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                *(int*)ptr = (int)container;
-                auxContainer = (std._Aux_cont*)ptr;
+                *(int*)memory = (int)container;
+                auxContainer = (std._Aux_cont*)memory;
             }
             constructed = true;
         }
@@ -917,7 +917,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete(ptr, ptr);
+                delete(memory, memory);
             }
         }
         *(int*)container = (int)auxContainer;
@@ -934,15 +934,15 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.ContainerHandleX* AllocateAuxContainer(std.ContainerHandleX* container, std.AllocatorAum* _Al)
     {
-        void* ptr = @new(4u);
+        void* memory = @new(4u);
         std._Aux_cont* auxContainer = null;
         bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                *(int*)ptr = (int)container;
-                auxContainer = (std._Aux_cont*)ptr;
+                *(int*)memory = (int)container;
+                auxContainer = (std._Aux_cont*)memory;
             }
             constructed = true;
         }
@@ -950,7 +950,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete(ptr, ptr);
+                delete(memory, memory);
             }
         }
         *(int*)container = (int)auxContainer;
@@ -1172,8 +1172,8 @@ internal partial class Module1
     internal static unsafe System.Windows.FrameworkElement GetWorkspaceView(ufw.Workspace* workspace)
     {
         IntPtr value = new IntPtr(*(int*)((byte*)workspace + 88));
-        GCHandle gCHandle = (GCHandle)value;
-        return (System.Windows.FrameworkElement)gCHandle.Target;
+        GCHandle handle = (GCHandle)value;
+        return (System.Windows.FrameworkElement)handle.Target;
     }
 
     /// <summary>
@@ -1196,8 +1196,8 @@ internal partial class Module1
     internal static unsafe System.Windows.Controls.ContentControl GetElementContentControl(ufw.WorkspaceElement* element)
     {
         IntPtr value = new IntPtr(*(int*)element);
-        GCHandle gCHandle = (GCHandle)value;
-        return (System.Windows.Controls.ContentControl)gCHandle.Target;
+        GCHandle handle = (GCHandle)value;
+        return (System.Windows.Controls.ContentControl)handle.Target;
     }
 
     /// <summary>
@@ -1232,8 +1232,8 @@ internal partial class Module1
     internal static unsafe bool ShowWorkspaceDialog(ufw.Workspace* workspace)
     {
         IntPtr value = new IntPtr(*(int*)((byte*)workspace + 88));
-        GCHandle gCHandle = (GCHandle)value;
-        Window window = gCHandle.Target as Window;
+        GCHandle handle = (GCHandle)value;
+        Window window = handle.Target as Window;
         if (window != null)
         {
             // An owner that is already set is left alone. Otherwise the application's main window
