@@ -101,16 +101,16 @@ internal partial class Module1
 		// Code page 3 is CP_THREAD_ACP, the current thread's ANSI code page, so the result depends
 		// on the thread's locale. A null output buffer with size 0 asks only for the required
 		// length in UTF-16 units.
-		uint num = (uint)MultiByteToWideChar(3u, 0u, _str, (int)_count, null, 0);
+		uint wideLength = (uint)MultiByteToWideChar(3u, 0u, _str, (int)_count, null, 0);
 		// Zero wide characters is a failure only when there was input. An empty source
 		// legitimately yields 0, and the method then returns 1 to leave room for the terminator.
-		if (num == 0 && _count != 0)
+		if (wideLength == 0 && _count != 0)
 		{
 			throw new ArgumentException("Conversion from MultiByte to WideChar failed.  Please check the content of the string and/or locale settings.");
 		}
 		// The extra unit is for the terminating null. For example, a 5-byte ASCII source gives 5,
 		// and the caller allocates 6 chars.
-		return num + 1;
+		return wideLength + 1;
 	}
 
 	internal unsafe static void ConvertToWide(char* _dest, uint _size, sbyte* _src, uint _count)
@@ -122,17 +122,17 @@ internal partial class Module1
 		}
 		// Fills the destination directly. The returned count excludes any terminator because
 		// _count is explicit and not -1.
-		uint num = (uint)MultiByteToWideChar(3u, 0u, _src, (int)_count, _dest, (int)_size);
+		uint converted = (uint)MultiByteToWideChar(3u, 0u, _src, (int)_count, _dest, (int)_size);
 		// There must be room for the terminator written below, so a result equal to _size is an
 		// error. A zero result is accepted only when _size is 1, which is the empty-source case
 		// where the buffer holds just the null.
-		if (num >= _size || (num == 0 && _size != 1))
+		if (converted >= _size || (converted == 0 && _size != 1))
 		{
 			throw new ArgumentException("Conversion from MultiByte to WideChar failed.  Please check the content of the string and/or locale settings.");
 		}
 		// Always terminates the buffer, since a conversion with an explicit count does not add a
 		// null of its own.
-		_dest[num] = '\0';
+		_dest[converted] = '\0';
 	}
 
 	internal unsafe static string ReadStdString(std.ComparableKey* _from_obj)
@@ -439,34 +439,34 @@ internal partial class Module1
 	{
 		// The argument points to a slot holding a native interface pointer. The pointer is read
 		// from that slot and handed to the ECU factory, which produces the managed wrapper.
-		nint ptr = (IntPtr)(*(void**)p);
+		nint nativePointer = (IntPtr)(*(void**)p);
 		// A new Factory<IECUFactory> is created on every call. Nothing is cached between calls.
-		return new Factory<IECUFactory>().op_MemberSelection().Marshal<IServer>(ptr);
+		return new Factory<IECUFactory>().op_MemberSelection().Marshal<IServer>(nativePointer);
 	}
 
 	internal unsafe static ISpecificService ResolveSpecificService(Ecu2.ISpecificService** p)
 	{
-		nint ptr = (IntPtr)(*(void**)p);
-		return new Factory<IECUFactory>().op_MemberSelection().Marshal<ISpecificService>(ptr);
+		nint nativePointer = (IntPtr)(*(void**)p);
+		return new Factory<IECUFactory>().op_MemberSelection().Marshal<ISpecificService>(nativePointer);
 	}
 
 	internal unsafe static IIOService ResolveIOService(ecu.IIOService** p)
 	{
-		nint ptr = (IntPtr)(*(void**)p);
-		return new Factory<IECUFactory>().op_MemberSelection().Marshal<IIOService>(ptr);
+		nint nativePointer = (IntPtr)(*(void**)p);
+		return new Factory<IECUFactory>().op_MemberSelection().Marshal<IIOService>(nativePointer);
 	}
 
 	internal unsafe static string ReadWideStdString(std.NameHandle* _from_obj)
 	{
-		uint num = GetWideStringLength(_from_obj);
-		char* ptr = GetWideStringPointer(_from_obj);
-		if (num > 2147483647u)
+		uint length = GetWideStringLength(_from_obj);
+		char* chars = GetWideStringPointer(_from_obj);
+		if (length > 2147483647u)
 		{
 			throw new ArgumentOutOfRangeException("Size of string exceeds INT_MAX.");
 		}
 		// The length is read from the native string and not found by scanning for a null, so
 		// embedded nulls are preserved.
-		return new string(ptr, 0, (int)num);
+		return new string(chars, 0, (int)length);
 	}
 
 	internal unsafe static void FreeAddToList(msclr.interop.details.AddToList* self)
@@ -474,8 +474,8 @@ internal partial class Module1
 		// The value field stores a GCHandle as a raw pointer. It is converted back to a handle so
 		// that it can be freed.
 		nint hnd = (IntPtr)(*(void**)(&self->value));
-		GCHandle gCHandle = (GCHandle)hnd;
-		gCHandle.Free();
+		GCHandle handle = (GCHandle)hnd;
+		handle.Free();
 		// The field is cleared after Free so that a second free or a later lookup cannot reuse a
 		// released handle.
 		self->value = null;
@@ -486,19 +486,19 @@ internal partial class Module1
 	{
 		// Any handle already held in self is overwritten without being freed first.
 		nint hnd = (IntPtr)(*(void**)(&other->value));
-		GCHandle gCHandle = (GCHandle)hnd;
+		GCHandle handle = (GCHandle)hnd;
 		// Copying allocates a fresh GCHandle to the same target and does not share the source
 		// handle. Each copy must therefore be freed on its own, and freeing one copy leaves the
 		// other valid.
-		self->value = ((IntPtr)GCHandle.Alloc(gCHandle.Target)).ToPointer();
+		self->value = ((IntPtr)GCHandle.Alloc(handle.Target)).ToPointer();
 		return self;
 	}
 
 	internal unsafe static void FreeAddWStringToList(msclr.interop.details.AddWStringToList* self)
 	{
 		nint hnd = (IntPtr)(*(void**)(&self->value));
-		GCHandle gCHandle = (GCHandle)hnd;
-		gCHandle.Free();
+		GCHandle handle = (GCHandle)hnd;
+		handle.Free();
 		self->value = null;
 	}
 
@@ -506,16 +506,16 @@ internal partial class Module1
 	internal unsafe static msclr.interop.details.AddWStringToList* CopyAddWStringToList(msclr.interop.details.AddWStringToList* self, msclr.interop.details.AddWStringToList* other)
 	{
 		nint hnd = (IntPtr)(*(void**)(&other->value));
-		GCHandle gCHandle = (GCHandle)hnd;
-		self->value = ((IntPtr)GCHandle.Alloc(gCHandle.Target)).ToPointer();
+		GCHandle handle = (GCHandle)hnd;
+		self->value = ((IntPtr)GCHandle.Alloc(handle.Target)).ToPointer();
 		return self;
 	}
 
 	internal unsafe static void FreeAddStringToCollection(msclr.interop.details.AddStringToCollection* self)
 	{
 		nint hnd = (IntPtr)(*(void**)(&self->value));
-		GCHandle gCHandle = (GCHandle)hnd;
-		gCHandle.Free();
+		GCHandle handle = (GCHandle)hnd;
+		handle.Free();
 		self->value = null;
 	}
 
@@ -523,8 +523,8 @@ internal partial class Module1
 	internal unsafe static msclr.interop.details.AddStringToCollection* CopyAddStringToCollection(msclr.interop.details.AddStringToCollection* self, msclr.interop.details.AddStringToCollection* other)
 	{
 		nint hnd = (IntPtr)(*(void**)(&other->value));
-		GCHandle gCHandle = (GCHandle)hnd;
-		self->value = ((IntPtr)GCHandle.Alloc(gCHandle.Target)).ToPointer();
+		GCHandle handle = (GCHandle)hnd;
+		self->value = ((IntPtr)GCHandle.Alloc(handle.Target)).ToPointer();
 		return self;
 	}
 
@@ -539,8 +539,8 @@ internal partial class Module1
 	internal unsafe static ListHandleSlot* AssignFgHandle(ListHandleSlot* self, ListHandleSlot* r)
 	{
 		nint hnd = (IntPtr)(*(void**)(&r->value));
-		GCHandle gCHandle = (GCHandle)hnd;
-		self->value = ((IntPtr)GCHandle.Alloc(gCHandle.Target)).ToPointer();
+		GCHandle handle = (GCHandle)hnd;
+		self->value = ((IntPtr)GCHandle.Alloc(handle.Target)).ToPointer();
 		return self;
 	}
 
@@ -548,8 +548,8 @@ internal partial class Module1
 	internal unsafe static void FreeFgHandle(ListHandleSlot* self)
 	{
 		nint hnd = (IntPtr)(*(void**)(&self->value));
-		GCHandle gCHandle = (GCHandle)hnd;
-		gCHandle.Free();
+		GCHandle handle = (GCHandle)hnd;
+		handle.Free();
 		self->value = null;
 	}
 
@@ -557,8 +557,8 @@ internal partial class Module1
 	internal unsafe static ObjectHandleSlot* AssignFhHandle(ObjectHandleSlot* self, ObjectHandleSlot* r)
 	{
 		nint hnd = (IntPtr)(*(void**)(&r->value));
-		GCHandle gCHandle = (GCHandle)hnd;
-		self->value = ((IntPtr)GCHandle.Alloc(gCHandle.Target)).ToPointer();
+		GCHandle handle = (GCHandle)hnd;
+		self->value = ((IntPtr)GCHandle.Alloc(handle.Target)).ToPointer();
 		return self;
 	}
 
@@ -566,8 +566,8 @@ internal partial class Module1
 	internal unsafe static void FreeFhHandle(ObjectHandleSlot* self)
 	{
 		nint hnd = (IntPtr)(*(void**)(&self->value));
-		GCHandle gCHandle = (GCHandle)hnd;
-		gCHandle.Free();
+		GCHandle handle = (GCHandle)hnd;
+		handle.Free();
 		self->value = null;
 	}
 
@@ -636,33 +636,33 @@ internal partial class Module1
 	{
 		// Allocates 4 bytes, one pointer on a 32-bit target, for the proxy that links back to its
 		// owning container.
-		void* ptr = @new(4u);
+		void* memory = @new(4u);
 		std._Aux_cont* proxy;
-		std._Aux_cont* result = (std._Aux_cont*)ptr;
-		bool flag = false;
+		std._Aux_cont* result = (std._Aux_cont*)memory;
+		bool constructed = false;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				((std._Aux_cont*)ptr)->_Mycont = (std._Container_base_aux*)self;
-				proxy = (std._Aux_cont*)ptr;
-				flag = true;
+				((std._Aux_cont*)memory)->_Mycont = (std._Container_base_aux*)self;
+				proxy = (std._Aux_cont*)memory;
+				constructed = true;
 			}
 			else
 			{
 				// A null allocation leaves the owner with a null proxy and no exception is thrown
 				// here. Later iterator checks against _Myproxy then see null.
 				proxy = null;
-				flag = true;
+				constructed = true;
 			}
 		}
 		finally
 		{
-			// The flag is set on both branches, so this cleanup runs only if the body throws
+			// The constructed flag is set on both branches, so this cleanup runs only if the body throws
 			// before finishing.
-			if (!flag)
+			if (!constructed)
 			{
-				delete((void*)result, ptr);
+				delete((void*)result, memory);
 			}
 		}
 		// The proxy is stored only after construction completes. On the failure path the
@@ -711,29 +711,29 @@ internal partial class Module1
 
 	internal unsafe static std.ProxyOwnerB* AllocateFrHandle(std.ProxyOwnerB* self, std.DynamicServiceAllocator* _Al)
 	{
-		void* ptr = @new(4u);
+		void* memory = @new(4u);
 		std._Aux_cont* proxy;
-		std._Aux_cont* result = (std._Aux_cont*)ptr;
-		bool flag = false;
+		std._Aux_cont* result = (std._Aux_cont*)memory;
+		bool constructed = false;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				((std._Aux_cont*)ptr)->_Mycont = (std._Container_base_aux*)self;
-				proxy = (std._Aux_cont*)ptr;
-				flag = true;
+				((std._Aux_cont*)memory)->_Mycont = (std._Container_base_aux*)self;
+				proxy = (std._Aux_cont*)memory;
+				constructed = true;
 			}
 			else
 			{
 				proxy = null;
-				flag = true;
+				constructed = true;
 			}
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				delete((void*)result, ptr);
+				delete((void*)result, memory);
 			}
 		}
 		self->_Ptr = proxy;
@@ -773,29 +773,29 @@ internal partial class Module1
 
 	internal unsafe static std.DynamicServiceNodes* AllocateFuHandle(std.DynamicServiceNodes* self, std.DynamicServiceAllocator* _Al)
 	{
-		void* ptr = @new(4u);
+		void* memory = @new(4u);
 		std._Aux_cont* proxy;
-		std._Aux_cont* result = (std._Aux_cont*)ptr;
-		bool flag = false;
+		std._Aux_cont* result = (std._Aux_cont*)memory;
+		bool constructed = false;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				((std._Aux_cont*)ptr)->_Mycont = (std._Container_base_aux*)self;
-				proxy = (std._Aux_cont*)ptr;
-				flag = true;
+				((std._Aux_cont*)memory)->_Mycont = (std._Container_base_aux*)self;
+				proxy = (std._Aux_cont*)memory;
+				constructed = true;
 			}
 			else
 			{
 				proxy = null;
-				flag = true;
+				constructed = true;
 			}
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				delete((void*)result, ptr);
+				delete((void*)result, memory);
 			}
 		}
 		self->_Ptr = proxy;
@@ -808,29 +808,29 @@ internal partial class Module1
 
 	internal unsafe static std.ProxyOwnerC* AllocateFvHandle(std.ProxyOwnerC* self, std.DynamicServiceAllocator* _Al)
 	{
-		void* ptr = @new(4u);
+		void* memory = @new(4u);
 		std._Aux_cont* proxy;
-		std._Aux_cont* result = (std._Aux_cont*)ptr;
-		bool flag = false;
+		std._Aux_cont* result = (std._Aux_cont*)memory;
+		bool constructed = false;
 		try
 		{
-			if (ptr != null)
+			if (memory != null)
 			{
-				((std._Aux_cont*)ptr)->_Mycont = (std._Container_base_aux*)self;
-				proxy = (std._Aux_cont*)ptr;
-				flag = true;
+				((std._Aux_cont*)memory)->_Mycont = (std._Container_base_aux*)self;
+				proxy = (std._Aux_cont*)memory;
+				constructed = true;
 			}
 			else
 			{
 				proxy = null;
-				flag = true;
+				constructed = true;
 			}
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
-				delete((void*)result, ptr);
+				delete((void*)result, memory);
 			}
 		}
 		self->_Ptr = proxy;
@@ -944,8 +944,8 @@ internal partial class Module1
 	{
 		// The handle keeps the NumberFormatInfo alive while native code holds its pointer. It must
 		// be released with FreeNumberFormatHandle.
-		IntPtr intPtr = (IntPtr)GCHandle.Alloc(t);
-		self->value = intPtr.ToPointer();
+		IntPtr handleValue = (IntPtr)GCHandle.Alloc(t);
+		self->value = handleValue.ToPointer();
 		return self;
 	}
 
@@ -953,24 +953,24 @@ internal partial class Module1
 	internal unsafe static void FreeNumberFormatHandle(NumberFormatHandle* self)
 	{
 		nint hnd = (IntPtr)(*(void**)(&self->value));
-		GCHandle gCHandle = (GCHandle)hnd;
-		gCHandle.Free();
+		GCHandle handle = (GCHandle)hnd;
+		handle.Free();
 		self->value = null;
 	}
 
 	internal unsafe static System.Globalization.NumberFormatInfo GetNumberFormatInfo(NumberFormatHandle* self)
 	{
 		nint hnd = (IntPtr)(*(void**)(&self->value));
-		GCHandle gCHandle = (GCHandle)hnd;
+		GCHandle handle = (GCHandle)hnd;
 		// Reading the target does not free the handle. The handle stays owned by self.
-		return (System.Globalization.NumberFormatInfo)gCHandle.Target;
+		return (System.Globalization.NumberFormatInfo)handle.Target;
 	}
 
 	internal unsafe static System.Globalization.NumberFormatInfo PeekNumberFormatInfo(NumberFormatHandle* self)
 	{
 		nint hnd = (IntPtr)(*(void**)(&self->value));
-		GCHandle gCHandle = (GCHandle)hnd;
-		return (System.Globalization.NumberFormatInfo)gCHandle.Target;
+		GCHandle handle = (GCHandle)hnd;
+		return (System.Globalization.NumberFormatInfo)handle.Target;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
