@@ -374,16 +374,16 @@ internal partial class Module1
 
   internal static unsafe std.la* AllocateLaHandle(std.la* handle, std.NativeHandle* _Al)
   {
-    void* ptr = Module1.@new(4U);
+    void* memory = Module1.@new(4U);
     std._Aux_cont* _Paux;
-    std._Aux_cont* _Paux1 = (std._Aux_cont*) ptr;
+    std._Aux_cont* _Paux1 = (std._Aux_cont*) memory;
     bool _ThrowingCtor = false;
     try
     {
-      if (ptr != null)
+      if (memory != null)
       {
         *(int*) _Paux1 = (int) handle;
-        _Paux = (std._Aux_cont*) ptr;
+        _Paux = (std._Aux_cont*) memory;
         _ThrowingCtor = true;
       }
       else
@@ -395,7 +395,7 @@ internal partial class Module1
     finally
     {
       if (!_ThrowingCtor)
-        Module1.delete((void*) _Paux1, ptr);
+        Module1.delete((void*) _Paux1, memory);
     }
     *(int*) handle = (int) _Paux;
     return handle;
@@ -431,16 +431,16 @@ internal partial class Module1
 
   internal static unsafe std.lg* AllocateLgHandle(std.lg* handle, std.NativeBuffer* _Al)
   {
-    void* ptr = Module1.@new(4U);
+    void* memory = Module1.@new(4U);
     std._Aux_cont* _Paux;
-    std._Aux_cont* _Paux1 = (std._Aux_cont*) ptr;
+    std._Aux_cont* _Paux1 = (std._Aux_cont*) memory;
     bool _ThrowingCtor = false;
     try
     {
-      if (ptr != null)
+      if (memory != null)
       {
         *(int*) _Paux1 = (int) handle;
-        _Paux = (std._Aux_cont*) ptr;
+        _Paux = (std._Aux_cont*) memory;
         _ThrowingCtor = true;
       }
       else
@@ -452,7 +452,7 @@ internal partial class Module1
     finally
     {
       if (!_ThrowingCtor)
-        Module1.delete((void*) _Paux1, ptr);
+        Module1.delete((void*) _Paux1, memory);
     }
     *(int*) handle = (int) _Paux;
     return handle;
@@ -624,16 +624,16 @@ internal partial class Module1
 
   internal static unsafe std.lq* AllocateLqHandle(std.lq* handle, std.NativeCursor* _Al)
   {
-    void* ptr = Module1.@new(4U);
+    void* memory = Module1.@new(4U);
     std._Aux_cont* _Paux;
-    std._Aux_cont* _Paux1 = (std._Aux_cont*) ptr;
+    std._Aux_cont* _Paux1 = (std._Aux_cont*) memory;
     bool _ThrowingCtor = false;
     try
     {
-      if (ptr != null)
+      if (memory != null)
       {
         *(int*) _Paux1 = (int) handle;
-        _Paux = (std._Aux_cont*) ptr;
+        _Paux = (std._Aux_cont*) memory;
         _ThrowingCtor = true;
       }
       else
@@ -645,7 +645,7 @@ internal partial class Module1
     finally
     {
       if (!_ThrowingCtor)
-        Module1.delete((void*) _Paux1, ptr);
+        Module1.delete((void*) _Paux1, memory);
     }
     *(int*) handle = (int) _Paux;
     return handle;
@@ -676,29 +676,29 @@ internal partial class Module1
 
   internal static unsafe uint GetKuCapacity(std.KuStorage* storage)
   {
-    uint num = (uint) *(int*) ((byte*) storage + 12);
-    return num == 0U ? 0U : (uint) (*(int*) ((byte*) storage + 20) - (int) num >> 2);
+    uint first = (uint) *(int*) ((byte*) storage + 12);
+    return first == 0U ? 0U : (uint) (*(int*) ((byte*) storage + 20) - (int) first >> 2);
   }
 
   internal static unsafe std.nf* MakeNfBeginIterator(std.KuStorage* storage, std.nf* result)
   {
-    std.kg** kgPtr = (std.kg**) *(int*) ((byte*) storage + 12);
+    std.kg** first = (std.kg**) *(int*) ((byte*) storage + 12);
     *(int*) result = 0;
-    if ((uint) kgPtr > (uint) *(int*) ((byte*) storage + 16))
+    if ((uint) first > (uint) *(int*) ((byte*) storage + 16))
       Module1._invalid_parameter_noinfo();
     *(int*) result = *(int*) storage;
-    *(int*) ((byte*) result + 4) = (int) kgPtr;
+    *(int*) ((byte*) result + 4) = (int) first;
     return result;
   }
 
   internal static unsafe std.nf* MakeNfEndIterator(std.KuStorage* storage, std.nf* result)
   {
-    std.kg** kgPtr = (std.kg**) *(int*) ((byte*) storage + 16);
+    std.kg** last = (std.kg**) *(int*) ((byte*) storage + 16);
     *(int*) result = 0;
-    if ((uint) *(int*) ((byte*) storage + 12) > (uint) kgPtr)
+    if ((uint) *(int*) ((byte*) storage + 12) > (uint) last)
       Module1._invalid_parameter_noinfo();
     *(int*) result = *(int*) storage;
-    *(int*) ((byte*) result + 4) = (int) kgPtr;
+    *(int*) ((byte*) result + 4) = (int) last;
     return result;
   }
 
@@ -712,18 +712,18 @@ internal partial class Module1
       return false;
     if (1073741823U < _Capacity)
       Module1.ThrowKuStorageTooLong();
-    std.kg** kgPtr = Module1.AllocateKgPointers((std.NativeSequence*) ((byte*) storage + 8), _Capacity);
-    *(int*) ((byte*) storage + 12) = (int) kgPtr;
-    *(int*) ((byte*) storage + 16) = (int) kgPtr;
-    *(int*) ((byte*) storage + 20) = (int) (_Capacity * 4U + (int) kgPtr);
+    std.kg** buffer = Module1.AllocateKgPointers((std.NativeSequence*) ((byte*) storage + 8), _Capacity);
+    *(int*) ((byte*) storage + 12) = (int) buffer;
+    *(int*) ((byte*) storage + 16) = (int) buffer;
+    *(int*) ((byte*) storage + 20) = (int) (_Capacity * 4U + (int) buffer);
     return true;
   }
 
   internal static unsafe void FreeKuStorage(std.KuStorage* storage)
   {
-    uint num = (uint) *(int*) ((byte*) storage + 12);
-    if (num != 0U)
-      Module1.delete((void*) num);
+    uint first = (uint) *(int*) ((byte*) storage + 12);
+    if (first != 0U)
+      Module1.delete((void*) first);
     *(int*) ((byte*) storage + 12) = 0;
     *(int*) ((byte*) storage + 16) = 0;
     *(int*) ((byte*) storage + 20) = 0;
@@ -731,33 +731,33 @@ internal partial class Module1
 
   internal static unsafe std.kg** FillKgRange(std.KuStorage* storage, std.kg** _Ptr, uint _Count, std.kg** _Val)
   {
-    std.kg** kgPtr1 = _Ptr;
-    uint num = _Count;
+    std.kg** slot = _Ptr;
+    uint remaining = _Count;
     if (0U < _Count)
     {
       do
       {
-        *(int*) kgPtr1 = *(int*) _Val;
-        --num;
-        kgPtr1 = (std.kg**) ((byte*) kgPtr1 + 4);
+        *(int*) slot = *(int*) _Val;
+        --remaining;
+        slot = (std.kg**) ((byte*) slot + 4);
       }
-      while (num > 0U);
+      while (remaining > 0U);
     }
     return (std.kg**) (_Count * 4U + (int) _Ptr);
   }
 
   internal static unsafe std.lv* AllocateLvHandle(std.lv* handle, std.NativeSequence* _Al)
   {
-    void* ptr = Module1.@new(4U);
+    void* memory = Module1.@new(4U);
     std._Aux_cont* _Paux;
-    std._Aux_cont* _Paux1 = (std._Aux_cont*) ptr;
+    std._Aux_cont* _Paux1 = (std._Aux_cont*) memory;
     bool _ThrowingCtor = false;
     try
     {
-      if (ptr != null)
+      if (memory != null)
       {
         *(int*) _Paux1 = (int) handle;
-        _Paux = (std._Aux_cont*) ptr;
+        _Paux = (std._Aux_cont*) memory;
         _ThrowingCtor = true;
       }
       else
@@ -769,7 +769,7 @@ internal partial class Module1
     finally
     {
       if (!_ThrowingCtor)
-        Module1.delete((void*) _Paux1, ptr);
+        Module1.delete((void*) _Paux1, memory);
     }
     *(int*) handle = (int) _Paux;
     return handle;
@@ -797,16 +797,16 @@ internal partial class Module1
 
   internal static unsafe std.lw* AllocateLwHandle(std.lw* handle, std.NativeHandle* _Al)
   {
-    void* ptr = Module1.@new(4U);
+    void* memory = Module1.@new(4U);
     std._Aux_cont* _Paux;
-    std._Aux_cont* _Paux1 = (std._Aux_cont*) ptr;
+    std._Aux_cont* _Paux1 = (std._Aux_cont*) memory;
     bool _ThrowingCtor = false;
     try
     {
-      if (ptr != null)
+      if (memory != null)
       {
         *(int*) _Paux1 = (int) handle;
-        _Paux = (std._Aux_cont*) ptr;
+        _Paux = (std._Aux_cont*) memory;
         _ThrowingCtor = true;
       }
       else
@@ -818,7 +818,7 @@ internal partial class Module1
     finally
     {
       if (!_ThrowingCtor)
-        Module1.delete((void*) _Paux1, ptr);
+        Module1.delete((void*) _Paux1, memory);
     }
     *(int*) handle = (int) _Paux;
     return handle;
@@ -848,16 +848,16 @@ internal partial class Module1
 
   internal static unsafe std.lx* AllocateLxHandle(std.lx* handle, std.NativeBuffer* _Al)
   {
-    void* ptr = Module1.@new(4U);
+    void* memory = Module1.@new(4U);
     std._Aux_cont* _Paux;
-    std._Aux_cont* _Paux1 = (std._Aux_cont*) ptr;
+    std._Aux_cont* _Paux1 = (std._Aux_cont*) memory;
     bool _ThrowingCtor = false;
     try
     {
-      if (ptr != null)
+      if (memory != null)
       {
         *(int*) _Paux1 = (int) handle;
-        _Paux = (std._Aux_cont*) ptr;
+        _Paux = (std._Aux_cont*) memory;
         _ThrowingCtor = true;
       }
       else
@@ -869,7 +869,7 @@ internal partial class Module1
     finally
     {
       if (!_ThrowingCtor)
-        Module1.delete((void*) _Paux1, ptr);
+        Module1.delete((void*) _Paux1, memory);
     }
     *(int*) handle = (int) _Paux;
     return handle;
