@@ -125,8 +125,8 @@ internal static unsafe ajr* AllocateHandle(ajr* slot)
 {
     // Allocates an empty GCHandle and keeps its raw value in the slot; a test object is attached
     // later through SetHandleTarget.
-    void* intPtr2 = ((System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null)).ToPointer();
-    *(void**)slot = intPtr2;
+    void* handleValue = ((System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null)).ToPointer();
+    *(void**)slot = handleValue;
     return slot;
 }
 
@@ -135,9 +135,9 @@ internal static unsafe void FreeHandle(ajr* slot)
 {
     // The slot must hold a handle made by AllocateHandle; reading a zeroed slot here is not
     // covered by any check.
-    void* intPtr = *(void**)slot;
-    System.Runtime.InteropServices.GCHandle gCHandle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(intPtr));
-    gCHandle.Free();
+    void* handleValue = *(void**)slot;
+    System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(handleValue));
+    handle.Free();
     *(void**)slot = (void*)System.IntPtr.Zero;
     return;
 }
@@ -145,27 +145,27 @@ internal static unsafe void FreeHandle(ajr* slot)
 [System.Diagnostics.DebuggerStepThrough]
 internal static unsafe ajr* SetHandleTarget(ajr* slot, Ixrano.Scop.HillTest test)
 {
-    void* intPtr = *(void**)slot;
-    System.Runtime.InteropServices.GCHandle gCHandle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(intPtr));
+    void* handleValue = *(void**)slot;
+    System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(handleValue));
     // Changing the target keeps the same handle, so the slot value itself does not change.
-    gCHandle.Target = test;
+    handle.Target = test;
     return slot;
 }
 
 internal static unsafe Ixrano.Scop.HillTest GetHandleHillTest(ajr* slot)
 {
-    void* intPtr = *(void**)slot;
-    System.Runtime.InteropServices.GCHandle gCHandle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(intPtr));
+    void* handleValue = *(void**)slot;
+    System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(handleValue));
     // The cast throws if the handle's target is some other type, and yields null while no target
     // has been set.
-    return (Ixrano.Scop.HillTest)gCHandle.Target;
+    return (Ixrano.Scop.HillTest)handle.Target;
 }
 
 internal static unsafe Ixrano.Scop.HillTest ReadHillTestHandle(ajr* slot)
 {
-    void* intPtr = *(void**)slot;
-    System.Runtime.InteropServices.GCHandle gCHandle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(intPtr));
-    return (Ixrano.Scop.HillTest)gCHandle.Target;
+    void* handleValue = *(void**)slot;
+    System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(handleValue));
+    return (Ixrano.Scop.HillTest)handle.Target;
 }
 
 /// <summary>
@@ -181,9 +181,9 @@ internal static unsafe std.ajl.iterator* BeginIterator(std.ajl* list, std.ajl.it
 
 internal static unsafe Ixrano.Scop.IO.InVariables GetInVariablesHandle(InVariablesHandleSlot* slot)
 {
-    void* intPtr = *(void**)slot;
-    System.Runtime.InteropServices.GCHandle gCHandle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(intPtr));
-    return (Ixrano.Scop.IO.InVariables)gCHandle.Target;
+    void* handleValue = *(void**)slot;
+    System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(handleValue));
+    return (Ixrano.Scop.IO.InVariables)handle.Target;
 }
 
 internal static unsafe std.ajl.iterator* AdvanceIterator2(std.ajl.iterator* iterator)
@@ -986,17 +986,17 @@ internal static unsafe akx* AllocateAccelerationHandle(akx* slot)
 {
     // Same handle life cycle as the hill-test slot: allocate empty, set a target, read it, then
     // free and zero the slot.
-    void* intPtr2 = ((System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null)).ToPointer();
-    *(void**)slot = intPtr2;
+    void* handleValue = ((System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null)).ToPointer();
+    *(void**)slot = handleValue;
     return slot;
 }
 
 [System.Diagnostics.DebuggerStepThrough]
 internal static unsafe void FreeAccelerationHandle(akx* slot)
 {
-    void* intPtr = *(void**)slot;
-    System.Runtime.InteropServices.GCHandle gCHandle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(intPtr));
-    gCHandle.Free();
+    void* handleValue = *(void**)slot;
+    System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(handleValue));
+    handle.Free();
     *(void**)slot = (void*)System.IntPtr.Zero;
     return;
 }
@@ -1004,25 +1004,25 @@ internal static unsafe void FreeAccelerationHandle(akx* slot)
 [System.Diagnostics.DebuggerStepThrough]
 internal static unsafe akx* SetAccelerationTarget(akx* slot, Ixrano.Scop.AccelerationTest test)
 {
-    void* intPtr = *(void**)slot;
-    System.Runtime.InteropServices.GCHandle gCHandle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(intPtr));
-    gCHandle.Target = test;
+    void* handleValue = *(void**)slot;
+    System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(handleValue));
+    handle.Target = test;
     return slot;
 }
 
 internal static unsafe Ixrano.Scop.AccelerationTest GetAccelerationTest(akx* slot)
 {
-    void* intPtr = *(void**)slot;
-    System.Runtime.InteropServices.GCHandle gCHandle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(intPtr));
+    void* handleValue = *(void**)slot;
+    System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(handleValue));
     // The cast throws if the target is not an acceleration test and yields null when none is set.
-    return (Ixrano.Scop.AccelerationTest)gCHandle.Target;
+    return (Ixrano.Scop.AccelerationTest)handle.Target;
 }
 
 internal static unsafe Ixrano.Scop.AccelerationTest ReadAccelerationTest(akx* slot)
 {
-    void* intPtr = *(void**)slot;
-    System.Runtime.InteropServices.GCHandle gCHandle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(intPtr));
-    return (Ixrano.Scop.AccelerationTest)gCHandle.Target;
+    void* handleValue = *(void**)slot;
+    System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(handleValue));
+    return (Ixrano.Scop.AccelerationTest)handle.Target;
 }
 
 internal static unsafe void ThrowGuidedMethodException(GuidedMethods.Entities.GuidedMethodEnterpriseException* exception)
