@@ -399,7 +399,7 @@ internal static unsafe std.ajz* AllocateAjzContainer(std.ajz* owner, std.aju* _A
     {
         if (!constructed)
         {
-            delete((void*)reclaim, memory);
+            delete(reclaim, memory);
         }
     }
     *(void**)owner = proxy;
@@ -426,7 +426,7 @@ internal static unsafe std.aju* AssignAllocator(std.aju* allocator, std.aju* oth
 /// </summary>
 internal static unsafe void DeallocateNode(std.ako* allocator, std.akd._Node* _Ptr, uint count)
 {
-    delete((void*)_Ptr);
+    delete(_Ptr);
 }
 
 internal static unsafe void DestroyNode(std.ako* allocator, std.akd._Node* _Ptr)
@@ -482,7 +482,7 @@ internal static unsafe std.akf* AssignAkf(std.akf* allocator, std.akf* other)
 
 internal static unsafe void DeallocateAkqNode(std.akq* allocator, std.akc._Node* _Ptr, uint count)
 {
-    delete((void*)_Ptr);
+    delete(_Ptr);
 }
 
 internal static unsafe void ReleaseAkqNode(std.akq* allocator, std.akc._Node* _Ptr)
@@ -547,7 +547,7 @@ internal static unsafe std.akb* AllocateAkbContainer(std.akb* owner, std.aju* _A
     {
         if (!constructed)
         {
-            delete((void*)reclaim, memory);
+            delete(reclaim, memory);
         }
     }
     *(void**)owner = proxy;
@@ -679,7 +679,7 @@ internal static unsafe std.akd* AllocateAkdContainer(std.akd* owner, std.aju* _A
     {
         if (!constructed)
         {
-            delete((void*)reclaim, memory);
+            delete(reclaim, memory);
         }
     }
     *(void**)owner = proxy;
@@ -717,7 +717,7 @@ internal static unsafe std.akc* AllocateAkcContainer(std.akc* owner, std.ajp* _P
     {
         if (!constructed)
         {
-            delete((void*)reclaim, memory);
+            delete(reclaim, memory);
         }
     }
     *(void**)owner = proxy;
@@ -760,7 +760,7 @@ internal static unsafe std.akn* AllocateAknContainer(std.akn* owner, std.aju* _A
     {
         if (!constructed)
         {
-            delete((void*)reclaim, memory);
+            delete(reclaim, memory);
         }
     }
     *(void**)owner = proxy;
@@ -805,7 +805,7 @@ internal static unsafe std.ake* AllocateAkeContainer(std.ake* owner, std.ajp _Pa
     {
         if (!constructed)
         {
-            delete((void*)reclaim, memory);
+            delete(reclaim, memory);
         }
     }
     *(void**)owner = proxy;
@@ -835,7 +835,7 @@ internal static unsafe std.akm* AllocateAkmContainer(std.akm* owner, std.akf* _A
     {
         if (!constructed)
         {
-            delete((void*)reclaim, memory);
+            delete(reclaim, memory);
         }
     }
     *(void**)owner = proxy;
@@ -944,11 +944,11 @@ internal static unsafe void* ReleaseNodeOptionalFree(std.akc._Node* node, uint f
     DestroyAkcNode(node);
     if ((flags & 1u) != 0u)
     {
-        delete((void*)node);
+        delete(node);
     }
     // The same address is returned in both cases, so a caller that passed flag bit 0 must not use
     // the result afterwards.
-    return (void*)node;
+    return node;
 }
 
 internal static unsafe std.bidirectional_iterator_tag* ReturnBidirectionalTag(std.bidirectional_iterator_tag* tag, std.ajm.ajn* iterator)
@@ -1121,7 +1121,7 @@ internal static unsafe std.alg* AllocateAlgContainer(std.alg* owner, std.alb* _A
     {
         if (!constructed)
         {
-            delete((void*)reclaim, memory);
+            delete(reclaim, memory);
         }
     }
     *(void**)owner = proxy;
@@ -1193,7 +1193,7 @@ internal static unsafe std.ali* AllocateAliContainer(std.ali* owner, std.alb* _A
     {
         if (!constructed)
         {
-            delete((void*)reclaim, memory);
+            delete(reclaim, memory);
         }
     }
     *(void**)owner = proxy;
@@ -1202,7 +1202,7 @@ internal static unsafe std.ali* AllocateAliContainer(std.ali* owner, std.alb* _A
 
 internal static unsafe void DeallocateAlmNode(std.alm* allocator, std.alk._Node* _Ptr, uint count)
 {
-    delete((void*)_Ptr);
+    delete(_Ptr);
 }
 
 internal static unsafe void CopyAlnHead(std.aln* allocator, std.alk._Node** _Ptr, std.alk._Node** _Val)
@@ -1263,7 +1263,7 @@ internal static unsafe std.alk* AllocateAlkContainer(std.alk* owner, std.alb* _A
     {
         if (!constructed)
         {
-            delete((void*)reclaim, memory);
+            delete(reclaim, memory);
         }
     }
     *(void**)owner = proxy;
@@ -1306,7 +1306,7 @@ internal static unsafe std.all* AllocateAllContainer(std.all* owner, std.alb* _A
     {
         if (!constructed)
         {
-            delete((void*)reclaim, memory);
+            delete(reclaim, memory);
         }
     }
     *(void**)owner = proxy;

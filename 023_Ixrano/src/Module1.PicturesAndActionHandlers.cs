@@ -95,9 +95,9 @@ internal partial class Module1
 		// ignored.
 		if ((flags & 1u) != 0u)
 		{
-			delete((void*)node);
+			delete(node);
 		}
-		return (void*)node;
+		return node;
 	}
 
 	internal unsafe static void* ReleaseAbrNode(std.abr._Node* node, uint flags)
@@ -105,9 +105,9 @@ internal partial class Module1
 		DestroyGenericData((ctl.GenericDataType*)((byte*)node + 8));
 		if ((flags & 1u) != 0u)
 		{
-			delete((void*)node);
+			delete(node);
 		}
-		return (void*)node;
+		return node;
 	}
 
 	internal unsafe static void* ReleaseImNode(std.im._Node* node, uint flags)
@@ -118,9 +118,9 @@ internal partial class Module1
 		ReleaseComparableKey((std.ComparableKey*)((byte*)storage + 4));
 		if ((flags & 1u) != 0u)
 		{
-			delete((void*)node);
+			delete(node);
 		}
-		return (void*)node;
+		return node;
 	}
 
 	internal unsafe static void DestroySxNode(std.sx._Node* node)
@@ -187,7 +187,7 @@ internal partial class Module1
 			// _Ptr so a failed copy does not leave it half built.
 			if (!constructed)
 			{
-				delete((void*)target, memory);
+				delete(target, memory);
 			}
 		}
 	}
@@ -219,7 +219,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)target, memory);
+				delete(target, memory);
 			}
 		}
 	}
@@ -276,9 +276,9 @@ internal partial class Module1
 		DestroySparePartAdapt(adapt);
 		if ((flags & 1u) != 0u)
 		{
-			delete((void*)adapt);
+			delete(adapt);
 		}
-		return (void*)adapt;
+		return adapt;
 	}
 
 	internal unsafe static std.ComparableKey* GetActionHandlerPrimary(GuidedMethods.Entities.ActionHandler* handler)
@@ -614,7 +614,7 @@ internal partial class Module1
 			// never reached; the same holds for every AllocateA*Aux helper below.
 			if (!constructed)
 			{
-				delete((void*)allocated, memory);
+				delete(allocated, memory);
 			}
 		}
 		*(int*)container = (int)proxy;
@@ -640,7 +640,7 @@ internal partial class Module1
 	internal unsafe static void DeallocateAfeNode(std.afk* allocator, std.afe._Node* _Ptr, uint count)
 	{
 		// The count argument is ignored; a node is always freed as a single block.
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	/// <summary>
@@ -674,7 +674,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)allocated, memory);
+				delete(allocated, memory);
 			}
 		}
 		*(int*)container = (int)proxy;
@@ -731,7 +731,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)allocated, memory);
+				delete(allocated, memory);
 			}
 		}
 		*(int*)container = (int)proxy;
@@ -756,7 +756,7 @@ internal partial class Module1
 
 	internal unsafe static void DeallocateAfgNode(std.afn* allocator, std.afg._Node* _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static void NoOpDestroyAfgNode(std.afn* allocator, std.afg._Node* _Ptr)
@@ -792,7 +792,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)allocated, memory);
+				delete(allocated, memory);
 			}
 		}
 		*(int*)container = (int)proxy;
@@ -870,7 +870,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)allocated, memory);
+				delete(allocated, memory);
 			}
 		}
 		*(int*)container = (int)proxy;
@@ -895,7 +895,7 @@ internal partial class Module1
 
 	internal unsafe static void DeallocateAfiNode(std.afq* allocator, std.afi._Node* _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static void DestroyAfiNodeValue(std.afq* allocator, std.afi._Node* _Ptr)
@@ -959,7 +959,7 @@ internal partial class Module1
 		{
 			int last = *(int*)((byte*)vector + 16);
 			element = (std.ComparableKey*)first;
-			if ((nint)element != (nint)last)
+			if ((nint)element != last)
 			{
 				do
 				{
@@ -968,7 +968,7 @@ internal partial class Module1
 					// with last, so first and last must bound a whole number of elements.
 					element = unchecked((std.ComparableKey*)((byte*)element + 28));
 				}
-				while ((nint)element != (nint)last);
+				while ((nint)element != last);
 			}
 			// The buffer is freed only after every element's ReleaseComparableKey has run, because the elements
 			// live inside it.
@@ -1113,7 +1113,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)allocated, memory);
+				delete(allocated, memory);
 			}
 		}
 		*(int*)container = (int)proxy;
@@ -1168,7 +1168,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)allocated, memory);
+				delete(allocated, memory);
 			}
 		}
 		*(int*)container = (int)proxy;
@@ -1177,7 +1177,7 @@ internal partial class Module1
 
 	internal unsafe static void DeallocateAffNode(std.afu* allocator, std.aff._Node* _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static void CopyAfvNodePointer(std.afv* allocator, std.aff._Node** _Ptr, std.aff._Node** _Val)
@@ -1221,7 +1221,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)allocated, memory);
+				delete(allocated, memory);
 			}
 		}
 		*(int*)container = (int)proxy;
@@ -1274,7 +1274,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)allocated, memory);
+				delete(allocated, memory);
 			}
 		}
 		*(int*)container = (int)proxy;
@@ -1283,7 +1283,7 @@ internal partial class Module1
 
 	internal unsafe static void DeallocateAfhNode(std.afx* allocator, std.afh._Node* _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static void CopyAfyNodePointer(std.afy* allocator, std.afh._Node** _Ptr, std.afh._Node** _Val)
@@ -1322,7 +1322,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)allocated, memory);
+				delete(allocated, memory);
 			}
 		}
 		*(int*)container = (int)proxy;
@@ -1343,7 +1343,7 @@ internal partial class Module1
 
 	internal unsafe static void DeallocatePkBlock(std.NativePair* allocator, std.ComparableKey* _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static std.adg.adh* InitAdhFromRange(std.adg.adh* iterator, std.afg._Node* _Pnode, std.adg* _Plist)

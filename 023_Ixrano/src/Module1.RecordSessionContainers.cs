@@ -132,8 +132,8 @@ internal partial class Module1
     ((GCHandle) new IntPtr(*(int*) handle)).Free();
     *(int*) handle = 0;
     if (((int) flags & 1) != 0)
-      Module1.delete((void*) listener);
-    return (void*) listener;
+      Module1.delete(listener);
+    return listener;
   }
 
   internal static unsafe void ReleaseListenerHandle(Ixrano.Sdp.GuidedMethod.User.IORecordListener* listener)
@@ -145,7 +145,7 @@ internal partial class Module1
 
   internal static unsafe he* AllocateSessionHandle(he* handle, Ixrano.Sdp.GuidedMethod.User.IORecordSessionHandler handler)
   {
-    *(int*) handle = (int) ((IntPtr) GCHandle.Alloc((object) handler)).ToPointer();
+    *(int*) handle = (int) ((IntPtr) GCHandle.Alloc(handler)).ToPointer();
     return handle;
   }
 
@@ -395,7 +395,7 @@ internal partial class Module1
     finally
     {
       if (!_ThrowingCtor)
-        Module1.delete((void*) _Paux1, memory);
+        Module1.delete(_Paux1, memory);
     }
     *(int*) handle = (int) _Paux;
     return handle;
@@ -452,7 +452,7 @@ internal partial class Module1
     finally
     {
       if (!_ThrowingCtor)
-        Module1.delete((void*) _Paux1, memory);
+        Module1.delete(_Paux1, memory);
     }
     *(int*) handle = (int) _Paux;
     return handle;
@@ -645,7 +645,7 @@ internal partial class Module1
     finally
     {
       if (!_ThrowingCtor)
-        Module1.delete((void*) _Paux1, memory);
+        Module1.delete(_Paux1, memory);
     }
     *(int*) handle = (int) _Paux;
     return handle;
@@ -769,7 +769,7 @@ internal partial class Module1
     finally
     {
       if (!_ThrowingCtor)
-        Module1.delete((void*) _Paux1, memory);
+        Module1.delete(_Paux1, memory);
     }
     *(int*) handle = (int) _Paux;
     return handle;
@@ -783,7 +783,7 @@ internal partial class Module1
   internal static unsafe std.NativeSequence* AssignLsHandle(std.NativeSequence* sequence, std.NativeSequence* other) => sequence;
 
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static unsafe bool IsSentryOk(std.ba.sentry* sentry) => *(byte*) ((byte*) sentry + 4) != 0;
+  internal static unsafe bool IsSentryOk(std.ba.sentry* sentry) => *((byte*) sentry + 4) != 0;
 
   internal static unsafe std.md._Node** GetMdRootLink(std.md._Node* _Pnode)
   {
@@ -818,13 +818,13 @@ internal partial class Module1
     finally
     {
       if (!_ThrowingCtor)
-        Module1.delete((void*) _Paux1, memory);
+        Module1.delete(_Paux1, memory);
     }
     *(int*) handle = (int) _Paux;
     return handle;
   }
 
-  internal static unsafe void FreeNhNode(std.nh* allocator, std.md._Node* _Ptr, uint count) => Module1.delete((void*) _Ptr);
+  internal static unsafe void FreeNhNode(std.nh* allocator, std.md._Node* _Ptr, uint count) => Module1.delete(_Ptr);
 
   internal static unsafe void AssignNiPointer(std.ni* allocator, std.md._Node** _Ptr, std.md._Node** _Val)
   {
@@ -869,13 +869,13 @@ internal partial class Module1
     finally
     {
       if (!_ThrowingCtor)
-        Module1.delete((void*) _Paux1, memory);
+        Module1.delete(_Paux1, memory);
     }
     *(int*) handle = (int) _Paux;
     return handle;
   }
 
-  internal static unsafe void FreeNjNode(std.nj* allocator, std.me._Node* _Ptr, uint count) => Module1.delete((void*) _Ptr);
+  internal static unsafe void FreeNjNode(std.nj* allocator, std.me._Node* _Ptr, uint count) => Module1.delete(_Ptr);
 
   internal static unsafe void AssignNkPointer(std.nk* allocator, std.me._Node** _Ptr, std.me._Node** _Val)
   {

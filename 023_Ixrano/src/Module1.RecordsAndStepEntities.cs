@@ -25,7 +25,7 @@ internal partial class Module1
         {
             // memmove_s is used instead of a plain copy because the source and destination may
             // overlap when elements shift inside the same array.
-            memmove_s((void*)destStart, (uint)byteCount, (void*)_First, (uint)byteCount);
+            memmove_s(destStart, (uint)byteCount, _First, (uint)byteCount);
         }
         return (GuidedMethods.Entities.IORecord**)destStart;
     }
@@ -46,7 +46,7 @@ internal partial class Module1
         // With no elements the copy is skipped, and the result equals _Dest.
         if (((int)((long)_Last - (long)_First) >> 2) > 0)
         {
-            memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
+            memmove_s(_Dest, (uint)byteCount, _First, (uint)byteCount);
         }
         return (Ecu2.IIOReader**)destEnd;
     }
@@ -59,7 +59,7 @@ internal partial class Module1
         byte* destEnd = byteCount + (byte*)_Dest;
         if (((int)((long)_Last - (long)_First) >> 2) > 0)
         {
-            memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
+            memmove_s(_Dest, (uint)byteCount, _First, (uint)byteCount);
         }
         return (GuidedMethods.Entities.IORecord**)destEnd;
     }
@@ -121,7 +121,7 @@ internal partial class Module1
         {
             // memmove_s tolerates overlapping source and destination, which a forward copy inside
             // one buffer needs.
-            memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
+            memmove_s(_Dest, (uint)byteCount, _First, (uint)byteCount);
         }
         return (Ecu2.IIOReader**)destEnd;
     }
@@ -133,7 +133,7 @@ internal partial class Module1
         byte* destEnd = byteCount + (byte*)_Dest;
         if (count > 0U)
         {
-            memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
+            memmove_s(_Dest, (uint)byteCount, _First, (uint)byteCount);
         }
         return (GuidedMethods.Entities.IORecord**)destEnd;
     }
@@ -175,7 +175,7 @@ internal partial class Module1
         byte* destEnd = byteCount + (byte*)_Dest;
         if (count > 0U)
         {
-            memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
+            memmove_s(_Dest, (uint)byteCount, _First, (uint)byteCount);
         }
         return (Ecu2.IIOReader**)destEnd;
     }
@@ -187,7 +187,7 @@ internal partial class Module1
         byte* destEnd = byteCount + (byte*)_Dest;
         if (count > 0U)
         {
-            memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
+            memmove_s(_Dest, (uint)byteCount, _First, (uint)byteCount);
         }
         return (GuidedMethods.Entities.IORecord**)destEnd;
     }
@@ -365,7 +365,7 @@ internal partial class Module1
 
     internal static unsafe void DeallocateValues(std.ValueAllocator* _This, GuidedMethods.Entities.IORecordValue* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe std.ValueIterator* MakeValueIterator(std.ValueIterator* result, GuidedMethods.Entities.IORecordValue* _Ptr, std._Container_base_aux* _Pvector)
@@ -893,7 +893,7 @@ internal partial class Module1
 
     internal static unsafe void DeallocateNode(std.NodeDeallocator* _This, std.NodeTree._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe void AssignNodeSlot(std.NodeSlotAccessor* _This, std.NodeTree._Node** _Ptr, std.NodeTree._Node** _Val)

@@ -64,9 +64,9 @@ return (facade);
 internal static unsafe void* DestroyEfNode(std.BlockContainer._Node* node, uint flags) {
 	DestroyComparableKey((std.ComparableKey*)((nint)node + 8));
 	if ((flags & 1u) != 0u)
-		delete((void*)node);
+		delete(node);
 
-	return (void*)node;
+	return node;
 }
 
 internal static unsafe void ClearEfNodeValue(std.BlockContainer._Node* node) {
@@ -270,7 +270,7 @@ internal static unsafe std.SetHolder* AllocateRnContainer(std.SetHolder* holder,
 /// </summary>
 internal static unsafe void DeallocateRsNode(std.NodeDeleter* deleter, std.ListStorage2._Node* _Ptr, uint count)
 {	// Destroy a node
-delete((void*)_Ptr);
+delete(_Ptr);
 }
 
 internal static unsafe void AssignNodePointer(std.NodeLinkAllocator* allocator, std.ListStorage2._Node** _Ptr, std.ListStorage2._Node** _Val)
@@ -523,7 +523,7 @@ return (std.MapValue*)((nint)_Pnode + 12);
 }
 
 internal static unsafe void DeallocateSlNode(std.MapNodeDeleter* deleter, std.MapStorage._Node* _Ptr, uint count) {
-	delete((void*)_Ptr);
+	delete(_Ptr);
 }
 
 internal static unsafe void NoOpTreeSlot(std.MapNodeLinks* links, std.MapStorage._Node** _Ptr)
@@ -563,7 +563,7 @@ internal static unsafe void DestroySbSubtree(std.Map* _this, std.MapStorage._Nod
 			// lives inside that memory.
 			std.MapValue* value = (std.MapValue*)((nint)_Rootnode + 12);
 			DestroyComparableKey((std.ComparableKey*)value);
-			delete((void*)_Rootnode);
+			delete(_Rootnode);
 			_Rootnode = node;
 		} while (*(sbyte*)((nint)node + 45) == 0);
 }
@@ -607,9 +607,9 @@ internal static unsafe void* DestroySiNode(std.MapStorage._Node* node, uint flag
 std.MapValue* value = (std.MapValue*)((nint)node + 12);
 DestroyComparableKey((std.ComparableKey*)value);
 if ((flags & 1u) != 0u)
-	delete((void*)node);
+	delete(node);
 
-return (void*)node;
+return node;
 }
 
 internal static unsafe void ClearSiNodeStorage(std.MapStorage._Node* _Ptr) {
@@ -936,7 +936,7 @@ if (guidedMethodMgrInstance == null)
 		// This runs only when ConstructGuidedMethodMgr throws. The raw block is freed, the
 		// exception propagates, and guidedMethodMgrInstance keeps its earlier value.
 		if (!completed)
-			delete((void*)memory);
+			delete(memory);
 	}
 	// The field is written only after construction has finished, so it never holds a half-built
 	// manager.

@@ -57,7 +57,7 @@ internal partial class Module1
                 }
             }
         }
-        return (ContentControl)null;
+        return null;
     }
 
     /// <summary>
@@ -97,7 +97,7 @@ internal partial class Module1
                 }
             }
         }
-        return (ContentControl)null;
+        return null;
     }
 
     /// <summary>
@@ -325,7 +325,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)pending, memory);
+                delete(pending, memory);
             }
         }
         *(int*)holder = (int)container;
@@ -353,7 +353,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateNode(std.NodeAllocator2* allocator, std.NodeRoot._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe void NoOpDestroyNode(std.NodeAllocator2* allocator, std.NodeRoot._Node* _Ptr)
@@ -516,7 +516,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)pending, memory);
+                delete(pending, memory);
             }
         }
         *(int*)holder = (int)container;
@@ -541,7 +541,7 @@ internal partial class Module1
 
     internal static unsafe void DeallocateVectorElements(std.ValueHandle* allocator, std.VectorElement* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     /// <summary>
@@ -595,7 +595,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)pending, memory);
+                delete(pending, memory);
             }
         }
         *(int*)holder = (int)container;
@@ -650,7 +650,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)pending, memory);
+                delete(pending, memory);
             }
         }
         *(int*)holder = (int)container;
@@ -750,7 +750,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)pending, memory);
+                delete(pending, memory);
             }
         }
         *(int*)root = (int)container;
@@ -795,7 +795,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)pending, memory);
+                delete(pending, memory);
             }
         }
         *(int*)holder = (int)container;
@@ -1156,7 +1156,7 @@ internal partial class Module1
         // && binds tighter than ||. This is true when HasPerProcess() holds and InitializedPerProcess is unset, or when HasNative()
         // holds, InitializedNative is unset and __native_startup_state is 0. HasPerProcess() is always called; HasNative() is
         // called only when the first part is false.
-        return HasPerProcess() && !InitializedPerProcess || (HasNative() && !InitializedNative && (int)__native_startup_state == 0);
+        return HasPerProcess() && !InitializedPerProcess || (HasNative() && !InitializedNative && __native_startup_state == 0);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]

@@ -225,7 +225,7 @@ internal partial class Module1
         ReleaseComparableKey((std.ComparableKey*)payload);
         if ((flags & 1) != 0)
         {
-            delete((void*)node);
+            delete(node);
         }
         return node;
     }
@@ -239,7 +239,7 @@ internal partial class Module1
         DestroyArmNodePayload((std.NodePayloadX*)((byte*)node + 12));
         if ((flags & 1) != 0)
         {
-            delete((void*)node);
+            delete(node);
         }
         return node;
     }
@@ -307,7 +307,7 @@ internal partial class Module1
     {
         // Converting the handle with ToInt32 assumes a 32-bit process; on 64 bits the conversion
         // can overflow.
-        int handle = ((IntPtr)GCHandle.Alloc((object)wrapper)).ToInt32();
+        int handle = ((IntPtr)GCHandle.Alloc(wrapper)).ToInt32();
         *(int*)modelHandle = handle;
         return modelHandle;
     }
@@ -432,7 +432,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe ModelHandle* AllocateEmptyModelHandle(ModelHandle* modelHandle)
     {
-        int handle = ((IntPtr)GCHandle.Alloc((object)null)).ToInt32();
+        int handle = ((IntPtr)GCHandle.Alloc(null)).ToInt32();
         *(int*)modelHandle = handle;
         return modelHandle;
     }
@@ -591,7 +591,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyAuwNode(std.ContainerHandleW* handle, std.NodeContainerAuu._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe void ResetAuwNode(std.ContainerHandleW* handle, std.NodeContainerAuu._Node* _Ptr)
@@ -648,7 +648,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyAuyNode(std.ContainerHandleY* handle, std.NodeContainerVo._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe void ResetAuyNode(std.ContainerHandleY* handle, std.NodeContainerVo._Node* _Ptr)

@@ -161,7 +161,7 @@ internal partial class Module1
 	{
 		// Deletes whatever buffer is held. Use TakeNarrowPointer on the narrow counterpart to
 		// transfer ownership instead.
-		delete((void*)self->_Ptr);
+		delete(self->_Ptr);
 	}
 
 	internal unsafe static char* GetWidePointer(std.WidePointer* self)
@@ -177,7 +177,7 @@ internal partial class Module1
 
 	internal unsafe static void FreeNarrowPointer(std.NarrowPointer* self)
 	{
-		delete((void*)self->_Ptr);
+		delete(self->_Ptr);
 	}
 
 	internal unsafe static sbyte* GetNarrowPointer(std.NarrowPointer* self)
@@ -248,7 +248,7 @@ internal partial class Module1
 
 	internal unsafe static void FreeHandleEb(std.OwnedHandleB* self)
 	{
-		delete((void*)self->_Ptr);
+		delete(self->_Ptr);
 	}
 
 	internal unsafe static std.OwnedHandleC* InitHandleEc(std.OwnedHandleC* self)
@@ -259,12 +259,12 @@ internal partial class Module1
 
 	internal unsafe static void FreeHandleEd(std.OwnedHandleD* self)
 	{
-		delete((void*)self->_Ptr);
+		delete(self->_Ptr);
 	}
 
 	internal unsafe static void FreeHandleEe(std.ServerList* self)
 	{
-		delete((void*)self->_Ptr);
+		delete(self->_Ptr);
 	}
 
 	internal unsafe static std.KeyList._Node** NodeHeadPointer(std.KeyList._Node* _Pnode)
@@ -311,7 +311,7 @@ internal partial class Module1
 
 	internal unsafe static void FreeHandleEg(std.OwnedHandleG* self)
 	{
-		delete((void*)self->_Ptr);
+		delete(self->_Ptr);
 	}
 
 	internal unsafe static std.NativeBlock28.MapIterator* InitMapIteratorNode(std.NativeBlock28.MapIterator* self, std.ServerList._Node* _Pnode, std.NativeBlock28* _Plist)
@@ -357,7 +357,7 @@ internal partial class Module1
 
 	internal unsafe static void FreeBlockEk(std.NativeFacade* self, std._Aux_cont* _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static std.ServerList._Node** NodeLinkPointer(std.ServerList._Node* _Pnode)
@@ -372,7 +372,7 @@ internal partial class Module1
 
 	internal unsafe static void FreeBlockEl(std.ServerNodeAllocator* self, std.ServerList._Node* _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static void ReleaseEmSlots(std.ServerNodePointerAllocator* self, std.ServerList._Node** _Ptr)
@@ -473,7 +473,7 @@ internal partial class Module1
 	{
 		// The value field stores a GCHandle as a raw pointer. It is converted back to a handle so
 		// that it can be freed.
-		nint hnd = (IntPtr)(*(void**)(&self->value));
+		nint hnd = (IntPtr)(*(&self->value));
 		GCHandle handle = (GCHandle)hnd;
 		handle.Free();
 		// The field is cleared after Free so that a second free or a later lookup cannot reuse a
@@ -485,7 +485,7 @@ internal partial class Module1
 	internal unsafe static msclr.interop.details.AddToList* CopyAddToList(msclr.interop.details.AddToList* self, msclr.interop.details.AddToList* other)
 	{
 		// Any handle already held in self is overwritten without being freed first.
-		nint hnd = (IntPtr)(*(void**)(&other->value));
+		nint hnd = (IntPtr)(*(&other->value));
 		GCHandle handle = (GCHandle)hnd;
 		// Copying allocates a fresh GCHandle to the same target and does not share the source
 		// handle. Each copy must therefore be freed on its own, and freeing one copy leaves the
@@ -496,7 +496,7 @@ internal partial class Module1
 
 	internal unsafe static void FreeAddWStringToList(msclr.interop.details.AddWStringToList* self)
 	{
-		nint hnd = (IntPtr)(*(void**)(&self->value));
+		nint hnd = (IntPtr)(*(&self->value));
 		GCHandle handle = (GCHandle)hnd;
 		handle.Free();
 		self->value = null;
@@ -505,7 +505,7 @@ internal partial class Module1
 	[SpecialName]
 	internal unsafe static msclr.interop.details.AddWStringToList* CopyAddWStringToList(msclr.interop.details.AddWStringToList* self, msclr.interop.details.AddWStringToList* other)
 	{
-		nint hnd = (IntPtr)(*(void**)(&other->value));
+		nint hnd = (IntPtr)(*(&other->value));
 		GCHandle handle = (GCHandle)hnd;
 		self->value = ((IntPtr)GCHandle.Alloc(handle.Target)).ToPointer();
 		return self;
@@ -513,7 +513,7 @@ internal partial class Module1
 
 	internal unsafe static void FreeAddStringToCollection(msclr.interop.details.AddStringToCollection* self)
 	{
-		nint hnd = (IntPtr)(*(void**)(&self->value));
+		nint hnd = (IntPtr)(*(&self->value));
 		GCHandle handle = (GCHandle)hnd;
 		handle.Free();
 		self->value = null;
@@ -522,7 +522,7 @@ internal partial class Module1
 	[SpecialName]
 	internal unsafe static msclr.interop.details.AddStringToCollection* CopyAddStringToCollection(msclr.interop.details.AddStringToCollection* self, msclr.interop.details.AddStringToCollection* other)
 	{
-		nint hnd = (IntPtr)(*(void**)(&other->value));
+		nint hnd = (IntPtr)(*(&other->value));
 		GCHandle handle = (GCHandle)hnd;
 		self->value = ((IntPtr)GCHandle.Alloc(handle.Target)).ToPointer();
 		return self;
@@ -538,7 +538,7 @@ internal partial class Module1
 	[SpecialName]
 	internal unsafe static ListHandleSlot* AssignFgHandle(ListHandleSlot* self, ListHandleSlot* r)
 	{
-		nint hnd = (IntPtr)(*(void**)(&r->value));
+		nint hnd = (IntPtr)(*(&r->value));
 		GCHandle handle = (GCHandle)hnd;
 		self->value = ((IntPtr)GCHandle.Alloc(handle.Target)).ToPointer();
 		return self;
@@ -547,7 +547,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static void FreeFgHandle(ListHandleSlot* self)
 	{
-		nint hnd = (IntPtr)(*(void**)(&self->value));
+		nint hnd = (IntPtr)(*(&self->value));
 		GCHandle handle = (GCHandle)hnd;
 		handle.Free();
 		self->value = null;
@@ -556,7 +556,7 @@ internal partial class Module1
 	[SpecialName]
 	internal unsafe static ObjectHandleSlot* AssignFhHandle(ObjectHandleSlot* self, ObjectHandleSlot* r)
 	{
-		nint hnd = (IntPtr)(*(void**)(&r->value));
+		nint hnd = (IntPtr)(*(&r->value));
 		GCHandle handle = (GCHandle)hnd;
 		self->value = ((IntPtr)GCHandle.Alloc(handle.Target)).ToPointer();
 		return self;
@@ -565,7 +565,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static void FreeFhHandle(ObjectHandleSlot* self)
 	{
-		nint hnd = (IntPtr)(*(void**)(&self->value));
+		nint hnd = (IntPtr)(*(&self->value));
 		GCHandle handle = (GCHandle)hnd;
 		handle.Free();
 		self->value = null;
@@ -590,7 +590,7 @@ internal partial class Module1
 
 	internal unsafe static void FreeFoHandle(std.ProxyOwnerA* self)
 	{
-		delete((void*)self->_Ptr);
+		delete(self->_Ptr);
 	}
 
 	internal unsafe static std.OwnedHandleQ* InitFqHandle(std.OwnedHandleQ* self)
@@ -601,7 +601,7 @@ internal partial class Module1
 
 	internal unsafe static void FreeFrHandle(std.ProxyOwnerB* self)
 	{
-		delete((void*)self->_Ptr);
+		delete(self->_Ptr);
 	}
 
 	internal unsafe static std.OwnedHandleT* InitFtHandle(std.OwnedHandleT* self)
@@ -612,7 +612,7 @@ internal partial class Module1
 
 	internal unsafe static void FreeFuHandle(std.DynamicServiceNodes* self)
 	{
-		delete((void*)self->_Ptr);
+		delete(self->_Ptr);
 	}
 
 	internal unsafe static std.DynamicServiceNodes._Node** NodeHeadFu(std.DynamicServiceNodes._Node* _Pnode)
@@ -662,7 +662,7 @@ internal partial class Module1
 			// before finishing.
 			if (!constructed)
 			{
-				delete((void*)result, memory);
+				delete(result, memory);
 			}
 		}
 		// The proxy is stored only after construction completes. On the failure path the
@@ -673,7 +673,7 @@ internal partial class Module1
 
 	internal unsafe static void FreeFvHandle(std.ProxyOwnerC* self)
 	{
-		delete((void*)self->_Ptr);
+		delete(self->_Ptr);
 	}
 
 	[SpecialName]
@@ -733,7 +733,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)result, memory);
+				delete(result, memory);
 			}
 		}
 		self->_Ptr = proxy;
@@ -742,7 +742,7 @@ internal partial class Module1
 
 	internal unsafe static void FreeBlockGa(std.DynamicServiceNodeAllocator* self, std.DynamicServiceNodes._Node* _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal unsafe static void AssignNodeSlot(std.DynamicServiceNodePointerAllocator* self, std.DynamicServiceNodes._Node** _Ptr, std.DynamicServiceNodes._Node** _Val)
@@ -795,7 +795,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)result, memory);
+				delete(result, memory);
 			}
 		}
 		self->_Ptr = proxy;
@@ -830,7 +830,7 @@ internal partial class Module1
 		{
 			if (!constructed)
 			{
-				delete((void*)result, memory);
+				delete(result, memory);
 			}
 		}
 		self->_Ptr = proxy;
@@ -952,7 +952,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static void FreeNumberFormatHandle(NumberFormatHandle* self)
 	{
-		nint hnd = (IntPtr)(*(void**)(&self->value));
+		nint hnd = (IntPtr)(*(&self->value));
 		GCHandle handle = (GCHandle)hnd;
 		handle.Free();
 		self->value = null;
@@ -960,7 +960,7 @@ internal partial class Module1
 
 	internal unsafe static System.Globalization.NumberFormatInfo GetNumberFormatInfo(NumberFormatHandle* self)
 	{
-		nint hnd = (IntPtr)(*(void**)(&self->value));
+		nint hnd = (IntPtr)(*(&self->value));
 		GCHandle handle = (GCHandle)hnd;
 		// Reading the target does not free the handle. The handle stays owned by self.
 		return (System.Globalization.NumberFormatInfo)handle.Target;
@@ -968,7 +968,7 @@ internal partial class Module1
 
 	internal unsafe static System.Globalization.NumberFormatInfo PeekNumberFormatInfo(NumberFormatHandle* self)
 	{
-		nint hnd = (IntPtr)(*(void**)(&self->value));
+		nint hnd = (IntPtr)(*(&self->value));
 		GCHandle handle = (GCHandle)hnd;
 		return (System.Globalization.NumberFormatInfo)handle.Target;
 	}
