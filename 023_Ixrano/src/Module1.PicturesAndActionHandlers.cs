@@ -348,8 +348,8 @@ internal partial class Module1
 
 	internal unsafe static std.adg.adi* ResetAdiIterator(std.adg.adi* iterator)
 	{
-		_ = (*(int*)iterator = 0);
-		_ = (*(int*)((byte*)iterator + 4) = 0);
+		*(int*)iterator = 0;
+		*(int*)((byte*)iterator + 4) = 0;
 		return iterator;
 	}
 
@@ -380,8 +380,8 @@ internal partial class Module1
 
 	internal unsafe static std.NativeSet.NativeSetIterator* ResetUnUo(std.NativeSet.NativeSetIterator* iterator)
 	{
-		_ = (*(int*)iterator = 0);
-		_ = (*(int*)((byte*)iterator + 4) = 0);
+		*(int*)iterator = 0;
+		*(int*)((byte*)iterator + 4) = 0;
 		return iterator;
 	}
 
@@ -426,22 +426,22 @@ internal partial class Module1
 
 	internal unsafe static std.adm.adn* ResetAdmAdn(std.adm.adn* iterator)
 	{
-		_ = (*(int*)iterator = 0);
-		_ = (*(int*)((byte*)iterator + 4) = 0);
+		*(int*)iterator = 0;
+		*(int*)((byte*)iterator + 4) = 0;
 		return iterator;
 	}
 
 	internal unsafe static std.adc.adf* ResetAdcAdf(std.adc.adf* iterator)
 	{
-		_ = (*(int*)iterator = 0);
-		_ = (*(int*)((byte*)iterator + 4) = 0);
+		*(int*)iterator = 0;
+		*(int*)((byte*)iterator + 4) = 0;
 		return iterator;
 	}
 
 	internal unsafe static std.adc.ade* ResetAdcAde(std.adc.ade* iterator)
 	{
-		_ = (*(int*)iterator = 0);
-		_ = (*(int*)((byte*)iterator + 4) = 0);
+		*(int*)iterator = 0;
+		*(int*)((byte*)iterator + 4) = 0;
 		return iterator;
 	}
 
@@ -843,7 +843,7 @@ internal partial class Module1
 		// its slot zeroed so a later clear does not delete it twice.
 		gpo(list);
 		delete(*(int*)((byte*)list + 20));
-		_ = (*(int*)((byte*)list + 20) = 0);
+		*(int*)((byte*)list + 20) = 0;
 	}
 
 	internal unsafe static std.aet* AllocateAetAux(std.aet* container, std.aeo* _Al)
@@ -910,20 +910,20 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static std.adg.adi* InitAdiFromRange(std.adg.adi* iterator, std.afg._Node* _Pnode, std.adg* _Plist)
 	{
-		_ = (*(int*)iterator = 0);
-		_ = (*(int*)((byte*)iterator + 4) = (int)_Pnode);
+		*(int*)iterator = 0;
+		*(int*)((byte*)iterator + 4) = (int)_Pnode;
 		if (_Plist == null)
 		{
 			_invalid_parameter_noinfo();
 		}
-		_ = (*(int*)iterator = *(int*)_Plist);
+		*(int*)iterator = *(int*)_Plist;
 		return iterator;
 	}
 
 	internal unsafe static std.adg.adh* ResetAdhIterator(std.adg.adh* iterator)
 	{
-		_ = (*(int*)iterator = 0);
-		_ = (*(int*)((byte*)iterator + 4) = 0);
+		*(int*)iterator = 0;
+		*(int*)((byte*)iterator + 4) = 0;
 		return iterator;
 	}
 
@@ -976,20 +976,20 @@ internal partial class Module1
 		}
 		// First, last and end (offsets 12, 16, 20) are all zeroed so the vector reads as empty
 		// with no buffer.
-		_ = (*(int*)((byte*)vector + 12) = 0);
-		_ = (*(int*)((byte*)vector + 16) = 0);
-		_ = (*(int*)((byte*)vector + 20) = 0);
+		*(int*)((byte*)vector + 12) = 0;
+		*(int*)((byte*)vector + 16) = 0;
+		*(int*)((byte*)vector + 20) = 0;
 	}
 
 	internal unsafe static std.adj.adl* InitAdlFromRange(std.adj.adl* iterator, std.afh._Node* _Pnode, std.adj* _Plist)
 	{
-		_ = (*(int*)iterator = 0);
-		_ = (*(int*)((byte*)iterator + 4) = (int)_Pnode);
+		*(int*)iterator = 0;
+		*(int*)((byte*)iterator + 4) = (int)_Pnode;
 		if (_Plist == null)
 		{
 			_invalid_parameter_noinfo();
 		}
-		_ = (*(int*)iterator = *(int*)_Plist);
+		*(int*)iterator = *(int*)_Plist;
 		return iterator;
 	}
 
@@ -1015,37 +1015,37 @@ internal partial class Module1
 
 	internal unsafe static std.adm.ado* InitAdoFromRange(std.adm.ado* iterator, std.afi._Node* _Pnode, std.adm* _Plist)
 	{
-		_ = (*(int*)iterator = 0);
-		_ = (*(int*)((byte*)iterator + 4) = (int)_Pnode);
+		*(int*)iterator = 0;
+		*(int*)((byte*)iterator + 4) = (int)_Pnode;
 		if (_Plist == null)
 		{
 			_invalid_parameter_noinfo();
 		}
-		_ = (*(int*)iterator = *(int*)_Plist);
+		*(int*)iterator = *(int*)_Plist;
 		return iterator;
 	}
 
 	internal unsafe static std.adc.adf* InitAdfFromRange(std.adc.adf* iterator, std.afe._Node* _Pnode, std.adc* _Plist)
 	{
-		_ = (*(int*)iterator = 0);
-		_ = (*(int*)((byte*)iterator + 4) = (int)_Pnode);
+		*(int*)iterator = 0;
+		*(int*)((byte*)iterator + 4) = (int)_Pnode;
 		if (_Plist == null)
 		{
 			_invalid_parameter_noinfo();
 		}
-		_ = (*(int*)iterator = *(int*)_Plist);
+		*(int*)iterator = *(int*)_Plist;
 		return iterator;
 	}
 
 	internal unsafe static std.adc.ade* InitAdeFromRange(std.adc.ade* iterator, std.afe._Node* _Pnode, std.adc* _Plist)
 	{
-		_ = (*(int*)iterator = 0);
-		_ = (*(int*)((byte*)iterator + 4) = (int)_Pnode);
+		*(int*)iterator = 0;
+		*(int*)((byte*)iterator + 4) = (int)_Pnode;
 		if (_Plist == null)
 		{
 			_invalid_parameter_noinfo();
 		}
-		_ = (*(int*)iterator = *(int*)_Plist);
+		*(int*)iterator = *(int*)_Plist;
 		return iterator;
 	}
 
@@ -1348,13 +1348,13 @@ internal partial class Module1
 
 	internal unsafe static std.adg.adh* InitAdhFromRange(std.adg.adh* iterator, std.afg._Node* _Pnode, std.adg* _Plist)
 	{
-		_ = (*(int*)iterator = 0);
-		_ = (*(int*)((byte*)iterator + 4) = (int)_Pnode);
+		*(int*)iterator = 0;
+		*(int*)((byte*)iterator + 4) = (int)_Pnode;
 		if (_Plist == null)
 		{
 			_invalid_parameter_noinfo();
 		}
-		_ = (*(int*)iterator = *(int*)_Plist);
+		*(int*)iterator = *(int*)_Plist;
 		return iterator;
 	}
 
@@ -1381,13 +1381,13 @@ internal partial class Module1
 
 	internal unsafe static std.adj.adk* InitAdkFromRange(std.adj.adk* iterator, std.afh._Node* _Pnode, std.adj* _Plist)
 	{
-		_ = (*(int*)iterator = 0);
-		_ = (*(int*)((byte*)iterator + 4) = (int)_Pnode);
+		*(int*)iterator = 0;
+		*(int*)((byte*)iterator + 4) = (int)_Pnode;
 		if (_Plist == null)
 		{
 			_invalid_parameter_noinfo();
 		}
-		_ = (*(int*)iterator = *(int*)_Plist);
+		*(int*)iterator = *(int*)_Plist;
 		return iterator;
 	}
 

@@ -455,8 +455,7 @@ internal partial class Module1
 
     internal static unsafe std._Nonscalar_ptr_iterator_tag ValueIteratorTagDefault(GuidedMethods.Entities.IORecordValue** first, GuidedMethods.Entities.IORecordValue** last)
     {
-        std._Nonscalar_ptr_iterator_tag result = default(std._Nonscalar_ptr_iterator_tag);
-        return result;
+        return default(std._Nonscalar_ptr_iterator_tag);
     }
 
     internal static unsafe GuidedMethods.Entities.IORecordValue* UnwrapValueIterator(GuidedMethods.Entities.IORecordValue** _It)
@@ -485,8 +484,7 @@ internal partial class Module1
 
     internal static unsafe std._Undefined_move_tag UndefinedMoveTag(GuidedMethods.Entities.IORecordValue** iterator)
     {
-        std._Undefined_move_tag result = default(std._Undefined_move_tag);
-        return result;
+        return default(std._Undefined_move_tag);
     }
 
     internal static unsafe GuidedMethods.Entities.IORecordValue* MoveValueRangeBackwardUndefined(GuidedMethods.Entities.IORecordValue* _First, GuidedMethods.Entities.IORecordValue* _Last, GuidedMethods.Entities.IORecordValue* _Dest, std.random_access_iterator_tag _First_dest_cat, std._Undefined_move_tag moveTag, std._Range_checked_iterator_tag rangeTag)

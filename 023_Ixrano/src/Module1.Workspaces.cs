@@ -1086,8 +1086,7 @@ internal partial class Module1
 
     internal static unsafe std._Nonscalar_ptr_iterator_tag DefaultIteratorTag(std.ListContainer.ListIteratorA* iterator, std.IteratorWrapper* wrapper)
     {
-        std._Nonscalar_ptr_iterator_tag result = default(std._Nonscalar_ptr_iterator_tag);
-        return result;
+        return default(std._Nonscalar_ptr_iterator_tag);
     }
 
     internal static unsafe std.IteratorWrapper* PassThroughIteratorWrapper(std.IteratorWrapper* wrapper)
