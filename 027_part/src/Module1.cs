@@ -1597,9 +1597,10 @@ internal partial class Module1
 	{
 		int needed;
 		// Initialization is needed when either of two conditions holds and its matching done-flag
-		// (ur or ut) is still clear. The second condition also requires the native startup state
-		// to be uninitialized, which keeps a half-started native runtime from being started twice.
-		if ((Module1.aix() && !Module1.ur) || (Module1.aiy() && !Module1.ut && (ulong)Module1.__native_startup_state == 0uL))
+		// (InitializedPerProcess or InitializedNative) is still clear. The second condition also
+		// requires the native startup state to be uninitialized, which keeps a half-started native
+		// runtime from being started twice.
+		if ((Module1.HasPerProcess() && !Module1.InitializedPerProcess) || (Module1.HasNative() && !Module1.InitializedNative && (ulong)Module1.__native_startup_state == 0uL))
 		{
 			needed = 1;
 		}
@@ -1673,14 +1674,14 @@ internal partial class Module1
 		// The flags are cleared after the exit callbacks so a later NeedsInitialization call sees
 		// the module as uninitialized. The C runtime is shut down and its startup state reset only
 		// when ux says this path started it.
-		Module1.ur = false;
+		Module1.InitializedPerProcess = false;
 		if (Module1.ux)
 		{
 			Module1._cexit();
 			Module1.__native_startup_state = __enative_startup_state.__uninitialized;
 			Module1.ux = false;
 		}
-		Module1.ut = false;
+		Module1.InitializedNative = false;
 		return 0;
 	}
 

@@ -18,8 +18,8 @@ internal unsafe partial class Module1
     internal static uint __native_vcclrit_reason = uint.MaxValue;
     internal static __enative_startup_state __native_startup_state;
     internal static int uu;
-    internal static bool ur;
-    internal static bool ut;
+    internal static bool InitializedPerProcess;
+    internal static bool InitializedNative;
     internal static bool ux;
     internal static delegate*<void>* ve;
     internal static delegate*<void>* vf;
@@ -90,13 +90,13 @@ internal unsafe partial class Module1
     [DllImport("MeasurementNative")]
     internal static extern void aja();
 
-    [DllImport("MeasurementNative")]
+    [DllImport("MeasurementNative", EntryPoint = "aix")]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static extern bool aix();
+    internal static extern bool HasPerProcess();
 
-    [DllImport("MeasurementNative")]
+    [DllImport("MeasurementNative", EntryPoint = "aiy")]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static extern bool aiy();
+    internal static extern bool HasNative();
 
     [DllImport("MeasurementNative")]
     internal static extern void ajr();
