@@ -554,7 +554,7 @@ internal partial class Module1
         DestroyLj((std.lj*)((nint)_Ptr + 12));
     }
 
-    internal unsafe static void EraseKuRange(
+    internal unsafe static void InsertKuRange(
         std.ku* e,
         std.ku.kv _Where,
         std.ku.kv _First,
@@ -562,10 +562,10 @@ internal partial class Module1
     )
     {
         std.forward_iterator_tag _Category = default(std.forward_iterator_tag);
-        end(e, _Where, _First, _Last, _Category);
+        InsertKuForwardRange(e, _Where, _First, _Last, _Category);
     }
 
-    internal unsafe static void EraseKxRange(
+    internal unsafe static void InsertKxRange(
         std.kx* e,
         std.kx.ky _Where,
         std.kx.ky _First,
@@ -573,7 +573,7 @@ internal partial class Module1
     )
     {
         std.forward_iterator_tag _Category = default(std.forward_iterator_tag);
-        ene(e, _Where, _First, _Last, _Category);
+        InsertKxForwardRange(e, _Where, _First, _Last, _Category);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]

@@ -174,10 +174,10 @@ internal static unsafe partial class Module1
     internal static extern void* CopyConstructLb(void* a1, void* a2);
 
     [DllImport(NativeLibrary, EntryPoint = "end")]
-    internal static extern void* end(void* a1, std.ku.kv a2, std.ku.kv a3, std.ku.kv a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertKuForwardRange(void* a1, std.ku.kv a2, std.ku.kv a3, std.ku.kv a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "ene")]
-    internal static extern void* ene(void* a1, std.kx.ky a2, std.kx.ky a3, std.kx.ky a4, std.forward_iterator_tag a5);
+    internal static extern void* InsertKxForwardRange(void* a1, std.kx.ky a2, std.kx.ky a3, std.kx.ky a4, std.forward_iterator_tag a5);
 
     [DllImport(NativeLibrary, EntryPoint = "eqk")]
     internal static extern void* ThrowMscInstanceVectorTooLong();
