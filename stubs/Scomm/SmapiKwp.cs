@@ -52,27 +52,13 @@ namespace ScommNative
                 case 0x18: // ReadDiagnosticTroubleCodesByStatus: status 0x00 stored, 0x01 active only
                     if (request.Length != 4)
                         return Negative(ecu, sid, 0x13, out response);
-                    List<FaultCode> codes = unit.FaultCodes.Where(f => request[1] == 0 || f.Active).ToList();
-                    answer.Add((byte)codes.Count);
-                    foreach (FaultCode code in codes)
-                    {
-                        answer.Add((byte)(code.Code >> 8));
-                        answer.Add((byte)code.Code);
-                        answer.Add((byte)(code.Active ? 0xE0 : 0x20));
-                    }
+                    AddFaultCodes(answer, unit.FaultCodes.Where(f => request[1] == 0 || f.Active).ToList());
                     break;
                 case 0x17: // ReadStatusOfDiagnosticTroubleCodes: group 0xFF00 all codes, else the one code
                     if (request.Length != 3)
                         return Negative(ecu, sid, 0x13, out response);
                     int group = request[1] << 8 | request[2];
-                    List<FaultCode> status = unit.FaultCodes.Where(f => group == 0xFF00 || f.Code == group).ToList();
-                    answer.Add((byte)status.Count);
-                    foreach (FaultCode code in status)
-                    {
-                        answer.Add((byte)(code.Code >> 8));
-                        answer.Add((byte)code.Code);
-                        answer.Add((byte)(code.Active ? 0xE0 : 0x20));
-                    }
+                    AddFaultCodes(answer, unit.FaultCodes.Where(f => group == 0xFF00 || f.Code == group).ToList());
                     break;
                 case 0x14: // ClearDiagnosticInformation
                     if (request.Length != 3)
@@ -87,6 +73,18 @@ namespace ScommNative
             response = answer.ToArray();
             ecu.LastError = ErrorInfo.None;
             return Result.Ok;
+        }
+
+        /// <summary>The number of codes, then each code's two bytes and its status byte.</summary>
+        private static void AddFaultCodes(List<byte> answer, List<FaultCode> codes)
+        {
+            answer.Add((byte)codes.Count);
+            foreach (FaultCode code in codes)
+            {
+                answer.Add((byte)(code.Code >> 8));
+                answer.Add((byte)code.Code);
+                answer.Add((byte)(code.Active ? 0xE0 : 0x20));
+            }
         }
 
         private static int Negative(Ecu ecu, byte sid, byte code, out byte[] response)
