@@ -84,10 +84,10 @@ namespace Ixrano.Sdp.Product.Enterprise
         /// <param name="progressAsyncCallback">The progress async callback.</param>
         private void ReadPropertiesFromAllServersWork(List<Ecu.Facade.ISdpServer> allSdpServers, Facade.ProgressAsyncCallback progressAsyncCallback)
         {
-            // The clone is taken before the try block, and the finally block always restores it.
-            // Reading every server therefore never leaves its changes in EvaluatedSops, whether it
-            // succeeds or fails.
+            // The clone is taken before the try block, and the finally block restores it unless
+            // every server was read, so only a successful read leaves its changes in EvaluatedSops.
             ScommWrapper.IcsSops sopsClone = Product.EvaluatedSops.Clone();
+            bool succeeded = false;
 
             try
             {
@@ -141,6 +141,7 @@ namespace Ixrano.Sdp.Product.Enterprise
                 // server only.
                 Progress progressFinal = new Progress(100, nonBootSdpServers[0], Facade.PropertyProgressSteps.ReadProperty, Facade.PropertyResult.Succeded, nonBootSdpServers[0].PropertiesHandling.SdpErrorInformation);
                 progressAsyncCallback.BeginInvoke(progressFinal, null, null);
+                succeeded = true;
             }
             catch (Exception)
             {
@@ -151,7 +152,10 @@ namespace Ixrano.Sdp.Product.Enterprise
             }
             finally
             {
-                Product.EvaluatedSops = sopsClone;
+                if (!succeeded)
+                {
+                    Product.EvaluatedSops = sopsClone;
+                }
             }
         }
 
