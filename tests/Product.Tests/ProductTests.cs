@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Threading;
 using Ixrano.Sdp.Product.Facade;
@@ -48,6 +49,50 @@ namespace Product.Tests
             IDictionary<string, string> info;
             sops.GetReconfigurations(out reconfigs, out info);
             Assert.Equal("100", reconfigs["EMS.MaxSpeed"].Value);
+
+            // A value the SOPS refuses reaches the caller as the worker's error.
+            Objects.Get<Sops>(((IntPtr)sops.NativeSops).ToPointer()).Reconfigs.Single(r => r.Id == "EMS.MaxSpeed").Range = new[] { "30", "110" };
+            property.Value = 120;
+            RunWorkerCompletedEventArgs refused = null;
+            product.ReconfigServices.PerformReconfiguration(property, (o, e) => { refused = e; done.Set(); }, null);
+            Assert.True(done.WaitOne(10000));
+            Assert.NotNull(refused.Error);
+        }
+
+        /// <summary>The values read from every server stay in the product's SOPS.</summary>
+        [Fact]
+        public void ReadingAllServersKeepsTheReadValues()
+        {
+            SynchronizationContext.SetSynchronizationContext(null);
+            var session = ScommNative.Product.CreateDefault();
+            ControlUnit ems = session.Vehicle.Unit(0x00);
+            LogicProgramTests.Connect(session, ems);
+            ems.Parameters["MaxSpeed"].Value = "110";
+            var done = new ManualResetEvent(false);
+            PropertyResult result = PropertyResult.Pending;
+            try
+            {
+                IProduct product = Ixrano.Sdp.Product.Enterprise.Manager.Instance.GetProduct();
+                product.PropertiesServices.ReadPropertiesFromAllServers(progress =>
+                {
+                    if (progress.Result != PropertyResult.Pending && !done.WaitOne(0))
+                    {
+                        result = progress.Result;
+                        done.Set();
+                    }
+                });
+                Assert.True(done.WaitOne(10000));
+                Assert.Equal(PropertyResult.Succeded, result);
+                Thread.Sleep(500);
+                IDictionary<string, IcsReconfig> reconfigs;
+                IDictionary<string, string> info;
+                product.EvaluatedSops.GetReconfigurations(out reconfigs, out info);
+                Assert.Equal("110", reconfigs["EMS.MaxSpeed"].Value);
+            }
+            finally
+            {
+                Ixrano.Sdp.Product.Enterprise.Manager.Instance.Release();
+            }
         }
 
         /// <summary>A control unit that does not answer makes reading all servers end as Failed, not Succeded.</summary>

@@ -121,9 +121,10 @@ namespace Ixrano.Sdp.Product.Enterprise
                         {
                             sops.Refresh();
 
+                            // The worker's error and cancellation are passed on to the caller.
                             if (completedHandler != null)
                             {
-                                completedHandler(this, new RunWorkerCompletedEventArgs(_localRebuildProperties, null, false));
+                                completedHandler(this, new RunWorkerCompletedEventArgs(_localRebuildProperties, o.Error, o.Cancelled));
                             }
                         };
                 _performReconfigurationWorker.RunWorkerAsync();
