@@ -52,6 +52,34 @@ namespace Product.Tests
             Assert.Equal("IF Lamp THEN Fan", program);
         }
 
+        /// <summary>A client that times out on a progress report does not keep the write waiting.</summary>
+        [Fact]
+        public void WriteEndsWhenTheClientTimesOut()
+        {
+            SynchronizationContext.SetSynchronizationContext(null);
+            var session = ScommNative.Product.CreateDefault();
+            ControlUnit bwe = ControlUnit.Create(session.Vehicle, 230, "BWE", "BODYWORK", "1876546");
+            session.Vehicle.Units.Add(bwe);
+            Connect(session, bwe);
+            var contract = (IBict)Activator.CreateInstance(typeof(BictContract), true);
+            var client = new ClientChannel { TimesOut = true };
+
+            var write = new Thread(() =>
+            {
+                OperationContext.Current = new OperationContext((IContextChannel)client.GetTransparentProxy());
+                contract.WriteLogicProgram("IF Lamp THEN Fan");
+            }) { IsBackground = true };
+            try
+            {
+                write.Start();
+                Assert.True(write.Join(10000));
+            }
+            finally
+            {
+                Ixrano.Sdp.Product.Enterprise.Manager.Instance.Release();
+            }
+        }
+
         /// <summary>
         /// The session connected, the product made over it with its SOPS published, and a started
         /// server for the unit in place of any earlier one at its address.
@@ -82,6 +110,8 @@ namespace Product.Tests
 
             public string TypeName { get; set; }
 
+            public bool TimesOut;
+
             public bool CanCastTo(Type fromType, object o) { return fromType == typeof(IProgressCallback) || fromType == typeof(IContextChannel); }
 
             public override IMessage Invoke(IMessage msg)
@@ -90,6 +120,8 @@ namespace Product.Tests
                 if (call.MethodName == "OnCallback")
                     lock (Reports)
                         Reports.Add((InterfaceBict.Progress)call.Args[0]);
+                if (TimesOut)
+                    return new ReturnMessage(new TimeoutException(), call);
                 return new ReturnMessage(null, null, 0, call.LogicalCallContext, call);
             }
         }

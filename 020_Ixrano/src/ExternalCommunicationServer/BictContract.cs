@@ -80,10 +80,14 @@ namespace ExternalCommunicationServer
             {
                 return new ServerErrorInfo(-1);
             }
-            // The result and the error code are read after ReadMode, so both describe this read.
-            bweServerEcu.SpecificFunctionHandling.ReadMode("BWE-ReadBICProgram", string.Empty);
-            logicProgram = bweServerEcu.SpecificFunctionHandling.ReadModeResult.Result;
-            return new ServerErrorInfo(bweServerEcu.SpecificFunctionHandling.SdpErrorInformation.ScommErrorInformation.ErrorCode); 
+            // The result and the error code are read after ReadMode under the handler's lock, so
+            // both describe this read even when another client reads at the same time.
+            lock (bweServerEcu.SpecificFunctionHandling)
+            {
+                bweServerEcu.SpecificFunctionHandling.ReadMode("BWE-ReadBICProgram", string.Empty);
+                logicProgram = bweServerEcu.SpecificFunctionHandling.ReadModeResult.Result;
+                return new ServerErrorInfo(bweServerEcu.SpecificFunctionHandling.SdpErrorInformation.ScommErrorInformation.ErrorCode); 
+            }
         }
 
         public ServerErrorInfo ReadLogicProgramVersion(out String programVersion)
@@ -94,9 +98,12 @@ namespace ExternalCommunicationServer
             {
                 return new ServerErrorInfo(-1);
             }
-            bweServerEcu.SpecificFunctionHandling.ReadMode("BWE-ReadECULanguageVersion", string.Empty);
-            programVersion = bweServerEcu.SpecificFunctionHandling.ReadModeResult.Result;
-            return new ServerErrorInfo(bweServerEcu.SpecificFunctionHandling.SdpErrorInformation.ScommErrorInformation.ErrorCode); 
+            lock (bweServerEcu.SpecificFunctionHandling)
+            {
+                bweServerEcu.SpecificFunctionHandling.ReadMode("BWE-ReadECULanguageVersion", string.Empty);
+                programVersion = bweServerEcu.SpecificFunctionHandling.ReadModeResult.Result;
+                return new ServerErrorInfo(bweServerEcu.SpecificFunctionHandling.SdpErrorInformation.ScommErrorInformation.ErrorCode); 
+            }
         }
 
         public ServerErrorInfo ReadAvailableIds(out String ids)
@@ -107,9 +114,12 @@ namespace ExternalCommunicationServer
             {
                 return new ServerErrorInfo(-1);
             }
-            bweServerEcu.SpecificFunctionHandling.ReadMode("BWE-ReadExistingIDs", string.Empty);
-            ids = bweServerEcu.SpecificFunctionHandling.ReadModeResult.Result;
-            return new ServerErrorInfo(bweServerEcu.SpecificFunctionHandling.SdpErrorInformation.ScommErrorInformation.ErrorCode); 
+            lock (bweServerEcu.SpecificFunctionHandling)
+            {
+                bweServerEcu.SpecificFunctionHandling.ReadMode("BWE-ReadExistingIDs", string.Empty);
+                ids = bweServerEcu.SpecificFunctionHandling.ReadModeResult.Result;
+                return new ServerErrorInfo(bweServerEcu.SpecificFunctionHandling.SdpErrorInformation.ScommErrorInformation.ErrorCode); 
+            }
         }
         
         /// <summary>
@@ -175,11 +185,11 @@ namespace ExternalCommunicationServer
                 {
                     try
                     {
-                        // A CommunicationException from a disconnected client is ignored, so the
-                        // final report can still set the wait event.
+                        // A failing client, such as a disconnected one or one that times out, is
+                        // ignored, so the final report can still set the wait event.
                         _progressCallback.OnCallback(endProgress);
                     }
-                    catch (CommunicationException)
+                    catch (Exception)
                     {
                     }
                 }
