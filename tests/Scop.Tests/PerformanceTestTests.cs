@@ -92,6 +92,15 @@ namespace MIROTO.Tests.Scop
         }
 
         [Fact]
+        public void MalformedGearRatioGivesAnError()
+        {
+            string dir = MakeDatabase(true);
+            Write(dir, "SCOPGearBoxRatios.dat", "Ratios\n*;R1\nx;2;0;1;1\nR;-10;1;0;2500\n1;10;1;0;2500\n2;x;1;0;2500\n*;END\n");
+            ComponentNotFoundException e = Assert.Throws<ComponentNotFoundException>(() => GetData.ReadGearBoxData("GB1", Truck().AutomaticGearboxApplication));
+            Assert.Equal(errorCodes.NoGearBoxFound, e.errorCode);
+        }
+
+        [Fact]
         public void WarningsFileIsReadToItsLastLine()
         {
             string dir = MakeDatabase(true);

@@ -151,7 +151,9 @@ namespace Ixrano.Scop.IO
 				}
 			}
 			catch
-			{ }
+			{
+				throw new ComponentNotFoundException(errorCodes.NoGearBoxFound, "Gearbox " + gearboxFPC + " unable to read correctly");
+			}
 			// The retarder flag is false only when field 9 holds exactly this code.
 			gearboxData_str.retarder = (secundaryData[9] != "00111Z");
 			return gearboxData_str;
