@@ -330,10 +330,10 @@ namespace Ixrano.Sdp.Job.UI
             String selection = e.Value;
 
             // Set control
-            if (selection == "Server")
+            if (selection == "Server" && elOperationalDataTab.Visibility == Visibility.Visible)
             {
-                // Only "Server" enables the tab. This handler can enable it again even when
-                // InitOperationalData disabled and hid it at startup.
+                // Only "Server" enables the tab, and only when InitOperationalData left it
+                // visible because the ODMechEnabled setting is on.
                 elOperationalDataTab.IsEnabled = true;
             }
             else

@@ -207,7 +207,8 @@ namespace Ixrano.Sdp.Job.UI
             switch (e.Value)
             {
                 case "Server":
-                    elOperationalDataTab.IsEnabled = true;
+                    // Enabled only when InitOperationalData left the tab visible.
+                    elOperationalDataTab.IsEnabled = elOperationalDataTab.Visibility == Visibility.Visible;
                     break;
                 default:
                     elOperationalDataTab.IsEnabled = false;

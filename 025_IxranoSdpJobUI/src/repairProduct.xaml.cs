@@ -22,8 +22,8 @@ namespace Ixrano.Sdp.Job.UI
         {
             InitializeComponent();
 
-            // This subscription is made in the constructor and removed on Unloaded, not in
-            // UnsubscribeForExternalEvents.
+            // This subscription is made in the constructor, removed on Unloaded and made again on
+            // Loaded, not in UnsubscribeForExternalEvents.
             EventManager.Event<GenericEventArgs<String>>("Job.JobType").Activated += new EventHandler<GenericEventArgs<String>>(JobTypeChanged);
             // Tag mirrors the selected child tab. The SelectionChanged handlers keep the child
             // controls' own Tag updated afterwards.
@@ -393,9 +393,9 @@ namespace Ixrano.Sdp.Job.UI
             }
 
             String value = e.Value;
-            // The logger tab is enabled only for a Product node. This happens on every type
-            // change, so it can override the disabled state set by InitIoLogger.
-            if (value == "Product")
+            // The logger tab is enabled only for a Product node, and only when InitIoLogger left it
+            // visible because the IoLoggerEnabled setting is on.
+            if (value == "Product" && elLoggerTab.Visibility == Visibility.Visible)
             {
                 elLoggerTab.IsEnabled = true;
             }
@@ -421,9 +421,9 @@ namespace Ixrano.Sdp.Job.UI
             }
 
             String value = e.Value;
-            // Enabled only for a Server node. Like the logger tab, this runs on each type change
-            // whatever the ODMechEnabled setting was.
-            if (value == "Server")
+            // Enabled only for a Server node, and like the logger tab only when the ODMechEnabled
+            // setting left it visible.
+            if (value == "Server" && elOperationalDataTab.Visibility == Visibility.Visible)
             {
                 elOperationalDataTab.IsEnabled = true;
             }
@@ -715,6 +715,11 @@ namespace Ixrano.Sdp.Job.UI
         /// </summary>
         private void repair_Loaded(object sender, RoutedEventArgs e)
         {
+            // Unloaded removes the job type handler, so it is added again here. Removing it first
+            // keeps the constructor's subscription from being doubled on the first load.
+            EventManager.Event<GenericEventArgs<String>>("Job.JobType").Activated -= new EventHandler<GenericEventArgs<String>>(JobTypeChanged);
+            EventManager.Event<GenericEventArgs<String>>("Job.JobType").Activated += new EventHandler<GenericEventArgs<String>>(JobTypeChanged);
+
             // The indexer needs these four keys to exist in MenuItems. Loaded and Unloaded switch
             // the same four items on and off.
             MenuEvents.MenuItems["MainMenuFileEndJob"].IsEnabled = true;
