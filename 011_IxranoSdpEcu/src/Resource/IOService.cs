@@ -11,10 +11,10 @@ namespace Ixrano.Sdp.Ecu.Resource
         #region Constructor(s)
         /// <summary>
         /// The full constructor sets every field. With the PLC-only constructor, the string fields
-        /// start as null.
+        /// other than the command id start empty, so their getters read them from the PLC.
         /// </summary>
-        private string _name, _namePresentation, _specificPresenter, _commandType,
-            _commandId, _description;
+        private string _name = string.Empty, _namePresentation = string.Empty, _specificPresenter = string.Empty,
+            _commandType = string.Empty, _commandId, _description = string.Empty;
         private double _minValue = double.NaN, _maxValue = double.NaN, _minR, _maxR;
         private bool? _hasTimeLimit = null;
         private double _timeLimit = double.NaN;
