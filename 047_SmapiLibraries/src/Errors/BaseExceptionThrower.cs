@@ -124,9 +124,9 @@ namespace Smapi.Libraries.Errors
         /// Pending message, group and action are consumed once per error. They are then cleared so
         /// that the next error does not inherit them.
         /// </summary>
-        internal virtual void UpdateErrorInformation(ScommHResult hr, string message,
-            ErrorGroup errorGroup, ErrorAction errorAction,
-            byte negativeResponseCode)
+        internal virtual void UpdateErrorInformation(ScommHResult hr, ref string message,
+            ref ErrorGroup errorGroup, ref ErrorAction errorAction,
+            ref byte negativeResponseCode)
         {
             message = string.Empty;
             errorGroup = ErrorGroup.NotDefined;
@@ -312,8 +312,8 @@ namespace Smapi.Libraries.Errors
                     ErrorGroup errorGroup = ErrorGroup.NotDefined;
                     ErrorAction errorAction = ErrorAction.NotDefined;
                     byte negativeResponseCode = 0;
-                    UpdateErrorInformation(hr, message,
-                        errorGroup, errorAction, negativeResponseCode);
+                    UpdateErrorInformation(hr, ref message,
+                        ref errorGroup, ref errorAction, ref negativeResponseCode);
 
                     // Runs before the switch, so in non-exception mode NoException is raised and
                     // no typed exception is built.
