@@ -1052,9 +1052,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void GetDtcTimestamp(ecu.ent.StaticDTC* dtc, int* year, int* month, int* day, int* hour, int* min, int* sec, int* offset_minutes)
     {
-        *year = 1;
+        *year = 2004;
         *month = 0;
-        *hour = 2004;
+        *hour = 1;
         *min = 1;
         *day = 1;
         *offset_minutes = 0;
