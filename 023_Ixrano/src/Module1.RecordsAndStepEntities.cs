@@ -236,16 +236,16 @@ internal partial class Module1
     {
         // The iterator keeps the container reference in its first word and the element pointer in
         // its second.
-        GuidedMethods.Entities.IORecordValue* last = *(GuidedMethods.Entities.IORecordValue**)((byte*)_This + 16);
+        GuidedMethods.Entities.IORecordValue* first = *(GuidedMethods.Entities.IORecordValue**)((byte*)_This + 12);
         *(void**)result = null;
         // Raises the invalid-parameter handler when the start pointer lies after the stored end
         // pointer, which means the storage is corrupted.
-        if (!(*(GuidedMethods.Entities.IORecordValue**)((byte*)_This + 12) <= last))
+        if (!(first <= *(GuidedMethods.Entities.IORecordValue**)((byte*)_This + 16)))
         {
             _invalid_parameter_noinfo();
         }
         *(void**)result = *(void**)_This;
-        *(GuidedMethods.Entities.IORecordValue**)((byte*)result + 4) = last;
+        *(GuidedMethods.Entities.IORecordValue**)((byte*)result + 4) = first;
         return result;
     }
 
@@ -322,16 +322,16 @@ internal partial class Module1
 
     internal static unsafe std.ValueIterator* EndValues(std.RecordValueStorage* _This, std.ValueIterator* result)
     {
-        // The iterator is built from the start pointer, checked against the end pointer just like
+        // The iterator is built from the end pointer, checked against the start pointer just like
         // BeginValues.
-        GuidedMethods.Entities.IORecordValue* first = *(GuidedMethods.Entities.IORecordValue**)((byte*)_This + 12);
+        GuidedMethods.Entities.IORecordValue* last = *(GuidedMethods.Entities.IORecordValue**)((byte*)_This + 16);
         *(void**)result = null;
-        if (!(first <= *(GuidedMethods.Entities.IORecordValue**)((byte*)_This + 16)))
+        if (!(*(GuidedMethods.Entities.IORecordValue**)((byte*)_This + 12) <= last))
         {
             _invalid_parameter_noinfo();
         }
         *(void**)result = *(void**)_This;
-        *(GuidedMethods.Entities.IORecordValue**)((byte*)result + 4) = first;
+        *(GuidedMethods.Entities.IORecordValue**)((byte*)result + 4) = last;
         return result;
     }
 
