@@ -180,8 +180,8 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI.ViewModel
         }
 
         /// <summary>
-        /// Applies the favourites filter to the current list and, when sortList is true, replaces
-        /// the list with a reordered copy and selects its first entry.
+        /// Applies the favourites and used filters to the current list and, when sortList is true,
+        /// replaces the list with a reordered copy and selects its first entry.
         /// </summary>
         public void ShowLogic(bool sortList)
         {
@@ -196,8 +196,8 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI.ViewModel
                     {
                         vci.IsVisible = false;
 
-                        // mark all favorites visible.
-                        if (vci.IsFavorite)
+                        // mark all favorites visible, used ones only when ShowUsed is on.
+                        if (vci.IsFavorite && (ShowUsed || !vci.StatusUsed))
                         {
                             vci.IsVisible = true;
                         }
@@ -209,7 +209,7 @@ namespace Ixrano.Sdp.Scomm.SCOMMUI.ViewModel
                 {
                     foreach (var vci in _nVciList.VciList)
                     {
-                        vci.IsVisible = true;
+                        vci.IsVisible = ShowUsed || !vci.StatusUsed;
                     }
                 }
 
