@@ -6,15 +6,17 @@ namespace Ixrano.Sdp.EnterpriseFramework
     public static class FileSystemUtilities
     {
         /// <summary>
-        /// Reading the directory's ACL stands in for a write check; only
-        /// UnauthorizedAccessException yields false, so a missing path or bad argument still
-        /// throws.
+        /// Creates a file in the directory, deleted again when it is closed, to check for write
+        /// access; only UnauthorizedAccessException yields false, so a missing path or bad
+        /// argument still throws.
         /// </summary>
         public static bool CheckWriteAccessToDirectory(string folderPath)
         {
             try
             {
-                Directory.GetAccessControl(folderPath);
+                using (File.Create(Path.Combine(folderPath, Path.GetRandomFileName()), 1, FileOptions.DeleteOnClose))
+                {
+                }
                 return true;
             }
             catch (UnauthorizedAccessException)
