@@ -66,8 +66,8 @@ namespace Ixrano.Sdp.Measurement {
 				double factor = System.Math.Pow(10.0, decimalPlaces);
 				scaledValue = value * factor;
 				scaledResolution = resolution * factor;
-				// The scaled resolution is rounded to even, so a scaled value such as 2.5 becomes
-				// an increment of 2.
+				// The scaled resolution is a whole number; rounding it only drops the error of the
+				// floating-point multiplication, so 0.25 gives an increment of 25.
 				value = CalculateRounding(scaledValue, (int) System.Math.Round(scaledResolution));
 				value = value / factor;
 			}
