@@ -83,6 +83,7 @@ namespace Product.Tests
                 });
                 Assert.True(done.WaitOne(10000));
                 Assert.Equal(PropertyResult.Succeded, result);
+                // The final report is sent before the work ends; let the work end first.
                 Thread.Sleep(500);
                 IDictionary<string, IcsReconfig> reconfigs;
                 IDictionary<string, string> info;
